@@ -1,0 +1,8 @@
+namespace Activation.Bus
+{
+    using Devart.Shell;
+
+    internal class ProductInfoEvent : CompositePresentationEvent<IProductInfo>
+    {
+    }
+}

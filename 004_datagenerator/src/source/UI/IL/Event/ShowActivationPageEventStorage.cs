@@ -1,0 +1,8 @@
+namespace Activation.Broadcasting
+{
+    using Devart.Shell;
+
+    internal class ActivationStateEvent : CompositePresentationEvent<Activation.Model.ActivationState>
+    {
+    }
+}

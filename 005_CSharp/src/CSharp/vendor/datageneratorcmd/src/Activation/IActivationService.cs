@@ -1,0 +1,8 @@
+using aw;
+
+namespace Activation {
+    internal interface IActivationService {
+        void Initialize(LicenseContext info);
+        string GetProductVersion();
+    }
+}

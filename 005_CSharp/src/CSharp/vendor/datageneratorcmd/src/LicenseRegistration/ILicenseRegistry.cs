@@ -1,0 +1,7 @@
+using LicenseModels;
+
+namespace LicenseRegistration {
+    internal interface ILicenseRegistry {
+        void Register(ILicenseInfo license);
+    }
+}

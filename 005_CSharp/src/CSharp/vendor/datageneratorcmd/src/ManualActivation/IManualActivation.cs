@@ -1,0 +1,7 @@
+namespace ManualActivation {
+    internal interface IManualActivation {
+        bool CanActivateManually {
+            get;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using System.Runtime.CompilerServices;
+[assembly: Devart.Shell.ILModule("ILLicenseModule", "")]
+
+class ILLicenseModule
+{
+}

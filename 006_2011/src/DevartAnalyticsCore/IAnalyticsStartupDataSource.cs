@@ -1,0 +1,7 @@
+namespace Devart.AnalyticsCore
+{
+	public interface IAnalyticsStartupDataSource
+	{
+		object GetData();
+	}
+}

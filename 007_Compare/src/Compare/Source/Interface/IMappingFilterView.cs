@@ -1,0 +1,4 @@
+namespace Devart.SytaTor.Compare.Wizards
+{
+	public delegate void CustomMappingHandler(IDbTable source, IDbTable target, bool navigate, IComparisonObject comparisonObjectToRemove);
+}

@@ -1,0 +1,32 @@
+using System;
+using Devart.SytaTor.DataGeneration.Options;
+using Devart.Shell;
+
+namespace Devart.SytaTor.DataGeneration.MySql.Options
+{
+  [Serializable]
+  public class MySqlShuffledTextGeneratorOptions : ShuffledTextGeneratorOptions
+  {
+    public MySqlShuffledTextGeneratorOptions()
+    {
+    }
+
+    public MySqlShuffledTextGeneratorOptions(IIocContainer container, DgColumn column)
+      : base(container, column)
+    {
+    }
+
+    protected override int GetMaxStringAllowedLenght(DgColumn column)
+    {
+      if (column == null)
+        return base.GetMaxStringAllowedLenght(column);
+      if (column.DataType.Name.Equals("TINYTEXT", StringComparison.InvariantCultureIgnoreCase) || column.DataType.Name.Equals("TINYBLOB", StringComparison.InvariantCultureIgnoreCase))
+        return byte.MaxValue;
+      if (column.DataType.Name.Equals("TEXT", StringComparison.InvariantCultureIgnoreCase))
+        return ushort.MaxValue;
+      if (column.DataType.Name.Equals("MEDIUMTEXT", StringComparison.InvariantCultureIgnoreCase) || column.DataType.Name.Equals("LONGTEXT", StringComparison.InvariantCultureIgnoreCase))
+        return 16777215;
+      return base.GetMaxStringAllowedLenght(column);
+    }
+  }
+}

@@ -1,0 +1,14 @@
+using Devart.SytaTor.DataGeneration.Interfaces;
+
+namespace Devart.SytaTor.DataGeneration.Generators.MySql
+{
+    /// <exclude/>
+    // VIN = Vehicle Identification Number
+    public class MySqlVINGenerator : ISMNGenerator
+    {
+        public MySqlVINGenerator(IGeneratorOptions options)
+            : base(options)
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Devart.SytaTor.DataGeneration.Interfaces;
+
+namespace Devart.SytaTor.DataGeneration.Generators.MySql
+{
+    /// <summary>
+    /// A CUSIP Generator.
+    /// </summary>
+    public class MySqlCUSIPGenerator : CUSIPGenerator
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="MySqlCUSIPGenerator" /> class.
+        /// </summary>
+        /// <param name="options">The options.</param>
+        [ConstructorGenerator]
+        public MySqlCUSIPGenerator(IGeneratorOptions options)
+          : base(options)
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using Devart.SytaTor.DataGeneration.Extentions;
+using Devart.SytaTor.DataGeneration.MySql.Options;
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Views;
+using Devart.SytaTor.MySql;
+
+namespace Devart.SytaTor.DataGeneration.Generators.MySql {
+    /// <summary>
+    /// Random instance generator to generate unsigned mediumInt instances.
+    /// </summary>
+    [DgInfo(
+      Name = "GeneratorNameUnsignedMediumInt",
+      Description = "GeneratorDescriptionUnsignedMediumInt",
+      IsBaseGenerator = true,
+      ResourceSource = typeof(MySqlDataGeneratorSR))
+    ]
+    [DgGeneratedType("umediumint")]
+    [DgOptionsType(typeof (MySqlMediumIntegerGeneratorOptions))]
+    [DgOptionView(typeof (MinMaxGeneratorView))]
+    [DgMatchPattern(Table = ".*", Column = ".*", Priority = 1)]
+    public class MySqlUnsignedMediumIntegerGenerator : IntegralGeneratorBase<Int32> {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="MySqlUnsignedMediumIntegerGenerator" /> class.
+        /// </summary>
+        /// <param name="options">Generator options.</param>
+        [ConstructorGenerator]
+        public MySqlUnsignedMediumIntegerGenerator(IGeneratorOptions options)
+            : base(options) {
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using Devart.SytaTor.DataGeneration.Generators;
+using Devart.SytaTor.DataGeneration.Interfaces;
+
+namespace DataGeneration.Support
+{
+  /// <summary>
+  /// Formats a byte array value for preview.
+  /// </summary>
+  [DgRegisterIgnore]
+  internal class ReadableBytesPreviewFormatter : IDgPreviewFormatter
+  {
+    public ReadableBytesPreviewFormatter()
+    {      
+    }
+
+        /// <summary>
+        /// Formats the specified object.
+        /// </summary>
+        /// <param name="c">The value to format.</param>
+        /// <returns>A string representation of Object.</returns>
+        public object Format(object c)
+        {
+            if ((c is DBNull))
+                return c;
+            return ByteSequenceHelper.FromBytes(c as byte[]).ToString();
+        }
+  }
+}

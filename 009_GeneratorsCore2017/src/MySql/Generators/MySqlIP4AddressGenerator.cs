@@ -1,0 +1,13 @@
+using Devart.SytaTor.DataGeneration.Generators;
+using Devart.SytaTor.DataGeneration.Interfaces;
+
+namespace Devart.SytaTor.DataGeneration.MySql.Generators
+{
+  public class MySqlIP4AddressGenerator : IP4AddressGenerator
+  {
+    public MySqlIP4AddressGenerator(IGeneratorOptions options)
+      : base(options)
+    {
+    }
+  }
+}

@@ -1,0 +1,7 @@
+using Devart.Shell;
+
+namespace Devart.SytaTor.DataGeneration.MySql {
+    [OptionGroup(Name = "DataGeneration", Feature = "DataGenerator")]
+    internal class MySqlDgOptionGroupcs: DgOptionGroup {
+    }
+}

@@ -1,0 +1,23 @@
+using Devart.SytaTor;
+using Devart.SytaTor.DataGeneration.ConsoleMode;
+using Devart.Shell;
+
+namespace DataGeneration.Support
+{
+	[CommandLineProvider("generatedata", Feature = "DataGeneratorCmd")]
+	internal class DataGeneratorCommandLineProvider : CommandLineProvider
+	{
+		public DataGeneratorCommandLineProvider()
+			: base(Constants.MySqlProviderId)
+		{
+		}
+
+		public override string OperationDescription
+		{
+			get
+			{
+				return ConsoleSR.CommandLineProvider_DataGenerationOperationDescription;
+			}
+		}
+	}
+}

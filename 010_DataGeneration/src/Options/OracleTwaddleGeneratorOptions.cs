@@ -1,0 +1,35 @@
+using System;
+using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Options;
+using Devart.Shell;
+
+namespace Devart.SytaTor.DataGeneration.Options
+{
+	[Serializable]
+	public class OracleTwaddleGeneratorOptions : TwaddleGeneratorOptions
+	{
+		public OracleTwaddleGeneratorOptions()
+			: base()
+		{
+		}
+
+		public OracleTwaddleGeneratorOptions(IIocContainer container, DgColumn column)
+			: base(container, column)
+		{
+		}
+
+		protected override int GetMaxStringAllowedLenght(DgColumn column)
+		{
+			if (column == null)
+			{
+				return 9999;
+			}
+			// https://docs.oracle.com/en/database/oracle/oracle-database/12.2/sqlrf/Data-Types.html
+			if (column.DataType.Name.Equals("LONG", StringComparison.InvariantCultureIgnoreCase) || column.DataType.Name.Equals("LONG RAW", StringComparison.InvariantCultureIgnoreCase))
+			{
+				return 32760;
+			}
+			return column.DataType.Length != 0 ? (9999 < column.DataType.Length ? 9999 : column.DataType.Length) : 9999;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using Devart.SytaTor;
+using Devart.SytaTor.SchemaTools;
+
+namespace Devart.SytaTor.SchemaTools.Oracle
+{
+	internal class OracleSchemaExportObjectsPage : SchemaExportObjectsPage
+	{
+		public OracleSchemaExportObjectsPage(Devart.Shell.IWizard wizard)
+			: base(wizard)
+		{
+			objectSelectControl.GetObjectNameFunc = (IDbObject obj) => obj.Name;
+		}
+	}
+}

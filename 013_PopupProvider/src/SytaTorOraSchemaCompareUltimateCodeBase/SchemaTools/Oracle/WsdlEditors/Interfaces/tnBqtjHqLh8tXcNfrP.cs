@@ -1,0 +1,4 @@
+namespace tnBqtJhQlH8TxCNFrp
+{
+    internal delegate string TextProvider();
+}

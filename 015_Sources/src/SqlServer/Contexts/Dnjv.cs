@@ -1,0 +1,16 @@
+namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Contexts {
+    using Devart.SytaTor.DeclarationRepository;
+    using Devart.SytaTor.SqlComplete;
+    using Devart.SytaTor.SqlComplete.Core;
+    using Devart.SytaTor.SqlComplete.Core.Contexts;
+    using Devart.SytaTor.SqlComplete.Core.Features.Common;
+    using Devart.SytaTor.SqlComplete.Core.Features.ListMembers;
+    using Devart.Shell.Common;
+
+    internal class SqlConstantExpressionContext : ConstantExpressionContext {
+        public SqlConstantExpressionContext(CodeContexts codeContexts)
+            : base(codeContexts) {
+            this.RemoveTypes(DeclarationType.Parameter);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Contexts {
+    using Devart.SytaTor.DeclarationRepository;
+    using Devart.SytaTor.SqlComplete;
+    using Devart.SytaTor.SqlComplete.Core.Contexts;
+
+    internal class SqlSecurableContext : SecurableContext {
+        public SqlSecurableContext(CodeContexts codeContexts)
+            : base(codeContexts) {
+            this.AddType(DeclarationType.Schema | DeclarationType.XmlSchemaCollection);
+        }
+    }
+}

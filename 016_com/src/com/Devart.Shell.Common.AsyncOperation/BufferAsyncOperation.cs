@@ -1,0 +1,10 @@
+namespace Devart.Shell.Common.AsyncOperation
+{
+	public enum BufferAsyncOperationState
+	{
+		None,
+		Running,
+		Completed,
+		Failed
+	}
+}

@@ -1,0 +1,4 @@
+namespace Devart.Shell.Common.Comparer
+{
+	public delegate bool BinaryPredicate<T>(T op1, T op2);
+}

@@ -1,0 +1,4 @@
+namespace Devart.Shell.Common.Comparer
+{
+	public delegate int GetHashCode<T>(T obj);
+}

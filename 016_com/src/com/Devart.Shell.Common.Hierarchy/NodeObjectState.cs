@@ -1,0 +1,10 @@
+namespace Devart.Shell.Common.Hierarchy
+{
+    public enum NodeObjectState
+    {
+        Unknown,
+        Current,
+        New,
+        Changed
+    }
+}

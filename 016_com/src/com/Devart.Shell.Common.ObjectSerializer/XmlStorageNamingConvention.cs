@@ -1,0 +1,8 @@
+namespace Devart.Shell.Common.ObjectSerializer
+{
+    public enum XmlStorageNamingConvention
+    {
+        Attribute,
+        Tag
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Devart.Shell.Common.Utils
+{
+	[Flags]
+	public enum LayoutInfo
+	{
+		None = 0,
+		Location = 1,
+		Width = 2,
+		Height = 4,
+		Size = 6,
+		Layout = 7
+	}
+}

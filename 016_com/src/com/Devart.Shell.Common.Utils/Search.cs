@@ -1,0 +1,9 @@
+namespace Devart.Shell.Common.Utils
+{
+	public enum SearchStatus
+	{
+		Normal,
+		EndReached,
+		NoMatches
+	}
+}

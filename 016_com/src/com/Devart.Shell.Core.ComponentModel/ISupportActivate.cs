@@ -1,0 +1,9 @@
+namespace Devart.Shell.Core.ComponentModel
+{
+	public interface ISupportActivate
+	{
+		void OnActivate();
+
+		void OnDeactivate();
+	}
+}

@@ -1,0 +1,10 @@
+namespace Devart.Shell.Core.Data
+{
+	public interface IModelObject
+	{
+		long ID
+		{
+			get;
+		}
+	}
+}

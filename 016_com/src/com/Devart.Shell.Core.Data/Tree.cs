@@ -1,0 +1,10 @@
+using System;
+
+namespace Devart.Shell.Core.Data
+{
+	public enum Depth
+	{
+		Single,
+		Infinite
+	}
+}

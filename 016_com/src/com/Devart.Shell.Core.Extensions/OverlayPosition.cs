@@ -1,0 +1,10 @@
+namespace Devart.Shell.Core.Extensions
+{
+	public enum OverlayPosition
+	{
+		LeftTop,
+		RightTop,
+		LeftBottom,
+		RightBottom
+	}
+}

@@ -1,0 +1,10 @@
+namespace Devart.Shell.Core.Interfaces.PropertyBrowser
+{
+	public interface IPropertyBrowserItemsSource
+	{
+		object SelectedObjects
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell.Core.Interfaces
+{
+	public interface IUpdatable
+	{
+		void BeginUpdate();
+
+		void EndUpdate();
+	}
+}

@@ -1,0 +1,15 @@
+namespace Devart.Shell.Core.Runtime
+{
+	public interface IResult
+    {
+        Severity Severity
+        {
+            get;
+        }
+
+        string Description
+        {
+			get;
+		}
+    }
+}

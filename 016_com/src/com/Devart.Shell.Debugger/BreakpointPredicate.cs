@@ -1,0 +1,4 @@
+namespace Devart.Shell.Debugger
+{
+	public delegate bool BreakpointPredicate(IBreakpoint breakpoint, ref bool breakSearch);
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell.Debugger
+{
+    public enum BreakpointStatus
+    {
+        Bound,
+        Pending,
+        Invalid,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Devart.Shell.Debugger
+{
+    public interface IBreakpointSourceHelper
+    {
+        bool ValidateBreakpoint(ICodeEditor codeEditor, ref TextSpan span);
+    }
+}

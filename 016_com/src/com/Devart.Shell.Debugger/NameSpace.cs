@@ -1,0 +1,11 @@
+namespace Devart.Shell.Debugger
+{
+	public enum NameSpace
+	{
+		Cursor,
+		PkgspecOrToplevel,
+		PkgBody,
+		Trigger,
+		None = 127
+	}
+}

@@ -1,0 +1,13 @@
+namespace Devart.Shell
+{
+	public enum LookInPlace
+	{
+		None,
+		CurrentDocument,
+		CurrentWindow,
+		Selection,
+		AllOpenDocuments,
+		CurrentProject,
+		FilesOnDisk
+	}
+}

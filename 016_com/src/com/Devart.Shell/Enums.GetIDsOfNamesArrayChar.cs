@@ -1,0 +1,10 @@
+namespace Devart.Shell
+{
+	public enum ShellDirectoryType
+	{
+		ApplicationData,
+		UserCommonApplicationData,
+		CommonApplicationData,
+		Temp
+	}
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell
+{
+	public enum SearchResultState
+	{
+		Exists,
+		LinePoint,
+		Deleted
+	}
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell
+{
+	public enum ProductImage
+	{
+		Icon48,
+		About,
+		LogoBig
+	}
+}

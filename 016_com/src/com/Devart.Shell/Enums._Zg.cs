@@ -1,0 +1,12 @@
+namespace Devart.Shell
+{
+	public enum NavigationStatus 
+	{    
+		Success,    
+		Fail,   
+		AsyncNavigation,    
+		NavigableBusy,  
+		FailHandled,
+		NotSupported 
+	}
+}

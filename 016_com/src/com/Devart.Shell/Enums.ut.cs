@@ -1,0 +1,12 @@
+namespace Devart.Shell
+{
+	public enum TextMouseAction
+	{
+		Unknown,
+		MouseDown,
+		MouseUp,
+		MouseMove,
+		MouseClick,
+		MouseDblClick
+	}
+}

@@ -1,0 +1,11 @@
+namespace Devart.Shell
+{
+    public enum ProjectUpdateResult
+    {
+        None,
+        Succeeded,
+        Failed,
+        Canceled,
+        Skipped
+    }
+}

@@ -1,0 +1,10 @@
+namespace Devart.Shell
+{
+	public enum StorageType
+	{
+		None,
+		Registry,
+		Xml,
+		HashTable
+	}
+}

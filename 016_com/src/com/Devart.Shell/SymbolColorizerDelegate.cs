@@ -1,0 +1,4 @@
+namespace Devart.Shell
+{
+    public delegate void SymbolColorizerDelegate(int lineIndex, int charIndex, ref TextMarkerType markerType);
+}

@@ -1,0 +1,19 @@
+using Devart.Shell.UI.Internal;
+using DevExpress.Accessibility;
+using DevExpress.XtraBars;
+
+namespace Devart.Shell.UI.XtraBars
+{
+  public class DBarLargeButtonItemLink : BarLargeButtonItemLink
+  {
+    public DBarLargeButtonItemLink(BarItemLinkReadOnlyCollection links, BarItem item, object linkedObject) 
+      : base(links, item, linkedObject)
+    {
+    }
+
+    protected override BaseAccessible CreateAccessibleInstance()
+    {
+      return new DBarItemLinkAccessible(this);
+    }
+  }
+}
