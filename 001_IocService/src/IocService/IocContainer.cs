@@ -229,9 +229,9 @@ namespace Devart.Shell
       if (this.m_NativeContainer == null)
         return;
       if (append)
-        m_NativeContainer.RegistrationNotFound += HandleRegistrationNotFound;
+        m_NativeContainer.GetRegistrationNotFoundSource().RegistrationNotFound += HandleRegistrationNotFound;
       else
-        m_NativeContainer.RegistrationNotFound -= HandleRegistrationNotFound;
+        m_NativeContainer.GetRegistrationNotFoundSource().RegistrationNotFound -= HandleRegistrationNotFound;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -395,7 +395,7 @@ namespace Devart.Shell
     {
       bool result = false;
       if (this.NativeContainer != null)
-        result = this.IsRoot ? this.NativeContainer.IsRegistered<T>() : this.NativeContainer.IsRegisteredWithKey<T>(this.Id);
+        result = this.NativeContainer.IsRegisteredWithName<T>(serviceName);
       if (!result)
       {
         foreach (KeyValuePair<string, IocModule> pair in this.missedModules)

@@ -16,7 +16,14 @@ namespace Devart.AnalyticsCore.Internals
 		
 		public static string GetUserSid()
 		{
-			return System.Security.Principal.WindowsIdentity.GetCurrent().User.Value;
+			try
+			{
+				return System.Security.Principal.WindowsIdentity.GetCurrent().User.Value;
+			}
+			catch (NotImplementedException)
+			{
+				return System.Security.Principal.WindowsIdentity.GetCurrent().Name;
+			}
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using System;
 
 using Devart.Shell;
-using Devart.Shell.Data;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.QueryProfiler;
 
 namespace Devart.SytaTor.Common.SqlServer

@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.QueryProfiler
+{
+  public interface IQueryProfilerElement
+  {
+  }
+}

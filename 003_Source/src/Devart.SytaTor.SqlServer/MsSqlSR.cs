@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.SqlServer
+{
+  public static class MsSqlSR
+  {
+    public static string SqlGenerateScriptOptionPage
+    {
+      get { return "Generate Script"; }
+    }
+  }
+}

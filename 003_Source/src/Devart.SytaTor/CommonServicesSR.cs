@@ -1,0 +1,15 @@
+namespace Devart.SytaTor
+{
+  public static class CommonServicesSR
+  {
+    public static string OptionsForm_Completion
+    {
+      get { return "Completion"; }
+    }
+
+    public static string OptionsForm_Profiler
+    {
+      get { return "Profiler"; }
+    }
+  }
+}
