@@ -742,14 +742,6 @@ namespace Devart.Shell
 		}
 
 		/// <summary>
-		/// Always ready <see cref="Debugger.IDebuggerService"/> interface.
-		/// </summary>
-		public static Debugger.IDebuggerService Debugger
-		{
-			get { return GetService<Debugger.IDebuggerService>(); }
-		}
-
-		/// <summary>
 		/// Always ready <see cref="IFileChangeService"/> interface.
 		/// </summary>
 		public static IFileChangeService FileChange

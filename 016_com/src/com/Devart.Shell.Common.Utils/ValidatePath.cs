@@ -10,6 +10,10 @@ namespace Devart.Shell.Common.Utils
 		EmptyFileNameWarning = 0x4,
 		ValidateFolderPath = 0x8,
 		CheckFileExist = 0x10,
-		SilentValidation = 0x20
+		SilentValidation = 0x20,
+		CheckExists = CheckFileExist,
+		MessageOnFailure = 0x40,
+		ExistingFile = 0x80,
+		FileUnknownExtension = 0x100
 	}
 }

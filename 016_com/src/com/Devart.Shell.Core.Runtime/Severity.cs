@@ -3,6 +3,7 @@ namespace Devart.Shell.Core.Runtime
 	public enum Severity
 	{
 		OK,
+		QueryInput = 1,
 		Cancel = 5,
 		Terminate = 6,
 		Warning = 11,

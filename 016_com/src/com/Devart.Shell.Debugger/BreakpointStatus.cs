@@ -5,5 +5,9 @@ namespace Devart.Shell.Debugger
         Bound,
         Pending,
         Invalid,
+        DataBound,
+        Inactive,
+        Warning,
+        Error,
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using Devart.Shell.Core.Interfaces.Services.Debugger;
-using Devart.Shell.Integration.Debugger;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 

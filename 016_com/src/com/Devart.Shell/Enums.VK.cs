@@ -4,6 +4,18 @@ namespace Devart.Shell
 	{
 		Icon48,
 		About,
-		LogoBig
+		LogoBig,
+		Logo,
+		LogoFull,
+		Splash,
+		Small,
+		Header,
+		Icon16,
+		MenuIcon,
+		ProductLogo32,
+		LicenseBuilderFormIllustration,
+		AboutImage = About,
+		AboutDialog = About,
+		ProductLogo = Logo
 	}
 }

@@ -26,6 +26,17 @@ namespace Devart.Shell
 		DimmedText,
 		NavigableSnippetLiteral,
 		DependentSnippetLiteral,
-		HighlightOccurrences
+		HighlightOccurrences,
+		CurrentStackFrame,
+		TopStackFrame,
+		DisabledBreakpoint,
+		ErrorBreakpoint,
+		WarningBreakpoint,
+		BreakpointDarkText,
+		ActiveBreakpointDarkText,
+		StaticBreakpointDarkText,
+		ErrorBreakpointDarkText,
+		DataTip,
+		ImportedBlame
 	}
 }

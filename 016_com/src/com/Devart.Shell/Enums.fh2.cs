@@ -12,6 +12,9 @@ namespace Devart.Shell
 		SaveTemplate = 0x10,
 		ScriptChanges = 0x20,
 		SaveAsCommandLine = 0x40,
-		All = 0x7F
+		All = 0x7F,
+		SaveArguments = SaveAsCommandLine,
+		Aux1 = SaveAsCommandLine,
+		Enabled = All
 	}
 }

@@ -80,7 +80,7 @@ namespace Devart.Shell.Common.Utils {
           rect.Y = (int)regKey.GetValue(Top, rect.Top);
           rect.Width = (int)regKey.GetValue(Width, rect.Width);
           rect.Height = (int)regKey.GetValue(Height, rect.Height);
-          var screen = new Rectangle(rect.Left, rect.Top, rect.Width, rect.Height - rect.Top);
+          var screen = new Rectangle(rect.Left, rect.Top, rect.Width, rect.Height);
           screen.Intersect(Screen.PrimaryScreen.Bounds);
           if (screen.Width < 10 || screen.Height == 0)
             rect.Location = new Point(0, 0);

@@ -1,0 +1,6 @@
+namespace APILib.Projects
+{
+	public interface IProject
+	{
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Threading;
+
+namespace Devart.Shell.Core.Collections
+{
+	public sealed class WriteLockToken : IDisposable
+	{
+		private ReaderWriterLockSlim _lock;
+
+		public WriteLockToken(ReaderWriterLockSlim lockSlim)
+		{
+			if (lockSlim == null)
+				throw new ArgumentNullException(nameof(lockSlim));
+			_lock = lockSlim;
+			_lock.EnterWriteLock();
+		}
+
+		public void Dispose()
+		{
+			var lockSlim = _lock;
+			if (lockSlim == null)
+				return;
+			_lock = null;
+			lockSlim.ExitWriteLock();
+		}
+	}
+}

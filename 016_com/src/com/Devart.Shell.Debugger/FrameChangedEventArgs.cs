@@ -1,0 +1,8 @@
+using System;
+
+namespace Devart.Shell.Debugger
+{
+	public class FrameChangedEventArgs : EventArgs
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Devart.Shell.Debugger
+{
+	public class FrameInfo
+	{
+	}
+}

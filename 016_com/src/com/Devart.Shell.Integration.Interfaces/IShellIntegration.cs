@@ -1,0 +1,6 @@
+namespace Devart.Shell.Integration.Interfaces
+{
+	public interface IShellIntegration
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Devart.Shell.Properties
+{
+	internal static class Resources
+	{
+	}
+}

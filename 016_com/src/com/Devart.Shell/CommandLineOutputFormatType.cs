@@ -1,0 +1,8 @@
+namespace Devart.Shell
+{
+	public enum CommandLineOutputFormatType
+	{
+		Console,
+		Html
+	}
+}

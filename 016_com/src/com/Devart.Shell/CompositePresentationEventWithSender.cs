@@ -1,0 +1,6 @@
+namespace Devart.Shell
+{
+	public class CompositePresentationEventWithSender<TPayload> : CompositePresentationEvent<TPayload>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell
+{
+	public interface IAsyncOperation
+	{
+		bool CancelRequested { get; }
+
+		bool HasCompleted { get; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell
+{
+	public interface ICommandLineOption
+	{
+		string Name { get; }
+
+		string Value { get; }
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using System.ComponentModel;
+
+namespace Devart.Shell
+{
+	public interface IDispatcher : ISynchronizeInvoke, IDisposable
+	{
+		bool IsDisposed
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell
+{
+	public interface IDocument
+	{
+		string Moniker { get; }
+
+		string Name { get; }
+	}
+}

@@ -1,0 +1,11 @@
+namespace Devart.Shell
+{
+	public interface IOutput
+	{
+		void WriteMessage(string message);
+
+		void WriteSuccess(string message);
+
+		void WriteError(string message);
+	}
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell
+{
+	public interface IService
+	{
+		void Load();
+
+		void Unload();
+	}
+}

@@ -1,0 +1,19 @@
+using System.Globalization;
+using System.Runtime.InteropServices;
+
+namespace Devart.Shell
+{
+	[Guid("0848B128-BBCB-4351-96C0-08BC2DB9D247")]
+	public interface IShell : IService
+	{
+		string ApplicationName { get; }
+
+		CultureInfo Culture { get; }
+
+		CultureInfo LocaleInfo { get; }
+
+		string GetRegistryRoot();
+
+		void Restart();
+	}
+}

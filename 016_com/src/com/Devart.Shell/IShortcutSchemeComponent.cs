@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace Devart.Shell
+{
+	public interface IShortcutSchemeComponent
+	{
+		Stream GetScheme();
+	}
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace Devart.Shell
+{
+	public interface IToolWindow : IWindow
+	{
+		Control HostedControl { get; }
+	}
+}
