@@ -10,5 +10,15 @@ namespace Devart.Shell
 		IPopupProvider GetPopupProvider(Type type);
 
 		void ShowPopup(Point position, object item, IPopupProvider popupProvider);
+
+		void AddCommandBar(CommandBarType type, string name, string caption, string parentBar, int position, bool visible);
+
+		void AddCommandBar(CommandBarType type, string name, string caption, string parentBar, int position, bool visible, string commandName, string commandGroup, Guid uiContext);
+
+		void AddBarControl(CommandBarControlType type, string commandName, string commandGroup, string barName, int position, string popupBar = null);
+
+		void AddBarControl(CommandBarControlType type, string commandName, string commandGroup, string barName, int position, string popupBar, CommandBarItemFlags flags);
+
+		void AddBarControl(CommandBarControlType type, string commandName, string commandGroup, string barName, int position, int width, CommandBarItemFlags flags);
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -9,6 +10,8 @@ namespace Devart.Shell
 		IWindow ActiveWindow { get; }
 
 		IWin32Window DialogOwner { get; }
+
+		IToolWindow FindToolWindow(Guid id);
 
 		event WindowEventHandler WindowActivated;
 

@@ -1,0 +1,10 @@
+namespace Devart.Shell
+{
+	public enum CommandBarType
+	{
+		Menu,
+		Toolbar,
+		SituationalMenu,
+		Docking
+	}
+}

@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+	public interface IFeaturesContainer
+	{
+		void AddFeature(string feature);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+	public interface IFilterCommands
+	{
+		void AddCommandsFilter(ICommandTarget filter);
+	}
+}
