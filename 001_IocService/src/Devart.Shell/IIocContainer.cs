@@ -1,7 +1,9 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace Devart.Shell
 {
+  [Guid("5B0E3C8A-2F41-4D6B-9E07-8C1A4F2D6B93")]
   public interface IIocContainer : IIocContainerHierarchyItem
   {
     object Resolve(Type serviceType, params object[] args);

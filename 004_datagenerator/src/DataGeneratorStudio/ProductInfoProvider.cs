@@ -16,7 +16,7 @@ namespace bs
         return XamlImage.Load(ImageResources.Logo, 48, 48, width, height);
       if (image == ProductImage.About)
         return ProductBranding.OverlayLogo(ImageResources.About, ImageResources.Logo);
-      return GetImage(image);
+      return base.GetImage(image, width, height);
     }
 
     protected override Icon LoadIcon()

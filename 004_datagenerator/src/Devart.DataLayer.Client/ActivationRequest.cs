@@ -1,4 +1,4 @@
-namespace App.Licensing.ActivationModels
+namespace Devart.LicensingService
 {
     using System;
     using System.CodeDom.Compiler;

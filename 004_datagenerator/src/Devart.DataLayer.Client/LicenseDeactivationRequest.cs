@@ -1,4 +1,4 @@
-namespace App.Licensing.DeactivationModels
+namespace Devart.LicensingService
 {
     using System;
     using System.CodeDom.Compiler;

@@ -52,8 +52,8 @@ namespace Devart.SytaTor.Trial
             ShowEvaluationFormMode = ShowEvaluationFormMode.EveryStart;
             SetEvaluationTracker(new ae.EvaluationTracker());
             badgeRenderer = new Badges.BadgeRenderer();
-            dl.EventAggregator.anp().GetEvent<Activation.Broadcasting.ActivationStateEvent>().Subscribe(OnActivationRequested);
-            dl.EventAggregator.anp().GetEvent<Activation.Bus.ProductInfoEvent>().Subscribe(OnProductInfoRequested);
+            dl.EventAggregator.GetInstance().GetEvent<Activation.Broadcasting.ActivationStateEvent>().Subscribe(OnActivationRequested);
+            dl.EventAggregator.GetInstance().GetEvent<Activation.Bus.ProductInfoEvent>().Subscribe(OnProductInfoRequested);
         }
 
         public static string Edition
@@ -313,11 +313,11 @@ namespace Devart.SytaTor.Trial
             eo.ServiceFactory.aky(product);
             SetProductStore(new cb.LicenseStorage2());
             SetLicenseContext(new aj.LicenseContext(product, ProductStore()));
-            eo.ServiceFactory.akx<Startup2.ILicenseInitializer>(new object[0]).Initialize(LicenseContext());
+            eo.ServiceFactory.Resolve<Startup2.ILicenseInitializer>(new object[0]).Initialize(LicenseContext());
             CreateActivationManager(product, ProductStore());
             TrialNotices.TrialNotifier.Instance().Start(product, ProductStore());
             LicenseManagement.LicenseManager2.SetCulture(LicenseContext().amy());
-            SetTrialTimer(eo.ServiceFactory.akx<Timers.ITrialTimer>(new object[]
+            SetTrialTimer(eo.ServiceFactory.Resolve<Timers.ITrialTimer>(new object[]
             {
                 ActivationManager(),
                 product,
@@ -358,7 +358,7 @@ namespace Devart.SytaTor.Trial
             {
                 Invoke(delegate
                 {
-                    TrialTimer().__n069b7791aaced89dd4f30025(IsRestartPending());
+                    TrialTimer().Restart(IsRestartPending());
                 });
             }
         }
@@ -501,7 +501,7 @@ namespace Devart.SytaTor.Trial
                     ActivationKey = state.ActivationKey
                 };
                 command.bep(state.GetIsConfirmed());
-                using (Dialogs.IModalDialog dialog = eo.ServiceFactory.akx<Dialogs.IModalDialog>(new object[]
+                using (Dialogs.IModalDialog dialog = eo.ServiceFactory.Resolve<Dialogs.IModalDialog>(new object[]
                 {
                     command
                 }))

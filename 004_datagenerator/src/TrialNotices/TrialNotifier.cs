@@ -53,7 +53,7 @@ namespace TrialNotices
 		public void ResetState()
 		{
 			this.state = new d.ProductState();
-			this.store.__neb79054dded4aa596ae49894(this.product, this.state);
+			this.store.SetState(this.product, this.state);
 		}
 
 		public void ShowSubscriptionExpiringNotice()
@@ -125,7 +125,7 @@ namespace TrialNotices
 						{
 							return;
 						}
-						Activation.Broadcasting.ActivationStateEvent activationEvent = dl.EventAggregator.anp().GetEvent<Activation.Broadcasting.ActivationStateEvent>();
+						Activation.Broadcasting.ActivationStateEvent activationEvent = dl.EventAggregator.GetInstance().GetEvent<Activation.Broadcasting.ActivationStateEvent>();
 						Activation.Model.ActivationState request = new Activation.Model.ActivationState();
 						request.SetProduct(this.product);
 						activationEvent.Publish(request);
@@ -152,7 +152,7 @@ namespace TrialNotices
 		{
 			if (e.PropertyName == "SubscriptionExpiredInTwoWeeksShowed" || e.PropertyName == "SubscriptionExpiredShowed")
 			{
-				this.store.__neb79054dded4aa596ae49894(this.product, this.state);
+				this.store.SetState(this.product, this.state);
 			}
 		}
 	}

@@ -216,6 +216,40 @@ namespace Product
         /// </summary>
         private string smallLogoPath;
 
+        public ProductInfo()
+        {
+            const string productFolder = "data-generator/";
+            displayName = "sytaTor Data Generator";
+            shortName = "Data Generator";
+            companyName = "Devart";
+            copyrightHolder = "Devart";
+            productKey = "sdg";
+            productPage = SiteHomeUrl + productFolder;
+            SetVersion(typeof(ProductInfo).Assembly.GetName().Version);
+            SetSiteHost("data-generator");
+            SetSiteUrl(SiteDomain + productFolder.TrimEnd('/'));
+            SetSupportEmail("support@devart.example");
+            SetStoreUrl(SiteDomain + productFolder + "ordering.html");
+            SetDownloadUrl(SiteDomain + productFolder + "download.html");
+            SetForumUrl(SiteDomain + "forums/" + productFolder);
+            SetHelpUrl(DocsUrl + productFolder);
+            SetBlogUrl(SiteHomeUrl + "blogs/");
+            SetDocsBaseUrl(DocsUrl + productFolder);
+            SetContactUrl(SiteHomeUrl + "company/contact.html");
+            SetTrialUrl(SiteHomeUrl + productFolder + "download.html");
+            SetBuyUrl(SiteHomeUrl + productFolder + "ordering.html");
+            SetRegisterUrl(SiteHomeUrl + "register/");
+            SetFeaturesUrl(SiteHomeUrl + productFolder + "features.html");
+            SetKnowledgeBaseUrl(DocsUrl + productFolder + "knowledge-base.html");
+            SetReleaseNotesUrl(SiteHomeUrl + productFolder + "revision_history.html");
+            SetSupportHubUrl(SiteHomeUrl + "support/");
+            SetPrivacyUrl(SiteHomeUrl + "privacy.html");
+            SetUpdateUrl(SiteHomeUrl + "updates/");
+            SetDownloadPath("sdg");
+            SetIconSuffix("DataGenerator.ico");
+            SetEulaPath(Path.Combine(Path.GetDirectoryName(typeof(ProductInfo).Assembly.Location), "EULA.rtf"));
+        }
+
         /// <summary>
         /// Getting the product title.
         /// </summary>
@@ -782,6 +816,7 @@ namespace Product
                 case ProductInfoString.SiteUrl:
                     return "www.devart.example" + GetCultureFolder(true);
                 case ProductInfoString.ProductName:
+                case ProductInfoString.Name:
                 case ProductInfoString.ProductFullName:
                     return GetDisplayName();
                 case ProductInfoString.LegalCopyrightInfo:
@@ -795,6 +830,7 @@ namespace Product
                 case ProductInfoString.ProductTitle:
                     return GetProductTitle();
                 case ProductInfoString.EditionName:
+                case ProductInfoString.Edition:
                     return edition;
                 case ProductInfoString.SiteUrlNoParams:
                     return siteUrl;

@@ -10,6 +10,8 @@ namespace Devart.Shell
 
 		CultureInfo Culture { get; }
 
+		IdeType IdeType { get; }
+
 		CultureInfo LocaleInfo { get; }
 
 		string GetRegistryRoot();

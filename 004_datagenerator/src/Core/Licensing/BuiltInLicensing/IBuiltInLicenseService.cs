@@ -102,6 +102,8 @@ namespace Startup2
         void Initialize(aj.LicenseContext context);
 
         string GetLicenseKey();
+
+        string GetHardwareId();
     }
 }
 namespace Licensing
@@ -126,13 +128,20 @@ namespace Licensing
         k.LicenseKind Type { get; }
 
         global::Devart.Shell.ILicenseOwner Owner { get; }
+
+        System.Collections.Generic.IDictionary<object, object> GetPluginData();
     }
 }
 namespace Common
 {
     internal enum LicenseType
     {
-        None = 0
+        None = 0,
+        WrongLicenseType,
+        InvalidLicenseKey,
+        CultureChanged,
+        SubscriptionExpired,
+        HardwareChanged
     }
 }
 namespace Theming

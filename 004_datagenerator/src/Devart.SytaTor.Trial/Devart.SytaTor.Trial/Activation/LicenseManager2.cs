@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using Common;
 using Devart.Shell;
+using eo;
 using Factories;
+using k;
 using Licensing;
 using Startup2;
 namespace LicenseManagement

@@ -1,0 +1,70 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace Devart.Shell.Studio
+{
+  public class DocumentService : IDocumentService
+  {
+    private class Document : IDocument
+    {
+      public Document(string moniker, IDocumentData data)
+      {
+        Moniker = moniker;
+        Data = data;
+      }
+
+      public string Moniker { get; private set; }
+
+      public string Name
+      {
+        get { return Path.GetFileName(Moniker); }
+      }
+
+      public IDocumentData Data { get; private set; }
+    }
+
+    private readonly List<IDocument> documents = new List<IDocument>();
+
+    public int Count
+    {
+      get { return documents.Count; }
+    }
+
+    public IDocument CreateDocument(string moniker, IDocumentData data)
+    {
+      IDocument document = FindDocument(moniker);
+      if (document != null)
+        return document;
+      document = new Document(moniker, data);
+      documents.Add(document);
+      return document;
+    }
+
+    public IDocument FindDocument(string moniker)
+    {
+      return documents.FirstOrDefault(d => string.Equals(d.Moniker, moniker, StringComparison.OrdinalIgnoreCase));
+    }
+
+    public IEnumerator<IDocument> GetEnumerator()
+    {
+      return documents.GetEnumerator();
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+      return GetEnumerator();
+    }
+
+    public void Load()
+    {
+    }
+
+    public void Unload()
+    {
+      documents.Clear();
+    }
+  }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Devart.Shell.Studio
+{
+  public class MainForm : Form
+  {
+    public const string MainMenuBar = "CRMainMenu";
+
+    private readonly CommandService commands;
+    private readonly CommandBarService commandBars;
+
+    public MainForm(string caption, CommandService commands, CommandBarService commandBars)
+    {
+      this.commands = commands;
+      this.commandBars = commandBars;
+      Text = caption;
+      Width = 1024;
+      Height = 700;
+      StartPosition = FormStartPosition.CenterScreen;
+      MainMenu = new MenuStrip();
+      StatusBar = new StatusStrip();
+      StatusBar.Items.Add(new ToolStripStatusLabel());
+      Controls.Add(StatusBar);
+      foreach (CommandBarService.CommandBar bar in commandBars.Toolbars.Where(b => b.Visible))
+        Controls.Add(BuildToolbar(bar));
+      foreach (CommandBarService.CommandBar bar in commandBars.GetChildBars(MainMenuBar))
+        MainMenu.Items.Add(BuildMenu(bar.Caption, bar.Name));
+      Controls.Add(MainMenu);
+      MainMenuStrip = MainMenu;
+    }
+
+    public MenuStrip MainMenu { get; private set; }
+
+    public StatusStrip StatusBar { get; private set; }
+
+    private ToolStripMenuItem BuildMenu(string caption, string barName)
+    {
+      ToolStripMenuItem menu = new ToolStripMenuItem(caption);
+      menu.DropDownOpening += (s, e) => UpdateItems(menu.DropDownItems);
+      CommandBarService.CommandBar bar = commandBars.FindBar(barName);
+      if (bar == null)
+        return menu;
+      foreach (CommandBarService.BarControl control in bar.Controls)
+      {
+        ToolStripItem item = CreateItem(control, true);
+        if (item == null)
+          continue;
+        if ((control.Flags & CommandBarItemFlags.BeginGroup) != 0 && menu.DropDownItems.Count > 0)
+          menu.DropDownItems.Add(new ToolStripSeparator());
+        menu.DropDownItems.Add(item);
+      }
+      foreach (CommandBarService.CommandBar child in commandBars.GetChildBars(barName))
+        menu.DropDownItems.Add(BuildMenu(child.Caption, child.Name));
+      return menu;
+    }
+
+    private ToolStrip BuildToolbar(CommandBarService.CommandBar bar)
+    {
+      ToolStrip toolbar = new ToolStrip { Text = bar.Caption, Name = bar.Name };
+      foreach (CommandBarService.BarControl control in bar.Controls)
+      {
+        ToolStripItem item = CreateItem(control, false);
+        if (item == null)
+          continue;
+        if ((control.Flags & CommandBarItemFlags.BeginGroup) != 0 && toolbar.Items.Count > 0)
+          toolbar.Items.Add(new ToolStripSeparator());
+        toolbar.Items.Add(item);
+      }
+      Application.Idle += (s, e) => UpdateItems(toolbar.Items);
+      return toolbar;
+    }
+
+    private ToolStripItem CreateItem(CommandBarService.BarControl control, bool inMenu)
+    {
+      ICommand command = commands.FindCommand(control.CommandName, control.CommandGroup);
+      if (command == null)
+        return null;
+      string text = string.IsNullOrEmpty(command.Text) ? command.Name : command.Text;
+      if (control.PopupBar != null && inMenu)
+      {
+        ToolStripMenuItem popup = BuildMenu(text, control.PopupBar);
+        popup.Tag = command;
+        return popup;
+      }
+      ToolStripItem item = inMenu ? (ToolStripItem)new ToolStripMenuItem(text) : new ToolStripButton(text);
+      item.Tag = command;
+      item.ToolTipText = (command as StudioCommand)?.ToolTip;
+      item.Click += (s, e) => commands.InvokeCommand(command, null);
+      return item;
+    }
+
+    public void UpdateItems(ToolStripItemCollection items)
+    {
+      foreach (ToolStripItem item in items)
+      {
+        ICommand command = item.Tag as ICommand;
+        if (command == null)
+          continue;
+        commands.UpdateCommand(command, null);
+        item.Enabled = command.Enabled;
+        item.Visible = command.Visible;
+      }
+    }
+  }
+}

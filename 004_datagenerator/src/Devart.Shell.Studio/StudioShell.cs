@@ -1,0 +1,267 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition.Hosting;
+using System.ComponentModel.Composition.Primitives;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Devart.Shell.Common;
+using Devart.Shell.Core.Dispatch;
+using Devart.Shell.Integration.Interfaces;
+
+namespace Devart.Shell.Studio
+{
+  public class StudioShell : IModuleBase, IShellIntegration, IDisposable
+  {
+    private readonly StudioInitParameters parameters;
+    private readonly FeaturesService features = new FeaturesService();
+    private readonly CommandBarService commandBars = new CommandBarService();
+    private readonly WindowService windows = new WindowService();
+    private readonly List<IModuleBase> modules = new List<IModuleBase>();
+    private readonly ModuleManager moduleManager = new ModuleManager();
+    private CommandService commands;
+    private OptionService options;
+    private IocContainer container;
+    private bool firstIdle;
+
+    public StudioShell(StudioInitParameters parameters)
+    {
+      this.parameters = parameters;
+      FilesToOpen = Environment.GetCommandLineArgs().Skip(1).Where(a => !a.StartsWith("/") && File.Exists(a)).ToList();
+    }
+
+    public static StudioShell Current { get; private set; }
+
+    public IProductInfo ProductInfo
+    {
+      get { return parameters.ProductInfo; }
+    }
+
+    public IList<string> FilesToOpen { get; private set; }
+
+    public CommandTargetHelper CommandTarget { get; private set; }
+
+    public MainForm MainForm { get; private set; }
+
+    public int ExitCode { get; private set; }
+
+    public void Start()
+    {
+      ServiceManager.SyncInvoke = new WinFormsDispatcher();
+      ((ILicenseInfo)ProductInfo).ValidateLicense();
+      ExitCode = Run(Environment.GetCommandLineArgs().Skip(1));
+    }
+
+    internal int Run(IEnumerable<string> args)
+    {
+      Current = this;
+      if (ServiceManager.SyncInvoke == null)
+        ServiceManager.SyncInvoke = new WinFormsDispatcher();
+      ServiceManager.HandleExceptionDelegate = (sender, ex) => ServiceManager.Messages?.ShowError(ServiceManager.Windows?.DialogOwner, ex);
+      CommandTarget = new CommandTargetHelper();
+      commands = new CommandService(CommandTarget);
+      RegisterServices();
+      InitializeFeatures(features);
+      List<ComposablePartDefinition> exports = FindExports();
+      RegisterExports(exports);
+      RegisterCommands(commands);
+      RegisterCommandHandlers();
+      Attach(this);
+      StudioCommandLine commandLine = new StudioCommandLine(args);
+      if (commandLine.Argument != null)
+        return RunCommandLine(exports, commandLine);
+      MainForm = new MainForm(parameters.MainFormCaption, commands, commandBars);
+      windows.MainForm = MainForm;
+      OnStarted();
+      Application.Idle += OnApplicationIdle;
+      try
+      {
+        Application.Run(MainForm);
+      }
+      finally
+      {
+        Application.Idle -= OnApplicationIdle;
+        OnUnload();
+        Detach();
+      }
+      return 0;
+    }
+
+    private void OnApplicationIdle(object sender, EventArgs e)
+    {
+      if (firstIdle)
+        return;
+      firstIdle = true;
+      OnFirstIdle();
+    }
+
+    protected virtual void RegisterServices()
+    {
+      ShellService shell = new ShellService(parameters);
+      Directory.CreateDirectory(ConfigFolder);
+      options = new OptionService(Path.Combine(ConfigFolder, "Options.xml"));
+      container = new IocContainer();
+      container.SetDefaultNativeContainer();
+      ServiceManager.RegisterService<IIocContainer>(container);
+      ServiceManager.RegisterService<IShell>(shell);
+      ServiceManager.RegisterService<IUIShell>(shell);
+      ServiceManager.RegisterService<IGlobalsService>(new GlobalsService());
+      ServiceManager.RegisterService<IFeaturesService>(features);
+      ServiceManager.RegisterService<ICommandService>(commands);
+      ServiceManager.RegisterService<ICommandBarService>(commandBars);
+      ServiceManager.RegisterService<IWindowService>(windows);
+      ServiceManager.RegisterService<IDocumentService>(new DocumentService());
+      ServiceManager.RegisterService<IOptionService>(options);
+      ServiceManager.RegisterService<IEventsService>(new EventsService());
+      ServiceManager.RegisterService<IMessageService>(new MessageService { DefaultCaption = parameters.ApplicationName });
+      ServiceManager.RegisterService<IWaitService>(new WaitService());
+      ServiceManager.RegisterService<IOutputService>(new OutputService());
+      ServiceManager.RegisterService<IStatusBarService>(new StatusBarService());
+      ServiceManager.RegisterService<IRecentFilesService>(new RecentFilesService(Path.Combine(ConfigFolder, "RecentFiles.xml")));
+      ServiceManager.RegisterService<IModuleManager>(moduleManager);
+      ServiceManager.RegisterService<IVisualStyleService>(new VisualStyleService());
+      ServiceManager.RegisterService<IAnalyticsService>(new AnalyticsServiceAdapter(false));
+    }
+
+    public string ConfigFolder
+    {
+      get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Devart", parameters.ApplicationName ?? "SytaTor"); }
+    }
+
+    protected virtual void InitializeFeatures(IFeaturesContainer container)
+    {
+    }
+
+    private List<ComposablePartDefinition> FindExports()
+    {
+      List<ComposablePartDefinition> result = new List<ComposablePartDefinition>();
+      foreach (Assembly assembly in new[] { typeof(StudioShell).Assembly, GetType().Assembly }.Distinct())
+      {
+        AssemblyCatalog catalog = new AssemblyCatalog(assembly);
+        foreach (ComposablePartDefinition part in catalog.Parts)
+        {
+          Type type = System.ComponentModel.Composition.ReflectionModel.ReflectionModelServices.GetPartType(part).Value;
+          if (typeof(StudioShell).IsAssignableFrom(type))
+            continue;
+          if (part.ExportDefinitions.Any(e => IsAvailable(e)))
+            result.Add(part);
+        }
+      }
+      return result;
+    }
+
+    private bool IsAvailable(ExportDefinition export)
+    {
+      object feature;
+      return !export.Metadata.TryGetValue("Feature", out feature) || features.IsAvailable(feature as string);
+    }
+
+    private static IEnumerable<object> GetExports(IEnumerable<ComposablePartDefinition> parts, Type contract, Func<ExportDefinition, bool> filter = null)
+    {
+      string name = System.ComponentModel.Composition.AttributedModelServices.GetContractName(contract);
+      foreach (ComposablePartDefinition part in parts)
+      {
+        foreach (ExportDefinition export in part.ExportDefinitions.Where(e => e.ContractName == name && (filter == null || filter(e))))
+          yield return part.CreatePart().GetExportedValue(export);
+      }
+    }
+
+    private void RegisterExports(List<ComposablePartDefinition> exports)
+    {
+      foreach (ComposablePartDefinition part in exports)
+      {
+        foreach (ExportDefinition export in part.ExportDefinitions.Where(e => e.ContractName == System.ComponentModel.Composition.AttributedModelServices.GetContractName(typeof(IOptionGroup))))
+          options.AddOptionGroup(export.Metadata.TryGetValue("Name", out object name) ? name as string : null, (IOptionGroup)part.CreatePart().GetExportedValue(export));
+      }
+      foreach (IIocModuleRegistration registration in GetExports(exports, typeof(IIocModuleRegistration)))
+        registration.Register(container);
+      foreach (ComposablePartDefinition part in exports)
+      {
+        foreach (ExportDefinition export in part.ExportDefinitions.Where(e => e.ContractName == System.ComponentModel.Composition.AttributedModelServices.GetContractName(typeof(IModuleBase))))
+        {
+          Guid id = new Guid((string)export.Metadata["Id"]);
+          ExportDefinition moduleExport = export;
+          moduleManager.RegisterModule(id, () => AttachModule((IModuleBase)part.CreatePart().GetExportedValue(moduleExport)));
+          if (export.Metadata.TryGetValue("LoadOnStart", out object loadOnStart) && (bool)loadOnStart)
+            moduleManager.LoadModule(id);
+        }
+      }
+    }
+
+    private void AttachModule(IModuleBase module)
+    {
+      module.Attach(this);
+      modules.Add(module);
+    }
+
+    private int RunCommandLine(List<ComposablePartDefinition> exports, StudioCommandLine commandLine)
+    {
+      ICommandLineProvider provider = GetExports(exports, typeof(ICommandLineProvider),
+        e => string.Equals(e.Metadata.TryGetValue("Name", out object name) ? name as string : null, commandLine.Argument, StringComparison.OrdinalIgnoreCase))
+        .Cast<ICommandLineProvider>().FirstOrDefault();
+      if (provider == null)
+      {
+        commandLine.WriteError(string.Format("Unknown command '{0}'.", commandLine.Argument));
+        return 1;
+      }
+      provider.Initialize(commandLine);
+      provider.ValidateCommamdLine(commandLine);
+      return provider.DoWork(commandLine);
+    }
+
+    public virtual void RegisterCommands(ICommandsIntegration commandIntegration)
+    {
+      commandBars.AddCommandBar(CommandBarType.Menu, MainForm.MainMenuBar, null, null, 0, true);
+      commandBars.AddCommandBar(CommandBarType.Menu, "CRFileMenu", "&File", MainForm.MainMenuBar, 100, true);
+      commandBars.AddCommandBar(CommandBarType.Menu, "CRFileNew", "&New", "CRFileMenu", 100, true);
+      commandBars.AddCommandBar(CommandBarType.Menu, "CREditMenu", "&Edit", MainForm.MainMenuBar, 200, true);
+      commandBars.AddCommandBar(CommandBarType.Menu, "CRViewMenu", "&View", MainForm.MainMenuBar, 300, true);
+      commandBars.AddCommandBar(CommandBarType.Menu, "CRToolsMenu", "&Tools", MainForm.MainMenuBar, 800, true);
+      commandBars.AddCommandBar(CommandBarType.Menu, "CRWindowMenu", "&Window", MainForm.MainMenuBar, 900, true);
+      commandBars.AddCommandBar(CommandBarType.Menu, "CRHelpMenu", "&Help", MainForm.MainMenuBar, 1000, true);
+      commandIntegration.Add("Exit", "Standard", "File", "E&xit", "Exit", -1);
+      commandBars.AddBarControl(CommandBarControlType.MenuItem, "Exit", "Standard", "CRFileMenu", 9000, null, CommandBarItemFlags.BeginGroup);
+    }
+
+    protected virtual void RegisterCommandHandlers()
+    {
+      CommandTarget.RegisterCommandHandlers("Exit", "Standard", (ICommand command, ref CommandStatus status, object data) => MainForm?.Close(), null);
+    }
+
+    public virtual void Attach(IShellIntegration integration)
+    {
+    }
+
+    public virtual void Detach()
+    {
+    }
+
+    protected virtual void OnStarted()
+    {
+    }
+
+    protected virtual void OnFirstIdle()
+    {
+    }
+
+    protected virtual void OnUnload()
+    {
+    }
+
+    public virtual void OpenFile(string fileName)
+    {
+      ServiceManager.Documents.CreateDocument(fileName, new Devart.Shell.Common.Document.DocumentData());
+    }
+
+    public virtual void Dispose()
+    {
+      foreach (IModuleBase module in modules)
+        module.Detach();
+      modules.Clear();
+      ServiceManager.UnloadAllServices(true);
+      if (Current == this)
+        Current = null;
+    }
+  }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace Devart.Shell.Studio
+{
+  public class WindowService : IWindowService
+  {
+    private readonly Dictionary<Guid, Func<IToolWindow>> toolWindowFactories = new Dictionary<Guid, Func<IToolWindow>>();
+    private readonly Dictionary<Guid, IToolWindow> toolWindows = new Dictionary<Guid, IToolWindow>();
+
+    public event WindowEventHandler WindowActivated;
+
+    public event WindowEventHandler WindowDeactivated;
+
+    public Form MainForm { get; set; }
+
+    public IWindow ActiveWindow { get; private set; }
+
+    public IWin32Window DialogOwner
+    {
+      get { return MainForm; }
+    }
+
+    public void RegisterToolWindow(Guid id, Func<IToolWindow> factory)
+    {
+      toolWindowFactories[id] = factory;
+    }
+
+    public IToolWindow FindToolWindow(Guid id)
+    {
+      IToolWindow window;
+      if (toolWindows.TryGetValue(id, out window))
+        return window;
+      Func<IToolWindow> factory;
+      if (!toolWindowFactories.TryGetValue(id, out factory))
+        return null;
+      window = factory();
+      toolWindows[id] = window;
+      return window;
+    }
+
+    public void Load()
+    {
+    }
+
+    public void Unload()
+    {
+      toolWindows.Clear();
+    }
+  }
+}

@@ -1,0 +1,13 @@
+namespace Devart.Shell
+{
+	public enum BuildType
+	{
+		Release,
+		Alpha,
+		Beta,
+		CTP,
+		Basic,
+		Standard,
+		Trial
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Devart.Shell
+{
+	public interface ILicenseOwner
+	{
+		string FirstName { get; }
+
+		string LastName { get; }
+
+		string Email { get; }
+
+		DateTime SubscriptionExpirationDate { get; }
+
+		bool SubscriptionExpired { get; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace Devart.LicensingService
+{
+	internal class LicenseStatusRequest
+	{
+	}
+}

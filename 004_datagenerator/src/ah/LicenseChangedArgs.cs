@@ -1,0 +1,8 @@
+using System;
+
+namespace ah
+{
+	internal class LicenseChangedArgs : EventArgs
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace aw
+{
+	internal class StatusChangedArgs : EventArgs
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace cn
+{
+	internal interface IStartPageContent
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using Devart.Shell;
+
+namespace cv
+{
+	internal class FactoryContext
+	{
+		public FactoryContext(IProductInfo product)
+		{
+			Product = product;
+		}
+
+		public IProductInfo Product { get; private set; }
+	}
+}

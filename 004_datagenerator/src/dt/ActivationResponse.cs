@@ -1,0 +1,6 @@
+namespace dt
+{
+	internal class ActivationResponse
+	{
+	}
+}

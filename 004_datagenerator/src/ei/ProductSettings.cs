@@ -1,0 +1,6 @@
+namespace ei
+{
+	internal class ProductSettings
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace k
+{
+	internal enum LicenseKind
+	{
+		Trial,
+		Perpetual,
+		Subscription
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace y
+{
+	internal class ActivatedArgs : EventArgs
+	{
+	}
+}

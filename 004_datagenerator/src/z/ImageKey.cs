@@ -1,0 +1,8 @@
+namespace z
+{
+	internal enum ImageKey
+	{
+		Connection,
+		Snapshot
+	}
+}

@@ -1,0 +1,245 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using Devart.Shell;
+using Devart.SytaTor.Trial;
+using Xunit;
+
+namespace Tests.Product
+{
+  public class ProductInfoTests
+  {
+    private const string ProductName = "sytaTor Data Generator";
+
+    private const BindingFlags AnyMember = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+    private static readonly Assembly Program = typeof(IProductInfo).Assembly;
+
+    private static readonly Type LicenseFile = Program.GetType("eb.LicenseFile", true);
+
+    private static readonly Type LicenseFileNames = Program.GetType("LicenseFiles.LicenseFileNames", true);
+
+    private static readonly Type LicenseManager = Program.GetType("LicenseManagement.LicenseManager2", true);
+
+    private static IProductInfo CreateProduct()
+    {
+      return (IProductInfo)Activator.CreateInstance(Program.GetType("bs.ProductInfoProvider", true), true);
+    }
+
+    private static object Call(object target, string name, params object[] args)
+    {
+      Type type = target as Type ?? target.GetType();
+      try
+      {
+        return type.GetMethod(name, AnyMember).Invoke(target is Type ? null : target, args);
+      }
+      catch (TargetInvocationException e)
+      {
+        throw e.InnerException;
+      }
+    }
+
+    private static object Get(object target, string name)
+    {
+      Type type = target as Type ?? target.GetType();
+      return type.GetProperty(name, AnyMember).GetValue(target is Type ? null : target, null);
+    }
+
+    private static string Licence(string product, string version, string type, DateTime issued, string signature)
+    {
+      return "<License><Product Name=\"" + product + "\" Version=\"" + version + "\" Edition=\"Pro\" Type=\"" + type + "\" Days=\"30\" Issued=\""
+        + issued.ToString("yyyy-MM-dd") + "\" HardwareId=\"\" Number=\"1\"><Owner FirstName=\"Ann\" LastName=\"Lee\" Email=\"ann@example.com\" SubscriptionExpires=\""
+        + issued.AddYears(1).ToString("yyyy-MM-dd") + "\" /></Product>" + signature + "</License>";
+    }
+
+    private static string CurrentVersion()
+    {
+      Version version = Program.GetName().Version;
+      return version.Major + "." + version.Minor;
+    }
+
+    private static object Load(string content)
+    {
+      return Call(LicenseFile, "Load", content, "eval.license");
+    }
+
+    private static object LoadSingle(string content)
+    {
+      object file = Load(content);
+      Assert.NotNull(file);
+      IList licences = (IList)Call(file, "GetLoadedLicenses");
+      Assert.Single(licences);
+      return licences[0];
+    }
+
+    [Fact]
+    public void CaptionIsTheProductName()
+    {
+      IProductInfo product = CreateProduct();
+
+      Assert.Equal(ProductName, product.GetString(ProductInfoString.ProductName));
+      Assert.Equal(ProductName, product.GetString(ProductInfoString.Name));
+      Assert.Equal("Devart", product.GetString(ProductInfoString.ProductCompany));
+      Assert.Equal("Data Generator", product.GetString(ProductInfoString.ProductShortName));
+      Assert.StartsWith("http://", product.GetString(ProductInfoString.StoreUrl));
+    }
+
+    [Fact]
+    public void VersionIsTheProgramVersion()
+    {
+      IProductInfo product = CreateProduct();
+
+      Assert.Equal(Program.GetName().Version, product.Version);
+      Assert.Equal(BuildType.Release, product.BuildType);
+    }
+
+    [Fact]
+    public void EditionIsAnsweredUnderBothNames()
+    {
+      IProductInfo product = CreateProduct();
+      Assert.Equal(string.Empty, product.GetString(ProductInfoString.Edition));
+
+      Call(product, "SetEdition", "Pro");
+
+      Assert.Equal("Pro", product.GetString(ProductInfoString.Edition));
+      Assert.Equal("Pro", product.GetString(ProductInfoString.EditionName));
+      Assert.Equal("Professional", product.GetString(ProductInfoString.ProductTitle));
+      Assert.Throws<InvalidOperationException>(() => Call(product, "SetEdition", "Gold"));
+    }
+
+    [Fact]
+    public void ImagesComeFromTheImageResources()
+    {
+      IProductInfo product = CreateProduct();
+
+      Assert.Equal(new Size(48, 48), product.GetImage(ProductImage.Logo, 1d, 1d).Size);
+      Assert.Equal(new Size(96, 96), product.GetImage(ProductImage.Logo, 2d, 2d).Size);
+      Assert.Equal(new Size(260, 64), product.GetImage(ProductImage.LogoFull, 1d, 1d).Size);
+      Assert.Equal(new Size(480, 320), product.GetImage(ProductImage.About, 1d, 1d).Size);
+      Assert.Equal(new Size(16, 16), product.Icon.Size);
+    }
+
+    [Fact]
+    public void ImagesWithoutResourceFallBackToTheBaseWithoutRecursion()
+    {
+      IProductInfo product = CreateProduct();
+
+      Assert.Null(product.GetImage(ProductImage.Small));
+      Assert.Null(product.GetImage(ProductImage.Splash, 1d, 1d));
+    }
+
+    [Fact]
+    public void ValidateLicenseRefusesWithoutLicenceFileBesideTheProgram()
+    {
+      string folder = Path.GetDirectoryName(Program.Location);
+      Assert.False(File.Exists(Path.Combine(folder, "test.license")));
+      Assert.False(File.Exists(Path.Combine(folder, "eval.license")));
+      IProductInfo product = CreateProduct();
+      ILicenseInfo licence = (ILicenseInfo)product;
+
+      Assert.Throws<OperationCanceledException>(() => ProductLicense.ValidateLicense(product));
+      Assert.Throws<OperationCanceledException>(() => licence.ValidateLicense());
+      Assert.False(ProductLicense.Licensed);
+      Assert.False(licence.Licensed);
+      Assert.Null(licence.Owner);
+      Assert.Equal(0, licence.EvaluationDaysLeft);
+    }
+
+    [Fact]
+    public void LicenceFilesAreNamedAfterProductAndVersion()
+    {
+      IProductInfo product = CreateProduct();
+      string prefix = "sdg_" + product.Version.Major + "_" + product.Version.Minor;
+
+      Assert.Equal("sdg", Call(LicenseFileNames, "ProductAcronym", product));
+      Assert.Equal(prefix, Call(LicenseFileNames, "ProductFilePrefix", product));
+      Assert.Equal(prefix + "_HW1.lic", Call(LicenseFileNames, "LicenseFileName", product, "HW1"));
+      Assert.Equal(Path.Combine(Path.GetDirectoryName(Program.Location), "eval.license"), Call(LicenseFileNames, "ExistingLicenseFile"));
+    }
+
+    [Fact]
+    public void MalformedLicenceFilesAreIgnored()
+    {
+      Assert.Null(Load("not a licence"));
+      Assert.Null(Load("<Licence />"));
+      Assert.Null(Load("<License><Product Name=\"" + ProductName + "\" Version=\"1.0\" Type=\"Trial\" /></License>"));
+      Assert.Null(Call(LicenseFile, "LoadFromFile", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lic")));
+    }
+
+    [Fact]
+    public void UnsignedLicenceIsNotLicensed()
+    {
+      object licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Perpetual", DateTime.Today, string.Empty));
+
+      Assert.False((bool)Get(licence, "Licensed"));
+      Assert.False((bool)Call(licence, "IsActivated"));
+      Assert.Equal("Pro", Get(licence, "Edition"));
+      Assert.Equal("Ann", ((ILicenseOwner)Get(licence, "Owner")).FirstName);
+    }
+
+    [Fact]
+    public void LicenceWithForeignSignatureIsNotLicensed()
+    {
+      string signature = "<Signature>" + Convert.ToBase64String(new byte[256]) + "</Signature>";
+      object licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Perpetual", DateTime.Today, signature));
+      object garbled = LoadSingle(Licence(ProductName, CurrentVersion(), "Perpetual", DateTime.Today, "<Signature>%%%</Signature>"));
+
+      Assert.False((bool)Get(licence, "Licensed"));
+      Assert.False((bool)Get(garbled, "Licensed"));
+    }
+
+    [Fact]
+    public void TrialDaysAreCountedFromTheIssueDate()
+    {
+      object licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today.AddDays(-3), string.Empty));
+
+      Assert.True((bool)Call(licence, "IsActivated"));
+      Assert.Equal(30, Call(licence, "GetLicenseLevel"));
+      Assert.Equal(4, Call(licence, "GetDaysLeft"));
+      Assert.False((bool)Get(licence, "Licensed"));
+    }
+
+    [Fact]
+    public void LicenceIssuedInTheFutureIsNotLicensed()
+    {
+      object licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today.AddDays(10), string.Empty));
+
+      Assert.Equal(0, Call(licence, "GetDaysLeft"));
+      Assert.False((bool)Get(licence, "Licensed"));
+    }
+
+    [Fact]
+    public void LicenceIsOnlyForItsProductAndVersion()
+    {
+      IProductInfo product = CreateProduct();
+      string nextMajor = (product.Version.Major + 1) + "." + product.Version.Minor;
+
+      Assert.True((bool)Call(LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today, string.Empty)), "IsFor", product));
+      Assert.False((bool)Call(LoadSingle(Licence("sytaTor Schema Compare", CurrentVersion(), "Trial", DateTime.Today, string.Empty)), "IsFor", product));
+      Assert.False((bool)Call(LoadSingle(Licence(ProductName, nextMajor, "Trial", DateTime.Today, string.Empty)), "IsFor", product));
+    }
+
+    [Fact]
+    public void LicenceStateRefusesMissingAndUnsignedLicences()
+    {
+      try
+      {
+        Call(LicenseManager, "SetLicense", new object[] { null });
+        Assert.Equal("WrongLicenseType", Call(LicenseManager, "GetLicenseState").ToString());
+        Assert.False((bool)Get(LicenseManager, "Licensed"));
+
+        Call(LicenseManager, "SetLicense", LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today, string.Empty)));
+        Assert.Equal("InvalidLicenseKey", Call(LicenseManager, "GetLicenseState").ToString());
+        Assert.False((bool)Get(LicenseManager, "Licensed"));
+        Assert.True((bool)Call(LicenseManager, "NeedsActivation"));
+        Assert.Equal(30, Call(LicenseManager, "DaysLeft"));
+      }
+      finally
+      {
+        Call(LicenseManager, "SetLicense", new object[] { null });
+      }
+    }
+  }
+}
