@@ -153,39 +153,42 @@ namespace Devart.Shell.Studio
 
     private bool IsAvailable(ExportDefinition export)
     {
-      object feature;
-      return !export.Metadata.TryGetValue("Feature", out feature) || features.IsAvailable(feature as string);
+      return !export.Metadata.ContainsKey("Feature") || features.IsAvailable(GetMetadata(export, "Feature"));
     }
 
-    private static IEnumerable<object> GetExports(IEnumerable<ComposablePartDefinition> parts, Type contract, Func<ExportDefinition, bool> filter = null)
+    private static IEnumerable<KeyValuePair<ComposablePartDefinition, ExportDefinition>> GetExportDefinitions(IEnumerable<ComposablePartDefinition> parts, Type contract)
     {
       string name = System.ComponentModel.Composition.AttributedModelServices.GetContractName(contract);
       foreach (ComposablePartDefinition part in parts)
       {
-        foreach (ExportDefinition export in part.ExportDefinitions.Where(e => e.ContractName == name && (filter == null || filter(e))))
-          yield return part.CreatePart().GetExportedValue(export);
+        foreach (ExportDefinition export in part.ExportDefinitions.Where(e => e.ContractName == name))
+          yield return new KeyValuePair<ComposablePartDefinition, ExportDefinition>(part, export);
       }
+    }
+
+    private static object CreateExport(KeyValuePair<ComposablePartDefinition, ExportDefinition> export)
+    {
+      return export.Key.CreatePart().GetExportedValue(export.Value);
+    }
+
+    private static string GetMetadata(ExportDefinition export, string name)
+    {
+      object value;
+      return export.Metadata.TryGetValue(name, out value) ? value as string : null;
     }
 
     private void RegisterExports(List<ComposablePartDefinition> exports)
     {
-      foreach (ComposablePartDefinition part in exports)
+      foreach (var export in GetExportDefinitions(exports, typeof(IOptionGroup)))
+        options.AddOptionGroup(GetMetadata(export.Value, "Name"), (IOptionGroup)CreateExport(export));
+      foreach (var export in GetExportDefinitions(exports, typeof(IIocModuleRegistration)))
+        ((IIocModuleRegistration)CreateExport(export)).Register(container);
+      foreach (var export in GetExportDefinitions(exports, typeof(IModuleBase)))
       {
-        foreach (ExportDefinition export in part.ExportDefinitions.Where(e => e.ContractName == System.ComponentModel.Composition.AttributedModelServices.GetContractName(typeof(IOptionGroup))))
-          options.AddOptionGroup(export.Metadata.TryGetValue("Name", out object name) ? name as string : null, (IOptionGroup)part.CreatePart().GetExportedValue(export));
-      }
-      foreach (IIocModuleRegistration registration in GetExports(exports, typeof(IIocModuleRegistration)))
-        registration.Register(container);
-      foreach (ComposablePartDefinition part in exports)
-      {
-        foreach (ExportDefinition export in part.ExportDefinitions.Where(e => e.ContractName == System.ComponentModel.Composition.AttributedModelServices.GetContractName(typeof(IModuleBase))))
-        {
-          Guid id = new Guid((string)export.Metadata["Id"]);
-          ExportDefinition moduleExport = export;
-          moduleManager.RegisterModule(id, () => AttachModule((IModuleBase)part.CreatePart().GetExportedValue(moduleExport)));
-          if (export.Metadata.TryGetValue("LoadOnStart", out object loadOnStart) && (bool)loadOnStart)
-            moduleManager.LoadModule(id);
-        }
+        Guid id = new Guid(GetMetadata(export.Value, "Id"));
+        moduleManager.RegisterModule(id, () => AttachModule((IModuleBase)CreateExport(export)));
+        if (export.Value.Metadata.TryGetValue("LoadOnStart", out object loadOnStart) && (bool)loadOnStart)
+          moduleManager.LoadModule(id);
       }
     }
 
@@ -197,9 +200,9 @@ namespace Devart.Shell.Studio
 
     private int RunCommandLine(List<ComposablePartDefinition> exports, StudioCommandLine commandLine)
     {
-      ICommandLineProvider provider = GetExports(exports, typeof(ICommandLineProvider),
-        e => string.Equals(e.Metadata.TryGetValue("Name", out object name) ? name as string : null, commandLine.Argument, StringComparison.OrdinalIgnoreCase))
-        .Cast<ICommandLineProvider>().FirstOrDefault();
+      ICommandLineProvider provider = GetExportDefinitions(exports, typeof(ICommandLineProvider))
+        .Where(e => string.Equals(GetMetadata(e.Value, "Name"), commandLine.Argument, StringComparison.OrdinalIgnoreCase))
+        .Select(e => (ICommandLineProvider)CreateExport(e)).FirstOrDefault();
       if (provider == null)
       {
         commandLine.WriteError(string.Format("Unknown command '{0}'.", commandLine.Argument));
