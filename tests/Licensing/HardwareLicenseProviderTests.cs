@@ -2,21 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
-using System.Reflection;
 using System.Text;
+using Licensing2;
 using Xunit;
 
 namespace Tests.Licensing
 {
   public class HardwareLicenseProviderTests : IDisposable
   {
-    [LicenseProvider("Licensing2.HardwareLicenseProvider, SytaTor")]
+    [LicenseProvider(typeof(HardwareLicenseProvider))]
     private class HardwareLocked
     {
     }
-
-    private static readonly Type Provider = Type.GetType("Licensing2.HardwareLicenseProvider, SytaTor", true);
-    private static readonly Type Strings = Type.GetType("bm.FeatureFlags, SytaTor", true);
 
     private const string PlaceholderPublicKey = "<RSAKeyValue><Modulus></Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
 
@@ -24,7 +21,7 @@ namespace Tests.Licensing
 
     public HardwareLicenseProviderTests()
     {
-      keyFile = (string)Call(Provider, "GetKeyFilePath");
+      keyFile = HardwareLicenseProvider.GetKeyFilePath();
       File.Delete(keyFile);
     }
 
@@ -33,15 +30,9 @@ namespace Tests.Licensing
       File.Delete(keyFile);
     }
 
-    private static object Call(Type type, string name, params object[] args)
-    {
-      MethodInfo method = type.GetMethod(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-      return method.Invoke(null, args);
-    }
-
     private static string MachineKey()
     {
-      return (string)Call(Provider, "BuildMachineKey");
+      return HardwareLicenseProvider.BuildMachineKey();
     }
 
     private static string BuildKeyText(string hardwareKey, byte[] signature)
@@ -153,12 +144,12 @@ namespace Tests.Licensing
     [Fact]
     public void PublicKeyWithoutModulusVerifiesNothing()
     {
-      object key = Call(Provider, "LoadRsaKey", PlaceholderPublicKey, 2048);
-      byte[] hash = (byte[])Call(Strings, "bva", Encoding.Unicode.GetBytes(MachineKey()));
+      RsaKey key = HardwareLicenseProvider.LoadRsaKey(PlaceholderPublicKey, 2048);
+      byte[] hash = bm.FeatureFlags.bva(Encoding.Unicode.GetBytes(MachineKey()));
 
-      Assert.Equal("Licensing2.RsaKey", key.GetType().FullName);
-      Assert.False((bool)Call(Provider, "VerifySignature", key, hash, ForgedSignature()));
-      Assert.False((bool)Call(Provider, "VerifySignature", key, hash, new byte[0]));
+      Assert.IsType<RsaKey>(key);
+      Assert.False(HardwareLicenseProvider.VerifySignature(key, hash, ForgedSignature()));
+      Assert.False(HardwareLicenseProvider.VerifySignature(key, hash, new byte[0]));
     }
   }
 }

@@ -1,10 +1,14 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using bs;
 using Devart.Shell;
 using Devart.SytaTor.Trial;
+using eb;
+using LicenseFiles;
+using LicenseManagement;
 using Xunit;
 
 namespace Tests.Product
@@ -13,38 +17,23 @@ namespace Tests.Product
   {
     private const string ProductName = "sytaTor Data Generator";
 
-    private const BindingFlags AnyMember = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-
     private static readonly Assembly Program = typeof(IProductInfo).Assembly;
-
-    private static readonly Type LicenseFile = Program.GetType("eb.LicenseFile", true);
-
-    private static readonly Type LicenseFileNames = Program.GetType("LicenseFiles.LicenseFileNames", true);
-
-    private static readonly Type LicenseManager = Program.GetType("LicenseManagement.LicenseManager2", true);
 
     private static IProductInfo CreateProduct()
     {
-      return (IProductInfo)Activator.CreateInstance(Program.GetType("bs.ProductInfoProvider", true), true);
+      return new ProductInfoProvider();
     }
 
-    private static object Call(object target, string name, params object[] args)
+    private static void SetEdition(IProductInfo product, string edition)
     {
-      Type type = target as Type ?? target.GetType();
       try
       {
-        return type.GetMethod(name, AnyMember).Invoke(target is Type ? null : target, args);
+        typeof(global::Product.ProductInfo).GetMethod("SetEdition", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(product, new object[] { edition });
       }
       catch (TargetInvocationException e)
       {
         throw e.InnerException;
       }
-    }
-
-    private static object Get(object target, string name)
-    {
-      Type type = target as Type ?? target.GetType();
-      return type.GetProperty(name, AnyMember).GetValue(target is Type ? null : target, null);
     }
 
     private static string Licence(string product, string version, string type, DateTime issued, string signature)
@@ -60,16 +49,16 @@ namespace Tests.Product
       return version.Major + "." + version.Minor;
     }
 
-    private static object Load(string content)
+    private static LicenseFile Load(string content)
     {
-      return Call(LicenseFile, "Load", content, "eval.license");
+      return LicenseFile.Load(content, "eval.license");
     }
 
-    private static object LoadSingle(string content)
+    private static LicenseRecord LoadSingle(string content)
     {
-      object file = Load(content);
+      LicenseFile file = Load(content);
       Assert.NotNull(file);
-      IList licences = (IList)Call(file, "GetLoadedLicenses");
+      IList<LicenseRecord> licences = file.GetLoadedLicenses();
       Assert.Single(licences);
       return licences[0];
     }
@@ -101,12 +90,12 @@ namespace Tests.Product
       IProductInfo product = CreateProduct();
       Assert.Equal(string.Empty, product.GetString(ProductInfoString.Edition));
 
-      Call(product, "SetEdition", "Pro");
+      SetEdition(product, "Pro");
 
       Assert.Equal("Pro", product.GetString(ProductInfoString.Edition));
       Assert.Equal("Pro", product.GetString(ProductInfoString.EditionName));
       Assert.Equal("Professional", product.GetString(ProductInfoString.ProductTitle));
-      Assert.Throws<InvalidOperationException>(() => Call(product, "SetEdition", "Gold"));
+      Assert.Throws<InvalidOperationException>(() => SetEdition(product, "Gold"));
     }
 
     [Fact]
@@ -153,10 +142,10 @@ namespace Tests.Product
       IProductInfo product = CreateProduct();
       string prefix = "sdg_" + product.Version.Major + "_" + product.Version.Minor;
 
-      Assert.Equal("sdg", Call(LicenseFileNames, "ProductAcronym", product));
-      Assert.Equal(prefix, Call(LicenseFileNames, "ProductFilePrefix", product));
-      Assert.Equal(prefix + "_HW1.lic", Call(LicenseFileNames, "LicenseFileName", product, "HW1"));
-      Assert.Equal(Path.Combine(Path.GetDirectoryName(Program.Location), "eval.license"), Call(LicenseFileNames, "ExistingLicenseFile"));
+      Assert.Equal("sdg", LicenseFileNames.ProductAcronym(product));
+      Assert.Equal(prefix, LicenseFileNames.ProductFilePrefix(product));
+      Assert.Equal(prefix + "_HW1.lic", LicenseFileNames.LicenseFileName(product, "HW1"));
+      Assert.Equal(Path.Combine(Path.GetDirectoryName(Program.Location), "eval.license"), LicenseFileNames.ExistingLicenseFile());
     }
 
     [Fact]
@@ -165,49 +154,49 @@ namespace Tests.Product
       Assert.Null(Load("not a licence"));
       Assert.Null(Load("<Licence />"));
       Assert.Null(Load("<License><Product Name=\"" + ProductName + "\" Version=\"1.0\" Type=\"Trial\" /></License>"));
-      Assert.Null(Call(LicenseFile, "LoadFromFile", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lic")));
+      Assert.Null(LicenseFile.LoadFromFile(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lic")));
     }
 
     [Fact]
     public void UnsignedLicenceIsNotLicensed()
     {
-      object licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Perpetual", DateTime.Today, string.Empty));
+      LicenseRecord licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Perpetual", DateTime.Today, string.Empty));
 
-      Assert.False((bool)Get(licence, "Licensed"));
-      Assert.False((bool)Call(licence, "IsActivated"));
-      Assert.Equal("Pro", Get(licence, "Edition"));
-      Assert.Equal("Ann", ((ILicenseOwner)Get(licence, "Owner")).FirstName);
+      Assert.False(licence.Licensed);
+      Assert.False(licence.IsActivated());
+      Assert.Equal("Pro", licence.Edition);
+      Assert.Equal("Ann", licence.Owner.FirstName);
     }
 
     [Fact]
     public void LicenceWithForeignSignatureIsNotLicensed()
     {
       string signature = "<Signature>" + Convert.ToBase64String(new byte[256]) + "</Signature>";
-      object licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Perpetual", DateTime.Today, signature));
-      object garbled = LoadSingle(Licence(ProductName, CurrentVersion(), "Perpetual", DateTime.Today, "<Signature>%%%</Signature>"));
+      LicenseRecord licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Perpetual", DateTime.Today, signature));
+      LicenseRecord garbled = LoadSingle(Licence(ProductName, CurrentVersion(), "Perpetual", DateTime.Today, "<Signature>%%%</Signature>"));
 
-      Assert.False((bool)Get(licence, "Licensed"));
-      Assert.False((bool)Get(garbled, "Licensed"));
+      Assert.False(licence.Licensed);
+      Assert.False(garbled.Licensed);
     }
 
     [Fact]
     public void TrialDaysAreCountedFromTheIssueDate()
     {
-      object licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today.AddDays(-3), string.Empty));
+      LicenseRecord licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today.AddDays(-3), string.Empty));
 
-      Assert.True((bool)Call(licence, "IsActivated"));
-      Assert.Equal(30, Call(licence, "GetLicenseLevel"));
-      Assert.Equal(4, Call(licence, "GetDaysLeft"));
-      Assert.False((bool)Get(licence, "Licensed"));
+      Assert.True(licence.IsActivated());
+      Assert.Equal(30, licence.GetLicenseLevel());
+      Assert.Equal(4, licence.GetDaysLeft());
+      Assert.False(licence.Licensed);
     }
 
     [Fact]
     public void LicenceIssuedInTheFutureIsNotLicensed()
     {
-      object licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today.AddDays(10), string.Empty));
+      LicenseRecord licence = LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today.AddDays(10), string.Empty));
 
-      Assert.Equal(0, Call(licence, "GetDaysLeft"));
-      Assert.False((bool)Get(licence, "Licensed"));
+      Assert.Equal(0, licence.GetDaysLeft());
+      Assert.False(licence.Licensed);
     }
 
     [Fact]
@@ -216,9 +205,9 @@ namespace Tests.Product
       IProductInfo product = CreateProduct();
       string nextMajor = (product.Version.Major + 1) + "." + product.Version.Minor;
 
-      Assert.True((bool)Call(LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today, string.Empty)), "IsFor", product));
-      Assert.False((bool)Call(LoadSingle(Licence("sytaTor Schema Compare", CurrentVersion(), "Trial", DateTime.Today, string.Empty)), "IsFor", product));
-      Assert.False((bool)Call(LoadSingle(Licence(ProductName, nextMajor, "Trial", DateTime.Today, string.Empty)), "IsFor", product));
+      Assert.True(LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today, string.Empty)).IsFor(product));
+      Assert.False(LoadSingle(Licence("sytaTor Schema Compare", CurrentVersion(), "Trial", DateTime.Today, string.Empty)).IsFor(product));
+      Assert.False(LoadSingle(Licence(ProductName, nextMajor, "Trial", DateTime.Today, string.Empty)).IsFor(product));
     }
 
     [Fact]
@@ -226,19 +215,19 @@ namespace Tests.Product
     {
       try
       {
-        Call(LicenseManager, "SetLicense", new object[] { null });
-        Assert.Equal("WrongLicenseType", Call(LicenseManager, "GetLicenseState").ToString());
-        Assert.False((bool)Get(LicenseManager, "Licensed"));
+        LicenseManager2.SetLicense(null);
+        Assert.Equal("WrongLicenseType", LicenseManager2.GetLicenseState().ToString());
+        Assert.False(LicenseManager2.Licensed);
 
-        Call(LicenseManager, "SetLicense", LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today, string.Empty)));
-        Assert.Equal("InvalidLicenseKey", Call(LicenseManager, "GetLicenseState").ToString());
-        Assert.False((bool)Get(LicenseManager, "Licensed"));
-        Assert.True((bool)Call(LicenseManager, "NeedsActivation"));
-        Assert.Equal(30, Call(LicenseManager, "DaysLeft"));
+        LicenseManager2.SetLicense(LoadSingle(Licence(ProductName, CurrentVersion(), "Trial", DateTime.Today, string.Empty)));
+        Assert.Equal("InvalidLicenseKey", LicenseManager2.GetLicenseState().ToString());
+        Assert.False(LicenseManager2.Licensed);
+        Assert.True(LicenseManager2.NeedsActivation());
+        Assert.Equal(30, LicenseManager2.DaysLeft());
       }
       finally
       {
-        Call(LicenseManager, "SetLicense", new object[] { null });
+        LicenseManager2.SetLicense(null);
       }
     }
   }
