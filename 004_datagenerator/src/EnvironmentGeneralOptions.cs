@@ -5,6 +5,8 @@ using DevExpress.XtraEditors;
 using Devart.SytaTor;
 using Devart.Shell;
 using Devart.Shell.Controls;
+using StartPageAction = bo.StartupMode;
+using ogPAksep82HK5YnJOju;
 
 namespace EnvironmentGeneralOptions
 {
@@ -108,7 +110,12 @@ namespace EnvironmentGeneralOptions
 
 		private string GetStyleCaption(VisualStyle style)
 		{
-			return ((StringResourceAttribute)visualStyleType.GetMember(style.ToString())[0].GetCustomAttributes(typeof(StringResourceAttribute), false)[0]).GetValue().Replace(ResourceStringLookup.Dn2jV6t8SZ(12662), "");
+			object[] attributes = visualStyleType.GetMember(style.ToString())[0].GetCustomAttributes(typeof(StringResourceAttribute), false);
+			if (attributes.Length == 0)
+			{
+				return style.ToString();
+			}
+			return ((StringResourceAttribute)attributes[0]).GetValue().Replace(ResourceStringLookup.Dn2jV6t8SZ(12662), "");
 		}
 
 		/// <summary>

@@ -1,9 +1,14 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using bs;
 using Devart.Shell;
 using Devart.Shell.Studio;
+using Devart.SytaTor.Studio;
+using ed;
 using Xunit;
 
 namespace Tests.Studio
@@ -17,47 +22,80 @@ namespace Tests.Studio
       return new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name };
     }
 
+    private static string[] ItemTexts(ToolStripItemCollection items)
+    {
+      return items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+    }
+
     [Fact]
     public void StartRefusesWithoutLicence()
     {
-      using (StudioShell shell = new StudioShell(CreateParameters()))
+      TypeInitializationException error = Assert.Throws<TypeInitializationException>(() => RuntimeHelpers.RunClassConstructor(typeof(Startup).TypeHandle));
+      Assert.IsType<LicenseException>(error.InnerException);
+      using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
         Assert.Throws<OperationCanceledException>(() => shell.Start());
       ServiceManager.SyncInvoke = null;
     }
 
     [Fact]
-    public void BehindTheCheckTheMainWindowOpensWithMenusAndCloses()
+    public void BehindTheCheckTheShellRunsWithItsFeaturesMenusAndLicensedCommands()
     {
-      string[] menus = null;
-      bool exitEnabled = false;
-      EventHandler close = null;
-      close = (s, e) =>
+      string[] menus = null, newMenu = null, helpMenu = null, toolbar = null;
+      bool[] features = null;
+      bool disabledUnlicensed = false, enabledLicensed = false;
+      string[] documents = null;
+      EventHandler firstIdle = (s, e) =>
       {
-        Application.Idle -= close;
         MainForm form = StudioShell.Current.MainForm;
-        menus = form.MainMenu.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+        menus = ItemTexts(form.MainMenu.Items);
         ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenu.Items[0];
-        form.UpdateItems(file.DropDownItems);
-        exitEnabled = file.DropDownItems.Cast<ToolStripItem>().Any(i => i.Text == "E&xit" && i.Enabled);
-        ServiceManager.Commands.InvokeCommand("Exit", "Standard");
-      };
-      using (StudioShell shell = new StudioShell(CreateParameters()))
-      {
-        Application.Idle += close;
-        Assert.Equal(0, shell.Run(new string[0]));
+        newMenu = ItemTexts(file.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == "&New").DropDownItems);
+        helpMenu = ItemTexts(((ToolStripMenuItem)form.MainMenu.Items[menus.Length - 1]).DropDownItems);
+        toolbar = ItemTexts(form.Controls.OfType<ToolStrip>().First(t => t.Name == "ToolbarStandard").Items);
+        features = new[] { "Options", "StartPage", "DataGenerator", "DataGeneratorCmd", "DefaultDocumentExtensions", "LanguageService", "SqlComplete" }
+          .Select(f => ServiceManager.Features.IsAvailable(f)).ToArray();
 
-        Assert.Equal(new[] { "&File", "&Edit", "&View", "&Tools", "&Window", "&Help" }, menus);
-        Assert.True(exitEnabled);
-        Assert.NotNull(ServiceManager.GetService<IIocContainer>());
-        Assert.Equal("sytaTor Data Generator", ServiceManager.Shell.ApplicationName);
+        ICommand newSql = ServiceManager.Commands.FindCommand("NewSql", "Standard");
+        ((ICommandTarget)ServiceManager.Commands).UpdateCommand(newSql, null);
+        disabledUnlicensed = !newSql.Enabled;
+        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+        ((ICommandTarget)ServiceManager.Commands).UpdateCommand(newSql, null);
+        enabledLicensed = newSql.Enabled;
+
+        ServiceManager.Commands.InvokeCommand("NewSql", "Standard");
+        ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
+        documents = ServiceManager.Documents.Select(d => d.Name).ToArray();
+        form.Close();
+      };
+      SynchronizationContext context = SynchronizationContext.Current;
+      SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+      Devart.SytaTor.Events.Shell.FirstIdle += firstIdle;
+      try
+      {
+        using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
+          Assert.Equal(0, shell.Run(new string[0]));
       }
-      ServiceManager.SyncInvoke = null;
+      finally
+      {
+        Devart.SytaTor.Events.Shell.FirstIdle -= firstIdle;
+        SynchronizationContext.SetSynchronizationContext(context);
+        ServiceManager.SyncInvoke = null;
+      }
+
+      Assert.Equal(new[] { "&File", "&Edit", "&View", "&Database", "&Tools", "&Window", "&Help" }, menus);
+      Assert.Contains("Data &Generation...", newMenu);
+      Assert.Contains("&Activate Product...", helpMenu);
+      Assert.Contains("&SQL", toolbar);
+      Assert.All(features, Assert.True);
+      Assert.True(disabledUnlicensed);
+      Assert.True(enabledLicensed);
+      Assert.Equal(new[] { "SQL1.sql", "DataGeneration1.dgen" }, documents);
     }
 
     [Fact]
     public void UnknownCommandLineVerbFails()
     {
-      using (StudioShell shell = new StudioShell(CreateParameters()))
+      using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
         Assert.Equal(1, shell.Run(new[] { "/nosuchverb" }));
       ServiceManager.SyncInvoke = null;
     }

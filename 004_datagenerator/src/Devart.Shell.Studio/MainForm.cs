@@ -19,6 +19,7 @@ namespace Devart.Shell.Studio
       Width = 1024;
       Height = 700;
       StartPosition = FormStartPosition.CenterScreen;
+      IsMdiContainer = true;
       MainMenu = new MenuStrip();
       StatusBar = new StatusStrip();
       StatusBar.Items.Add(new ToolStripStatusLabel());

@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
@@ -58,6 +59,12 @@ namespace Devart.Shell.Studio
         foreach (string file in dialog.FileNames)
           StudioShell.Current?.OpenFile(file);
       }
+    }
+
+    public IDocumentWindow OpenEditor(string moniker, Guid editorFactoryId, IDocumentData data, bool activate)
+    {
+      IDocument document = ServiceManager.Documents.CreateDocument(moniker, data);
+      return document == null ? null : ServiceManager.Windows.CreateDocumentWindow(document);
     }
 
     public void Load()

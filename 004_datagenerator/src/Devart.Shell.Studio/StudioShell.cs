@@ -20,9 +20,11 @@ namespace Devart.Shell.Studio
     private readonly WindowService windows = new WindowService();
     private readonly List<IModuleBase> modules = new List<IModuleBase>();
     private readonly ModuleManager moduleManager = new ModuleManager();
+    private readonly Dictionary<string, Func<IOptionPage>> optionPages = new Dictionary<string, Func<IOptionPage>>(StringComparer.OrdinalIgnoreCase);
     private CommandService commands;
     private OptionService options;
     private IocContainer container;
+    private List<ComposablePartDefinition> exports;
     private bool firstIdle;
 
     public StudioShell(StudioInitParameters parameters)
@@ -39,6 +41,11 @@ namespace Devart.Shell.Studio
     }
 
     public IList<string> FilesToOpen { get; private set; }
+
+    public IDictionary<string, Func<IOptionPage>> OptionPages
+    {
+      get { return optionPages; }
+    }
 
     public CommandTargetHelper CommandTarget { get; private set; }
 
@@ -63,14 +70,14 @@ namespace Devart.Shell.Studio
       commands = new CommandService(CommandTarget);
       RegisterServices();
       InitializeFeatures(features);
-      List<ComposablePartDefinition> exports = FindExports();
+      exports = FindExports();
       RegisterExports(exports);
       RegisterCommands(commands);
       RegisterCommandHandlers();
       Attach(this);
       StudioCommandLine commandLine = new StudioCommandLine(args);
       if (commandLine.Argument != null)
-        return RunCommandLine(exports, commandLine);
+        return RunCommandLine(commandLine);
       MainForm = new MainForm(parameters.MainFormCaption, commands, commandBars);
       windows.MainForm = MainForm;
       OnStarted();
@@ -181,6 +188,8 @@ namespace Devart.Shell.Studio
     {
       foreach (var export in GetExportDefinitions(exports, typeof(IOptionGroup)))
         options.AddOptionGroup(GetMetadata(export.Value, "Name"), (IOptionGroup)CreateExport(export));
+      foreach (var export in GetExportDefinitions(exports, typeof(IOptionPage)))
+        optionPages[GetMetadata(export.Value, "Id")] = () => (IOptionPage)CreateExport(export);
       foreach (var export in GetExportDefinitions(exports, typeof(IIocModuleRegistration)))
         ((IIocModuleRegistration)CreateExport(export)).Register(container);
       foreach (var export in GetExportDefinitions(exports, typeof(IModuleBase)))
@@ -198,7 +207,12 @@ namespace Devart.Shell.Studio
       modules.Add(module);
     }
 
-    private int RunCommandLine(List<ComposablePartDefinition> exports, StudioCommandLine commandLine)
+    public int ExecuteCommandLine(IEnumerable<string> args)
+    {
+      return RunCommandLine(new StudioCommandLine(args));
+    }
+
+    private int RunCommandLine(StudioCommandLine commandLine)
     {
       ICommandLineProvider provider = GetExportDefinitions(exports, typeof(ICommandLineProvider))
         .Where(e => string.Equals(GetMetadata(e.Value, "Name"), commandLine.Argument, StringComparison.OrdinalIgnoreCase))

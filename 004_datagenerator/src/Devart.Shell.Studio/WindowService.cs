@@ -17,6 +17,21 @@ namespace Devart.Shell.Studio
 
     public IWindow ActiveWindow { get; private set; }
 
+    public IDocumentWindow CreateDocumentWindow(IDocument document)
+    {
+      DocumentWindow window = new DocumentWindow(document, MainForm);
+      window.Closed += (s, e) =>
+      {
+        if (ActiveWindow == window)
+          ActiveWindow = null;
+        WindowDeactivated?.Invoke(window);
+      };
+      window.Show();
+      ActiveWindow = window;
+      WindowActivated?.Invoke(window);
+      return window;
+    }
+
     public IWin32Window DialogOwner
     {
       get { return MainForm; }

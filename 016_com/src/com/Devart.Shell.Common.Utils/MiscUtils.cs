@@ -136,6 +136,11 @@ namespace Devart.Shell.Common.Utils
 			OpenLinkNewWindow(address + separator + UtmContentParameter + "=" + Uri.EscapeDataString(interactionSource) + fragment);
 		}
 
+		public static void OpenLinkNewWindow(string url, UtmMarkerParameters utmParams)
+		{
+			OpenLinkNewWindow(url, utmParams?.SourceType);
+		}
+
 		public static TResult ReturnIfImplements<T, TResult>(object instance, Func<T, TResult> func, TResult defaultValue)
 		{
 			if (instance is T && func != null)

@@ -14,6 +14,8 @@ namespace Devart.Shell
 
 		CultureInfo LocaleInfo { get; }
 
+		IProductInfo ProductInfo { get; }
+
 		string GetRegistryRoot();
 
 		void Restart();

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
@@ -8,5 +9,7 @@ namespace Devart.Shell
 	public interface IUIShell : IService
 	{
 		void OpenFilesViaOpenDialog(IWin32Window owner, out Encoding encoding, string filter);
+
+		IDocumentWindow OpenEditor(string moniker, Guid editorFactoryId, IDocumentData data, bool activate);
 	}
 }

@@ -13,6 +13,8 @@ namespace Devart.Shell
 
 		IToolWindow FindToolWindow(Guid id);
 
+		IDocumentWindow CreateDocumentWindow(IDocument document);
+
 		event WindowEventHandler WindowActivated;
 
 		event WindowEventHandler WindowDeactivated;

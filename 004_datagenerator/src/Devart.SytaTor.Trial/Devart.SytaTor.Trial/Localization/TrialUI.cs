@@ -10,6 +10,7 @@ using Devart.Shell.Core;
 using Devart.Shell.Core.Interfaces.Services;
 using Devart.Shell.Core.Interfaces.Services.Command;
 using Devart.Shell.Integration.Interfaces;
+using dl;
 namespace Devart.SytaTor.Trial
 {
 	public static class TrialUI

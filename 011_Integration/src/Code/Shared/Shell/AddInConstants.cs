@@ -7,6 +7,10 @@ namespace Devart.Shell
 		public const string SourceControlDataViewerId		= "A8009E8B-9327-4534-9F62-4E09F85C717E";
 
 		public static readonly Guid SourceControlDataViewer	= new Guid(SourceControlDataViewerId);
+
+		public const string StartPageId					= "22FAD0BA-CC6D-49EE-9C0C-0A12BA977E93";
+
+		public static readonly Guid StartPage				= new Guid(StartPageId);
 	}
 
 	internal class AddInConstants

@@ -6,7 +6,7 @@ namespace Devart.Shell.Common
   /// <summary>
   /// Command infrastructure base class implements <see cref="ICommand"/> interface.
   /// </summary>
-  public class CommandBase : ICommand
+  public class CommandBase : System.Windows.Input.ICommand
   {
     public virtual bool CanExecute(object parameter)
     {

@@ -1,12 +1,8 @@
 using System;
-using DevExpress.Skins;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using Devart.Shell.Common.Interfaces;
 using Devart.Shell.Common.Utils;
-using Devart.Shell.UI.Forms;
 using Devart.Shell.UI.Forms.Options;
-using Devart.Shell.UI.XtraEditors;
 
 namespace Devart.Shell.Controls
 {

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor
+{
+  public interface IDataConnectionSupport
+  {
+    IDataConnection DataConnection { get; }
+  }
+}

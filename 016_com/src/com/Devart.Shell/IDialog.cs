@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace Devart.Shell
+{
+	public interface IDialog : IDisposable
+	{
+		DialogResult ShowDialog(IWin32Window owner);
+	}
+}

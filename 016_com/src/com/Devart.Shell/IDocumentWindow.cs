@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+	public interface IDocumentWindow : IWindow
+	{
+		IDocument Document { get; }
+	}
+}

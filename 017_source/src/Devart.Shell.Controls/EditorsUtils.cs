@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Devart.Shell.Controls
+{
+	public static class EditorsUtils
+	{
+		public static void FixPopupMenuImages(Control control)
+		{
+		}
+	}
+}

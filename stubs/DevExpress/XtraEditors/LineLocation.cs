@@ -1,0 +1,9 @@
+// Stand-in for DevExpress.XtraEditors.LineLocation (DevExpress is not served): where a LabelControl draws its line.
+namespace DevExpress.XtraEditors
+{
+  public enum LineLocation
+  {
+    Default,
+    Bottom
+  }
+}

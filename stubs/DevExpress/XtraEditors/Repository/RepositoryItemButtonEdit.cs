@@ -1,0 +1,17 @@
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit (DevExpress is not served): button editor settings (buttons, text-edit style).
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors.Repository
+{
+  public class RepositoryItemButtonEdit : RepositoryItemTextEdit
+  {
+    private readonly EditorButtonCollection buttons = new EditorButtonCollection();
+
+    public EditorButtonCollection Buttons
+    {
+      get { return buttons; }
+    }
+
+    public virtual TextEditStyles TextEditStyle { get; set; }
+  }
+}
