@@ -14,30 +14,30 @@ using System.Windows;
 namespace ProjectFiles
 {
     internal sealed class ProjectFileProvider
-        : global::OkP5JjGlMBZsYWysVP.ImageProvider
+        : global::Imaging2.IImageProvider
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public FrameworkElement GetImage(global::nUvM7taSU9qcfn96dZ.DatabaseKind kind, bool flag)
+        public FrameworkElement GetImage(global::z.ImageKey kind, bool flag)
         {
-            if (kind == global::nUvM7taSU9qcfn96dZ.DatabaseKind.Database)
+            if (kind == global::z.ImageKey.Connection)
             {
                 return XamlImage.LoadFrameworkElement(ServiceManager.Images.GetXaml(1006, global::Devart.Shell.SkinColors.TabText), 32, 32);
             }
             return XamlImage.LoadFrameworkElement(ServiceManager.Images.GetXaml(2600, global::Devart.Shell.SkinColors.TabText), 32, 32);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public string GetServerTitle(global::nUvM7taSU9qcfn96dZ.DatabaseKind kind)
+        public string GetTooltip(global::z.ImageKey kind)
         {
-            if (kind == global::nUvM7taSU9qcfn96dZ.DatabaseKind.Database)
+            if (kind == global::z.ImageKey.Connection)
             {
                 return global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(13182);
             }
             return string.Empty;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public string GetDatabaseTitle(global::nUvM7taSU9qcfn96dZ.DatabaseKind kind)
+        public string GetLabel(global::z.ImageKey kind)
         {
-            if (kind == global::nUvM7taSU9qcfn96dZ.DatabaseKind.Database)
+            if (kind == global::z.ImageKey.Connection)
             {
                 return global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(13200);
             }
@@ -50,21 +50,21 @@ namespace ProjectFiles
             {
                 return null;
             }
-            global::OvtysVvPtkUCmcer63.ProjectViewModel projectViewModel = new global::OvtysVvPtkUCmcer63.ProjectViewModel();
-            projectViewModel.LZqGG1CnqI(fileName);
+            global::Snapshots.CompareItemViewModel projectViewModel = new global::Snapshots.CompareItemViewModel();
+            projectViewModel.SetHeaderText(fileName);
             projectViewModel.Title = Path.GetFileName(fileName);
             projectViewModel.Path = Path.GetDirectoryName(fileName);
             projectViewModel.ArrowImage = XamlImage.LoadFrameworkElement(ServiceManager.Images.GetXaml(837, global::Devart.Shell.SkinColors.TabText), 32, 32);
-            projectViewModel.OuOGEN5EUy(global::nUvM7taSU9qcfn96dZ.DatabaseKind.DataGenerator);
+            projectViewModel.SetSourceType(global::z.ImageKey.Snapshot);
             projectViewModel.SourceServer = global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(13222);
             projectViewModel.SourceDatabase = global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(13240);
-            projectViewModel.SourceImage = GetImage(projectViewModel.gHyG63pOxy(), true);
-            projectViewModel.SourceServerTitle = GetServerTitle(projectViewModel.gHyG63pOxy());
-            projectViewModel.SourceDatabaseTitle = GetDatabaseTitle(projectViewModel.gHyG63pOxy());
-            projectViewModel.TargetType = global::nUvM7taSU9qcfn96dZ.DatabaseKind.Database;
+            projectViewModel.SourceImage = GetImage(projectViewModel.GetSourceType(), true);
+            projectViewModel.SourceServerTitle = GetTooltip(projectViewModel.GetSourceType());
+            projectViewModel.SourceDatabaseTitle = GetLabel(projectViewModel.GetSourceType());
+            projectViewModel.TargetType = global::z.ImageKey.Connection;
             projectViewModel.TargetImage = GetImage(projectViewModel.TargetType, true);
-            projectViewModel.TargetServerTitle = GetServerTitle(projectViewModel.TargetType);
-            projectViewModel.TargetDatabaseTitle = GetDatabaseTitle(projectViewModel.TargetType);
+            projectViewModel.TargetServerTitle = GetTooltip(projectViewModel.TargetType);
+            projectViewModel.TargetDatabaseTitle = GetLabel(projectViewModel.TargetType);
             XmlReader xmlReader = null;
             XmlTextReader xmlTextReader = null;
             try
@@ -111,7 +111,7 @@ namespace ProjectFiles
             return projectViewModel;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ReadComparison(XmlReader reader, global::OvtysVvPtkUCmcer63.ProjectViewModel projectViewModel)
+        private void ReadComparison(XmlReader reader, global::Snapshots.CompareItemViewModel projectViewModel)
         {
             string text = string.Empty;
             IDatabaseProvider databaseProvider = null;
@@ -131,7 +131,7 @@ namespace ProjectFiles
                     {
                         if (reader.Name == global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(13348))
                         {
-                            projectViewModel.UNKGV9hZa8(new Guid(reader.ReadString()));
+                            projectViewModel.SetTargetCategoryId(new Guid(reader.ReadString()));
                         }
                         else
                         {
@@ -163,7 +163,7 @@ namespace ProjectFiles
             return null;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void ReadTargetServer(string connectionString, global::OvtysVvPtkUCmcer63.ProjectViewModel projectViewModel, IDatabaseProvider databaseProvider)
+        private static void ReadTargetServer(string connectionString, global::Snapshots.CompareItemViewModel projectViewModel, IDatabaseProvider databaseProvider)
         {
             DbConnectionStringBuilder dbConnectionStringBuilder = (DbConnectionStringBuilder)((IFactory)databaseProvider).CreateObject(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(13292));
             try

@@ -23,7 +23,7 @@ namespace StartPageTools
     internal class StartPageToolWindow
         : ScalableControl, IToolWindowControl
     {
-        private global::runcX1j1I8ZxUwcAs0.StartPageViewModel viewModel;
+        private global::Start.StartPageViewModel viewModel;
         private global::StartPage.RecentFiles.StartPageViewModel recentFilesViewModel;
         private global::Devart.SytaTor.StartPage.StartPageControl startPageControl;
         private global::System.Windows.Forms.Integration.ElementHost elementHost;
@@ -34,11 +34,11 @@ namespace StartPageTools
         {
             InitializeComponent();
             elementHost.Font = new global::System.Drawing.Font(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12682), 8.8f, global::System.Drawing.FontStyle.Regular);
-            viewModel = new global::runcX1j1I8ZxUwcAs0.StartPageViewModel();
+            viewModel = new global::Start.StartPageViewModel();
             recentFilesViewModel = new global::StartPage.RecentFiles.StartPageViewModel();
             global::ProjectFiles.ProjectFileProvider projectFileProvider = new global::ProjectFiles.ProjectFileProvider();
             recentFilesViewModel.SetImageProvider(projectFileProvider);
-            viewModel.t5M8c6oWvO(recentFilesViewModel);
+            viewModel.SetContentModel(recentFilesViewModel);
             recentFilesViewModel.SetFileExtension(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12702));
             global::Devart.Shell.IProductInfo productInfo = ServiceManager.Shell.ProductInfo;
             viewModel.ProductNameLine1 = global::Devart.Shell.ServiceManager.Shell.ProductInfo.GetString(global::Devart.Shell.ProductInfoString.ProductName);
@@ -48,26 +48,26 @@ namespace StartPageTools
             viewModel.SupportCommand = new global::Devart.Shell.Common.OpenUrlCommand(productInfo.GetString(global::Devart.Shell.ProductInfoString.SupportUrl), global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12738));
             viewModel.ForumCommand = new global::Devart.Shell.Common.OpenUrlCommand(productInfo.GetString(global::Devart.Shell.ProductInfoString.ForumUrl), global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12738));
             viewModel.HelpCommand = new global::e2CSFfMu7R02eIa5jH.HelpUrlCommand(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12760), global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(588));
-            viewModel.hb3suJV3af(new global::Devart.Shell.Common.OpenUrlCommand(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(2016), global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12738)));
+            viewModel.SetUpgradeCommand(new global::Devart.Shell.Common.OpenUrlCommand(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(2016), global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12738)));
             viewModel.FeedbackCommand = new global::Devart.Shell.Common.OpenUrlCommand(productInfo.GetString(global::Devart.Shell.ProductInfoString.FeedbackUrl), global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12738));
-            startPageControl.bxPb5wOiS1(viewModel);
+            startPageControl.SetViewModel(viewModel);
             System.Windows.FrameworkElement image = global::Devart.Shell.Common.XamlImage.LoadFrameworkElement(global::Devart.Shell.ServiceManager.Images.GetXaml(2600, global::Devart.Shell.SkinColors.TabText), 24, 24);
-            global::System.Collections.ObjectModel.ObservableCollection<global::graAsv6S4FjCg57fLy.CommandItem> commandItems = recentFilesViewModel.CommandItems;
-            global::graAsv6S4FjCg57fLy.CommandItem firstItem = new global::graAsv6S4FjCg57fLy.CommandItem() { Image = image };
-            firstItem.wBuRV5hfKc(2600);
+            global::System.Collections.ObjectModel.ObservableCollection<global::RecentFiles2.RecentFileViewModel> commandItems = recentFilesViewModel.CommandItems;
+            global::RecentFiles2.RecentFileViewModel firstItem = new global::RecentFiles2.RecentFileViewModel() { Image = image };
+            firstItem.SetSortOrder(2600);
             firstItem.Name = global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12772);
             firstItem.FilePath = global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12788);
-            firstItem.yM3RnlH5yP(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(8308));
-            firstItem.ceHR4DxFC7(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(8308));
+            firstItem.SetSubtitle(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(8308));
+            firstItem.SetDescription(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(8308));
             commandItems.Add(firstItem);
             image = global::Devart.Shell.Common.XamlImage.LoadFrameworkElement(global::Devart.Shell.ServiceManager.Images.GetXaml(32, global::Devart.Shell.SkinColors.TabText), 24, 24);
-            global::System.Collections.ObjectModel.ObservableCollection<global::graAsv6S4FjCg57fLy.CommandItem> otherCommandItems = recentFilesViewModel.CommandItems;
-            global::graAsv6S4FjCg57fLy.CommandItem secondItem = new global::graAsv6S4FjCg57fLy.CommandItem() { Image = image };
-            secondItem.wBuRV5hfKc(32);
+            global::System.Collections.ObjectModel.ObservableCollection<global::RecentFiles2.RecentFileViewModel> otherCommandItems = recentFilesViewModel.CommandItems;
+            global::RecentFiles2.RecentFileViewModel secondItem = new global::RecentFiles2.RecentFileViewModel() { Image = image };
+            secondItem.SetSortOrder(32);
             secondItem.Name = global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12836);
             secondItem.FilePath = global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12854);
-            secondItem.yM3RnlH5yP(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(8308));
-            secondItem.ceHR4DxFC7(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12920));
+            secondItem.SetSubtitle(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(8308));
+            secondItem.SetDescription(global::ogPAksep82HK5YnJOju.ResourceStringLookup.Dn2jV6t8SZ(12920));
             otherCommandItems.Add(secondItem);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -77,7 +77,7 @@ namespace StartPageTools
             {
                 if (viewModel != null)
                 {
-                    viewModel.eX68kOwi23();
+                    viewModel.ReleaseResources();
                     viewModel = null;
                 }
                 if (components != null)

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Windows;
+using System.Windows.Markup;
 using System.Xml;
 
 namespace Devart.Shell.Common
@@ -22,6 +24,18 @@ namespace Devart.Shell.Common
 		{
 			ReadSize(xaml, out _, out _);
 			return CreateImage(width * scaleX, height * scaleY);
+		}
+
+		public static FrameworkElement LoadFrameworkElement(string xaml, double width, double height)
+		{
+			if (string.IsNullOrEmpty(xaml))
+			{
+				throw new ArgumentNullException(nameof(xaml));
+			}
+			FrameworkElement element = (FrameworkElement)XamlReader.Parse(xaml);
+			element.Width = width;
+			element.Height = height;
+			return element;
 		}
 
 		private static void ReadSize(string xaml, out double width, out double height)

@@ -145,17 +145,40 @@ namespace Devart.Shell.Studio
       List<ComposablePartDefinition> result = new List<ComposablePartDefinition>();
       foreach (Assembly assembly in new[] { typeof(StudioShell).Assembly, GetType().Assembly }.Distinct())
       {
-        AssemblyCatalog catalog = new AssemblyCatalog(assembly);
+        TypeCatalog catalog = new TypeCatalog(GetExportTypes(assembly));
         foreach (ComposablePartDefinition part in catalog.Parts)
         {
-          Type type = System.ComponentModel.Composition.ReflectionModel.ReflectionModelServices.GetPartType(part).Value;
-          if (typeof(StudioShell).IsAssignableFrom(type))
-            continue;
           if (part.ExportDefinitions.Any(e => IsAvailable(e)))
             result.Add(part);
         }
       }
       return result;
+    }
+
+    private static IEnumerable<Type> GetExportTypes(Assembly assembly)
+    {
+      Type[] types;
+      try
+      {
+        types = assembly.GetTypes();
+      }
+      catch (ReflectionTypeLoadException ex)
+      {
+        types = ex.Types;
+      }
+      return types.Where(t => t != null && IsExportType(t));
+    }
+
+    private static bool IsExportType(Type type)
+    {
+      try
+      {
+        return type.IsDefined(typeof(System.ComponentModel.Composition.ExportAttribute), false) && !typeof(StudioShell).IsAssignableFrom(type);
+      }
+      catch (TypeLoadException)
+      {
+        return false;
+      }
     }
 
     private bool IsAvailable(ExportDefinition export)
@@ -199,6 +222,8 @@ namespace Devart.Shell.Studio
         if (export.Value.Metadata.TryGetValue("LoadOnStart", out object loadOnStart) && (bool)loadOnStart)
           moduleManager.LoadModule(id);
       }
+      foreach (var export in GetExportDefinitions(exports, typeof(IToolWindowControl)))
+        windows.RegisterToolWindow(new Guid(GetMetadata(export.Value, "Id")), () => new StudioToolWindow(windows, (IToolWindowControl)CreateExport(export)));
     }
 
     private void AttachModule(IModuleBase module)

@@ -12,6 +12,11 @@ namespace Devart.SytaTor
 			get { return "&Deactivate Product..."; }
 		}
 
+		public static string InvalidRecentFile
+		{
+			get { return "The file '{0}' cannot be found. It has been removed from the recent files list."; }
+		}
+
 		public static string NewObjectNewCmdText
 		{
 			get { return "Database &Object..."; }

@@ -42,9 +42,24 @@ namespace Devart.SytaTor
 			get { return "New SQL"; }
 		}
 
+		public static string RecentFilesControl_NoRecentProjects
+		{
+			get { return "No recent projects"; }
+		}
+
+		public static string RecentFilesControl_NoRecentProjectsDescription
+		{
+			get { return "Projects you open or save will appear here."; }
+		}
+
 		public static string Standard
 		{
 			get { return "Standard"; }
+		}
+
+		public static string StartPageCaption
+		{
+			get { return "Start Page"; }
 		}
 
 		public static string StartPageCreateQuery

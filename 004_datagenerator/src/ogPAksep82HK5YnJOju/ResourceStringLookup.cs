@@ -22,16 +22,78 @@ namespace ogPAksep82HK5YnJOju
 					return "Check for updates on startup";
 				case 354:
 					return "tlpMain";
+				case 588:
+					return ".html";
 				case 1426:
 					return "DataComparer";
 				case 1478:
 					return "SchemaComparer";
 				case 1632:
 					return "StartPage";
+				case 2016:
+					return "http://www.devart.example/";
 				case 5294:
 					return "Projects";
+				case 8308:
+					return "DataGenerator";
 				case 12662:
 					return "&";
+				case 12682:
+					return "Segoe UI";
+				case 12702:
+					return ".dgen";
+				case 12716:
+					return "for MySQL";
+				case 12738:
+					return "StartPage";
+				case 12760:
+					return "home";
+				case 12772:
+					return "New...";
+				case 12788:
+					return "New Data Generation...";
+				case 12836:
+					return "Open...";
+				case 12854:
+					return "Open an existing data generator";
+				case 12920:
+					return "Standard";
+				case 12940:
+					return "elementHost";
+				case 12966:
+					return "StartPageToolWindowControl";
+				case 13182:
+					return "Server:";
+				case 13200:
+					return "Database:";
+				case 13222:
+					return "sytaTor";
+				case 13240:
+					return "Data Generator";
+				case 13272:
+					return "Settings";
+				case 13292:
+					return "ConnectionString";
+				case 13328:
+					return "Provider";
+				case 13348:
+					return "CategoryId";
+				case 13372:
+					return "DatabaseName";
+				case 13400:
+					return "Data Source";
+				case 13426:
+					return "Server";
+				case 13442:
+					return "Host";
+				case 13454:
+					return "Port";
+				case 13466:
+					return ":{0}";
+				case 14086:
+					return "(";
+				case 14092:
+					return ")";
 				case 14574:
 					return "RestoreOpenDocuments";
 				case 14704:

@@ -2,6 +2,7 @@ namespace z
 {
 	internal enum ImageKey
 	{
+		None,
 		Connection,
 		Snapshot
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.ServiceModel;
 
 namespace Devart.SytaTor.Wcf
@@ -26,7 +27,16 @@ namespace Devart.SytaTor.Wcf
     {
       if (host != null)
         return;
-      Type serviceType = contractType.Assembly.GetTypes().First(t => t.IsClass && !t.IsAbstract && contractType.IsAssignableFrom(t));
+      Type[] types;
+      try
+      {
+        types = contractType.Assembly.GetTypes();
+      }
+      catch (ReflectionTypeLoadException ex)
+      {
+        types = ex.Types;
+      }
+      Type serviceType = types.First(t => t != null && t.Namespace == contractType.Namespace && t.IsClass && !t.IsAbstract && contractType.IsAssignableFrom(t));
       try
       {
         host = new ServiceHost(serviceType);

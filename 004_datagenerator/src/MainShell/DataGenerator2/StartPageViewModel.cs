@@ -1,16 +1,14 @@
-using aHG8ZjkVjNHddtrUiO;
-using bW0FA2RiJVXXvrEPD1;
-using BenVY5X3eJipvpFeYU;
+using cn;
 using Devart.SytaTor;
 using Devart.SytaTor.StartPage;
 using Devart.Shell;
 using Devart.Shell.Common;
-using dyBDJgCQhCJlgS8jIm;
-using graAsv6S4FjCg57fLy;
-using OkP5JjGlMBZsYWysVP;
-using oyFAEBp04Z7lAOpPah;
+using Imaging;
+using Imaging2;
+using ItemCommands;
 using ogPAksep82HK5YnJOju;
-using OvtysVvPtkUCmcer63;
+using RecentFiles2;
+using Snapshots;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -18,13 +16,16 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
+using Theming;
+using ICommand = System.Windows.Input.ICommand;
+using Visibility = System.Windows.Visibility;
 
 namespace StartPage.RecentFiles
 {
     /// <summary>
     /// Represents the view model of the start page.
     /// </summary>
-    internal class StartPageViewModel : ViewModelBase, IStartPage
+    internal class StartPageViewModel : ViewModelBase, IThemeView
     {
         /// <summary>
         /// Represents the view associated with this view model.
@@ -34,12 +35,12 @@ namespace StartPage.RecentFiles
         /// <summary>
         /// Represents the commands associated with this view model.
         /// </summary>
-        private ObservableCollection<CommandItem> commandItems;
+        private ObservableCollection<RecentFileViewModel> commandItems;
 
         /// <summary>
         /// Represents the recent files associated with this view model.
         /// </summary>
-        private ObservableCollection<ProjectViewModel> filesItems;
+        private ObservableCollection<CompareItemViewModel> filesItems;
 
         /// <summary>
         /// Represents the recent files update timer.
@@ -59,7 +60,7 @@ namespace StartPage.RecentFiles
         /// <summary>
         /// Represents the image provider.
         /// </summary>
-        private ImageProvider imageListProvider;
+        private IImageProvider imageListProvider;
 
         /// <summary>
         /// Represents the open command.
@@ -83,7 +84,7 @@ namespace StartPage.RecentFiles
         {
             categoryCache = new Dictionary<Guid, CategoryInfo>();
 
-            openCommand = new ActionCommand();
+            openCommand = new RunItemCommand();
             itemCommand = new ViewModelCommand(this);
 
             InitServices();
@@ -93,7 +94,7 @@ namespace StartPage.RecentFiles
         /// Gets the image provider.
         /// </summary>
         /// <returns>The image provider.</returns>
-        public ImageProvider GetImageProvider()
+        public IImageProvider GetImageProvider()
         {
             return imageListProvider;
         }
@@ -102,7 +103,7 @@ namespace StartPage.RecentFiles
         /// Sets the image provider.
         /// </summary>
         /// <param name="value">The image provider.</param>
-        public void SetImageProvider(ImageProvider value)
+        public void SetImageProvider(IImageProvider value)
         {
             imageListProvider = value;
         }
@@ -110,7 +111,7 @@ namespace StartPage.RecentFiles
         /// <summary>
         /// Gets the view associated with this view model.
         /// </summary>
-        public IStartPageView View
+        public IStartPageContent View
         {
             get
             {
@@ -145,13 +146,13 @@ namespace StartPage.RecentFiles
         /// <summary>
         /// Gets a collection of command items.
         /// </summary>
-        public ObservableCollection<CommandItem> CommandItems
+        public ObservableCollection<RecentFileViewModel> CommandItems
         {
             get
             {
                 if (commandItems == null)
                 {
-                    commandItems = new ObservableCollection<CommandItem>();
+                    commandItems = new ObservableCollection<RecentFileViewModel>();
                 }
                 return commandItems;
             }
@@ -160,13 +161,13 @@ namespace StartPage.RecentFiles
         /// <summary>
         /// Gets a collection of files items.
         /// </summary>
-        public ObservableCollection<ProjectViewModel> FilesItems
+        public ObservableCollection<CompareItemViewModel> FilesItems
         {
             get
             {
                 if (filesItems == null)
                 {
-                    filesItems = new ObservableCollection<ProjectViewModel>();
+                    filesItems = new ObservableCollection<CompareItemViewModel>();
                 }
                 return filesItems;
             }
@@ -205,9 +206,9 @@ namespace StartPage.RecentFiles
         /// </summary>
         private void UpdateCommands()
         {
-            foreach (CommandItem command in CommandItems)
+            foreach (RecentFileViewModel command in CommandItems)
             {
-                string xaml = ServiceManager.Images.GetXaml(command.r0HRm7cYo8(), SkinColors.Auto);
+                string xaml = ServiceManager.Images.GetXaml(command.GetSortOrder(), SkinColors.Auto);
                 command.Image = XamlImage.LoadFrameworkElement(xaml, 24, 24);
             }
         }
@@ -217,18 +218,18 @@ namespace StartPage.RecentFiles
         /// </summary>
         private void UpdateRecentFiles()
         {
-            foreach (ProjectViewModel file in FilesItems)
+            foreach (CompareItemViewModel file in FilesItems)
             {
-                if (file.gHyG63pOxy() != 0)
+                if (file.GetSourceType() != 0)
                 {
-                    CategoryInfo sourceCategory = GetCategory(file.PMAGk7M0aa());
+                    CategoryInfo sourceCategory = GetCategory(file.GetSourceCategoryId());
                     file.ArrowImage = XamlImage.LoadFrameworkElement(ServiceManager.Images.GetXaml(837, SkinColors.Auto), 32, 32);
-                    file.SourceImage = GetImageProvider().GetImage(file.gHyG63pOxy(), true);
+                    file.SourceImage = GetImageProvider().GetImage(file.GetSourceType(), true);
                     file.SourceCategoryImage = sourceCategory == null ? null : sourceCategory.GetImage2();
                 }
                 if (file.TargetType != 0)
                 {
-                    CategoryInfo targetCategory = GetCategory(file.upUGmuY6ex());
+                    CategoryInfo targetCategory = GetCategory(file.GetTargetCategoryId());
                     file.TargetCategoryImage = targetCategory == null ? null : targetCategory.GetImage2();
                     file.TargetImage = GetImageProvider().GetImage(file.TargetType, false);
                 }
@@ -293,11 +294,11 @@ namespace StartPage.RecentFiles
             {
                 if (File.Exists(fileName) && HasSettingsExtension(fileName))
                 {
-                    ProjectViewModel item = (ProjectViewModel)GetImageProvider().QfAtZPp4X2(fileName);
+                    CompareItemViewModel item = (CompareItemViewModel)GetImageProvider().CreateViewModel(fileName);
                     if (item != null)
                     {
-                        CategoryInfo sourceCategory = GetCategory(item.PMAGk7M0aa());
-                        CategoryInfo targetCategory = GetCategory(item.upUGmuY6ex());
+                        CategoryInfo sourceCategory = GetCategory(item.GetSourceCategoryId());
+                        CategoryInfo targetCategory = GetCategory(item.GetTargetCategoryId());
                         item.SourceCategory = sourceCategory == null ? null : sourceCategory.GetName();
                         item.TargetCategory = targetCategory == null ? null : targetCategory.GetName();
                         item.SourceCategoryImage = sourceCategory == null ? null : sourceCategory.GetImage2();
@@ -308,7 +309,7 @@ namespace StartPage.RecentFiles
             }
             if (FilesItems.Count == 0)
             {
-                FilesItems.Add(new ProjectViewModel() { Title = StudioSR.RecentFilesControl_NoRecentProjects, Path = StudioSR.RecentFilesControl_NoRecentProjectsDescription, TitleEnabled = false });
+                FilesItems.Add(new CompareItemViewModel() { Title = StudioSR.RecentFilesControl_NoRecentProjects, Path = StudioSR.RecentFilesControl_NoRecentProjectsDescription, TitleEnabled = false });
             }
             FilesItems[FilesItems.Count - 1].BorderVisible = Visibility.Collapsed;
         }
@@ -320,7 +321,7 @@ namespace StartPage.RecentFiles
         /// <param name="serviceInstance">The service instance.</param>
         private void ServiceCreated(Guid serviceId, object serviceInstance)
         {
-            if (serviceId == typeof(IDocumentService).GUID)
+            if (serviceId == typeof(IRecentFilesService).GUID)
             {
                 InitServices();
                 ServiceManager.ServiceCreated -= ServiceCreated;
@@ -366,7 +367,7 @@ namespace StartPage.RecentFiles
             if (category != null)
             {
                 ICategoryImageProvider categoryImageProvider = categoryService.GetCategoryImageProviderByCategory(categoryId);
-                result = new CategoryInfo(categoryId, BitmapConverter.tD2bgvD2XE((System.Drawing.Bitmap)categoryImageProvider.GetImage(categoryId)), ResourceStringLookup.Dn2jV6t8SZ(14086) + category.Name + ResourceStringLookup.Dn2jV6t8SZ(14092));
+                result = new CategoryInfo(categoryId, BitmapExtensions.ToWpfBitmapSource((System.Drawing.Bitmap)categoryImageProvider.GetImage(categoryId)), ResourceStringLookup.Dn2jV6t8SZ(14086) + category.Name + ResourceStringLookup.Dn2jV6t8SZ(14092));
                 categoryCache.Add(categoryId, result);
             }
             return result;

@@ -7,6 +7,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Shell;
 using Devart.Shell;
 using Start;
+using Visibility = System.Windows.Visibility;
 
 namespace Devart.SytaTor.StartPage
 {

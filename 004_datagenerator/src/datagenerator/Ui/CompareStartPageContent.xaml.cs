@@ -4,8 +4,8 @@ using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using cn;
-using ComparePage;
 using Snapshots;
+using StartPage.RecentFiles;
 
 namespace Devart.SytaTor.StartPage
 {
@@ -25,9 +25,9 @@ namespace Devart.SytaTor.StartPage
 
 		private void Item_ClickPlain(object sender, MouseButtonEventArgs e)
 		{
-			ComparePageViewModel viewModel = (ComparePageViewModel)DataContext;
-			if (viewModel.GetRunItemCommand().CanExecute(null) && lbxCommandItems.SelectedItem != null)
-				viewModel.GetRunItemCommand().Execute(lbxCommandItems.SelectedItem);
+			StartPageViewModel viewModel = (StartPageViewModel)DataContext;
+			if (viewModel.GetOpenCommand().CanExecute(null) && lbxCommandItems.SelectedItem != null)
+				viewModel.GetOpenCommand().Execute(lbxCommandItems.SelectedItem);
 		}
 
 		private void Item_KeyUp(object sender, KeyEventArgs e)
@@ -37,10 +37,10 @@ namespace Devart.SytaTor.StartPage
 				TextBlock textBlock = e.OriginalSource as TextBlock;
 				if (textBlock != null)
 				{
-					ComparePageViewModel viewModel = (ComparePageViewModel)DataContext;
+					StartPageViewModel viewModel = (StartPageViewModel)DataContext;
 					CompareItemViewModel fileItem = viewModel.FilesItems.Where(f => f.Title == textBlock.Text).FirstOrDefault();
-					if (fileItem != null && viewModel.GetOpenRecentCommand().CanExecute(null))
-						viewModel.GetOpenRecentCommand().Execute(fileItem);
+					if (fileItem != null && viewModel.GetItemCommand().CanExecute(null))
+						viewModel.GetItemCommand().Execute(fileItem);
 				}
 			}
 		}
@@ -50,9 +50,9 @@ namespace Devart.SytaTor.StartPage
 			TextBlock tb = this.lbxCommands.InputHitTest(e.GetPosition(this.lbxCommands)) as TextBlock;
 			if (tb != null && tb.Name == "lbTitle")
 			{
-				ComparePageViewModel viewModel = (ComparePageViewModel)DataContext;
-				if (viewModel.GetOpenRecentCommand().CanExecute(null) && lbxCommands.SelectedItem != null)
-					viewModel.GetOpenRecentCommand().Execute(lbxCommands.SelectedItem);
+				StartPageViewModel viewModel = (StartPageViewModel)DataContext;
+				if (viewModel.GetItemCommand().CanExecute(null) && lbxCommands.SelectedItem != null)
+					viewModel.GetItemCommand().Execute(lbxCommands.SelectedItem);
 			}
 		}
 	}

@@ -10,6 +10,7 @@ using Theming;
 using bq;
 using cn;
 using ICommand = System.Windows.Input.ICommand;
+using Visibility = System.Windows.Visibility;
 
 namespace Start
 {

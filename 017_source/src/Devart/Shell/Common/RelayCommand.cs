@@ -3,7 +3,7 @@ using System.Windows.Input;
 
 namespace Devart.Shell.Common
 {
-  public class RelayCommand : ICommand
+  public class RelayCommand : System.Windows.Input.ICommand
   {
     readonly Action _methodToExecute;
 
@@ -47,7 +47,7 @@ namespace Devart.Shell.Common
     #endregion // ICommand Members
   }
 
-  public class RelayCommand<T> : ICommand
+  public class RelayCommand<T> : System.Windows.Input.ICommand
     where T : class
   {
     readonly Action<T> _methodToExecute;

@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.Snapshot
+{
+	public interface ISnapshotInfo
+	{
+	}
+}

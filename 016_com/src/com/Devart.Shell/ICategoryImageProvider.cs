@@ -1,0 +1,10 @@
+using System;
+using System.Drawing;
+
+namespace Devart.Shell
+{
+	public interface ICategoryImageProvider
+	{
+		Image GetImage(Guid categoryId);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+	public interface IFactory
+	{
+		object CreateObject(string name);
+	}
+}
