@@ -45,6 +45,20 @@ namespace Devart.LicensingService
 
         #endregion
 
+        #region Constructors
+
+        internal ActivationRequest(Devart.Shell.IProductInfo product, string activationKey, string hardwareId, LockFlags lockFlags)
+        {
+            this.product = product.GetString(Devart.Shell.ProductInfoString.ProductName);
+            this.edition = product.GetString(Devart.Shell.ProductInfoString.Edition);
+            this.version = product.Version;
+            this.activationKey = activationKey;
+            this.hardwareId = hardwareId;
+            this.useMacHid = (lockFlags & LockFlags.MAC) == LockFlags.MAC;
+        }
+
+        #endregion
+
         #region Properties
 
         [Browsable(false)]

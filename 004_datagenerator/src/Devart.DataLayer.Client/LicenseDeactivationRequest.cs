@@ -33,6 +33,16 @@ namespace Devart.LicensingService
 
         #endregion
 
+        #region Constructors
+
+        internal LicenseDeactivationRequest(string licenseNumber, string activatedHardwareId, string hardwareId)
+        {
+            this.licenseNumber = licenseNumber;
+            this.hardwareId = string.IsNullOrEmpty(activatedHardwareId) ? hardwareId : activatedHardwareId;
+        }
+
+        #endregion
+
         #region Properties
 
         [Browsable(false)]

@@ -248,8 +248,16 @@ namespace Devart.Shell.Studio
         return 1;
       }
       provider.Initialize(commandLine);
-      provider.ValidateCommamdLine(commandLine);
-      return provider.DoWork(commandLine);
+      try
+      {
+        provider.ValidateCommamdLine(commandLine);
+        return provider.DoWork(commandLine);
+      }
+      catch (Devart.Shell.Core.CommandLine.CommandLineUsageException e)
+      {
+        commandLine.WriteError(e.Message);
+        return 10;
+      }
     }
 
     public virtual void RegisterCommands(ICommandsIntegration commandIntegration)

@@ -2,6 +2,56 @@ namespace Devart.SytaTor
 {
 	public static class TrialRes
 	{
+		public static string CommandLineProductActivationNoAvailableSlots
+		{
+			get { return "There are no free activations left for {0}. Deactivate the product on another computer and try again."; }
+		}
+
+		public static string ErrorControl_lbErrorTitle_Text
+		{
+			get { return "The product was not activated."; }
+		}
+
+		public static string ExitCodeDescriptionActivationFailed
+		{
+			get { return "The product activation failed."; }
+		}
+
+		public static string ExitCodeDescriptionActivationSuccess
+		{
+			get { return "The product was activated."; }
+		}
+
+		public static string ExitCodeDescriptionCannotDeleteLicensesFile
+		{
+			get { return "The license files cannot be deleted."; }
+		}
+
+		public static string ExitCodeDescriptionCantConnectActivationServer
+		{
+			get { return "Cannot connect to the activation server."; }
+		}
+
+		public static string ExitCodeDescriptionCantConnectToDeactivationServer
+		{
+			get { return "Cannot connect to the deactivation server."; }
+		}
+
+		public static string ExitCodeDescriptionDeactivateSuccess
+		{
+			get { return "The product was deactivated."; }
+		}
+
+		public static string ExitCodeDescriptionDeactivationFailed
+		{
+			get { return "The product deactivation failed."; }
+		}
+
+		public static string LicenseInformation_lbInfoLine1_Text
+		{
+			get { return "The product is activated."; }
+		}
+
 		public static string NotificationLicenseExpiresIn
 		{
 			get { return "The trial period expires in {0} days. Buy a license or activate the product."; }
@@ -27,14 +77,64 @@ namespace Devart.SytaTor
 			get { return "Cannot connect to the activation server. Check the connection or activate the product manually."; }
 		}
 
+		public static string ProductActivationCLIDescription
+		{
+			get { return "Activates the product with an activation key."; }
+		}
+
+		public static string ProductActivationCLIExample
+		{
+			get { return "/activate /key:<activation key>"; }
+		}
+
+		public static string ProductActivationCLIKeyDescription
+		{
+			get { return "The activation key of the product."; }
+		}
+
+		public static string ProductActivationExpiredLicenseNumber
+		{
+			get { return "The activation key has expired."; }
+		}
+
+		public static string ProductActivationInvalidLicense
+		{
+			get { return "The license is not valid."; }
+		}
+
+		public static string ProductActivationInvalidLicenseNumber
+		{
+			get { return "The activation key is not valid."; }
+		}
+
+		public static string ProductActivationInvalidVersion
+		{
+			get { return "The activation key is not valid for version {0}."; }
+		}
+
 		public static string ProductActivationLicenseFileNotFound
 		{
 			get { return "The license file was not found next to the application. Reinstall the product."; }
 		}
 
+		public static string ProductActivationNoAvailableSlots
+		{
+			get { return "There are no free activations left for {0}. Deactivate the product on another computer or write to {1}."; }
+		}
+
+		public static string ProductActivationNoMasterKey
+		{
+			get { return "The activation key has no master key. Contact the support."; }
+		}
+
 		public static string ProductActivationRestart
 		{
 			get { return "Restart the application to apply the new license."; }
+		}
+
+		public static string ProductActivationStart
+		{
+			get { return "Activating the product..."; }
 		}
 
 		public static string ProductActivationSubscription
@@ -50,6 +150,36 @@ namespace Devart.SytaTor
 		public static string ProductActivationTrialExpired
 		{
 			get { return "The trial period has expired."; }
+		}
+
+		public static string ProductActivationUserInfo
+		{
+			get { return "Licensed to {0} ({1})"; }
+		}
+
+		public static string ProductDeactivationCLIDescription
+		{
+			get { return "Deactivates the product on this computer."; }
+		}
+
+		public static string ProductDeactivationCLIExample
+		{
+			get { return "/deactivate"; }
+		}
+
+		public static string ProductDeactivationNoLicenseToDeactivate
+		{
+			get { return "There is no license to deactivate."; }
+		}
+
+		public static string ProductDeactivationStart
+		{
+			get { return "Deactivating the product..."; }
+		}
+
+		public static string ProductDeactivationSuccess
+		{
+			get { return "The product was deactivated."; }
 		}
 
 		public static string TrialDaysLeft

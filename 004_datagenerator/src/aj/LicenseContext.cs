@@ -16,6 +16,11 @@ namespace aj
 
 		public ProductStates.IProductStore Store { get; private set; }
 
+		public Devart.LicensingService.LockFlags LockFlags
+		{
+			get { return Devart.LicensingService.LockFlags.CPU | Devart.LicensingService.LockFlags.OS; }
+		}
+
 		public IProductInfo GetProductInfo()
 		{
 			return product;
@@ -29,6 +34,21 @@ namespace aj
 		public string amy()
 		{
 			return product.GetString(ProductInfoString.ConfiguredCulture);
+		}
+
+		public string GetUserId()
+		{
+			return LicenseManagement.LicenseManager2.HardwareID;
+		}
+
+		public string GetLicenceApiKey()
+		{
+			return Store.GetKey(product);
+		}
+
+		public string GetLicenseFile()
+		{
+			return LicenseFiles.LicenseFileNames.ExistingLicenseFile();
 		}
 	}
 }

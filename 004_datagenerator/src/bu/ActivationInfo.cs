@@ -9,6 +9,8 @@ namespace bu
 
 		private readonly string edition;
 
+		private string waitingResult;
+
 		public ActivationInfo(IProductInfo product, string edition)
 		{
 			this.product = product;
@@ -23,6 +25,16 @@ namespace bu
 		public string apr()
 		{
 			return edition;
+		}
+
+		public string GetWaitingResult()
+		{
+			return waitingResult;
+		}
+
+		public void SetWaitingResult(string value)
+		{
+			waitingResult = value;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.Xml;
 using Devart.Shell;
@@ -8,7 +9,7 @@ using Licensing;
 
 namespace eb
 {
-	internal class LicenseRecord : ILicenseInfo2
+	internal class LicenseRecord : ILicenseInfo2, IProductInfo
 	{
 		private const string DateFormat = "yyyy-MM-dd";
 
@@ -48,6 +49,21 @@ namespace eb
 		public LicenseKind Type { get; private set; }
 
 		public ILicenseOwner Owner { get; private set; }
+
+		public BuildType BuildType
+		{
+			get { return BuildType.Release; }
+		}
+
+		public Icon Icon
+		{
+			get { return null; }
+		}
+
+		public Version Version
+		{
+			get { return version; }
+		}
 
 		public bool Licensed
 		{
@@ -106,6 +122,34 @@ namespace eb
 		public IDictionary<object, object> GetPluginData()
 		{
 			return pluginData;
+		}
+
+		public string GetString(ProductInfoString stringId)
+		{
+			switch (stringId)
+			{
+				case ProductInfoString.ProductName:
+				case ProductInfoString.Name:
+				case ProductInfoString.ProductFullName:
+					return productName;
+				case ProductInfoString.EditionName:
+				case ProductInfoString.Edition:
+					return Edition;
+				case ProductInfoString.CompactVersion:
+					return productName + " " + version.ToString(2);
+				default:
+					return string.Empty;
+			}
+		}
+
+		public Image GetImage(ProductImage image)
+		{
+			return null;
+		}
+
+		public Image GetImage(ProductImage image, double scaleX, double scaleY)
+		{
+			return null;
 		}
 
 		private static string Required(XmlElement element, string name)

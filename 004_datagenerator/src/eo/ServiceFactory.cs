@@ -12,7 +12,9 @@ namespace eo
 			{ typeof(Startup2.ILicenseInitializer), typeof(Startup2.LicenseInitializer) },
 			{ typeof(Timers.ITrialTimer), typeof(Timers.TrialTimer) },
 			{ typeof(Factories.ILicenseFactory), typeof(Factories.LicenseFactory) },
-			{ typeof(Dialogs.IModalDialog), typeof(Licensing.Dialogs.ActivationDialog) }
+			{ typeof(Dialogs.IModalDialog), typeof(Licensing.Dialogs.ActivationDialog) },
+			{ typeof(Notifications.IActivationNotifier), typeof(Licensing.Activation.LicenseActivator) },
+			{ typeof(Keys.IProductKeyProvider), typeof(Licensing.Deactivation.Services.LicenseDeactivator) }
 		};
 
 		private static cv.FactoryContext context;

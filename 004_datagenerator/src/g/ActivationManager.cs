@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using Devart.Shell;
 using LicenseManagement;
 
@@ -23,6 +25,8 @@ namespace g
 		public event EventHandler<bu.ActivationInfo> cir;
 
 		public event EventHandler cit;
+
+		public event EventHandler<bu.ActivationInfo> NextStageEvent;
 
 		public aj.LicenseContext Parameters { get; set; }
 
@@ -49,6 +53,42 @@ namespace g
 		public void arg(IProductInfo product)
 		{
 			store.SetEnabled(product, true);
+		}
+
+		public Options.IActivationOptions ActivateRemote(IProductInfo product, string activationKey, CancellationToken cancellationToken, bool useLicenseFile)
+		{
+			bu.ActivationInfo info = new bu.ActivationInfo(product, LicenseManager2.LicenseEdition());
+			info.SetWaitingResult(activationKey);
+			NextStageEvent?.Invoke(this, info);
+			Notifications.IActivationNotifier notifier = eo.ServiceFactory.Resolve<Notifications.IActivationNotifier>(Array.Empty<object>());
+			notifier.Activated += OnActivated;
+			try
+			{
+				Options.IActivationOptions result = notifier.GetActivationOptions(Parameters, product, info.GetWaitingResult(), LicenseManager2.HardwareID, cancellationToken, useLicenseFile);
+				if (result.ErrorCode == Activation.ActivationState.ActivationSuccess)
+				{
+					aqy(product);
+				}
+				return result;
+			}
+			finally
+			{
+				notifier.Activated -= OnActivated;
+			}
+		}
+
+		public Task<Hardware.IProductHardware[]> Deactivate(IProductInfo product, CancellationToken cancellationToken)
+		{
+			return Task.Run(() =>
+			{
+				Keys.IProductKeyProvider provider = eo.ServiceFactory.Resolve<Keys.IProductKeyProvider>(Array.Empty<object>());
+				return provider.GetProductKeys(Parameters, product, store.GetKey(product), LicenseManager2.HardwareID, cancellationToken);
+			}, cancellationToken);
+		}
+
+		private void OnActivated(object sender, y.ActivatedArgs args)
+		{
+			store.SetKey(args.Product, args.ActivationKey);
 		}
 
 		private Licensing.ILicenseInfo2 FindLicense(IProductInfo product)

@@ -832,6 +832,8 @@ namespace Product
                 case ProductInfoString.EditionName:
                 case ProductInfoString.Edition:
                     return edition;
+                case ProductInfoString.CompactVersion:
+                    return GetDisplayName() + " " + Version.ToString(2);
                 case ProductInfoString.SiteUrlNoParams:
                     return siteUrl;
                 case ProductInfoString.SupportEmail:

@@ -160,20 +160,38 @@ namespace Hardware
         global::Devart.Shell.IProductInfo Product { get; }
 
         string HardwareId { get; }
+
+        global::Views.ViewMode ErrorCode { get; }
+
+        string ErrorMessage { get; }
     }
 }
 namespace Activation
 {
     internal enum ActivationState
     {
-        None = 0
+        None = 0,
+        ActivationSuccess = None,
+        CannotFindServer,
+        AccessDenied,
+        Unknown,
+        NoActiveSeats,
+        InvalidLicenseNumber,
+        InvalidActivationKey,
+        InvalidVersion,
+        NoMasterKey,
+        ExpiredLicenseNumber
     }
 }
 namespace Views
 {
     internal enum ViewMode
     {
-        None = 0
+        None = 0,
+        UserNotDeactivated,
+        AccessDenied,
+        CantConnectDeactivationServer,
+        FailDeactivation
     }
 }
 namespace Constants
@@ -203,6 +221,10 @@ namespace Options
     internal interface IActivationOptions
     {
         bool CanActivateManually { get; }
+
+        global::Activation.ActivationState ErrorCode { get; }
+
+        string ErrorMessage { get; }
     }
 }
 namespace Imaging2

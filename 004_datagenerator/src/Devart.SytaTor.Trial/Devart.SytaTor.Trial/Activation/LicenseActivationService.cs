@@ -1,6 +1,9 @@
 using System.Threading;
+using aj;
 using Devart.LicensingService;
 using Devart.Shell;
+using dg;
+using dt;
 using ServiceProxy;
 namespace Activation2
 {
@@ -9,7 +12,7 @@ namespace Activation2
 		public ActivationResponse Activate(LicenseContext context, IProductInfo productInfo, string licenseNum, string email, CancellationToken token)
 		{
 			ActivationResponse result = null;
-			ActivationRequest request = new ActivationRequest(productInfo, licenseNum, email, context.LockFlags.GetValue());
+			ActivationRequest request = new ActivationRequest(productInfo, licenseNum, email, context.LockFlags);
 			try
 			{
 				result = CreateClient(context).Activate(request);

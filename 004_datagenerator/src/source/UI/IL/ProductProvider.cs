@@ -83,7 +83,9 @@ namespace Licensing.Deactivation.Services
 
         private string[] LoadActivatedKeys(LicenseContext cache, IProductInfo product)
         {
-            string directory = cache.GetActivationDirectory();
+            string directory = cache.ana();
+            if (!Directory.Exists(directory))
+                return new string[0];
             string searchPattern = LicenseHelper.BuildVersionKey(product) + "*";
             string[] files = Directory.GetFiles(directory, searchPattern);
             var keys = new HashSet<string>();

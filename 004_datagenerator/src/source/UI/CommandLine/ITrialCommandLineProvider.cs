@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.Trial.CommandLine
+{
+    public interface ITrialCommandLineProvider
+    {
+    }
+}
