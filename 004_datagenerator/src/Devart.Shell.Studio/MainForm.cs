@@ -43,17 +43,18 @@ namespace Devart.Shell.Studio
       CommandBarService.CommandBar bar = commandBars.FindBar(barName);
       if (bar == null)
         return menu;
-      foreach (CommandBarService.BarControl control in bar.Controls)
+      var entries = bar.Controls.Select(c => new { c.Position, Control = c, Child = (CommandBarService.CommandBar)null })
+        .Concat(commandBars.GetChildBars(barName).Select(b => new { b.Position, Control = (CommandBarService.BarControl)null, Child = b }))
+        .OrderBy(e => e.Position);
+      foreach (var entry in entries)
       {
-        ToolStripItem item = CreateItem(control, true);
+        ToolStripItem item = entry.Child != null ? BuildMenu(entry.Child.Caption, entry.Child.Name) : CreateItem(entry.Control, true);
         if (item == null)
           continue;
-        if ((control.Flags & CommandBarItemFlags.BeginGroup) != 0 && menu.DropDownItems.Count > 0)
+        if (entry.Control != null && (entry.Control.Flags & CommandBarItemFlags.BeginGroup) != 0 && menu.DropDownItems.Count > 0)
           menu.DropDownItems.Add(new ToolStripSeparator());
         menu.DropDownItems.Add(item);
       }
-      foreach (CommandBarService.CommandBar child in commandBars.GetChildBars(barName))
-        menu.DropDownItems.Add(BuildMenu(child.Caption, child.Name));
       return menu;
     }
 
