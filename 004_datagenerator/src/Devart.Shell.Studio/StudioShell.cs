@@ -20,6 +20,7 @@ namespace Devart.Shell.Studio
     private readonly WindowService windows = new WindowService();
     private readonly List<IModuleBase> modules = new List<IModuleBase>();
     private readonly ModuleManager moduleManager = new ModuleManager();
+    private readonly List<Guid> startModules = new List<Guid>();
     private readonly Dictionary<string, Func<IOptionPage>> optionPages = new Dictionary<string, Func<IOptionPage>>(StringComparer.OrdinalIgnoreCase);
     private CommandService commands;
     private OptionService options;
@@ -75,6 +76,8 @@ namespace Devart.Shell.Studio
       RegisterCommands(commands);
       RegisterCommandHandlers();
       Attach(this);
+      foreach (Guid id in startModules)
+        moduleManager.LoadModule(id);
       StudioCommandLine commandLine = new StudioCommandLine(args);
       if (commandLine.Argument != null)
         return RunCommandLine(commandLine);
@@ -218,16 +221,19 @@ namespace Devart.Shell.Studio
       foreach (var export in GetExportDefinitions(exports, typeof(IModuleBase)))
       {
         Guid id = new Guid(GetMetadata(export.Value, "Id"));
-        moduleManager.RegisterModule(id, () => AttachModule((IModuleBase)CreateExport(export)));
+        string dependency = GetMetadata(export.Value, "Name");
+        moduleManager.RegisterModule(id, () => AttachModule(dependency, (IModuleBase)CreateExport(export)));
         if (export.Value.Metadata.TryGetValue("LoadOnStart", out object loadOnStart) && (bool)loadOnStart)
-          moduleManager.LoadModule(id);
+          startModules.Add(id);
       }
       foreach (var export in GetExportDefinitions(exports, typeof(IToolWindowControl)))
         windows.RegisterToolWindow(new Guid(GetMetadata(export.Value, "Id")), () => new StudioToolWindow(windows, (IToolWindowControl)CreateExport(export)));
     }
 
-    private void AttachModule(IModuleBase module)
+    private void AttachModule(string dependency, IModuleBase module)
     {
+      if (dependency != null && moduleManager.IsModuleRegistered(new Guid(dependency)))
+        moduleManager.LoadModule(new Guid(dependency));
       module.Attach(this);
       modules.Add(module);
     }

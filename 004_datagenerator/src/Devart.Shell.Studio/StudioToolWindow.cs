@@ -36,6 +36,8 @@ namespace Devart.Shell.Studio
       get { return control; }
     }
 
+    public IHelpContext HelpContext { get; set; }
+
     public void Show()
     {
       if (control.Parent == null)

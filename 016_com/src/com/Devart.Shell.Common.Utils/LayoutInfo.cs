@@ -10,6 +10,7 @@ namespace Devart.Shell.Common.Utils
 		Width = 2,
 		Height = 4,
 		Size = 6,
+		LocationSize = Location | Size,
 		Layout = 7
 	}
 }

@@ -5,7 +5,7 @@ using Devart.Shell.Core.Interfaces.Services.Command;
 
 namespace Devart.Shell.Common
 {
-	public class CommandTargetHelper : ICommandTarget, ICommandHandlerRegistrator
+	public class CommandTargetHelper : ICommandTarget, ICommandHandlerRegistrator, IDisposable
 	{
 		private readonly Dictionary<string, Dictionary<string, ICommandHandler>> handlers;
 
@@ -79,6 +79,11 @@ namespace Devart.Shell.Common
 				handler.Invoke(command, ref status, instance);
 			}
 			return status;
+		}
+
+		public virtual void Dispose()
+		{
+			handlers.Clear();
 		}
 
 		private CommandStatus FindHandler(ICommand command, out ICommandHandler handler)

@@ -6,5 +6,7 @@ namespace Devart.Shell
 	public interface IHelpService : IService
 	{
 		void ShowHelpFromF1Keyword(string keyword);
+
+		IHelpContext CreateEmptyHelpContext();
 	}
 }

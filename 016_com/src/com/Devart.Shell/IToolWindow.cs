@@ -5,5 +5,7 @@ namespace Devart.Shell
 	public interface IToolWindow : IWindow
 	{
 		Control HostedControl { get; }
+
+		IHelpContext HelpContext { get; set; }
 	}
 }

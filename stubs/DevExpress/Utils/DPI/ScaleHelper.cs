@@ -32,6 +32,11 @@ namespace DevExpress.Utils.DPI
       return new ScaleHelper(dpi, dpi);
     }
 
+    public SizeF ScaleFactor
+    {
+      get { return new SizeF(scaleX, scaleY); }
+    }
+
     public int ScaleHorizontal(int value)
     {
       return (int)Math.Round(value * scaleX);

@@ -23,5 +23,7 @@ public class DToolTipController : ToolTipController
     /// <param name="component"></param>
     public DToolTipController(IContainer component) : base(component)
     {
+        ReshowDelay = 150;
+        InitialDelay = 500;
     }
 }

@@ -136,7 +136,7 @@ namespace Devart.Shell.Controls
 		/// </summary>
 		public virtual System.Drawing.Size FloatingSize
 		{
-			get { return Size.Empty; }
+			get { return System.Drawing.Size.Empty; }
 		}
 
 		/// <summary>

@@ -20,7 +20,7 @@ namespace Devart.Shell.UI.XtraBars
       InitializeComponent();
     }
 
-    public DBarManager(IContainer container)
+    public DBarManager(IContainer container) : base(container)
     {
       InitializeComponent(container);
     }
@@ -67,7 +67,7 @@ namespace Devart.Shell.UI.XtraBars
 
     protected virtual void InitializeComponent(IContainer container = null)
     {
-      InitializeComponent(this);
+      InitializeComponent(this, container);
       InitializeImages(this);
     }
   }

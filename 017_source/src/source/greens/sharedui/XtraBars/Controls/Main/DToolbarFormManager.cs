@@ -10,7 +10,7 @@ namespace Devart.Shell.UI.XtraBars
       InitializeComponent();
     }
 
-    public DToolbarFormManager(IContainer container)
+    public DToolbarFormManager(IContainer container) : base(container)
     {
       InitializeComponent(container);
     }
@@ -29,7 +29,7 @@ namespace Devart.Shell.UI.XtraBars
 
     protected virtual void InitializeComponent(IContainer container = null)
     {
-      DBarManager.InitializeComponent(this);
+      DBarManager.InitializeComponent(this, container);
     }
   }
 }

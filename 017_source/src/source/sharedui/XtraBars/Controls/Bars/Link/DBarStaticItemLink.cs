@@ -1,4 +1,4 @@
-using Devart.Shell.UI.Internal;
+using Devart.Shell.UI.Accessibility;
 using DevExpress.Accessibility;
 using DevExpress.XtraBars;
 
@@ -12,7 +12,7 @@ namespace Devart.Shell.UI.XtraBars
 
     protected override BaseAccessible CreateAccessibleInstance()
     {
-      return new DBarStaticItemLinkAccessible(this);
+      return new DStaticLinkAccessible(this);
     }
   }
 }

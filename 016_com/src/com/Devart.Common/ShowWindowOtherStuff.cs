@@ -1,0 +1,7 @@
+namespace Devart.Common
+{
+	public enum ShowWindowOtherStuff
+	{
+		SW_PARENTCLOSING = 1
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Reflection;
+
+namespace Devart.Shell.Common.Utils
+{
+	public static class Accessor
+	{
+		public static void Set(object instance, string fieldName, object value)
+		{
+			if (instance == null)
+				throw new ArgumentNullException("instance");
+			for (Type type = instance.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(fieldName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (field != null)
+				{
+					field.SetValue(instance, value);
+					return;
+				}
+			}
+			throw new MissingFieldException(instance.GetType().FullName, fieldName);
+		}
+	}
+}

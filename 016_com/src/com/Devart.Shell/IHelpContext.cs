@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Devart.Shell
+{
+	public interface IHelpContext
+	{
+		ICollection<HelpKeyword> Keywords { get; }
+	}
+}

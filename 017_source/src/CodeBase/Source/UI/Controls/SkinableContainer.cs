@@ -1,0 +1,8 @@
+using DevExpress.XtraEditors;
+
+namespace Devart.Shell.Controls
+{
+	public class SkinableContainer : XtraUserControl
+	{
+	}
+}

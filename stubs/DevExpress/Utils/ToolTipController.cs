@@ -1,0 +1,18 @@
+// Stand-in for DevExpress.Utils.ToolTipController (DevExpress is not served): a WinForms tool tip.
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+  public class ToolTipController : ToolTip
+  {
+    public ToolTipController()
+    {
+    }
+
+    public ToolTipController(IContainer container)
+      : base(container)
+    {
+    }
+  }
+}

@@ -1,0 +1,37 @@
+// Stand-in for DevExpress.XtraBars.BarEditItem (DevExpress is not served): an item holding an editor and its value.
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraBars
+{
+  public class BarEditItem : BarItem
+  {
+    public BarEditItem()
+    {
+    }
+
+    public BarEditItem(BarManager manager)
+      : base(manager)
+    {
+    }
+
+    public BarEditItem(BarManager manager, RepositoryItem edit)
+      : base(manager)
+    {
+      Edit = edit;
+    }
+
+    protected BarEditItem(BarManager manager, string editorName)
+      : base(manager)
+    {
+    }
+
+    public RepositoryItem Edit { get; set; }
+
+    public object EditValue { get; set; }
+
+    protected override BarItemLink CreateLinkCore(BarItemLinkReadOnlyCollection links, BarItem item, object linkedObject)
+    {
+      return new BarEditItemLink(links, item, linkedObject);
+    }
+  }
+}

@@ -1,0 +1,11 @@
+// Stand-in for DevExpress.XtraBars.BarStaticItem (DevExpress is not served): an item showing its caption only.
+namespace DevExpress.XtraBars
+{
+  public class BarStaticItem : BarItem
+  {
+    protected override BarItemLink CreateLinkCore(BarItemLinkReadOnlyCollection links, BarItem item, object linkedObject)
+    {
+      return new BarStaticItemLink(links, item, linkedObject, true);
+    }
+  }
+}

@@ -1,0 +1,9 @@
+// Stand-in for DevExpress.XtraTab.XtraTabPage (DevExpress is not served): a WinForms tab page.
+using System.Windows.Forms;
+
+namespace DevExpress.XtraTab
+{
+  public class XtraTabPage : TabPage, IXtraTabPage
+  {
+  }
+}
