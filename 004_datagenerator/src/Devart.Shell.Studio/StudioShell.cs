@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Devart.Shell.Common;
+using Devart.Shell.Controls;
 using Devart.Shell.Core.Dispatch;
 using Devart.Shell.Integration.Interfaces;
 
@@ -22,6 +23,7 @@ namespace Devart.Shell.Studio
     private readonly ModuleManager moduleManager = new ModuleManager();
     private readonly List<Guid> startModules = new List<Guid>();
     private readonly Dictionary<string, Func<IOptionPage>> optionPages = new Dictionary<string, Func<IOptionPage>>(StringComparer.OrdinalIgnoreCase);
+    private readonly Dictionary<string, IDictionary<string, object>> optionPageMetadata = new Dictionary<string, IDictionary<string, object>>(StringComparer.OrdinalIgnoreCase);
     private CommandService commands;
     private OptionService options;
     private IocContainer container;
@@ -46,6 +48,11 @@ namespace Devart.Shell.Studio
     public IDictionary<string, Func<IOptionPage>> OptionPages
     {
       get { return optionPages; }
+    }
+
+    public IDictionary<string, IDictionary<string, object>> OptionPageMetadata
+    {
+      get { return optionPageMetadata; }
     }
 
     public CommandTargetHelper CommandTarget { get; private set; }
@@ -215,7 +222,10 @@ namespace Devart.Shell.Studio
       foreach (var export in GetExportDefinitions(exports, typeof(IOptionGroup)))
         options.AddOptionGroup(GetMetadata(export.Value, "Name"), (IOptionGroup)CreateExport(export));
       foreach (var export in GetExportDefinitions(exports, typeof(IOptionPage)))
+      {
         optionPages[GetMetadata(export.Value, "Id")] = () => (IOptionPage)CreateExport(export);
+        optionPageMetadata[GetMetadata(export.Value, "Id")] = export.Value.Metadata;
+      }
       foreach (var export in GetExportDefinitions(exports, typeof(IIocModuleRegistration)))
         ((IIocModuleRegistration)CreateExport(export)).Register(container);
       foreach (var export in GetExportDefinitions(exports, typeof(IModuleBase)))
@@ -278,11 +288,29 @@ namespace Devart.Shell.Studio
       commandBars.AddCommandBar(CommandBarType.Menu, "CRHelpMenu", "&Help", MainForm.MainMenuBar, 1000, true);
       commandIntegration.Add("Exit", "Standard", "File", "E&xit", "Exit", -1);
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "Exit", "Standard", "CRFileMenu", 9000, null, CommandBarItemFlags.BeginGroup);
+      commandIntegration.Add("Options", "Standard", "Tools", "&Options...", "Options", -1);
+      commandBars.AddBarControl(CommandBarControlType.MenuItem, "Options", "Standard", "CRToolsMenu", 9000, null, CommandBarItemFlags.BeginGroup);
+      commandIntegration.Add("About", "Standard", "Help", "&About", "About", -1);
+      commandBars.AddBarControl(CommandBarControlType.MenuItem, "About", "Standard", "CRHelpMenu", 9000, null, CommandBarItemFlags.BeginGroup);
     }
 
     protected virtual void RegisterCommandHandlers()
     {
       CommandTarget.RegisterCommandHandlers("Exit", "Standard", (ICommand command, ref CommandStatus status, object data) => MainForm?.Close(), null);
+      CommandTarget.RegisterCommandHandlers("Options", "Standard", (ICommand command, ref CommandStatus status, object data) => ShowOptions(), null);
+      CommandTarget.RegisterCommandHandlers("About", "Standard", (ICommand command, ref CommandStatus status, object data) => ShowAbout(), null);
+    }
+
+    private void ShowOptions()
+    {
+      using (OptionsDialog dialog = new OptionsDialog(this))
+        dialog.ShowDialog(ServiceManager.Windows.DialogOwner);
+    }
+
+    private static void ShowAbout()
+    {
+      AboutFormInitParameters parameters = AboutFormInitParameters.FromProductInfo(ServiceManager.Shell.ProductInfo);
+      AboutForm.Show(ref parameters);
     }
 
     public virtual void Attach(IShellIntegration integration)

@@ -2,6 +2,21 @@ namespace Devart.Shell
 {
 	public static class GlossaryRes
 	{
+		public static string Alpha
+		{
+			get { return "Alpha"; }
+		}
+
+		public static string Beta
+		{
+			get { return "Beta"; }
+		}
+
+		public static string CTP
+		{
+			get { return "CTP"; }
+		}
+
 		public static string Version
 		{
 			get { return "Version"; }

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.Accessibility.BaseAccessible (DevExpress is not served): builds a control's or element's accessibility object from its name, role, state, value and children.
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace DevExpress.Accessibility
@@ -12,6 +13,26 @@ namespace DevExpress.Accessibility
     public AccessibleObject Accessible
     {
       get { return accessible ?? (accessible = CreateAccessibleObject()); }
+    }
+
+    public virtual Rectangle ClientBounds
+    {
+      get { return Rectangle.Empty; }
+    }
+
+    public virtual int GetChildCount()
+    {
+      return children.Count;
+    }
+
+    protected virtual ChildrenInfo GetChildrenInfo()
+    {
+      return null;
+    }
+
+    protected void AddChild(BaseAccessible child)
+    {
+      children.Add(child);
     }
 
     public virtual string Value

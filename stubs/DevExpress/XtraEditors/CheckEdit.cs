@@ -1,22 +1,68 @@
-// Stand-in for DevExpress.XtraEditors.CheckEdit (DevExpress is not served): a WinForms check box whose caption and width come from its Properties.
+// Stand-in for DevExpress.XtraEditors.CheckEdit (DevExpress is not served): a WinForms check box toggled through Toggle(), whose caption, width, grayed state and read-only state come from its Properties.
+using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors
 {
   public class CheckEdit : CheckBox, ISupportInitialize
   {
     private readonly RepositoryItemCheckEdit properties;
+    private readonly ErrorImageOptions errorImageOptions = new ErrorImageOptions();
+    private CheckEditViewInfo viewInfo;
 
     public CheckEdit()
     {
-      properties = new RepositoryItemCheckEdit(this);
+      AutoCheck = false;
+      properties = RepositoryItem.Create(this, EditorTypeName, CreateProperties);
+      properties.PropertiesChanged += (s, e) => OnPropertiesChanged();
+      OnPropertiesChanged();
+    }
+
+    public virtual string EditorTypeName
+    {
+      get { return "CheckEdit"; }
     }
 
     public RepositoryItemCheckEdit Properties
     {
       get { return properties; }
+    }
+
+    public ErrorImageOptions ErrorImageOptions
+    {
+      get { return errorImageOptions; }
+    }
+
+    protected internal CheckEditViewInfo ViewInfo
+    {
+      get { return viewInfo ?? (viewInfo = new CheckEditViewInfo(properties)); }
+    }
+
+    public virtual void Toggle()
+    {
+      if (properties.ReadOnly)
+        return;
+      switch (CheckState)
+      {
+        case CheckState.Unchecked:
+          CheckState = CheckState.Checked;
+          break;
+        case CheckState.Checked:
+          CheckState = properties.AllowGrayed ? CheckState.Indeterminate : CheckState.Unchecked;
+          break;
+        default:
+          CheckState = CheckState.Unchecked;
+          break;
+      }
+    }
+
+    public virtual Size CalcBestSize()
+    {
+      return GetPreferredSize(Size.Empty);
     }
 
     public void BeginInit()
@@ -25,6 +71,28 @@ namespace DevExpress.XtraEditors
 
     public void EndInit()
     {
+    }
+
+    protected internal bool GetValidationCanceled()
+    {
+      return false;
+    }
+
+    protected virtual RepositoryItemCheckEdit CreateProperties()
+    {
+      return new RepositoryItemCheckEdit();
+    }
+
+    protected virtual void OnPropertiesChanged()
+    {
+      AutoSize = properties.AutoWidth;
+      ThreeState = properties.AllowGrayed;
+    }
+
+    protected override void OnClick(EventArgs e)
+    {
+      Toggle();
+      base.OnClick(e);
     }
   }
 }

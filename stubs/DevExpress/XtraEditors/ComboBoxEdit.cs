@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraEditors.ComboBoxEdit (DevExpress is not served): a WinForms combo box whose items and text-edit style come from its Properties.
 using System.ComponentModel;
 using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -11,7 +12,14 @@ namespace DevExpress.XtraEditors
 
     public ComboBoxEdit()
     {
-      properties = new RepositoryItemComboBox(this);
+      properties = RepositoryItem.Create(this, EditorTypeName, CreateProperties);
+      properties.PropertiesChanged += (s, e) => OnPropertiesChanged();
+      OnPropertiesChanged();
+    }
+
+    public virtual string EditorTypeName
+    {
+      get { return "ComboBoxEdit"; }
     }
 
     public RepositoryItemComboBox Properties
@@ -25,6 +33,16 @@ namespace DevExpress.XtraEditors
 
     public void EndInit()
     {
+    }
+
+    protected virtual RepositoryItemComboBox CreateProperties()
+    {
+      return new RepositoryItemComboBox();
+    }
+
+    protected virtual void OnPropertiesChanged()
+    {
+      DropDownStyle = properties.TextEditStyle == TextEditStyles.DisableTextEditor ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
     }
   }
 }

@@ -5,6 +5,7 @@ namespace DevExpress.XtraEditors
   {
     Default,
     None,
-    Horizontal
+    Horizontal,
+    Vertical
   }
 }

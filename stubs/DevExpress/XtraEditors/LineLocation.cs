@@ -4,6 +4,10 @@ namespace DevExpress.XtraEditors
   public enum LineLocation
   {
     Default,
+    Left,
+    Center,
+    Right,
+    Top,
     Bottom
   }
 }

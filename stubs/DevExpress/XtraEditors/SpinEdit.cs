@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.XtraEditors.SpinEdit (DevExpress is not served): a WinForms numeric up-down whose range comes from its Properties.
 using System;
 using System.Windows.Forms;
+using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -11,7 +12,14 @@ namespace DevExpress.XtraEditors
 
     public SpinEdit()
     {
-      properties = new RepositoryItemSpinEdit(this);
+      properties = RepositoryItem.Create(this, EditorTypeName, () => new RepositoryItemSpinEdit());
+      properties.PropertiesChanged += (s, e) => OnPropertiesChanged();
+      OnPropertiesChanged();
+    }
+
+    public virtual string EditorTypeName
+    {
+      get { return "SpinEdit"; }
     }
 
     public RepositoryItemSpinEdit Properties
@@ -23,6 +31,17 @@ namespace DevExpress.XtraEditors
     {
       get { return Value; }
       set { Value = Convert.ToDecimal(value); }
+    }
+
+    protected virtual void OnPropertiesChanged()
+    {
+      Minimum = properties.MinValue;
+      Maximum = properties.MaxValue;
+      ReadOnly = properties.ReadOnly;
+    }
+
+    protected virtual void OnPressButton(EditorButtonObjectInfoArgs buttonInfo)
+    {
     }
   }
 }

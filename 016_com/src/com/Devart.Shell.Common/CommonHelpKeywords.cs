@@ -4,6 +4,10 @@ namespace Devart.Shell.Common
 {
   public static class CommonHelpKeywords
   {
+    public const string OptionValueEditor = "OptionValueEditor";
+
+    public const string SavePrompt = "SavePrompt";
+
     private static readonly Dictionary<string, string> webKeywords = new Dictionary<string, string>();
 
     public static void AddWebKeywordTable(Dictionary<string, string> table)

@@ -53,7 +53,7 @@ namespace Devart.Shell.UI.XtraEditors
     /// <inheritdoc />
     protected override BaseControlPainter CreatePainter()
     {
-      return new DLabelControlStausPainter();
+      return new Internal.DLinkPainter();
     }
 
     /// <inheritdoc />

@@ -37,6 +37,12 @@ namespace DevExpress.Utils.Drawing
       Graphics.FillRectangle(brush, rect);
     }
 
+    public void FillRectangle(Color color, Rectangle rect)
+    {
+      using (SolidBrush brush = new SolidBrush(color))
+        Graphics.FillRectangle(brush, rect);
+    }
+
     public void Dispose()
     {
     }

@@ -9,5 +9,7 @@ namespace DevExpress.XtraEditors.Controls
     }
 
     public ButtonPredefines Kind { get; private set; }
+
+    public bool IsDefaultButton { get; set; }
   }
 }

@@ -5,6 +5,8 @@ namespace DevExpress.XtraEditors.Mask
   {
     public string EditMask { get; set; }
 
+    public MaskType MaskType { get; set; }
+
     public bool ShowPlaceHolders { get; set; }
   }
 }

@@ -1,16 +1,83 @@
-// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItem (DevExpress is not served): the settings behind an editor's Properties.
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItem (DevExpress is not served): the settings behind an editor's Properties, taken from the editor registration by the editor's type name.
+using System;
 using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Registrator;
 
 namespace DevExpress.XtraEditors.Repository
 {
   public class RepositoryItem : ISupportInitialize
   {
+    private bool readOnly;
+    private bool autoHeight = true;
+    private bool allowFocused = true;
+    private BorderStyles borderStyle;
+
+    public event EventHandler PropertiesChanged;
+
+    public Control OwnerEdit { get; private set; }
+
+    public virtual string EditorTypeName
+    {
+      get { return string.Empty; }
+    }
+
+    public bool ReadOnly
+    {
+      get { return readOnly; }
+      set { Set(ref readOnly, value); }
+    }
+
+    public bool AutoHeight
+    {
+      get { return autoHeight; }
+      set { Set(ref autoHeight, value); }
+    }
+
+    public bool AllowFocused
+    {
+      get { return allowFocused; }
+      set { Set(ref allowFocused, value); }
+    }
+
+    public BorderStyles BorderStyle
+    {
+      get { return borderStyle; }
+      set { Set(ref borderStyle, value); }
+    }
+
+    public virtual string GetDisplayText(FormatInfo format, object editValue)
+    {
+      return editValue == null ? string.Empty : editValue.ToString();
+    }
+
     public void BeginInit()
     {
     }
 
     public void EndInit()
     {
+    }
+
+    protected void Set<T>(ref T field, T value)
+    {
+      field = value;
+      OnPropertiesChanged();
+    }
+
+    protected void OnPropertiesChanged()
+    {
+      PropertiesChanged?.Invoke(this, EventArgs.Empty);
+    }
+
+    internal static T Create<T>(Control owner, string editorTypeName, Func<T> createDefault) where T : RepositoryItem
+    {
+      EditorClassInfo info = string.IsNullOrEmpty(editorTypeName) ? null : EditorRegistrationInfo.Default.Editors[editorTypeName];
+      T item = info != null && typeof(T).IsAssignableFrom(info.PropertiesType) ? (T)info.CreateRepositoryItem() : createDefault();
+      item.OwnerEdit = owner;
+      return item;
     }
   }
 }

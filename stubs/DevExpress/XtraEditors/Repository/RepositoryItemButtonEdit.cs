@@ -6,12 +6,17 @@ namespace DevExpress.XtraEditors.Repository
   public class RepositoryItemButtonEdit : RepositoryItemTextEdit
   {
     private readonly EditorButtonCollection buttons = new EditorButtonCollection();
+    private TextEditStyles textEditStyle;
 
     public EditorButtonCollection Buttons
     {
       get { return buttons; }
     }
 
-    public virtual TextEditStyles TextEditStyle { get; set; }
+    public TextEditStyles TextEditStyle
+    {
+      get { return textEditStyle; }
+      set { Set(ref textEditStyle, value); }
+    }
   }
 }

@@ -1,25 +1,34 @@
-// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit (DevExpress is not served): the caption and auto width of a CheckEdit.
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit (DevExpress is not served): the caption, auto width and grayed state of a CheckEdit.
 namespace DevExpress.XtraEditors.Repository
 {
   public class RepositoryItemCheckEdit : RepositoryItem
   {
-    private readonly CheckEdit owner;
+    private string caption;
+    private bool autoWidth;
+    private bool allowGrayed;
 
-    internal RepositoryItemCheckEdit(CheckEdit owner)
+    public string Caption
     {
-      this.owner = owner;
+      get { return OwnerEdit != null ? OwnerEdit.Text : caption; }
+      set
+      {
+        caption = value;
+        if (OwnerEdit != null)
+          OwnerEdit.Text = value;
+        OnPropertiesChanged();
+      }
     }
 
     public bool AutoWidth
     {
-      get { return owner.AutoSize; }
-      set { owner.AutoSize = value; }
+      get { return autoWidth; }
+      set { Set(ref autoWidth, value); }
     }
 
-    public string Caption
+    public bool AllowGrayed
     {
-      get { return owner.Text; }
-      set { owner.Text = value; }
+      get { return allowGrayed; }
+      set { Set(ref allowGrayed, value); }
     }
   }
 }

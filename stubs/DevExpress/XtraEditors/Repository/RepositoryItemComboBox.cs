@@ -1,30 +1,20 @@
-// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemComboBox (DevExpress is not served): the items and text-edit style of a ComboBoxEdit.
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemComboBox (DevExpress is not served): the items of a combo box editor (its own when the item stands alone).
 using System.Windows.Forms;
-using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
 {
   public class RepositoryItemComboBox : RepositoryItemButtonEdit
   {
-    private readonly ComboBoxEdit owner;
-
-    internal RepositoryItemComboBox(ComboBoxEdit owner)
-    {
-      this.owner = owner;
-    }
+    private ComboBox standalone;
 
     public ComboBox.ObjectCollection Items
     {
-      get { return owner.Items; }
-    }
-
-    public override TextEditStyles TextEditStyle
-    {
-      get { return base.TextEditStyle; }
-      set
+      get
       {
-        base.TextEditStyle = value;
-        owner.DropDownStyle = value == TextEditStyles.DisableTextEditor ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
+        ComboBox owner = OwnerEdit as ComboBox;
+        if (owner != null)
+          return owner.Items;
+        return (standalone ?? (standalone = new ComboBox())).Items;
       }
     }
   }

@@ -3,23 +3,19 @@ namespace DevExpress.XtraEditors.Repository
 {
   public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
   {
-    private readonly SpinEdit owner;
-
-    internal RepositoryItemSpinEdit(SpinEdit owner)
-    {
-      this.owner = owner;
-    }
+    private decimal minValue;
+    private decimal maxValue = 100;
 
     public decimal MinValue
     {
-      get { return owner.Minimum; }
-      set { owner.Minimum = value; }
+      get { return minValue; }
+      set { Set(ref minValue, value); }
     }
 
     public decimal MaxValue
     {
-      get { return owner.Maximum; }
-      set { owner.Maximum = value; }
+      get { return maxValue; }
+      set { Set(ref maxValue, value); }
     }
   }
 }

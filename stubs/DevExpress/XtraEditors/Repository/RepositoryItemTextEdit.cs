@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemTextEdit (DevExpress is not served): text editor settings (the input mask).
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemTextEdit (DevExpress is not served): text editor settings (mask, password character, length).
 using DevExpress.XtraEditors.Mask;
 
 namespace DevExpress.XtraEditors.Repository
@@ -6,10 +6,24 @@ namespace DevExpress.XtraEditors.Repository
   public class RepositoryItemTextEdit : RepositoryItem
   {
     private readonly MaskProperties mask = new MaskProperties();
+    private bool useSystemPasswordChar;
+    private int maxLength;
 
     public MaskProperties Mask
     {
       get { return mask; }
+    }
+
+    public bool UseSystemPasswordChar
+    {
+      get { return useSystemPasswordChar; }
+      set { Set(ref useSystemPasswordChar, value); }
+    }
+
+    public int MaxLength
+    {
+      get { return maxLength; }
+      set { Set(ref maxLength, value); }
     }
   }
 }

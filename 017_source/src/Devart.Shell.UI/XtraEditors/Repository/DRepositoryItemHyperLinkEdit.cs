@@ -33,6 +33,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
       Register();
     }
 
+    public static void Load() { }
+
     internal static void Register()
     {
       EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(Id, typeof(DHyperLinkEdit), typeof(DRepositoryItemHyperLinkEdit),

@@ -75,6 +75,11 @@ public static class Paddings
         return control;
     }
 
+    public static Control Indent(this Control control, int top = 0, int left = 0)
+    {
+        return control.Indent(AnchorStyles.Top, top).Indent(AnchorStyles.Left, left);
+    }
+
     /// <summary>
     /// Removes indentations in the specified direction relative to the parent control.
     /// </summary>

@@ -26,6 +26,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
       get { return Id; }
     }
 
+    public static void Load() { }
+
     internal static void RegisterDEditor()
     {
       EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(Id, typeof(DMemoEdit), typeof(DRepositoryItemMemoEdit), typeof(MemoEditViewInfo),
@@ -47,6 +49,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
     {
       get { return Id; }
     }
+
+    public static void Load() { }
 
     internal static void RegisterDEditor()
     {
@@ -70,6 +74,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
       get { return Id; }
     }
 
+    public static void Load() { }
+
     internal static void RegisterDEditor()
     {
       EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(Id, typeof(DComboBoxEdit), typeof(DRepositoryItemComboBoxEdit), typeof(ComboBoxViewInfo),
@@ -91,6 +97,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
     {
       get { return Id; }
     }
+
+    public static void Load() { }
 
     internal static void RegisterDEditor()
     {
@@ -116,6 +124,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
 
     public bool AllowToggleGrayed { get; set; }
 
+    public static void Load() { }
+
     internal static void RegisterDEditor()
     {
       EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(Id, typeof(DCheckEdit), typeof(DRepositoryItemCheckEdit), typeof(CheckEditViewInfo),
@@ -137,6 +147,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
     {
       get { return Id; }
     }
+
+    public static void Load() { }
 
     internal static void RegisterDEditor()
     {
@@ -164,6 +176,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
     {
       get { return Id; }
     }
+
+    public static void Load() { }
 
     internal static void RegisterDEditor()
     {
@@ -195,6 +209,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
       get { return Id; }
     }
 
+    public static void Load() { }
+
     internal static void RegisterDEditor()
     {
       EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(Id, typeof(DSpinEdit), typeof(DRepositoryItemSpinEdit), typeof(BaseSpinEditViewInfo),
@@ -217,6 +233,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
       get { return Id; }
     }
 
+    public static void Load() { }
+
     internal static void RegisterDEditor()
     {
       EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(Id, typeof(DTextEdit), typeof(DRepositoryItemTextEdit), typeof(TextEditViewInfo),
@@ -238,6 +256,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
     {
       get { return Id; }
     }
+
+    public static void Load() { }
 
     internal static void RegisterDEditor()
     {
@@ -266,9 +286,11 @@ namespace Devart.Shell.UI.XtraEditors.Repository
       return ConvertValue(value);
     }
 
+    public static void Load() { }
+
     internal static void RegisterDEditor()
     {
-      EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(Id, typeof(DProgressBarControl), typeof(DRepositoryItemProgressBar), typeof(DProgressBarViewInfo),
+      EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(Id, typeof(DProgressBarControl), typeof(DRepositoryItemProgressBar), typeof(ViewInfo.ProgressBarControlViewInfo),
         new ProgressBarPainter(), true, EditImageIndexes.ProgressBarControl, typeof(ProgressBarAccessible)));
     }
   }
@@ -287,6 +309,8 @@ namespace Devart.Shell.UI.XtraEditors.Repository
     {
       get { return Id; }
     }
+
+    public static void Load() { }
 
     internal static void RegisterDEditor()
     {

@@ -1,0 +1,3 @@
+namespace Devart.Shell.Common.Interfaces
+{
+}

@@ -1,0 +1,10 @@
+namespace Devart.Shell.UI.XtraEditors
+{
+  public enum StatusKind
+  {
+    Info,
+    Success,
+    Warning,
+    Error
+  }
+}

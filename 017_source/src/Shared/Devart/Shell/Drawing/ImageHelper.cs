@@ -1,0 +1,7 @@
+namespace Devart.Shell.Drawing
+{
+  public static class ImageHelper
+  {
+    public const int ICON_SIZE_16 = 16;
+  }
+}

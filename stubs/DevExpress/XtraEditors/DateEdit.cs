@@ -1,0 +1,26 @@
+// Stand-in for DevExpress.XtraEditors.DateEdit (DevExpress is not served): a WinForms date picker with its Properties.
+using DevExpress.XtraEditors.Repository;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors
+{
+  public class DateEdit : DateTimePicker
+  {
+    private readonly RepositoryItemDateEdit properties;
+
+    public DateEdit()
+    {
+      properties = RepositoryItem.Create(this, EditorTypeName, () => new RepositoryItemDateEdit());
+    }
+
+    public virtual string EditorTypeName
+    {
+      get { return "DateEdit"; }
+    }
+
+    public RepositoryItemDateEdit Properties
+    {
+      get { return properties; }
+    }
+  }
+}

@@ -1,0 +1,14 @@
+// Stand-in for DevExpress.XtraEditors.ImageAlignToText (DevExpress is not served): where a label's image stands against its text.
+namespace DevExpress.XtraEditors
+{
+  public enum ImageAlignToText
+  {
+    None,
+    LeftTop,
+    LeftCenter,
+    LeftBottom,
+    RightTop,
+    RightCenter,
+    RightBottom
+  }
+}

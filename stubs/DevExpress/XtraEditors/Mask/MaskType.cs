@@ -1,0 +1,16 @@
+// Stand-in for DevExpress.XtraEditors.Mask.MaskType (DevExpress is not served): the kind of an editor's input mask.
+namespace DevExpress.XtraEditors.Mask
+{
+  public enum MaskType
+  {
+    None,
+    DateTime,
+    DateTimeAdvancingCaret,
+    Numeric,
+    RegEx,
+    Regular,
+    Simple,
+    Custom,
+    TimeSpan
+  }
+}
