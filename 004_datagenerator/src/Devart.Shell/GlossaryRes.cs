@@ -17,6 +17,11 @@ namespace Devart.Shell
 			get { return "CTP"; }
 		}
 
+		public static string QuantitiesOf
+		{
+			get { return "{0} of {1}"; }
+		}
+
 		public static string Version
 		{
 			get { return "Version"; }

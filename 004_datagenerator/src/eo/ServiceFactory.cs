@@ -14,7 +14,7 @@ namespace eo
 			{ typeof(Factories.ILicenseFactory), typeof(Factories.LicenseFactory) },
 			{ typeof(Dialogs.IModalDialog), typeof(Licensing.Dialogs.ActivationDialog) },
 			{ typeof(Notifications.IActivationNotifier), typeof(Licensing.Activation.LicenseActivator) },
-			{ typeof(Keys.IProductKeyProvider), typeof(Licensing.Deactivation.Services.LicenseDeactivator) }
+			{ typeof(Licensing.Keys.IProductKeyProvider), typeof(Licensing.Deactivation.Services.LicenseDeactivator) }
 		};
 
 		private static cv.FactoryContext context;

@@ -81,7 +81,7 @@ namespace g
 		{
 			return Task.Run(() =>
 			{
-				Keys.IProductKeyProvider provider = eo.ServiceFactory.Resolve<Keys.IProductKeyProvider>(Array.Empty<object>());
+				Licensing.Keys.IProductKeyProvider provider = eo.ServiceFactory.Resolve<Licensing.Keys.IProductKeyProvider>(Array.Empty<object>());
 				return provider.GetProductKeys(Parameters, product, store.GetKey(product), LicenseManager2.HardwareID, cancellationToken);
 			}, cancellationToken);
 		}

@@ -67,6 +67,31 @@ namespace Devart.Shell.Controls
 			get { return "Edit Value"; }
 		}
 
+		public static string FormCustomizeColumns_btCancel_Text
+		{
+			get { return "Cancel"; }
+		}
+
+		public static string FormCustomizeColumns_btOk_Text
+		{
+			get { return "OK"; }
+		}
+
+		public static string FormCustomizeColumns_chkAll_Properties_Caption
+		{
+			get { return "Select / Deselect &all"; }
+		}
+
+		public static string FormCustomizeColumns_chkSort_Properties_Caption
+		{
+			get { return "&Sort alphabetically"; }
+		}
+
+		public static string FormCustomizeColumns_this_Text
+		{
+			get { return "Visible Columns"; }
+		}
+
 		public static string SavePromptForm_btCancel_Text
 		{
 			get { return "Cancel"; }

@@ -2,6 +2,16 @@ namespace Devart.Shell.Controls
 {
 	public static class ControlsSR
 	{
+		public static string ClearFilter
+		{
+			get { return "Clear filter"; }
+		}
+
+		public static string Search
+		{
+			get { return "Search"; }
+		}
+
 		public static string VisitOnlineForum
 		{
 			get { return "Visit online forum"; }

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.Utils.AppearanceObject (DevExpress is not served): the font, colours, image and text options a control paints with.
 using System.Drawing;
+using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
@@ -30,6 +31,24 @@ namespace DevExpress.Utils
     public TextOptions TextOptions
     {
       get { return textOptions; }
+    }
+
+    public HorzAlignment HAlignment
+    {
+      get { return textOptions.HAlignment; }
+      set { textOptions.HAlignment = value; }
+    }
+
+    public StringFormat GetStringFormat()
+    {
+      var format = new StringFormat(StringFormatFlags.NoWrap) { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
+      format.Alignment = HAlignment == HorzAlignment.Far ? StringAlignment.Far : HAlignment == HorzAlignment.Center ? StringAlignment.Center : StringAlignment.Near;
+      return format;
+    }
+
+    public void DrawString(GraphicsCache cache, string text, Rectangle bounds, StringFormat format)
+    {
+      cache.DrawString(text, Font ?? System.Windows.Forms.Control.DefaultFont, cache.GetSolidBrush(ForeColor.IsEmpty ? SystemColors.WindowText : ForeColor), bounds, format);
     }
 
     public Image GetImage()

@@ -31,6 +31,7 @@ namespace DevExpress.XtraEditors
 
     protected virtual void OnPressButton(EditorButtonObjectInfoArgs buttonInfo)
     {
+      Properties.PerformButtonClick(buttonInfo.Button);
       ButtonClick?.Invoke(this, new ButtonPressedEventArgs(buttonInfo.Button));
     }
   }

@@ -77,6 +77,7 @@ namespace DevExpress.XtraEditors
     {
       ParseEditorValue();
       base.OnTextChanged(e);
+      properties.RaiseEditValueChanged();
     }
   }
 }

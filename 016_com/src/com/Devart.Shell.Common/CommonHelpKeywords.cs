@@ -8,6 +8,12 @@ namespace Devart.Shell.Common
 
     public const string SavePrompt = "SavePrompt";
 
+    public const string CustomFilterDialog = "Devart.Shell.CustomFilterDialog";
+
+    public const string FilterBuilderDialog = "Devart.Shell.FilterBuilderDialog";
+
+    public const string VisibleColumns = "Devart.Shell.VisibleColumns";
+
     private static readonly Dictionary<string, string> webKeywords = new Dictionary<string, string>();
 
     public static void AddWebKeywordTable(Dictionary<string, string> table)

@@ -435,7 +435,6 @@ namespace Devart.Shell.Controls
 				}
 
 				List<GridColumn> scrollableColumns = new List<GridColumn>();
-				int lastScrollableColumnIndex = -1;
 				int vcWidth = GetViewInfo().ViewRects.ColumnPanelWidth;
 				int minColumnWidth = vcWidth/3;
 				foreach (GridColumn col in VisibleColumns)
@@ -457,11 +456,6 @@ namespace Devart.Shell.Controls
 						groupWidth = 0;   
 					}
 
-					if (lastScrollableColumnIndex > -1 && Columns[lastScrollableColumnIndex].Width - delta > minColumnWidth)
-					{
-						Columns[lastScrollableColumnIndex].Width -= delta;
-					}
-					else
 					{
 						for (int i = 0; i < scrollableColumns.Count; ++i)
 						{

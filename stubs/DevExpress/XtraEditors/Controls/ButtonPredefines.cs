@@ -3,6 +3,8 @@ namespace DevExpress.XtraEditors.Controls
 {
   public enum ButtonPredefines
   {
-    Combo
+    Combo,
+    Delete,
+    Glyph
   }
 }

@@ -10,5 +10,11 @@ namespace DevExpress.XtraEditors.Controls
       foreach (EditorButton button in buttons)
         Add(button);
     }
+
+    protected override void InsertItem(int index, EditorButton item)
+    {
+      base.InsertItem(index, item);
+      item.Collection = this;
+    }
   }
 }

@@ -19,6 +19,11 @@ namespace DevExpress.XtraEditors.Registrator
       AccessibleType = accessibleType;
     }
 
+    public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, BaseEditPainter painter, bool designTimeVisible)
+      : this(name, editorType, propertiesType, viewInfoType, painter, designTimeVisible, default(EditImageIndexes), null)
+    {
+    }
+
     public string Name { get; private set; }
 
     public Type EditorType { get; private set; }

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItem (DevExpress is not served): the settings behind an editor's Properties, taken from the editor registration by the editor's type name.
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItem (DevExpress is not served): the settings behind an editor's Properties, taken from the editor registration by the editor's type name, raising EditValueChanged at once or buffered.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -14,8 +14,11 @@ namespace DevExpress.XtraEditors.Repository
     private bool autoHeight = true;
     private bool allowFocused = true;
     private BorderStyles borderStyle;
+    private Timer bufferTimer;
 
     public event EventHandler PropertiesChanged;
+
+    public event EventHandler EditValueChanged;
 
     public Control OwnerEdit { get; private set; }
 
@@ -29,6 +32,12 @@ namespace DevExpress.XtraEditors.Repository
       get { return readOnly; }
       set { Set(ref readOnly, value); }
     }
+
+    public string NullText { get; set; } = string.Empty;
+
+    public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
+
+    public int EditValueChangedFiringDelay { get; set; } = 500;
 
     public bool AutoHeight
     {
@@ -61,6 +70,33 @@ namespace DevExpress.XtraEditors.Repository
     {
     }
 
+    protected virtual void OnOwnerEditChanged()
+    {
+    }
+
+    internal void RaiseEditValueChanged()
+    {
+      if (EditValueChangedFiringMode != EditValueChangedFiringMode.Buffered)
+      {
+        EditValueChanged?.Invoke(OwnerEdit, EventArgs.Empty);
+        return;
+      }
+      if (bufferTimer == null)
+      {
+        bufferTimer = new Timer();
+        bufferTimer.Tick += OnBufferTimerTick;
+      }
+      bufferTimer.Stop();
+      bufferTimer.Interval = Math.Max(1, EditValueChangedFiringDelay);
+      bufferTimer.Start();
+    }
+
+    private void OnBufferTimerTick(object sender, EventArgs e)
+    {
+      bufferTimer.Stop();
+      EditValueChanged?.Invoke(OwnerEdit, EventArgs.Empty);
+    }
+
     protected void Set<T>(ref T field, T value)
     {
       field = value;
@@ -77,6 +113,7 @@ namespace DevExpress.XtraEditors.Repository
       EditorClassInfo info = string.IsNullOrEmpty(editorTypeName) ? null : EditorRegistrationInfo.Default.Editors[editorTypeName];
       T item = info != null && typeof(T).IsAssignableFrom(info.PropertiesType) ? (T)info.CreateRepositoryItem() : createDefault();
       item.OwnerEdit = owner;
+      item.OnOwnerEditChanged();
       return item;
     }
   }

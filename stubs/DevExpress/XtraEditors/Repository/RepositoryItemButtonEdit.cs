@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit (DevExpress is not served): button editor settings (buttons, text-edit style).
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit (DevExpress is not served): button editor settings (buttons, text-edit style) and the button click.
 using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
@@ -7,6 +7,8 @@ namespace DevExpress.XtraEditors.Repository
   {
     private readonly EditorButtonCollection buttons = new EditorButtonCollection();
     private TextEditStyles textEditStyle;
+
+    public event ButtonPressedEventHandler ButtonClick;
 
     public EditorButtonCollection Buttons
     {
@@ -17,6 +19,16 @@ namespace DevExpress.XtraEditors.Repository
     {
       get { return textEditStyle; }
       set { Set(ref textEditStyle, value); }
+    }
+
+    internal void PerformButtonClick(EditorButton button)
+    {
+      RaiseButtonClick(new ButtonPressedEventArgs(button));
+    }
+
+    protected virtual void RaiseButtonClick(ButtonPressedEventArgs e)
+    {
+      ButtonClick?.Invoke(((RepositoryItem)this).OwnerEdit, e);
     }
   }
 }

@@ -11,7 +11,7 @@ namespace DevExpress.XtraEditors.Repository
     {
       get
       {
-        ComboBox owner = OwnerEdit as ComboBox;
+        ComboBox owner = ((RepositoryItem)this).OwnerEdit as ComboBox;
         if (owner != null)
           return owner.Items;
         return (standalone ?? (standalone = new ComboBox())).Items;

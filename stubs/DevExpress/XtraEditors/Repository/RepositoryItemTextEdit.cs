@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemTextEdit (DevExpress is not served): text editor settings (mask, password character, length).
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemTextEdit (DevExpress is not served): text editor settings (mask, password character, length, the prompt shown while empty).
 using DevExpress.XtraEditors.Mask;
 
 namespace DevExpress.XtraEditors.Repository
@@ -13,6 +13,15 @@ namespace DevExpress.XtraEditors.Repository
     {
       get { return mask; }
     }
+
+    public new TextEdit OwnerEdit
+    {
+      get { return base.OwnerEdit as TextEdit; }
+    }
+
+    public string NullValuePrompt { get; set; }
+
+    public bool NullValuePromptShowForEmptyValue { get; set; }
 
     public bool UseSystemPasswordChar
     {

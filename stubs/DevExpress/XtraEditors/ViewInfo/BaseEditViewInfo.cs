@@ -1,6 +1,9 @@
-// Stand-in for DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo (DevExpress is not served): an editor's settings, value, look and error-icon bounds.
+// Stand-in for DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo (DevExpress is not served): an editor's settings, value, display text, look and error-icon bounds.
+using System;
 using System.Drawing;
+using System.Windows.Forms;
 using DevExpress.LookAndFeel;
+using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.ViewInfo
@@ -8,7 +11,9 @@ namespace DevExpress.XtraEditors.ViewInfo
   public class BaseEditViewInfo
   {
     private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
+    private readonly AppearanceObject paintAppearance = new AppearanceObject();
     private object editValue;
+    private string displayText;
 
     public BaseEditViewInfo(RepositoryItem item)
     {
@@ -16,6 +21,11 @@ namespace DevExpress.XtraEditors.ViewInfo
     }
 
     public RepositoryItem Item { get; private set; }
+
+    public AppearanceObject PaintAppearance
+    {
+      get { return paintAppearance; }
+    }
 
     public UserLookAndFeel LookAndFeel
     {
@@ -42,6 +52,21 @@ namespace DevExpress.XtraEditors.ViewInfo
         editValue = value;
         OnEditValueChanged();
       }
+    }
+
+    public string DisplayText
+    {
+      get { return displayText ?? Convert.ToString(EditValue); }
+    }
+
+    public void SetDisplayText(string text)
+    {
+      displayText = text;
+    }
+
+    public Size CalcBestFit(Graphics g)
+    {
+      return TextRenderer.MeasureText(g, DisplayText, paintAppearance.Font ?? Control.DefaultFont);
     }
 
     protected virtual void OnEditValueChanged()

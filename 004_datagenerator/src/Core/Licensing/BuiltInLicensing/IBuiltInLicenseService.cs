@@ -57,7 +57,7 @@ namespace Dialogs
         System.Windows.Forms.DialogResult ShowDialog(System.Windows.Forms.IWin32Window owner);
     }
 }
-namespace Keys
+namespace Licensing.Keys
 {
     internal interface IProductKeyProvider
     {

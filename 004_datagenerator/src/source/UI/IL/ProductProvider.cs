@@ -3,7 +3,7 @@ using Activation2;
 using dg;
 using eb;
 using Hardware;
-using Keys;
+using Licensing.Keys;
 using LicenseFiles;
 using LicenseHelpers;
 using Views;

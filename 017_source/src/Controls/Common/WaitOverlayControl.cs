@@ -1,0 +1,25 @@
+using System.Windows.Forms;
+
+namespace Devart.Shell.Controls
+{
+	public static class WaitOverlayControl
+	{
+		public static WaitOverlayControlHandle Show(Control owner, int delay = 0)
+		{
+			WaitOverlayControlHandle handle = new WaitOverlayControlHandle(owner, new WYmy(), delay);
+			handle.Start();
+			return handle;
+		}
+
+		public static void Close(ref WaitOverlayControlHandle handle)
+		{
+			if (handle == null)
+			{
+				return;
+			}
+			handle.Stop();
+			handle.Dispose();
+			handle = null;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Devart.Shell.UI.Data
+{
+  public interface IEmptyViewMessageProvider
+  {
+    string GetEmptyViewMessage(IDataView view);
+  }
+}

@@ -1,0 +1,11 @@
+namespace Devart.Shell.UI.Data
+{
+  public interface IWaitable
+  {
+    bool IsWaiting { get; }
+
+    void BeginWait();
+
+    void EndWait();
+  }
+}

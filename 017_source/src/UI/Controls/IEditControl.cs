@@ -1,0 +1,9 @@
+using DevExpress.XtraEditors.ViewInfo;
+
+namespace Devart.Shell.Controls
+{
+	public interface IEditControl
+	{
+		BaseEditViewInfo FocusedEditViewInfo { get; }
+	}
+}

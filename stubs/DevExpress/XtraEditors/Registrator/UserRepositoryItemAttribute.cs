@@ -1,0 +1,16 @@
+// Stand-in for DevExpress.XtraEditors.Registrator.UserRepositoryItemAttribute (DevExpress is not served): names the static method that registers a custom editor.
+using System;
+
+namespace DevExpress.XtraEditors.Registrator
+{
+  [AttributeUsage(AttributeTargets.Class)]
+  public class UserRepositoryItemAttribute : Attribute
+  {
+    public UserRepositoryItemAttribute(string registerMethodName)
+    {
+      RegisterMethodName = registerMethodName;
+    }
+
+    public string RegisterMethodName { get; private set; }
+  }
+}

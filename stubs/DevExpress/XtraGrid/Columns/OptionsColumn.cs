@@ -1,0 +1,20 @@
+// Stand-in for DevExpress.XtraGrid.Columns.OptionsColumn (DevExpress is not served): what users may do with a column.
+using DevExpress.Utils;
+
+namespace DevExpress.XtraGrid.Columns
+{
+  public class OptionsColumn
+  {
+    public bool AllowEdit { get; set; } = true;
+
+    public bool ReadOnly { get; set; }
+
+    public bool AllowSize { get; set; } = true;
+
+    public DefaultBoolean AllowSort { get; set; } = DefaultBoolean.Default;
+
+    public bool ShowInCustomizationForm { get; set; } = true;
+
+    public bool FixedWidth { get; set; }
+  }
+}

@@ -1,0 +1,32 @@
+// Stand-in for DevExpress.XtraGrid.Registrator.GridInfoRegistrator (DevExpress is not served): creates grid views, their view infos and painters.
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Base.ViewInfo;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.Drawing;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+
+namespace DevExpress.XtraGrid.Registrator
+{
+  public class GridInfoRegistrator : BaseInfoRegistrator
+  {
+    public override string ViewName
+    {
+      get { return "GridView"; }
+    }
+
+    public override BaseView CreateView(GridControl grid)
+    {
+      return new GridView { GridControl = grid };
+    }
+
+    public override BaseViewInfo CreateViewInfo(BaseView view)
+    {
+      return new GridViewInfo((GridView) view);
+    }
+
+    public override BaseViewPainter CreatePainter(BaseView view)
+    {
+      return new GridPainter((GridView) view);
+    }
+  }
+}

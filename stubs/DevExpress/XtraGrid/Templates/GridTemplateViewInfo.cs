@@ -1,0 +1,7 @@
+// Stand-in for DevExpress.XtraGrid.Templates (DevExpress is not served): the namespace is imported by the check-column view info; nothing in it is called.
+namespace DevExpress.XtraGrid.Templates
+{
+  public class GridTemplateViewInfo
+  {
+  }
+}
