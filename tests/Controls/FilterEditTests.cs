@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Devart.Shell;
 using Devart.Shell.Controls;
+using Devart.Shell.Studio;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Xunit;
@@ -14,28 +15,9 @@ namespace Tests.Controls
 {
   public class FilterEditTests : IDisposable
   {
-    private class BlankImages : IImageRepository
-    {
-      public object ImageList => new ImageList();
-      public Size ImageSize => new Size(16, 16);
-      public Image GetImage(int imageId) => null;
-      public Image GetImage(int imageId, SkinColors backgroundColor) => null;
-      public Image GetImage(int imageId, int overlayImageId) => null;
-      public Image GetImage(int imageId, int overlayImageId, SkinColors backgroundColor) => null;
-      public Image GetImage(int imageId, int width, int height) => null;
-      public Image GetImage(int imageId, int width, int height, SkinColors backgroundColor) => null;
-      public Image GetImage(int imageId, int width, int height, SkinColors backgroundColor, bool scaleSize) => null;
-      public int GetImageIndex(int imageId) => -1;
-      public int GetImageIndex(int imageId, SkinColors backgroundColor) => -1;
-      public int GetImageIndex(int imageId, int overlayImageId) => -1;
-      public int GetImageIndex(int imageId, int overlayImageId, SkinColors backgroundColor) => -1;
-      public string GetXaml(int imageId, bool adjustColors = true) => null;
-      public string GetXaml(int imageId, SkinColors backgroundColor) => null;
-    }
-
     public FilterEditTests()
     {
-      ServiceManager.RegisterService<IImageRepository>(new BlankImages());
+      ServiceManager.RegisterService<IImageRepository>(new ImageRepository());
     }
 
     public void Dispose()

@@ -138,6 +138,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<IRecentFilesService>(new RecentFilesService(Path.Combine(ConfigFolder, "RecentFiles.xml")));
       ServiceManager.RegisterService<IModuleManager>(moduleManager);
       ServiceManager.RegisterService<IVisualStyleService>(new VisualStyleService());
+      ServiceManager.RegisterService<IImageRepository>(new ImageRepository());
       ServiceManager.RegisterService<IAnalyticsService>(new AnalyticsServiceAdapter(false));
     }
 
