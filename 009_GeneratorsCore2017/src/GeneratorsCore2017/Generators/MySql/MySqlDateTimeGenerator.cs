@@ -68,7 +68,7 @@ namespace Devart.SytaTor.DataGeneration.Generators.MySql {
               minDateTime.Month, minDateTime.Day, minDateTime.Hour, minDateTime.Minute, minDateTime.Second,
               minDateTime.Millisecond, maxDateTime.Year, maxDateTime.Month, maxDateTime.Day, maxDateTime.Hour,
               maxDateTime.Minute, maxDateTime.Second, maxDateTime.Millisecond, options.IsRandomizeTime);
-            boundaryDateTime.ForEach(v => v = v.SetSeconds(0).SetMilliseconds(0));
+            boundaryDateTime = boundaryDateTime.Select(v => v.SetSeconds(0).SetMilliseconds(0)).ToList();
             var result = boundaryDateTime.Cast<object>().ToList();
             result.Shuffle(Random);
             return result;
@@ -84,7 +84,7 @@ namespace Devart.SytaTor.DataGeneration.Generators.MySql {
               minDateTime.Month, minDateTime.Day, minDateTime.Hour, minDateTime.Minute, minDateTime.Second,
               minDateTime.Millisecond, maxDateTime.Year, maxDateTime.Month, maxDateTime.Day, maxDateTime.Hour,
               maxDateTime.Minute, maxDateTime.Second, maxDateTime.Millisecond, options.IsRandomizeTime);
-            nearBoundaryDateTime.ForEach(v => v = v.SetSeconds(0).SetMilliseconds(0));
+            nearBoundaryDateTime = nearBoundaryDateTime.Select(v => v.SetSeconds(0).SetMilliseconds(0)).ToList();
             var result = nearBoundaryDateTime.Cast<object>().ToList();
             result.Shuffle(Random);
             return result;

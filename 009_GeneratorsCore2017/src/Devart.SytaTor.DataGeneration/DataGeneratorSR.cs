@@ -1,0 +1,75 @@
+namespace Devart.SytaTor.DataGeneration
+{
+  public static class DataGeneratorSR
+  {
+    public static string GeneratorNameInt
+    {
+      get { return "Integer"; }
+    }
+
+    public static string GeneratorDescriptionInt
+    {
+      get { return "Generates random integer values within the specified range."; }
+    }
+
+    public static string GeneratorNameDateTime
+    {
+      get { return "Date and Time"; }
+    }
+
+    public static string GeneratorDescriptionDateTime
+    {
+      get { return "Generates random date and time values within the specified range."; }
+    }
+
+    public static string UniqueValuesCollision
+    {
+      get { return "Cannot generate more unique values with the current generator settings."; }
+    }
+
+    public static string ValidationMinCannotBeLessThanMinAllowed
+    {
+      get { return "The minimum value cannot be less than {0}."; }
+    }
+
+    public static string ValidationMaxCannotBeMoreThanMaxAllowed
+    {
+      get { return "The maximum value cannot be more than {0}."; }
+    }
+
+    public static string ValidationMinLessOrEqualToMax
+    {
+      get { return "The minimum value must be less than or equal to the maximum value."; }
+    }
+
+    public static string ValidationMinXCannotBeLessThan
+    {
+      get { return "The minimum X value cannot be less than {0}."; }
+    }
+
+    public static string ValidationMaxXCannotBeMoreThan
+    {
+      get { return "The maximum X value cannot be more than {0}."; }
+    }
+
+    public static string ValidationMinYCannotBeLessThan
+    {
+      get { return "The minimum Y value cannot be less than {0}."; }
+    }
+
+    public static string ValidationMaxYCannotBeMoreThan
+    {
+      get { return "The maximum Y value cannot be more than {0}."; }
+    }
+
+    public static string ValidationMinXMustBeLessOrEqualToTheMaxX
+    {
+      get { return "The minimum X value must be less than or equal to the maximum X value."; }
+    }
+
+    public static string ValidationMinYMustBeLessOrEqualToTheMaxY
+    {
+      get { return "The minimum Y value must be less than or equal to the maximum Y value."; }
+    }
+  }
+}

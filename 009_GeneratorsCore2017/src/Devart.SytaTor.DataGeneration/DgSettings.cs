@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.DataGeneration
+{
+  public class DgSettings
+  {
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.DataGeneration.Interfaces
+{
+  public interface IUniqueableOptions
+  {
+    bool Unique { get; set; }
+  }
+}

@@ -1,0 +1,11 @@
+using Devart.SytaTor.DataGeneration.Enums;
+
+namespace Devart.SytaTor.DataGeneration.Interfaces
+{
+  public interface IValueDistributionOptions
+  {
+    ValueDistributionMode ValueDistributionMode { get; set; }
+
+    int SeedValue { get; set; }
+  }
+}

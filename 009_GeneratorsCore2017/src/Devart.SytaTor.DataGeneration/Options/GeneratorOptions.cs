@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using Devart.Shell;
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Validate;
+
+namespace Devart.SytaTor.DataGeneration.Options
+{
+  [Serializable]
+  public abstract class GeneratorOptions : IGeneratorOptions
+  {
+    protected GeneratorOptions()
+    {
+    }
+
+    protected GeneratorOptions(IIocContainer container, DgColumn column)
+    {
+      Container = container;
+      if (column != null)
+        ColumnType = column.DataType;
+    }
+
+    protected GeneratorOptions(DgColumn column, DgSettings settings)
+    {
+      if (column != null)
+        Assign(column, settings);
+    }
+
+    [XmlIgnore]
+    public IIocContainer Container { get; set; }
+
+    [XmlIgnore]
+    public DgColumnType ColumnType { get; set; }
+
+    [XmlIgnore]
+    public int RowsCountToGenerate { get; set; }
+
+    public virtual void Assign(DgColumn column, DgSettings settings)
+    {
+      ColumnType = column.DataType;
+    }
+
+    protected virtual List<ValidationSummary> GetValidateSummaries()
+    {
+      return new List<ValidationSummary>();
+    }
+  }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using Devart.Shell;
+using Devart.SytaTor.DataGeneration.Enums;
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Validate;
+
+namespace Devart.SytaTor.DataGeneration.Options
+{
+  [Serializable]
+  public class IntegerGeneratorOptions : GeneratorOptions, INullableOptions, IUniqueableOptions, IValueDistributionOptions
+  {
+    public IntegerGeneratorOptions(DgColumn column, DgSettings settings)
+      : base(column, settings)
+    {
+      MinValue = DefaultMinValue;
+      MaxValue = DefaultMaxValue;
+    }
+
+    public bool AllowNulls { get; set; }
+
+    public int NullProportion { get; set; }
+
+    public bool Unique { get; set; }
+
+    public ValueDistributionMode ValueDistributionMode { get; set; }
+
+    public int SeedValue { get; set; }
+
+    public int MinValue { get; set; }
+
+    public int MaxValue { get; set; }
+
+    public virtual int DefaultMinValue
+    {
+      get { return int.MinValue; }
+    }
+
+    public virtual int DefaultMaxValue
+    {
+      get { return int.MaxValue; }
+    }
+
+    public virtual int MinAllowedValue
+    {
+      get { return int.MinValue; }
+    }
+
+    public virtual int MaxAllowedValue
+    {
+      get { return int.MaxValue; }
+    }
+
+    protected bool IsDefaultMinValueZero(DgColumn column)
+    {
+      if (column.IsAutoIncrement)
+        return true;
+
+      return Container != null && Container.Resolve<IDgColumnTypeHelper>().IsUnsigned(column.DataType);
+    }
+
+    protected override List<ValidationSummary> GetValidateSummaries()
+    {
+      List<ValidationSummary> summaries = base.GetValidateSummaries();
+      if (MinValue < MinAllowedValue)
+        summaries.Add(new ValidationSummary(string.Format(DataGeneratorSR.ValidationMinCannotBeLessThanMinAllowed, MinAllowedValue)));
+      else if (MaxValue > MaxAllowedValue)
+        summaries.Add(new ValidationSummary(string.Format(DataGeneratorSR.ValidationMaxCannotBeMoreThanMaxAllowed, MaxAllowedValue)));
+      else if (MinValue > MaxValue)
+        summaries.Add(new ValidationSummary(DataGeneratorSR.ValidationMinLessOrEqualToMax));
+
+      return summaries;
+    }
+  }
+}
