@@ -32,6 +32,26 @@ namespace Devart.SytaTor.MySql
       get { return "Generates random timestamp values within the specified range."; }
     }
 
+    public static string GeneratorNamePoint
+    {
+      get { return "Point"; }
+    }
+
+    public static string GeneratorDescriptionPoint
+    {
+      get { return "Generates random point values with X and Y within the specified ranges."; }
+    }
+
+    public static string GeneratorNamePolygon
+    {
+      get { return "Polygon"; }
+    }
+
+    public static string GeneratorDescriptionPolygon
+    {
+      get { return "Generates random polygon values with the specified number of vertices within the specified X and Y ranges."; }
+    }
+
     public static string ValidationMinVertexCannotBeLessThanMinAllowed
     {
       get { return "The minimum number of vertices cannot be less than {0}."; }

@@ -1,6 +1,7 @@
 using System;
 using Devart.SytaTor.DataGeneration.Generators;
 using Devart.SytaTor.DataGeneration.Interfaces;
+using GeometryWrappers;
 
 namespace DataGeneration.Support
 {
@@ -19,7 +20,7 @@ namespace DataGeneration.Support
         {
             if (Convert.IsDBNull(c) || c == null)
                 return c;
-            return BytesToTextHelper.FromBytes(c as byte[]).ToString();
+            return GeometryWrapper.FromBinary(c as byte[]).ToString();
         }
     }
 }

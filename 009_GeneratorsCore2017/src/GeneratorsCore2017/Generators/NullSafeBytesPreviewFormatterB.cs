@@ -19,7 +19,7 @@ namespace DataGeneration.Support
         {
             if (Convert.IsDBNull(c) || c == null)
                 return c;
-            return ByteDisplayHelper.FromBytes(c as byte[]).ToString();
+            return GeometryCollection.FromBinary(c as byte[]).ToString();
         }
     }
 }

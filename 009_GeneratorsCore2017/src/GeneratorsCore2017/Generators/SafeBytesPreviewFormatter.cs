@@ -1,6 +1,7 @@
 using System;
 using Devart.SytaTor.DataGeneration.Generators;
 using Devart.SytaTor.DataGeneration.Interfaces;
+using DataGeneration.Geometry;
 
 namespace DataGeneration.Support
 {
@@ -23,7 +24,7 @@ namespace DataGeneration.Support
         {
             if ((c is DBNull))
                 return c;
-          return ByteStringHelper.FromBytes(c as byte[]).ToString();
+          return LineStringGeometry.FromBinary(c as byte[]).ToString();
         }
   }
 }

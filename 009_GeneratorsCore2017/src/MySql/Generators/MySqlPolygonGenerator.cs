@@ -9,6 +9,7 @@ using Devart.SytaTor.DataGeneration.GeneralGenerator;
 using System.Text;
 using Devart.SytaTor.DataGeneration.MySql.Views;
 using DataGeneration.Support;
+using PolygonGeneration;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Generators
 {
@@ -16,7 +17,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
   [DgMatchPattern(Table = ".*", Column = ".*", Priority = 1)]
   [DgOptionsType(typeof(MySqlPolygonGeneratorOptions))]
   [DgPreviewFormatter(typeof(ByteArrayPreviewFormatter))]
-  [DgOptionView(typeof(MySqlPolygonGeneratorView), ViewModelType = typeof(PolygonOptionsViewModel))]
+  [DgOptionView(typeof(MySqlPolygonGeneratorView), ViewModelType = typeof(PolygonGeneratorOptionsAdapter))]
   [DgGeneratedType("polygon")]
   public class MySqlPolygonGenerator : DataGenerator<byte[]>
   {

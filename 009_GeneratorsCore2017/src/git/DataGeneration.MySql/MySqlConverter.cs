@@ -4,7 +4,9 @@ using System.Linq;
 using System.Text;
 using Devart.SytaTor.DataGeneration.MySql;
 using System.Globalization;
-using Devart.SytaTor.DbObjects.Database;
+using DataGeneration.Geometry;
+using GeometryPoints;
+using GeometryPolygons;
 
 namespace DataGeneration.Support {
     internal class GeometryCodec {
@@ -25,22 +27,22 @@ namespace DataGeneration.Support {
         static GeometryCodec() {
             readers = new Dictionary<string, GeometryReaderDelegate>();
             readers.Add(PointTypeName, delegate (string value, ref int currentIndex) {
-                return BytesRenderHelper.vt0(value, ref currentIndex);
+                return GeometryPoint.ParseText(value, ref currentIndex);
             });
             readers.Add(MultiPointTypeName, delegate (string value, ref int currentIndex) {
-                return ByteSequenceHelper.i0n(value, ref currentIndex);
+                return MultiPointGeometry.ParseText(value, ref currentIndex);
             });
             readers.Add(PolygonTypeName, delegate (string value, ref int currentIndex) {
-                return BytesDecodeHelper.Fts(value, ref currentIndex);
+                return GeometryPolygon.ParseText(value, ref currentIndex);
             });
             readers.Add(MultiPolygonTypeName, delegate (string value, ref int currentIndex) {
-                return BytesEncodeHelper.eto(value, ref currentIndex);
+                return MultiPolygonGeometry.ParseText(value, ref currentIndex);
             });
             readers.Add(LineStringTypeName, delegate (string value, ref int currentIndex) {
-                return ByteStringHelper.v0g(value, ref currentIndex);
+                return LineStringGeometry.ParseText(value, ref currentIndex);
             });
             readers.Add(MultiLineStringTypeName, delegate (string value, ref int currentIndex) {
-                return ByteValueHelper.g0c(value, ref currentIndex);
+                return MultiLineStringGeometry.ParseText(value, ref currentIndex);
             });
         }
 
@@ -171,22 +173,22 @@ namespace DataGeneration.Support {
 
             switch (type) {
                 case GeometryType.Point:
-                    result = BytesRenderHelper.btm(data, ref offset);
+                    result = GeometryPoint.ReadPoint(data, ref offset);
                     break;
                 case GeometryType.MultiPoint:
-                    result = ByteSequenceHelper.T0z(data, ref offset);
+                    result = MultiPointGeometry.ReadMultiPoint(data, ref offset);
                     break;
                 case GeometryType.Polygon:
-                    result = BytesDecodeHelper.Ftk(data, ref offset);
+                    result = GeometryPolygon.ReadPolygon(data, ref offset);
                     break;
                 case GeometryType.MultiPolygon:
-                    result = BytesEncodeHelper.ktC(data, ref offset);
+                    result = MultiPolygonGeometry.ReadMultiPolygon(data, ref offset);
                     break;
                 case GeometryType.LineString:
-                    result = ByteStringHelper.d0L(data, ref offset);
+                    result = LineStringGeometry.ReadLineString(data, ref offset);
                     break;
                 case GeometryType.MultiLineString:
-                    result = ByteValueHelper.J0G(data, ref offset);
+                    result = MultiLineStringGeometry.ReadMultiLineString(data, ref offset);
                     break;
                 default:
                     throw new ArgumentException("Invalid geometry WKB format");

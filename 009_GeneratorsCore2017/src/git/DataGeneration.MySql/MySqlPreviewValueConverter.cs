@@ -1,5 +1,9 @@
 using Devart.SytaTor.DataGeneration.MySql;
 using System;
+using DataGeneration.Geometry;
+using GeometryPoints;
+using GeometryPolygons;
+using GeometryWrappers;
 
 namespace DataGeneration.Support {
     /// <summary>
@@ -12,7 +16,7 @@ namespace DataGeneration.Support {
                 GeometryType? geometryType;
                 if (bytes != null && GeometryCodec.TryReadGeometryType(bytes, out geometryType) && geometryType == GeometryType.LineString) {
                     try {
-                        return ByteStringHelper.A0j(bytes);
+                        return LineStringGeometry.FromBinary(bytes).ToString();
                     }
                     catch (ArgumentException) {
                         return base.PrepareNotNullValue(typeName, value);
@@ -24,7 +28,7 @@ namespace DataGeneration.Support {
                 GeometryType? geometryType;
                 if (bytes != null && GeometryCodec.TryReadGeometryType(bytes, out geometryType) && geometryType == GeometryType.MultiLineString) {
                     try {
-                        return ByteValueHelper.R0F(bytes);
+                        return MultiLineStringGeometry.FromBinary(bytes).ToString();
                     }
                     catch (ArgumentException) {
                         return base.PrepareNotNullValue(typeName, value);
@@ -36,7 +40,7 @@ namespace DataGeneration.Support {
                 GeometryType? geometryType;
                 if (bytes != null && GeometryCodec.TryReadGeometryType(bytes, out geometryType) && geometryType == GeometryType.Point) {
                     try {
-                        return BytesRenderHelper.Ftt(bytes);
+                        return GeometryPoint.FromBinary(bytes).ToString();
                     }
                     catch (ArgumentException) {
                         return base.PrepareNotNullValue(typeName, value);
@@ -48,7 +52,7 @@ namespace DataGeneration.Support {
                 GeometryType? geometryType;
                 if (bytes != null && GeometryCodec.TryReadGeometryType(bytes, out geometryType) && geometryType == GeometryType.MultiPoint) {
                     try {
-                        return ByteSequenceHelper.H0y(bytes);
+                        return MultiPointGeometry.FromBinary(bytes).ToString();
                     }
                     catch (ArgumentException) {
                         return base.PrepareNotNullValue(typeName, value);
@@ -60,7 +64,7 @@ namespace DataGeneration.Support {
                 GeometryType? geometryType;
                 if (bytes != null && GeometryCodec.TryReadGeometryType(bytes, out geometryType) && geometryType == GeometryType.Polygon) {
                     try {
-                        return BytesDecodeHelper.Dti(bytes);
+                        return GeometryPolygon.FromBinary(bytes).ToString();
                     }
                     catch (ArgumentException) {
                         return base.PrepareNotNullValue(typeName, value);
@@ -72,7 +76,7 @@ namespace DataGeneration.Support {
                 GeometryType? geometryType;
                 if (bytes != null && GeometryCodec.TryReadGeometryType(bytes, out geometryType) && geometryType == GeometryType.MultiPolygon) {
                     try {
-                        return BytesEncodeHelper.ct4(bytes);
+                        return MultiPolygonGeometry.FromBinary(bytes).ToString();
                     }
                     catch (ArgumentException) {
                         return base.PrepareNotNullValue(typeName, value);
@@ -84,7 +88,7 @@ namespace DataGeneration.Support {
                 GeometryType? geometryType;
                 if (bytes != null && GeometryCodec.TryReadGeometryType(bytes, out geometryType) && geometryType == GeometryType.GeometryCollection) {
                     try {
-                        return ByteDisplayHelper.D0e(bytes);
+                        return GeometryCollection.FromBinary(bytes).ToString();
                     }
                     catch (ArgumentException) {
                         return base.PrepareNotNullValue(typeName, value);
@@ -96,7 +100,7 @@ namespace DataGeneration.Support {
                 GeometryType? geometryType;
                 if (bytes != null && GeometryCodec.TryReadGeometryType(bytes, out geometryType)) {
                     try {
-                        return BytesToTextHelper.w0Z(bytes);
+                        return GeometryWrapper.FromBinary(bytes).ToString();
                     }
                     catch (ArgumentException) {
                         return base.PrepareNotNullValue(typeName, value);

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.MySql.Options;
-using Devart.SytaTor.DbObjects.MySql;
 
 namespace PolygonGeneration
 {

@@ -1,0 +1,9 @@
+using System;
+
+namespace Devart.SytaTor.DataGeneration.Generators
+{
+  [AttributeUsage(AttributeTargets.Class)]
+  public sealed class DgRegisterIgnoreAttribute : Attribute
+  {
+  }
+}

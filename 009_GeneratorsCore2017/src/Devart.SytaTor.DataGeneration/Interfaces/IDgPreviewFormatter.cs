@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.DataGeneration.Interfaces
+{
+  public interface IDgPreviewFormatter
+  {
+    object Format(object value);
+  }
+}
