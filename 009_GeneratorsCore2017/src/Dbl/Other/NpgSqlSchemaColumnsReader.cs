@@ -62,7 +62,7 @@ namespace DataGeneration.Support
             column.Name = reader.GetString(reader.GetOrdinal("column_name"));
             ParseColumnType(column, reader.GetString(reader.GetOrdinal("column_type")));
             column.Nullable = reader.GetString(reader.GetOrdinal("is_nullable")) == "YES";
-            column.DefaultValue = reader.GetString(reader.GetOrdinal("column_default"));
+            column.DefaultValue = ReadValue<string>(reader, "column_default", null);
             ApplyExtraAttributes(column, reader);
             column.Description = reader.GetString(reader.GetOrdinal("column_comment"));
             AssignParent(column, tableName);

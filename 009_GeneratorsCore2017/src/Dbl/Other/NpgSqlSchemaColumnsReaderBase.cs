@@ -89,7 +89,7 @@ namespace DataGeneration.Support
             if (String.IsNullOrEmpty(extra))
                 return;
 
-            ISqlTokenSource tokens = ServiceManager.GetContainer(Constants.MySqlProviderId).Resolve<ITokenSourceProvider>().GetTokens(extra, true);
+            ISqlTokenSource tokens = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<ITokenSourceProvider>().GetTokens(extra, true);
             while (tokens.NextToken()) {
                 switch (tokens.CurrentToken.Type) {
                     case (int)SqlToken.AUTO_INCREMENT:

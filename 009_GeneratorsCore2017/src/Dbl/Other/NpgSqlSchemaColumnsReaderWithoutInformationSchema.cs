@@ -41,7 +41,7 @@ namespace DataGeneration.Support
             column.Name = reader.GetString(reader.GetOrdinal("field"));
             ParseColumnType(column, reader.GetString(reader.GetOrdinal("type")));
             column.Nullable = reader.GetString(reader.GetOrdinal("null")) == "YES";
-            column.DefaultValue = reader.GetString(reader.GetOrdinal("default"));
+            column.DefaultValue = ReadValue<string>(reader, "default", null);
             ApplyExtraAttributes(column, reader);
             column.Description = reader.GetString(reader.GetOrdinal("comment"));
             AssignParent(column, tableName);

@@ -65,7 +65,7 @@ namespace DataGeneration.Support
                 model.RootUID = parent.RootUID;
                 model.ParentUID = parent.UID;
                 model.Parent = CreateDatabaseObjectReference(parentName, parent.Type, null);
-                wmO(model, objectType);
+                RegisterModel(model, objectType);
             }
         }
     }

@@ -46,7 +46,7 @@ namespace DataGeneration.Support
 			omn.Parts.Add("Database", ((IDbObjectModel)databaseModel).Name);
 			omn.Parts.Add("Table", ((DbObjectModel)mySqlTableModel).Name);
 			mySqlTableModel.Engine = reader.GetString(reader.GetOrdinal("engine"));
-			mySqlTableModel.AutoIncrement = reader.GetDecimal(reader.GetOrdinal("auto_increment"));
+			mySqlTableModel.AutoIncrement = ServerReaderBase.ReadValue<decimal>(reader, "auto_increment", 0m);
 			mySqlTableModel.AverageRowLength = reader.GetDecimal(reader.GetOrdinal("avg_row_length"));
 			mySqlTableModel.Collation = reader.GetString(reader.GetOrdinal("collation"));
 			mySqlTableModel.RowFormat = (RowFormatType)Enum.Parse(typeof(RowFormatType), reader.GetString(reader.GetOrdinal("row_format")), true);
@@ -65,9 +65,9 @@ namespace DataGeneration.Support
 
 		private void ParseCreateOptions(MySqlTableModel modelOptions, string definition)
 		{
-			ITokenSourceProvider tokenSourceProvider = ServiceManager.GetContainer(Constants.MySqlProviderId).Resolve<ITokenSourceProvider>();
+			ITokenSourceProvider tokenSourceProvider = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<ITokenSourceProvider>();
 			ISqlTokenSource tks = tokenSourceProvider.GetTokens(definition, true);
-			ISchemaObjectNameConverter objConverter = ServiceManager.GetContainer(Constants.MySqlProviderId).Resolve<ISchemaObjectNameConverter>();
+			ISchemaObjectNameConverter objConverter = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<ISchemaObjectNameConverter>();
 			while (tks.NextToken() && !tks.CurrentToken.IsEof)
 			{
 				IToken token = tks.CurrentToken;

@@ -1,0 +1,9 @@
+using Devart.Shell;
+
+namespace Devart.SytaTor
+{
+  public interface IServerInformation : IPropertyProvider
+  {
+    int ServerVersionNumber { get; }
+  }
+}

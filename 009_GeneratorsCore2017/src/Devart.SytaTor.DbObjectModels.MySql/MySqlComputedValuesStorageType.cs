@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.DbObjectModels.MySql
+{
+  public enum MySqlComputedValuesStorageType
+  {
+    NonComputed,
+    Virtual,
+    Stored
+  }
+}

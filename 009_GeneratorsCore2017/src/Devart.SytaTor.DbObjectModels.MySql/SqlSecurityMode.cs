@@ -1,0 +1,8 @@
+namespace Devart.SytaTor.DbObjectModels.MySql
+{
+  public enum SqlSecurityMode
+  {
+    Definer,
+    Invoker
+  }
+}

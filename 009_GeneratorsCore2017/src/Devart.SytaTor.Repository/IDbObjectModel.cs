@@ -1,0 +1,27 @@
+using System;
+
+namespace Devart.SytaTor.Repository
+{
+  public interface IDbObjectModel
+  {
+    Guid UID { get; }
+
+    Guid RootUID { get; set; }
+
+    Guid ParentUID { get; set; }
+
+    string Name { get; }
+
+    string FullName { get; }
+
+    DbObjectType Type { get; }
+
+    ILocation Location { get; }
+
+    IDbObjectReference Parent { get; set; }
+
+    ModelProperties Properties { get; }
+
+    void AddReference(IDbObjectReference reference);
+  }
+}

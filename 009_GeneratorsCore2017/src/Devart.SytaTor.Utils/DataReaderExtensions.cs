@@ -1,0 +1,18 @@
+using System;
+using System.Data;
+
+namespace Devart.SytaTor.Utils
+{
+  public static class DataReaderExtensions
+  {
+    public static bool HasColumn(this IDataReader reader, string name)
+    {
+      for (int i = 0; i < reader.FieldCount; i++)
+      {
+        if (string.Equals(reader.GetName(i), name, StringComparison.OrdinalIgnoreCase))
+          return true;
+      }
+      return false;
+    }
+  }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using Devart.SytaTor.Repository;
+
+namespace Devart.SytaTor.DbObjectModels
+{
+  public abstract class DbObjectModel : IDbObjectModel
+  {
+    private readonly IObjectModelName modelName;
+    private readonly List<IDbObjectReference> references = new List<IDbObjectReference>();
+
+    protected DbObjectModel(IObjectModelName modelName, ILocation location)
+    {
+      this.modelName = modelName;
+      Location = location;
+      UID = Guid.NewGuid();
+      Properties = new ModelProperties();
+    }
+
+    public Guid UID { get; private set; }
+
+    public Guid RootUID { get; set; }
+
+    public Guid ParentUID { get; set; }
+
+    public string Name { get; set; }
+
+    public string FullName
+    {
+      get { return modelName != null && !string.IsNullOrEmpty(modelName.FullName) ? modelName.FullName : Name; }
+    }
+
+    public abstract DbObjectType Type { get; }
+
+    public ILocation Location { get; private set; }
+
+    public IDbObjectReference Parent { get; set; }
+
+    public ModelProperties Properties { get; private set; }
+
+    public void AddReference(IDbObjectReference reference)
+    {
+      references.Add(reference);
+    }
+  }
+}

@@ -1,0 +1,19 @@
+using Devart.SytaTor.Repository;
+
+namespace Devart.SytaTor.DbObjectModels
+{
+  public class DbObjectReference : IDbObjectReference
+  {
+    public string Name { get; set; }
+
+    public string Description { get; set; }
+
+    public DbObjectType Type { get; set; }
+
+    public ILocation Location { get; set; }
+
+    public IDbObjectReference Parent { get; set; }
+
+    public IDbObjectModel Object { get; set; }
+  }
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell.LanguageService
+{
+  public interface ISqlTokenSource
+  {
+    IToken CurrentToken { get; }
+
+    bool NextToken();
+  }
+}
