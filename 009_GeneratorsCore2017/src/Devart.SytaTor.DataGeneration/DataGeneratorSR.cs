@@ -71,5 +71,90 @@ namespace Devart.SytaTor.DataGeneration
     {
       get { return "The minimum Y value must be less than or equal to the maximum Y value."; }
     }
+
+    public static string GeneratorNameBigint
+    {
+      get { return "Big Integer"; }
+    }
+
+    public static string GeneratorDescriptionBigint
+    {
+      get { return "Generates random big integer values within the specified range."; }
+    }
+
+    public static string GeneratorNameSmallInt
+    {
+      get { return "Small Integer"; }
+    }
+
+    public static string GeneratorDescriptionSmallInt
+    {
+      get { return "Generates random small integer values within the specified range."; }
+    }
+
+    public static string GeneratorNameTinyint
+    {
+      get { return "Tiny Integer"; }
+    }
+
+    public static string GeneratorDescriptionTinyint
+    {
+      get { return "Generates random tiny integer values within the specified range."; }
+    }
+
+    public static string GeneratorNameDouble
+    {
+      get { return "Double"; }
+    }
+
+    public static string GeneratorDescriptionDouble
+    {
+      get { return "Generates random double-precision floating-point values within the specified range."; }
+    }
+
+    public static string GeneratorNameFloat
+    {
+      get { return "Float"; }
+    }
+
+    public static string GeneratorDescriptionFloat
+    {
+      get { return "Generates random floating-point values within the specified range."; }
+    }
+
+    public static string GeneratorNameChar
+    {
+      get { return "String"; }
+    }
+
+    public static string GeneratorDescriptionChar
+    {
+      get { return "Generates random strings of letters and digits with lengths in the specified range."; }
+    }
+
+    public static string GeneratorNameStringUniqueidentifier
+    {
+      get { return "Unique Identifier (String)"; }
+    }
+
+    public static string GeneratorDescriptionUniqueidentifier
+    {
+      get { return "Generates random GUID values as strings."; }
+    }
+
+    public static string ValidationMinLengthCannotBeLessThan
+    {
+      get { return "The minimum length cannot be less than {0}."; }
+    }
+
+    public static string ValidationMaxLengthCannotBeMoreThan
+    {
+      get { return "The maximum length cannot be more than {0}."; }
+    }
+
+    public static string ValidationMinLengthLessOrEqualToMaxLength
+    {
+      get { return "The minimum length must be less than or equal to the maximum length."; }
+    }
   }
 }

@@ -96,5 +96,105 @@ namespace Devart.SytaTor.MySql
     {
       get { return "The minimum number of polygons must be less than or equal to the maximum number of polygons."; }
     }
+
+    public static string GeneratorNameYear
+    {
+      get { return "Year"; }
+    }
+
+    public static string GeneratorDescriptionYear
+    {
+      get { return "Generates random year values within the specified range."; }
+    }
+
+    public static string GeneratorNameBit
+    {
+      get { return "Bit"; }
+    }
+
+    public static string GeneratorDescriptionBit
+    {
+      get { return "Generates random bit values that fit the column width."; }
+    }
+
+    public static string GeneratorNameUnsignedBigint
+    {
+      get { return "Unsigned Big Integer"; }
+    }
+
+    public static string GeneratorDescriptionUnsignedBigint
+    {
+      get { return "Generates random unsigned big integer values within the specified range."; }
+    }
+
+    public static string GeneratorNameUnsignedSmallInt
+    {
+      get { return "Unsigned Small Integer"; }
+    }
+
+    public static string GeneratorDescriptionUnsignedSmallInt
+    {
+      get { return "Generates random unsigned small integer values within the specified range."; }
+    }
+
+    public static string GeneratorNameUnsignedTinyint
+    {
+      get { return "Unsigned Tiny Integer"; }
+    }
+
+    public static string GeneratorDescriptionUnsignedTinyint
+    {
+      get { return "Generates random unsigned tiny integer values within the specified range."; }
+    }
+
+    public static string GeneratorNameUnsignedInt
+    {
+      get { return "Unsigned Integer"; }
+    }
+
+    public static string GeneratorDescriptionUnsignedInt
+    {
+      get { return "Generates random unsigned integer values within the specified range."; }
+    }
+
+    public static string GeneratorNameUnsignedDecimal
+    {
+      get { return "Unsigned Decimal"; }
+    }
+
+    public static string GeneratorDescriptionUnsignedDecimal
+    {
+      get { return "Generates random unsigned decimal values that fit the column precision and scale."; }
+    }
+
+    public static string GeneratorNameUnsignedDouble
+    {
+      get { return "Unsigned Double"; }
+    }
+
+    public static string GeneratorDescriptionUnsignedDouble
+    {
+      get { return "Generates random unsigned double-precision floating-point values within the specified range."; }
+    }
+
+    public static string GeneratorNameUnsignedFloat
+    {
+      get { return "Unsigned Float"; }
+    }
+
+    public static string GeneratorDescriptionUnsignedFloat
+    {
+      get { return "Generates random unsigned floating-point values within the specified range."; }
+    }
+
+    public static string GeneratorNameSet
+    {
+      get { return "Set"; }
+    }
+
+    public static string GeneratorDescriptionSet
+    {
+      get { return "Generates values from the list of the ENUM or SET column."; }
+    }
   }
 }

@@ -10,5 +10,7 @@ namespace Devart.SytaTor.DataGeneration.Generators
     public string Column { get; set; }
 
     public int Priority { get; set; }
+
+    public int MinIntPart { get; set; }
   }
 }

@@ -1,7 +1,11 @@
+using System.Collections.Generic;
+
 namespace Devart.SytaTor.DataGeneration.Interfaces
 {
   public interface IDgColumnTypeHelper
   {
     bool IsUnsigned(DgColumnType columnType);
+
+    IEnumerable<string> GetCustomItems(DgColumnType columnType);
   }
 }

@@ -1,7 +1,5 @@
-using Devart.SytaTor.DataGeneration.Exceptions;
 using Devart.SytaTor.DataGeneration.Generators.Defaults;
 using Devart.SytaTor.DataGeneration.Interfaces;
-using Devart.SytaTor.DataGeneration.Utils;
 using Devart.SytaTor.DataGeneration.Views;
 
 namespace Devart.SytaTor.DataGeneration.Generators.MySql

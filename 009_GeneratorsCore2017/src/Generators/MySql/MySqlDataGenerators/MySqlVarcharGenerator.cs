@@ -1,4 +1,3 @@
-using Devart.SytaTor.DataGeneration.Exceptions;
 using Devart.SytaTor.DataGeneration.Generators.Defaults;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.MySql.Options;

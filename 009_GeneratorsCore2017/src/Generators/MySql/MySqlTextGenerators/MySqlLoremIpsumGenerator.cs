@@ -1,9 +1,7 @@
-using Devart.SytaTor.DataGeneration.Exceptions;
 using Devart.SytaTor.DataGeneration.Generators.Defaults;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration.Views;
-using Devart.SytaTor.Utils;
 
 namespace Devart.SytaTor.DataGeneration.Generators.MySql
 {

@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.DataGeneration.Views
+{
+  public class EnumGeneratorOptionsViewModel
+  {
+  }
+}
