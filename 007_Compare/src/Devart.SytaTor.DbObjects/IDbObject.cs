@@ -2,5 +2,6 @@ namespace Devart.SytaTor.DbObjects
 {
   public interface IDbObject
   {
+    string Name { get; }
   }
 }

@@ -156,5 +156,15 @@ namespace Devart.SytaTor.DataGeneration
     {
       get { return "The minimum length must be less than or equal to the maximum length."; }
     }
+
+    public static string TableToPopulate
+    {
+      get { return "{0} table to populate"; }
+    }
+
+    public static string TablesToPopulate
+    {
+      get { return "{0} tables to populate"; }
+    }
   }
 }

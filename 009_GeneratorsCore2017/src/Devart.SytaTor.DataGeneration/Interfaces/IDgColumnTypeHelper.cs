@@ -6,6 +6,8 @@ namespace Devart.SytaTor.DataGeneration.Interfaces
   {
     bool IsUnsigned(DgColumnType columnType);
 
+    bool IsBinary(DgColumnType columnType);
+
     IEnumerable<string> GetCustomItems(DgColumnType columnType);
   }
 }

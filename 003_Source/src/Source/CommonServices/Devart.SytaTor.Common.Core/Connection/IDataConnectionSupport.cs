@@ -1,7 +1,15 @@
+using System;
+
 namespace Devart.SytaTor
 {
   public interface IDataConnectionSupport
   {
     IDataConnection DataConnection { get; }
+
+    Guid Provider { get; }
+
+    IServerInformation ServerInformation { get; }
+
+    string ConnectionString { get; }
   }
 }

@@ -1,0 +1,17 @@
+using System.Collections;
+
+namespace Devart.SytaTor.DbObjects
+{
+  public class DbColumnCollection : CollectionBase, IDbColumnCollection
+  {
+    public DbColumn this[int index]
+    {
+      get { return (DbColumn)List[index]; }
+    }
+
+    public void Add(DbColumn column)
+    {
+      List.Add(column);
+    }
+  }
+}

@@ -1,0 +1,8 @@
+using System.Collections;
+
+namespace Devart.SytaTor.DbObjects
+{
+  public interface IDbColumnCollection : ICollection
+  {
+  }
+}

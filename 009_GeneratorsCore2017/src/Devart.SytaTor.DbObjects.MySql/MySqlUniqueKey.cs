@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.DbObjects.MySql
+{
+  public class MySqlUniqueKey : DbIndex
+  {
+  }
+}
