@@ -1,4 +1,4 @@
-namespace Devart.SytaTor.DataGeneration
+namespace Devart.SytaTor
 {
   public static class DataGeneratorSR
   {
@@ -165,6 +165,51 @@ namespace Devart.SytaTor.DataGeneration
     public static string TablesToPopulate
     {
       get { return "{0} tables to populate"; }
+    }
+
+    public static string DataGenerationOptionDesc_DropCheckConstraints
+    {
+      get { return "Drops the check constraints of the tables before population and recreates them afterwards."; }
+    }
+
+    public static string DataGenerationOptionDesc_DisableForeignKeys
+    {
+      get { return "Disables the foreign keys of the tables before population and enables them afterwards."; }
+    }
+
+    public static string DataGenerationOptionDesc_DropKeys
+    {
+      get { return "Drops the primary keys, indexes, and unique keys of the tables before population and recreates them afterwards."; }
+    }
+
+    public static string DataGenerationOptionDesc_DisableDmlTriggers
+    {
+      get { return "Disables the DML triggers of the tables before population and enables them afterwards."; }
+    }
+
+    public static string DataGenerationOptionDesc_ExcludeComments
+    {
+      get { return "Leaves comments out of the data population script."; }
+    }
+
+    public static string ProgressTitleDescribeDatabase
+    {
+      get { return "Describing database..."; }
+    }
+
+    public static string ArrowButtonHint
+    {
+      get { return "Change the connection and the database"; }
+    }
+
+    public static string GeneratorCategoryBasic
+    {
+      get { return "Basic"; }
+    }
+
+    public static string GeneratorCategoryUserDefined
+    {
+      get { return "User-defined"; }
     }
   }
 }

@@ -1,20 +1,26 @@
-using System.Collections.Generic;
+using System.ComponentModel;
+using Devart.Shell;
 
 namespace Devart.SytaTor.DataGeneration
 {
-  public abstract class DgDataSynchronizationOptions
+  public abstract class DgDataSynchronizationOptions : OptionGroup
   {
-    private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+    public abstract string OptionsId { get; }
 
-    public object GetValue(string name)
+    [DefaultValue(SynchronizeType.Direct)]
+    public SynchronizeType SynchronizeType { get; set; }
+
+    public virtual bool IncludeUseDatabase { get; set; }
+
+    public override bool Equals(object obj)
     {
-      object value;
-      return values.TryGetValue(name, out value) ? value : null;
+      DgDataSynchronizationOptions right = obj as DgDataSynchronizationOptions;
+      return right != null && right.GetType() == GetType() && string.Equals(OptionsId, right.OptionsId);
     }
 
-    public void SetValue(string name, object value)
+    public override int GetHashCode()
     {
-      values[name] = value;
+      return OptionsId == null ? 0 : OptionsId.GetHashCode();
     }
   }
 }

@@ -196,5 +196,25 @@ namespace Devart.SytaTor.MySql
     {
       get { return "Generates values from the list of the ENUM or SET column."; }
     }
+
+    public static string DataGenerationOptionName_UseCommitMode
+    {
+      get { return "Commit the transaction after every {0} rows"; }
+    }
+
+    public static string DataGenerationOptionName_LimitBulk
+    {
+      get { return "Limit the size of bulk inserts to {0} KB"; }
+    }
+
+    public static string WizardPageOptionsDescription
+    {
+      get { return "Set the options of the data population script."; }
+    }
+
+    public static string SqlQueryWelcomeMessage
+    {
+      get { return "-- Type a SELECT query; the values of its first column are used to fill the column."; }
+    }
   }
 }

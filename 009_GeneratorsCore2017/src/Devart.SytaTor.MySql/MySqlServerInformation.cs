@@ -29,6 +29,8 @@ namespace Devart.SytaTor.MySql
           return isMariaDb ? ServerVersionNumber >= 100205 : ServerVersionNumber >= 50706;
         case "SupportsBulkInsert":
           return true;
+        case "CheckConstraint":
+          return isMariaDb ? ServerVersionNumber >= 100201 : ServerVersionNumber >= 80016;
         default:
           return false;
       }

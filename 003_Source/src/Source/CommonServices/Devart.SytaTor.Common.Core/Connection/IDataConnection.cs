@@ -6,6 +6,8 @@ namespace Devart.SytaTor
   {
     Guid Provider { get; }
 
+    string Name { get; }
+
     IDataConnectionSupport ConnectionSupport { get; }
   }
 }

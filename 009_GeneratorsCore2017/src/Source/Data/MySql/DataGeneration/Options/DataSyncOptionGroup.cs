@@ -407,6 +407,11 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
 
     internal partial class MySqlDgDataSynchronizationOptionGroupController : IOptionGroupController
     {
+        private static IDataConnectionSupport GetConnectionSupport(object context)
+        {
+            return context as IDataConnectionSupport;
+        }
+
         #region IOptionGroupController Members
 
         public string GetName(object context, IOptionGroup group, string name)
@@ -460,7 +465,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
         public bool IsEnabled(object context, IOptionGroup group, string name)
         {
             if (name == "DropCheckConstraints")
-                return GetConnectionSupport(context).ServerInformation.IsPropertySupported("CheckConstraint");
+                return GetConnectionSupport(context)?.ServerInformation.IsPropertySupported("CheckConstraint") != false;
 
             return true;
         }
@@ -468,7 +473,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
         public bool IsVisible(object context, IOptionGroup group, string name)
         {
             if (name == "DropCheckConstraints")
-                return GetConnectionSupport(context).ServerInformation.IsPropertySupported("CheckConstraint");
+                return GetConnectionSupport(context)?.ServerInformation.IsPropertySupported("CheckConstraint") != false;
 
             return true;
         }
