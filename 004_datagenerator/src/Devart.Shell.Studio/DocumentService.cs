@@ -27,6 +27,7 @@ namespace Devart.Shell.Studio
     }
 
     private readonly List<IDocument> documents = new List<IDocument>();
+    private readonly Dictionary<string, IDocumentFactory> factories = new Dictionary<string, IDocumentFactory>(StringComparer.OrdinalIgnoreCase);
 
     public int Count
     {
@@ -38,9 +39,15 @@ namespace Devart.Shell.Studio
       IDocument document = FindDocument(moniker);
       if (document != null)
         return document;
-      document = new Document(moniker, data);
+      IDocumentFactory factory;
+      document = (factories.TryGetValue(Path.GetExtension(moniker).TrimStart('.'), out factory) ? factory.CreateDocument(moniker, data) : null) ?? new Document(moniker, data);
       documents.Add(document);
       return document;
+    }
+
+    public void RegisterFactory(string extension, IDocumentFactory factory)
+    {
+      factories[extension] = factory;
     }
 
     public IDocument FindDocument(string moniker)

@@ -14,6 +14,9 @@ namespace Devart.Shell.Studio
       form = new Form { Text = document.Name, MdiParent = mainForm, WindowState = FormWindowState.Maximized };
       form.FormClosing += (s, e) => Closing?.Invoke(this, e);
       form.FormClosed += (s, e) => Closed?.Invoke(this, EventArgs.Empty);
+      Control view = (document as IServiceProvider)?.GetService(typeof(Control)) as Control;
+      if (view != null)
+        form.Controls.Add(view);
     }
 
     public event EventHandler Closed;

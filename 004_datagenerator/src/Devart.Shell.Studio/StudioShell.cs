@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition.Primitives;
+using System.ComponentModel.Composition.ReflectionModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -19,6 +20,7 @@ namespace Devart.Shell.Studio
     private readonly FeaturesService features = new FeaturesService();
     private readonly CommandBarService commandBars = new CommandBarService();
     private readonly WindowService windows = new WindowService();
+    private readonly DocumentService documents = new DocumentService();
     private readonly List<IModuleBase> modules = new List<IModuleBase>();
     private readonly ModuleManager moduleManager = new ModuleManager();
     private readonly List<Guid> startModules = new List<Guid>();
@@ -128,7 +130,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<ICommandService>(commands);
       ServiceManager.RegisterService<ICommandBarService>(commandBars);
       ServiceManager.RegisterService<IWindowService>(windows);
-      ServiceManager.RegisterService<IDocumentService>(new DocumentService());
+      ServiceManager.RegisterService<IDocumentService>(documents);
       ServiceManager.RegisterService<IOptionService>(options);
       ServiceManager.RegisterService<IEventsService>(new EventsService());
       ServiceManager.RegisterService<IMessageService>(new MessageService { DefaultCaption = parameters.ApplicationName });
@@ -234,9 +236,12 @@ namespace Devart.Shell.Studio
         Guid id = new Guid(GetMetadata(export.Value, "Id"));
         string dependency = GetMetadata(export.Value, "Name");
         moduleManager.RegisterModule(id, () => AttachModule(dependency, (IModuleBase)CreateExport(export)));
-        if (export.Value.Metadata.TryGetValue("LoadOnStart", out object loadOnStart) && (bool)loadOnStart)
+        if (GetMetadata(export.Value, "Feature") != null || export.Value.Metadata.TryGetValue("LoadOnStart", out object loadOnStart) && (bool)loadOnStart)
           startModules.Add(id);
       }
+      foreach (var export in GetExportDefinitions(exports, typeof(IDocumentFactory)))
+        foreach (DocumentFactoryExtensionAttribute extension in ReflectionModelServices.GetPartType(export.Key).Value.GetCustomAttributes(typeof(DocumentFactoryExtensionAttribute), false))
+          documents.RegisterFactory(extension.Extension, (IDocumentFactory)CreateExport(export));
       foreach (var export in GetExportDefinitions(exports, typeof(IToolWindowControl)))
         windows.RegisterToolWindow(new Guid(GetMetadata(export.Value, "Id")), () => new StudioToolWindow(windows, (IToolWindowControl)CreateExport(export)));
     }

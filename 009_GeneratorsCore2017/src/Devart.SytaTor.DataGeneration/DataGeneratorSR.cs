@@ -211,5 +211,20 @@ namespace Devart.SytaTor
     {
       get { return "User-defined"; }
     }
+
+    public static string DocumentDataGeneratorFileFilter
+    {
+      get { return "Data Generation Documents (*.dgen)|*.dgen"; }
+    }
+
+    public static string OutputMessageDeleteFromTable
+    {
+      get { return "Deleting data from table {0}"; }
+    }
+
+    public static string DeleteDataCommentStatement
+    {
+      get { return "Delete data from the table {0}"; }
+    }
   }
 }

@@ -1,4 +1,6 @@
 using Devart.SytaTor.Compare;
+using Devart.SytaTor.DataGeneration.Generators;
+using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.DataGeneration
@@ -48,6 +50,10 @@ namespace Devart.SytaTor.DataGeneration
     public bool IsUnique { get; internal set; }
 
     public CollationInfo Collation { get; private set; }
+
+    public GeneratorInfo GeneratorInfo { get; set; }
+
+    public IGeneratorOptions Options { get; set; }
 
     public int DefaultSeed
     {

@@ -39,6 +39,8 @@ namespace Devart.SytaTor.DataGeneration
 
     public bool IsSupported { get; set; }
 
+    public IDbObject DbObject { get; set; }
+
     public void Initialize(List<DgColumn> columns, bool hasInsertTrigger, IDbColumnCollection[] uniqueIndexes)
     {
       Columns = columns;

@@ -38,6 +38,7 @@ namespace Devart.SytaTor.DbObjects.MySql
         ReadCollations(connection, databaseName, tables);
         ReadIndexes(connection, databaseName, tables);
         ReadTriggers(connection, databaseName, tables);
+        ReadForeignKeys(connection, databaseName, tables);
         return tables.Values.Cast<DbTable>().ToList();
       }
     }
@@ -126,6 +127,26 @@ namespace Devart.SytaTor.DbObjects.MySql
         MySqlTable table;
         if (tables.TryGetValue(reader.GetString(0), out table))
           table.Triggers.Add(new MySqlTrigger { Name = reader.GetString(1), Event = reader.GetString(2), ConnectionSupport = ConnectionSupport });
+      });
+    }
+
+    private void ReadForeignKeys(MySqlConnection connection, string databaseName, Dictionary<string, MySqlTable> tables)
+    {
+      Dictionary<string, DbForeignKey> keys = new Dictionary<string, DbForeignKey>(StringComparer.OrdinalIgnoreCase);
+      Query(connection, "SELECT TABLE_NAME, CONSTRAINT_NAME, COLUMN_NAME, REFERENCED_TABLE_SCHEMA, REFERENCED_TABLE_NAME, REFERENCED_COLUMN_NAME FROM information_schema.KEY_COLUMN_USAGE WHERE TABLE_SCHEMA = @db AND REFERENCED_TABLE_NAME IS NOT NULL ORDER BY TABLE_NAME, CONSTRAINT_NAME, ORDINAL_POSITION", databaseName, reader =>
+      {
+        MySqlTable table;
+        if (!tables.TryGetValue(reader.GetString(0), out table))
+          return;
+        DbForeignKey key;
+        if (!keys.TryGetValue(reader.GetString(0) + "." + reader.GetString(1), out key))
+        {
+          key = new DbForeignKey { Name = reader.GetString(1), ReferencedDatabaseName = reader.GetString(3), ReferencedTableName = reader.GetString(4), ConnectionSupport = ConnectionSupport };
+          table.Constraints.Add(key);
+          keys.Add(reader.GetString(0) + "." + reader.GetString(1), key);
+        }
+        key.Columns.Add(reader.GetString(2));
+        key.ReferencedColumns.Add(reader.GetString(5));
       });
     }
   }

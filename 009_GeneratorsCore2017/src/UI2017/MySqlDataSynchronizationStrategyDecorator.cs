@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Devart.Common;
-using Devart.Common.SyntaxEdit;
 using Devart.SytaTor.Compare;
 
 namespace Devart.SytaTor.DataGeneration

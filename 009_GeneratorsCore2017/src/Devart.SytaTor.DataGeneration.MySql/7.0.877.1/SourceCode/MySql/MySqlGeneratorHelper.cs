@@ -55,6 +55,7 @@ namespace DataGeneration.Support
       unsupportedDgTable.Initialize(list, HasInsertTriggers(mySqlTable), array1);
       unsupportedDgTable.CanTruncate = mySqlTable.CanTruncate;
       unsupportedDgTable.IsSupported = IsSupportedTable(mySqlTable);
+      unsupportedDgTable.DbObject = mySqlTable;
       return unsupportedDgTable;
     }
 

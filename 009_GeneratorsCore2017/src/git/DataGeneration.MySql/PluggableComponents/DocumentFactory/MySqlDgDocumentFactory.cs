@@ -2,15 +2,9 @@ using System;
 using System.Runtime.InteropServices;
 using Devart.Common;
 using Devart.Data.MySql;
-using Devart.SytaTor.Data.MySql;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Serialization;
-using Devart.SytaTor.DbObjects.Database;
 using Devart.SytaTor.Repository;
-using Devart.SytaTor.Docking;
-using Devart.SytaTor.Interfaces;
-using Devart.SytaTor.Resources.MySql;
-using Devart.SytaTor.Services;
 using Devart.Shell;
 using Newtonsoft.Json;
 using Devart.SytaTor;
@@ -22,7 +16,7 @@ namespace DataGeneration.Support {
     [DocumentFactory("09051F3E-172F-4DB8-8488-C014A2F875AE", Feature = "DataGenerator")]
     [DocumentFactoryExtension(Extension = "dgen", Order = 233)]
     internal class DataGeneratorDocumentFactory: Devart.SytaTor.DataGeneration.DocumentFactory {
-        public DataGeneratorDocumentFactory() : base(Constants.MySqlProviderId) {
+        public DataGeneratorDocumentFactory() : base(Devart.SytaTor.Constants.MySqlProviderId) {
         }
     }
 }

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Devart.SytaTor.Compare.Cache
+{
+  public interface IRecordsCache
+  {
+    int RecordCount { get; }
+
+    IEnumerable<object[]> ReadRecords();
+  }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Devart.SytaTor.Compare
+{
+  public interface IComparisonObject
+  {
+    string TargetName { get; }
+
+    IList<string> ColumnNames { get; }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum StatementType
+  {
+    Insert,
+    Update,
+    Delete,
+    Commit
+  }
+}

@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using Devart.Shell;
+using Devart.SytaTor.Compare;
+using Devart.SytaTor.DataGeneration.Enums;
+using Devart.SytaTor.DataGeneration.Generators;
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Options;
+using Devart.SytaTor.DbObjects;
+
+namespace Devart.SytaTor.DataGeneration
+{
+  public class DataPopulationEngine
+  {
+    private readonly IIocContainer container;
+    private readonly Random random = new Random();
+
+    public DataPopulationEngine(IIocContainer container)
+    {
+      Devart.Guard.ArgumentNotNull(container, "container");
+      this.container = container;
+    }
+
+    public bool DeleteDataBeforePopulation { get; set; }
+
+    public TextWriter ScriptWriter { get; set; }
+
+    public int Populate(IEnumerable<DgTable> tables, int rowsCount, DgSettings settings, DgDataSynchronizationOptions options)
+    {
+      List<DgTable> ordered = OrderByForeignKeys(tables.ToList());
+      IDgRegistrator registrator = container.Resolve<IDgRegistrator>();
+      IDgHelper helper = container.Resolve<IDgHelper>();
+      IDataDirectSynchronizationStrategy strategy = container.Resolve<IDataDirectSynchronizationStrategy>(container);
+      strategy.Options = options;
+      strategy.TargetConnectionSupport = settings.ConnectionSupport;
+      strategy.TargetSchema = settings.DatabaseName;
+      strategy.Initialize(null);
+      bool direct = options.SynchronizeType == SynchronizeType.Direct;
+      Dictionary<string, List<object>> generatedValues = new Dictionary<string, List<object>>(StringComparer.OrdinalIgnoreCase);
+      int total = 0;
+      try
+      {
+        strategy.ScriptBuilder.ScriptWriter = ScriptWriter;
+        strategy.GenerateScriptHeader(null);
+        strategy.ExecuteBeforeSynchronization();
+        if (DeleteDataBeforePopulation)
+        {
+          List<DgTable> childrenFirst = Enumerable.Reverse(ordered).ToList();
+          container.Resolve<DataSynchronizationStrategyDecorator>(strategy, childrenFirst, container.Resolve<IDmlGenerator>()).DeleteData();
+        }
+        foreach (DgTable table in ordered)
+        {
+          List<DgColumn> columns = table.DataGenerationColumns.Where(c => !c.IsAutoIncrement).ToList();
+          Func<object>[] sources = columns.Select(c => CreateSource(table, c, rowsCount, settings, registrator, helper, direct, generatedValues)).ToArray();
+          List<object[]> rows = new List<object[]>(rowsCount);
+          for (int row = 0; row < rowsCount; row++)
+            rows.Add(sources.Select(s => s()).ToArray());
+          for (int index = 0; index < columns.Count; index++)
+            generatedValues[table.Name + "." + columns[index].Name] = rows.Select(r => r[index]).ToList();
+          strategy.ProcessInserts(QualifiedName(settings, table.Name), new DgComparisonObject(table.Name, columns.Select(c => c.Name).ToList()), new GeneratedRecordsCache(rows), null, null);
+          total += rows.Count;
+        }
+        strategy.ExecuteAfterSynchronization();
+        strategy.OutputFinishMessage(true, total, 0);
+      }
+      finally
+      {
+        strategy.Deinitialize();
+      }
+      return total;
+    }
+
+    private Func<object> CreateSource(DgTable table, DgColumn column, int rowsCount, DgSettings settings, IDgRegistrator registrator, IDgHelper helper, bool direct, Dictionary<string, List<object>> generatedValues)
+    {
+      GeneratorInfo info = registrator.GetGeneratorInfo(column);
+      IGeneratorOptions options = registrator.CreateOptions(info, column, settings);
+      GeneratorOptions generatorOptions = options as GeneratorOptions;
+      if (generatorOptions != null)
+        generatorOptions.RowsCountToGenerate = rowsCount;
+      helper.InitializeGeneratorOptions(options, column, settings, GeneralSettingsProperties.Nulls | GeneralSettingsProperties.Unique | GeneralSettingsProperties.ValueDistribution);
+      object generator = registrator.CreateGenerator(info, options);
+      System.Reflection.MethodInfo generate = generator.GetType().GetMethod("Generate");
+      Func<object> next = () => generate.Invoke(generator, new object[] { null });
+
+      DbTable dbTable = table.DbObject as DbTable;
+      DbForeignKey key = dbTable == null ? null : dbTable.Constraints.OfType<DbForeignKey>().FirstOrDefault(k => k.Columns.Count == 1 && string.Equals(k.Columns[0], column.Name, StringComparison.OrdinalIgnoreCase));
+      if (key == null)
+        return next;
+      List<object> parentValues = ReadValues(settings, key.ReferencedDatabaseName, key.ReferencedTableName, key.ReferencedColumns[0]);
+      List<object> generated;
+      if (!direct && generatedValues.TryGetValue(key.ReferencedTableName + "." + key.ReferencedColumns[0], out generated))
+        parentValues = parentValues.Concat(generated.Where(v => v != null && !(v is DBNull))).Distinct().ToList();
+      if (parentValues.Count == 0)
+        throw new InvalidOperationException(string.Format("The table {0} referenced by {1}.{2} has no rows.", key.ReferencedTableName, table.Name, column.Name));
+      return () =>
+      {
+        object value = next();
+        return value is DBNull && column.Nullable ? value : parentValues[random.Next(parentValues.Count)];
+      };
+    }
+
+    private string QualifiedName(DgSettings settings, string name)
+    {
+      ISchemaObjectNameConverter converter = container.Resolve<ISchemaObjectNameConverter>();
+      return string.IsNullOrEmpty(settings.DatabaseName) ? converter.QuoteName(name) : converter.QuoteName(settings.DatabaseName) + "." + converter.QuoteName(name);
+    }
+
+    private List<object> ReadValues(DgSettings settings, string databaseName, string tableName, string columnName)
+    {
+      ISchemaObjectNameConverter converter = container.Resolve<ISchemaObjectNameConverter>();
+      List<object> values = new List<object>();
+      using (DbConnection connection = container.Resolve<DbProviderFactory>().CreateConnection())
+      {
+        connection.ConnectionString = settings.ConnectionSupport.ConnectionString;
+        connection.Open();
+        using (DbCommand command = connection.CreateCommand())
+        {
+          command.CommandText = string.Format("SELECT DISTINCT {0} FROM {1}.{2} WHERE {0} IS NOT NULL", converter.QuoteName(columnName), converter.QuoteName(databaseName ?? settings.DatabaseName), converter.QuoteName(tableName));
+          using (DbDataReader reader = command.ExecuteReader())
+          {
+            while (reader.Read())
+              values.Add(reader.GetValue(0));
+          }
+        }
+      }
+      return values;
+    }
+
+    private static List<DgTable> OrderByForeignKeys(List<DgTable> tables)
+    {
+      List<DgTable> result = new List<DgTable>();
+      HashSet<DgTable> visiting = new HashSet<DgTable>();
+      Action<DgTable> visit = null;
+      visit = table =>
+      {
+        if (result.Contains(table) || !visiting.Add(table))
+          return;
+        DbTable dbTable = table.DbObject as DbTable;
+        if (dbTable != null)
+        {
+          foreach (DbForeignKey key in dbTable.Constraints.OfType<DbForeignKey>())
+          {
+            DgTable parent = tables.FirstOrDefault(t => string.Equals(t.Name, key.ReferencedTableName, StringComparison.OrdinalIgnoreCase));
+            if (parent != null && parent != table)
+              visit(parent);
+          }
+        }
+        result.Add(table);
+      };
+      foreach (DgTable table in tables)
+        visit(table);
+      return result;
+    }
+  }
+}

@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.DataGeneration.Options
+{
+  public class EnumItem
+  {
+  }
+}

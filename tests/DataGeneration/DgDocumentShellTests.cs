@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using bs;
+using Devart.Shell;
+using Devart.Shell.Common.Document;
+using Devart.Shell.Studio;
+using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Views;
+using Devart.SytaTor.Studio;
+using ed;
+using Xunit;
+
+namespace Tests.DataGeneration
+{
+  public class DgDocumentShellTests
+  {
+    private const string Dgen =
+      "<DocSerializeModel Version=\"7\"><Settings><ConnectionString>Host=127.0.0.1</ConnectionString><DatabaseName>shop</DatabaseName></Settings>" +
+      "<ConnectionModel><PropertyValue Name=\"ConnectionString\">Host=127.0.0.1</PropertyValue></ConnectionModel>" +
+      "<Tables><Table Name=\"customers\" FullName=\"shop.customers\"><Column Name=\"id\"><DataType Name=\"int\" Length=\"0\" /></Column>" +
+      "<Column Name=\"name\"><DataType Name=\"varchar\" Length=\"50\" /></Column></Table></Tables></DocSerializeModel>";
+
+    private static StudioInitParameters CreateParameters()
+    {
+      ProductInfoProvider productInfo = new ProductInfoProvider();
+      string name = productInfo.GetString(ProductInfoString.ProductName);
+      return new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name };
+    }
+
+    private static DgDocumentView ViewOf(IDocument document)
+    {
+      return StudioShell.Current.MainForm.MdiChildren.Where(f => f.Text == document.Name).SelectMany(f => f.Controls.OfType<DgDocumentView>()).SingleOrDefault();
+    }
+
+    [Fact]
+    public void NewDataGenerationAndOpenEditorOnADgenGiveADgDocumentInADocumentWindow()
+    {
+      string file = Path.Combine(Path.GetTempPath(), "sytator_shell_" + Guid.NewGuid().ToString("N") + ".dgen");
+      File.WriteAllText(file, Dgen);
+      IDocument created = null, opened = null;
+      IDocumentWindow window = null;
+      DgDocumentView createdView = null, openedView = null;
+      EventHandler firstIdle = (s, e) =>
+      {
+        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+        ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
+        created = ServiceManager.Documents.FindDocument("DataGeneration1.dgen");
+        createdView = created != null ? ViewOf(created) : null;
+        window = ServiceManager.UIShell.OpenEditor(file, Guid.Empty, new DocumentData(), true);
+        opened = window != null ? window.Document : null;
+        openedView = opened != null ? ViewOf(opened) : null;
+        StudioShell.Current.MainForm.Close();
+      };
+      SynchronizationContext context = SynchronizationContext.Current;
+      SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+      Devart.SytaTor.Events.Shell.FirstIdle += firstIdle;
+      try
+      {
+        using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
+          Assert.Equal(0, shell.Run(new string[0]));
+      }
+      finally
+      {
+        Devart.SytaTor.Events.Shell.FirstIdle -= firstIdle;
+        SynchronizationContext.SetSynchronizationContext(context);
+        ServiceManager.SyncInvoke = null;
+        File.Delete(file);
+      }
+
+      Assert.IsType<DgDocument>(created);
+      Assert.Empty(((DgDocument)created).Tables);
+      Assert.NotNull(createdView);
+      DgDocument document = Assert.IsType<DgDocument>(opened);
+      Assert.Equal("Host=127.0.0.1", document.ConnectionString);
+      Assert.Equal("shop", document.Settings.DatabaseName);
+      Assert.Equal(new[] { "id", "name" }, document.Tables.Single().Columns.Select(c => c.Name));
+      Assert.NotNull(openedView);
+      Assert.Equal(new[] { "customers.id", "customers.name" }, openedView.Columns.Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "." + i.SubItems[1].Text));
+    }
+  }
+}

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using bs;
+using Devart.Data.MySql;
+using Devart.Shell;
+using Devart.Shell.Integration.Interfaces;
+using Devart.Shell.LanguageService;
+using Devart.Shell.Studio;
+using Devart.SytaTor;
+using Devart.SytaTor.Compare;
+using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.Repository;
+using Devart.SytaTor.Studio;
+using ed;
+using Xunit;
+
+namespace Tests.DataGeneration
+{
+  public class MySqlPopulationTests : IDisposable
+  {
+    private const string Database = "sytator_dg_populate";
+
+    private class ConnectionSupport : IDataConnectionSupport
+    {
+      public ConnectionSupport(string connectionString)
+      {
+        ConnectionString = connectionString;
+      }
+
+      public IDataConnection DataConnection => null;
+
+      public Guid Provider => Devart.SytaTor.Constants.MySqlProviderId;
+
+      public IServerInformation ServerInformation => null;
+
+      public string ConnectionString { get; private set; }
+    }
+
+    private readonly string connectionString;
+
+    public MySqlPopulationTests()
+    {
+      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
+      if (string.IsNullOrEmpty(connectionString))
+        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      Execute(
+        "DROP DATABASE IF EXISTS " + Database,
+        "CREATE DATABASE " + Database,
+        "CREATE TABLE " + Database + ".customers (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, age SMALLINT UNSIGNED NOT NULL, " +
+        "balance DECIMAL(10,2) NOT NULL, created DATETIME NOT NULL, name VARCHAR(50) NOT NULL, code VARCHAR(20) NOT NULL UNIQUE, " +
+        "tags SET('a','b','c') NULL, note VARCHAR(200) NULL) ENGINE=InnoDB",
+        "CREATE TABLE " + Database + ".orders (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, customer_id INT NOT NULL, amount INT NOT NULL, " +
+        "CONSTRAINT fk_orders_customers FOREIGN KEY (customer_id) REFERENCES customers (id)) ENGINE=InnoDB");
+    }
+
+    public void Dispose()
+    {
+      Execute("DROP DATABASE IF EXISTS " + Database);
+    }
+
+    private void Execute(params string[] statements)
+    {
+      using (MySqlConnection connection = new MySqlConnection(connectionString))
+      {
+        connection.Open();
+        foreach (string statement in statements)
+        {
+          using (MySqlCommand command = new MySqlCommand(statement, connection))
+            command.ExecuteNonQuery();
+        }
+      }
+    }
+
+    private List<object[]> Query(string sql)
+    {
+      List<object[]> rows = new List<object[]>();
+      using (MySqlConnection connection = new MySqlConnection(connectionString))
+      {
+        connection.Open();
+        using (MySqlCommand command = new MySqlCommand(sql, connection))
+        using (DbDataReader reader = command.ExecuteReader())
+        {
+          while (reader.Read())
+          {
+            object[] row = new object[reader.FieldCount];
+            reader.GetValues(row);
+            rows.Add(row);
+          }
+        }
+      }
+      return rows;
+    }
+
+    private static StudioInitParameters CreateParameters()
+    {
+      ProductInfoProvider productInfo = new ProductInfoProvider();
+      string name = productInfo.GetString(ProductInfoString.ProductName);
+      return new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name };
+    }
+
+    private static void RunInShell(Action action)
+    {
+      Exception error = null;
+      EventHandler firstIdle = (s, e) =>
+      {
+        try
+        {
+          action();
+        }
+        catch (Exception ex)
+        {
+          error = ex;
+        }
+        StudioShell.Current.MainForm.Close();
+      };
+      SynchronizationContext context = SynchronizationContext.Current;
+      SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+      Devart.SytaTor.Events.Shell.FirstIdle += firstIdle;
+      try
+      {
+        using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
+          Assert.Equal(0, shell.Run(new string[0]));
+      }
+      finally
+      {
+        Devart.SytaTor.Events.Shell.FirstIdle -= firstIdle;
+        SynchronizationContext.SetSynchronizationContext(context);
+        ServiceManager.SyncInvoke = null;
+      }
+      if (error != null)
+        throw new TargetInvocationException(error);
+    }
+
+    [Fact]
+    public void TheMySqlModuleIsAttachedAndItsServicesResolveFromTheProviderContainer()
+    {
+      RunInShell(() =>
+      {
+        IEnumerable<IModuleBase> modules = (IEnumerable<IModuleBase>)typeof(StudioShell).GetField("modules", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(StudioShell.Current);
+        DgModule module = modules.OfType<Devart.SytaTor.DataGeneration.MySql.Module>().Single();
+        Assert.True(module.IsAttached);
+        Assert.Equal(Devart.SytaTor.Constants.MySqlProviderId, module.ProviderId);
+
+        IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
+        Assert.NotNull(container);
+        Assert.IsType<global::DataGeneration.Support.MySqlDgHelper>(container.Resolve<IDgHelper>());
+        Assert.IsType<Devart.SytaTor.DataGeneration.MySql.MySqlDataGeneratorRegistrator>(container.Resolve<IDgRegistrator>());
+        Assert.IsType<global::DataGeneration.Support.ColumnTypeHelper>(container.Resolve<IDgColumnTypeHelper>());
+        Assert.IsType<global::DataGeneration.Support.GeometryPreviewConverter>(container.Resolve<IDgPreviewValueConverter>());
+        Assert.IsType<global::DataGeneration.Support.DgUiHelper>(container.Resolve<IDgUiHelper>());
+        Assert.IsType<global::DataGeneration.Support.ColumnReaderProvider>(container.Resolve<IServerReaderProvider>("DataGenerationReaderProvider"));
+        Assert.Equal("MySqlDataGenerationSync", container.Resolve<DgDataSynchronizationOptions>().OptionsId);
+        Assert.NotNull(container.Resolve<ITokenSourceProvider>());
+        Assert.NotNull(container.Resolve<ISchemaObjectNameConverter>());
+        Assert.NotNull(container.Resolve<IDbObjectCache>());
+
+        IDataDirectSynchronizationStrategy strategy = container.Resolve<IDataDirectSynchronizationStrategy>(container);
+        Assert.Equal("DataDirectSynchronizationStrategyWrapper", strategy.GetType().Name);
+        DataSynchronizationStrategyDecorator decorator = container.Resolve<DataSynchronizationStrategyDecorator>(strategy, new List<DgTable>(), container.Resolve<IDmlGenerator>());
+        Assert.IsType<MySqlDataSynchronizationStrategyDecorator>(decorator);
+      });
+    }
+
+    [Fact]
+    public void PopulationInsertsNRowsPerTableRespectingTypesUniquenessNullsAndForeignKeys()
+    {
+      const int rows = 150;
+      string script = null;
+      RunInShell(() =>
+      {
+        IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
+        ConnectionSupport connection = new ConnectionSupport(connectionString);
+        List<DgTable> tables = container.Resolve<IDbObjectCache>().GetManager(connection).GetTables(Database)
+          .Select(t => container.Resolve<IDgHelper>().CreateTable(t)).OrderByDescending(t => t.Name).ToList();
+        DgSettings settings = new DgSettings { AllowNulls = true, IncludeNullsPercent = 30, ConnectionSupport = connection, DatabaseName = Database };
+        DgDataSynchronizationOptions options = container.Resolve<DgDataSynchronizationOptions>();
+        options.SetValue("BulkInsert", true);
+        options.SetValue("BulkMaxSize", 2000);
+        options.SetValue("UseCommitMode", true);
+        options.SetValue("CommitPageLength", 40);
+
+        Execute("INSERT INTO " + Database + ".customers (age, balance, created, name, code) VALUES (1, 1, NOW(), 'x', 'old')",
+          "INSERT INTO " + Database + ".orders (customer_id, amount) SELECT id, 1 FROM " + Database + ".customers");
+        DataPopulationEngine engine = new DataPopulationEngine(container) { DeleteDataBeforePopulation = true, ScriptWriter = new StringWriter() };
+        Assert.Equal(2 * rows, engine.Populate(tables, rows, settings, options));
+        script = engine.ScriptWriter.ToString();
+      });
+
+      Assert.Contains("DELETE FROM orders;", script);
+      Assert.True(script.IndexOf("DELETE FROM orders", StringComparison.Ordinal) < script.IndexOf("DELETE FROM customers", StringComparison.Ordinal));
+      Assert.True(script.IndexOf("INSERT INTO `" + Database + "`.`customers`", StringComparison.Ordinal) < script.IndexOf("INSERT INTO `" + Database + "`.`orders`", StringComparison.Ordinal));
+      Assert.Contains("COMMIT;", script);
+      Assert.Contains("),\n  (", script);
+
+      List<object[]> customers = Query("SELECT id, age, balance, created, name, code, tags, note FROM " + Database + ".customers");
+      List<object[]> orders = Query("SELECT customer_id, amount FROM " + Database + ".orders");
+      Assert.Equal(rows, customers.Count);
+      Assert.Equal(rows, orders.Count);
+      Assert.DoesNotContain(customers, c => (string)c[5] == "old");
+      Assert.Equal(rows, customers.Select(c => c[5]).Distinct().Count());
+      Assert.All(customers, c => Assert.InRange(Convert.ToInt32(c[1]), 0, 65535));
+      Assert.All(customers, c => Assert.True(Math.Abs(Convert.ToDecimal(c[2])) < 100000000m));
+      Assert.All(customers, c => Assert.False(c[4] is DBNull));
+      Assert.All(customers, c => Assert.InRange(((string)c[4]).Length, 0, 50));
+      Assert.Contains(customers, c => c[7] is DBNull);
+      Assert.Contains(customers, c => !(c[7] is DBNull));
+      Assert.Contains(customers, c => c[6] is DBNull);
+      Assert.All(customers.Where(c => !(c[6] is DBNull)), c => Assert.All(((string)c[6]).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), t => Assert.Contains(t, new[] { "a", "b", "c" })));
+      HashSet<int> ids = new HashSet<int>(customers.Select(c => Convert.ToInt32(c[0])));
+      Assert.All(orders, o => Assert.Contains(Convert.ToInt32(o[0]), ids));
+      Assert.True(orders.Select(o => o[0]).Distinct().Count() > 1);
+    }
+  }
+}
