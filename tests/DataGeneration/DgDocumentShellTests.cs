@@ -36,19 +36,30 @@ namespace Tests.DataGeneration
     }
 
     [Fact]
-    public void NewDataGenerationAndOpenEditorOnADgenGiveADgDocumentInADocumentWindow()
+    public void NewDataGenerationOpensTheProjectWizardAndOpenEditorOnADgenGivesADgDocumentInADocumentWindow()
     {
       string file = Path.Combine(Path.GetTempPath(), "sytator_shell_" + Guid.NewGuid().ToString("N") + ".dgen");
       File.WriteAllText(file, Dgen);
       IDocument created = null, opened = null;
       IDocumentWindow window = null;
-      DgDocumentView createdView = null, openedView = null;
+      DgDocumentView openedView = null;
+      bool wizardShown = false;
       EventHandler firstIdle = (s, e) =>
       {
         ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+        EventHandler cancel = null;
+        cancel = (s2, e2) =>
+        {
+          PropertiesWizard wizard = Application.OpenForms.OfType<PropertiesWizard>().FirstOrDefault();
+          if (wizard == null || !wizard.Visible)
+            return;
+          Application.Idle -= cancel;
+          wizardShown = true;
+          ((Button)wizard.Controls.Find("cancelButton", true).Single()).PerformClick();
+        };
+        Application.Idle += cancel;
         ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
         created = ServiceManager.Documents.FindDocument("DataGeneration1.dgen");
-        createdView = created != null ? ViewOf(created) : null;
         window = ServiceManager.UIShell.OpenEditor(file, Guid.Empty, new DocumentData(), true);
         opened = window != null ? window.Document : null;
         openedView = opened != null ? ViewOf(opened) : null;
@@ -70,9 +81,8 @@ namespace Tests.DataGeneration
         File.Delete(file);
       }
 
-      Assert.IsType<DgDocument>(created);
-      Assert.Empty(((DgDocument)created).Tables);
-      Assert.NotNull(createdView);
+      Assert.True(wizardShown);
+      Assert.Null(created);
       DgDocument document = Assert.IsType<DgDocument>(opened);
       Assert.Equal("Host=127.0.0.1", document.ConnectionString);
       Assert.Equal("shop", document.Settings.DatabaseName);

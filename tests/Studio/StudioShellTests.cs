@@ -42,7 +42,7 @@ namespace Tests.Studio
     {
       string[] menus = null, newMenu = null, helpMenu = null, toolbar = null;
       bool[] features = null;
-      bool disabledUnlicensed = false, enabledLicensed = false;
+      bool disabledUnlicensed = false, enabledLicensed = false, wizardShown = false;
       string[] documents = null;
       EventHandler firstIdle = (s, e) =>
       {
@@ -63,6 +63,17 @@ namespace Tests.Studio
         enabledLicensed = newSql.Enabled;
 
         ServiceManager.Commands.InvokeCommand("NewSql", "Standard");
+        EventHandler cancel = null;
+        cancel = (s2, e2) =>
+        {
+          Form wizard = Application.OpenForms.OfType<Devart.SytaTor.DataGeneration.Views.PropertiesWizard>().FirstOrDefault();
+          if (wizard == null || !wizard.Visible)
+            return;
+          Application.Idle -= cancel;
+          wizardShown = true;
+          wizard.Close();
+        };
+        Application.Idle += cancel;
         ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
         documents = ServiceManager.Documents.Select(d => d.Name).ToArray();
         form.Close();
@@ -89,7 +100,8 @@ namespace Tests.Studio
       Assert.All(features, Assert.True);
       Assert.True(disabledUnlicensed);
       Assert.True(enabledLicensed);
-      Assert.Equal(new[] { "SQL1.sql", "DataGeneration1.dgen" }, documents);
+      Assert.True(wizardShown);
+      Assert.Equal(new[] { "SQL1.sql" }, documents);
     }
 
     [Fact]

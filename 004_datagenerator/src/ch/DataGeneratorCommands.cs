@@ -5,6 +5,8 @@ using Devart.Shell;
 using Devart.Shell.Common.Document;
 using Devart.Shell.Core.Interfaces.Services.Command;
 using Devart.Shell.Integration.Interfaces;
+using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Views;
 
 namespace ch
 {
@@ -15,12 +17,14 @@ namespace ch
     public static void RegisterCommands(ICommandsIntegration commandIntegration)
     {
       commandIntegration.Add("DataGenerator", Group, "File", "Data &Generation...", "New Data Generation", 1001, CommandBehaviour.AllowRecentList);
+      commandIntegration.Add("PopulateData", Group, "Database", "&Populate Data...", "Populate Data", -1);
       commandIntegration.Add("CloseAllDocuments", "Standard", "Window", "C&lose All Documents", "Close All Documents", -1);
     }
 
     public static void RegisterObjectsMenuCommands()
     {
       ServiceManager.CommandBars.AddBarControl(CommandBarControlType.MenuItem, "DataGenerator", Group, "CRDatabaseMenu", 100);
+      ServiceManager.CommandBars.AddBarControl(CommandBarControlType.MenuItem, "PopulateData", Group, "CRDatabaseMenu", 101);
     }
 
     public static void RegisterToolsMenuCommands()
@@ -37,21 +41,64 @@ namespace ch
     {
       ServiceManager.CommandBars.AddCommandBar(CommandBarType.Toolbar, "ToolbarDataGenerator", "Data Generator", null, 20, true);
       ServiceManager.CommandBars.AddBarControl(CommandBarControlType.Button, "DataGenerator", Group, "ToolbarDataGenerator", 100);
+      ServiceManager.CommandBars.AddBarControl(CommandBarControlType.Button, "PopulateData", Group, "ToolbarDataGenerator", 101);
     }
 
     public static void RegisterCommandHandlers(ICommandHandlerRegistrator commandTarget)
     {
       commandTarget.RegisterCommandHandlers("DataGenerator", Group, NewDataGeneration, UpdateDataGeneration);
+      commandTarget.RegisterCommandHandlers("PopulateData", Group, PopulateData, UpdatePopulateData);
       commandTarget.RegisterCommandHandlers("CloseAllDocuments", "Standard", CloseAllDocuments, null);
     }
 
     private static void NewDataGeneration(ICommand command, ref CommandStatus status, object data)
     {
-      string moniker = Enumerable.Range(1, int.MaxValue).Select(i => string.Format(CultureInfo.InvariantCulture, "DataGeneration{0}.dgen", i))
-        .First(m => ServiceManager.Documents.FindDocument(m) == null);
-      IDocument document = ServiceManager.Documents.CreateDocument(moniker, new DocumentData());
-      if (document != null)
+      status = CommandStatus.Ok;
+      IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
+      using (PropertiesWizard wizard = container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.PropertiesWizard>())
+      {
+        if (wizard.ShowDialog(ServiceManager.Windows.DialogOwner) != DialogResult.OK)
+          return;
+        string moniker = Enumerable.Range(1, int.MaxValue).Select(i => string.Format(CultureInfo.InvariantCulture, "DataGeneration{0}.dgen", i))
+          .First(m => ServiceManager.Documents.FindDocument(m) == null);
+        DgDocument document = ServiceManager.Documents.CreateDocument(moniker, new DocumentData()) as DgDocument;
+        if (document == null)
+          return;
+        document.ConnectionString = wizard.ConnectionSupport.ConnectionString;
+        document.Settings.ConnectionSupport = wizard.ConnectionSupport;
+        document.Settings.DatabaseName = wizard.DatabaseName;
+        foreach (DgTable table in wizard.Tables)
+          document.AddTable(table);
         ServiceManager.Windows.CreateDocumentWindow(document);
+      }
+    }
+
+    private static DgDocument ActiveDgDocument
+    {
+      get
+      {
+        IDocumentWindow window = ServiceManager.Windows.ActiveWindow as IDocumentWindow;
+        return window != null ? window.Document as DgDocument : null;
+      }
+    }
+
+    private static void PopulateData(ICommand command, ref CommandStatus status, object data)
+    {
+      status = CommandStatus.Ok;
+      DgDocument document = ActiveDgDocument;
+      if (document == null)
+        return;
+      using (DataPopulationWizard wizard = document.Container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.DataPopulationWizard>())
+      {
+        wizard.Document = document;
+        wizard.ShowDialog(ServiceManager.Windows.DialogOwner);
+      }
+    }
+
+    private static void UpdatePopulateData(ICommand command, ref CommandStatus status, object data)
+    {
+      command.Visible = ServiceManager.Features.IsAvailable("DataGenerator");
+      command.Enabled = command.Visible && ActiveDgDocument != null && ActiveDgDocument.Tables.Count > 0;
       status = CommandStatus.Ok;
     }
 

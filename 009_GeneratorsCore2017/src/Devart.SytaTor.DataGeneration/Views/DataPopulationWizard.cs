@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.Shell.Controls;
+
+namespace Devart.SytaTor.DataGeneration.Views
+{
+  public class DataPopulationWizard : SizeableDialog
+  {
+    private readonly IIocContainer container;
+    private readonly Panel[] pages;
+    private readonly string[] captions = { "Output", "Rows", "Options" };
+    private readonly Label captionLabel;
+    private readonly Label errorLabel;
+    private readonly RadioButton executeRadio;
+    private readonly RadioButton scriptRadio;
+    private readonly TextBox scriptFileEdit;
+    private readonly NumericUpDown rowsCountEdit;
+    private readonly CheckBox deleteDataCheck;
+    private readonly PropertyGrid optionsGrid;
+    private readonly Button backButton;
+    private readonly Button nextButton;
+    private readonly Button finishButton;
+    private int pageIndex;
+
+    public DataPopulationWizard(IIocContainer container)
+    {
+      Devart.Guard.ArgumentNotNull(container, "container");
+      this.container = container;
+      Text = "Data Population";
+      Width = 560;
+      Height = 460;
+      DgDataSynchronizationOptions options = container.Resolve<DgDataSynchronizationOptions>();
+      IOptionGroup current = ServiceManager.Options.GetOptionGroup(options.OptionsId);
+      Options = current != null ? (DgDataSynchronizationOptions)current.Clone() : options;
+
+      executeRadio = new RadioButton { Name = "executeRadio", Text = "Execute the data population script against the database", Dock = DockStyle.Top, AutoSize = true, Checked = true };
+      scriptRadio = new RadioButton { Name = "scriptRadio", Text = "Save the script to a file:", Dock = DockStyle.Top, AutoSize = true };
+      scriptFileEdit = new TextBox { Name = "scriptFileEdit", Dock = DockStyle.Top };
+      Button browseButton = new Button { Name = "browseButton", Text = "...", Dock = DockStyle.Right, Width = 30 };
+      browseButton.Click += (s, e) => BrowseScriptFile();
+      executeRadio.CheckedChanged += (s, e) => UpdateButtons();
+      scriptFileEdit.TextChanged += (s, e) => UpdateButtons();
+      Panel fileRow = new Panel { Dock = DockStyle.Top, Height = scriptFileEdit.Height };
+      fileRow.Controls.Add(scriptFileEdit);
+      fileRow.Controls.Add(browseButton);
+      Panel outputPage = new Panel { Dock = DockStyle.Fill };
+      outputPage.Controls.AddRange(new Control[] { fileRow, scriptRadio, executeRadio });
+
+      rowsCountEdit = new NumericUpDown { Name = "rowsCountEdit", Dock = DockStyle.Top, Minimum = 1, Maximum = int.MaxValue, Value = 1000 };
+      deleteDataCheck = new CheckBox { Name = "deleteDataCheck", Text = "Delete data from the tables before population", Dock = DockStyle.Top, AutoSize = true };
+      Panel rowsPage = new Panel { Dock = DockStyle.Fill };
+      rowsPage.Controls.AddRange(new Control[] { deleteDataCheck, rowsCountEdit, new Label { Text = "Number of rows to generate per table:", Dock = DockStyle.Top, AutoSize = true } });
+
+      optionsGrid = new PropertyGrid { Name = "optionsGrid", Dock = DockStyle.Fill, ToolbarVisible = false, SelectedObject = Options };
+      Panel optionsPage = new Panel { Dock = DockStyle.Fill };
+      optionsPage.Controls.Add(optionsGrid);
+      pages = new[] { outputPage, rowsPage, optionsPage };
+
+      captionLabel = new Label { Dock = DockStyle.Top, Height = 24 };
+      errorLabel = new Label { Name = "errorLabel", Dock = DockStyle.Bottom, Height = 36, ForeColor = System.Drawing.Color.Red };
+      backButton = new Button { Name = "backButton", Text = "< &Back" };
+      nextButton = new Button { Name = "nextButton", Text = "&Next >" };
+      finishButton = new Button { Name = "finishButton", Text = "&Populate" };
+      Button cancelButton = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel };
+      backButton.Click += (s, e) => ShowPage(pageIndex - 1);
+      nextButton.Click += (s, e) => ShowPage(pageIndex + 1);
+      finishButton.Click += (s, e) => Finish();
+      FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
+      buttons.Controls.AddRange(new Control[] { cancelButton, finishButton, nextButton, backButton });
+      CancelButton = cancelButton;
+
+      Panel content = new Panel { Dock = DockStyle.Fill };
+      content.Controls.AddRange(pages);
+      Controls.Add(content);
+      Controls.Add(captionLabel);
+      Controls.Add(errorLabel);
+      Controls.Add(buttons);
+      ShowPage(0);
+    }
+
+    public DgDocument Document { get; set; }
+
+    public DgDataSynchronizationOptions Options { get; private set; }
+
+    private void ShowPage(int index)
+    {
+      pageIndex = index;
+      for (int i = 0; i < pages.Length; i++)
+        pages[i].Visible = i == index;
+      captionLabel.Text = captions[index];
+      errorLabel.Text = string.Empty;
+      UpdateButtons();
+    }
+
+    private void UpdateButtons()
+    {
+      bool valid = executeRadio.Checked || scriptFileEdit.Text.Trim().Length > 0;
+      backButton.Enabled = pageIndex > 0;
+      nextButton.Enabled = valid && pageIndex < pages.Length - 1;
+      finishButton.Enabled = valid;
+    }
+
+    private void BrowseScriptFile()
+    {
+      using (SaveFileDialog dialog = new SaveFileDialog { Filter = "SQL files (*.sql)|*.sql|All files (*.*)|*.*", DefaultExt = "sql" })
+      {
+        if (dialog.ShowDialog(this) == DialogResult.OK)
+        {
+          scriptFileEdit.Text = dialog.FileName;
+          scriptRadio.Checked = true;
+        }
+      }
+    }
+
+    private void Finish()
+    {
+      try
+      {
+        Populate();
+      }
+      catch (Exception e)
+      {
+        errorLabel.Text = e.Message;
+        return;
+      }
+      DialogResult = DialogResult.OK;
+    }
+
+    private void Populate()
+    {
+      DgSettings settings = Document.Settings;
+      if (settings.ConnectionSupport == null)
+        settings.ConnectionSupport = new DataConnectionSupport(Document.Provider, Document.ConnectionString);
+      Options.SynchronizeType = executeRadio.Checked ? SynchronizeType.Direct : SynchronizeType.File;
+      DataPopulationEngine engine = new DataPopulationEngine(container) { DeleteDataBeforePopulation = deleteDataCheck.Checked };
+      using (StreamWriter writer = executeRadio.Checked ? null : new StreamWriter(scriptFileEdit.Text.Trim()))
+      {
+        engine.ScriptWriter = writer;
+        engine.Populate(Document.Tables, (int)rowsCountEdit.Value, settings, Options);
+      }
+    }
+  }
+}

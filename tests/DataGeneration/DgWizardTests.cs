@@ -1,0 +1,259 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using bs;
+using Devart.Data.MySql;
+using Devart.Shell;
+using Devart.Shell.Studio;
+using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Views;
+using Devart.SytaTor.Studio;
+using ed;
+using Xunit;
+
+namespace Tests.DataGeneration
+{
+  public class DgWizardTests : IDisposable
+  {
+    private const string Database = "sytator_dg_wizard";
+
+    private readonly string connectionString;
+    private Exception driveError;
+    private readonly string script = Path.Combine(Path.GetTempPath(), "sytator_wizard_" + Guid.NewGuid().ToString("N") + ".sql");
+
+    public DgWizardTests()
+    {
+      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
+      if (string.IsNullOrEmpty(connectionString))
+        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      Execute(
+        "DROP DATABASE IF EXISTS " + Database,
+        "CREATE DATABASE " + Database,
+        "CREATE TABLE " + Database + ".customers (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(50) NOT NULL, code VARCHAR(20) NOT NULL UNIQUE) ENGINE=InnoDB",
+        "CREATE TABLE " + Database + ".orders (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, customer_id INT NOT NULL, amount INT NOT NULL, " +
+        "CONSTRAINT fk_wizard_orders FOREIGN KEY (customer_id) REFERENCES customers (id)) ENGINE=InnoDB",
+        "CREATE TABLE " + Database + ".notes (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, text VARCHAR(100) NULL) ENGINE=InnoDB");
+    }
+
+    public void Dispose()
+    {
+      Execute("DROP DATABASE IF EXISTS " + Database);
+      File.Delete(script);
+    }
+
+    private void Execute(params string[] statements)
+    {
+      using (MySqlConnection connection = new MySqlConnection(connectionString))
+      {
+        connection.Open();
+        foreach (string statement in statements)
+        {
+          using (MySqlCommand command = new MySqlCommand(statement, connection))
+            command.ExecuteNonQuery();
+        }
+      }
+    }
+
+    private long Count(string table)
+    {
+      using (MySqlConnection connection = new MySqlConnection(connectionString))
+      {
+        connection.Open();
+        using (MySqlCommand command = new MySqlCommand("SELECT COUNT(*) FROM " + Database + "." + table, connection))
+          return Convert.ToInt64(command.ExecuteScalar());
+      }
+    }
+
+    private static void RunInShell(Action action)
+    {
+      Exception error = null;
+      EventHandler firstIdle = (s, e) =>
+      {
+        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+        try
+        {
+          action();
+        }
+        catch (Exception ex)
+        {
+          error = ex;
+        }
+        StudioShell.Current.MainForm.Close();
+      };
+      ProductInfoProvider productInfo = new ProductInfoProvider();
+      string application = "SytaTorTest" + Guid.NewGuid().ToString("N");
+      SynchronizationContext context = SynchronizationContext.Current;
+      SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+      Devart.SytaTor.Events.Shell.FirstIdle += firstIdle;
+      string configFolder = null;
+      try
+      {
+        using (DataGeneratorShell shell = new DataGeneratorShell(new StudioInitParameters(productInfo) { ApplicationName = application, MainFormCaption = application }))
+        {
+          configFolder = shell.ConfigFolder;
+          Assert.Equal(0, shell.Run(new string[0]));
+        }
+      }
+      finally
+      {
+        Devart.SytaTor.Events.Shell.FirstIdle -= firstIdle;
+        SynchronizationContext.SetSynchronizationContext(context);
+        ServiceManager.SyncInvoke = null;
+        if (configFolder != null && Directory.Exists(configFolder))
+          Directory.Delete(configFolder, true);
+      }
+      if (error != null)
+        throw new TargetInvocationException(error);
+    }
+
+    private void WhenShown<T>(Action<T> drive) where T : Form
+    {
+      EventHandler idle = null;
+      idle = (s, e) =>
+      {
+        T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+        if (form == null || !form.Visible)
+          return;
+        Application.Idle -= idle;
+        try
+        {
+          drive(form);
+        }
+        catch (Exception ex)
+        {
+          driveError = ex;
+        }
+        finally
+        {
+          if (form.Visible)
+            form.Close();
+        }
+      };
+      Application.Idle += idle;
+    }
+
+    private void Invoke(string command)
+    {
+      driveError = null;
+      ServiceManager.Commands.InvokeCommand(command, "DataGenerator");
+      if (driveError != null)
+        throw new TargetInvocationException(driveError);
+    }
+
+    private static T Find<T>(Form form, string name) where T : Control
+    {
+      return (T)form.Controls.Find(name, true).Single();
+    }
+
+    private static void Click(Form form, string name)
+    {
+      Button button = Find<Button>(form, name);
+      Assert.True(button.Enabled, name + " is disabled: " + Find<Label>(form, "errorLabel").Text);
+      button.PerformClick();
+    }
+
+    private DgDocument NewProject(params string[] tables)
+    {
+      List<string> databases = null, listed = null;
+      WhenShown<PropertiesWizard>(wizard =>
+      {
+        Find<TextBox>(wizard, "connectionStringEdit").Text = connectionString;
+        Click(wizard, "nextButton");
+        ListBox databaseList = Find<ListBox>(wizard, "databaseList");
+        databases = databaseList.Items.Cast<string>().ToList();
+        databaseList.SelectedItem = Database;
+        Click(wizard, "nextButton");
+        CheckedListBox tableList = Find<CheckedListBox>(wizard, "tableList");
+        listed = tableList.Items.Cast<string>().ToList();
+        foreach (string table in tables)
+          tableList.SetItemChecked(tableList.Items.IndexOf(table), true);
+        Click(wizard, "finishButton");
+      });
+      Invoke("DataGenerator");
+      Assert.Contains(Database, databases);
+      Assert.DoesNotContain("information_schema", databases);
+      Assert.Equal(new[] { "customers", "notes", "orders" }, listed.OrderBy(t => t));
+      return Assert.IsType<DgDocument>(ServiceManager.Documents.FindDocument("DataGeneration1.dgen"));
+    }
+
+    private void Populate(int rows, bool deleteFirst, string scriptFile)
+    {
+      string error = null;
+      WhenShown<DataPopulationWizard>(wizard =>
+      {
+        if (scriptFile != null)
+        {
+          Find<RadioButton>(wizard, "scriptRadio").Checked = true;
+          Find<TextBox>(wizard, "scriptFileEdit").Text = scriptFile;
+        }
+        Click(wizard, "nextButton");
+        Find<NumericUpDown>(wizard, "rowsCountEdit").Value = rows;
+        Find<CheckBox>(wizard, "deleteDataCheck").Checked = deleteFirst;
+        Click(wizard, "nextButton");
+        Assert.Same(wizard.Options, Find<PropertyGrid>(wizard, "optionsGrid").SelectedObject);
+        Click(wizard, "finishButton");
+        error = Find<Label>(wizard, "errorLabel").Text;
+      });
+      Invoke("PopulateData");
+      Assert.Equal(string.Empty, error);
+    }
+
+    [Fact]
+    public void TheProjectWizardCreatesADgDocumentWithTheChosenTablesAndTheirGenerators()
+    {
+      DgDocument document = null;
+      Control view = null;
+      RunInShell(() =>
+      {
+        document = NewProject("customers", "orders");
+        view = (Control)document.GetService(typeof(Control));
+      });
+
+      Assert.Equal(connectionString, document.ConnectionString);
+      Assert.Equal(Database, document.Settings.DatabaseName);
+      Assert.Equal(new[] { "customers", "orders" }, document.Tables.Select(t => t.Name).OrderBy(t => t));
+      Assert.Equal(new[] { "code", "id", "name" }, document.Tables.Single(t => t.Name == "customers").Columns.Select(c => c.Name).OrderBy(c => c));
+      Assert.All(document.Tables.SelectMany(t => t.DataGenerationColumns).Where(c => !c.IsAutoIncrement), c => Assert.NotNull(c.GeneratorInfo));
+      Assert.Equal(6, ((DgDocumentView)view).Columns.Items.Count);
+    }
+
+    [Fact]
+    public void ThePopulationWizardInsertsTheRowsIntoTheChosenTables()
+    {
+      Execute("INSERT INTO " + Database + ".customers (name, code) VALUES ('x', 'old')");
+      RunInShell(() =>
+      {
+        NewProject("customers", "orders");
+        Populate(25, true, null);
+      });
+
+      Assert.Equal(25, Count("customers"));
+      Assert.Equal(25, Count("orders"));
+      Assert.Equal(0, Count("notes"));
+    }
+
+    [Fact]
+    public void ThePopulationWizardWritesTheScriptWithTheSyncOptionsAppliedAndLeavesTheTablesAlone()
+    {
+      RunInShell(() =>
+      {
+        NewProject("customers");
+        IOptionGroup group = ServiceManager.Options.StartEditGroup("MySqlDataGenerationSync");
+        group.SetValue("UseCommitMode", true);
+        group.SetValue("CommitPageLength", 5);
+        ServiceManager.Options.FinishEditGroup("MySqlDataGenerationSync", true);
+        Populate(12, false, script);
+      });
+
+      string text = File.ReadAllText(script);
+      Assert.Contains("INSERT INTO `" + Database + "`.`customers`", text);
+      Assert.Contains("COMMIT;", text);
+      Assert.Equal(0, Count("customers"));
+    }
+  }
+}
