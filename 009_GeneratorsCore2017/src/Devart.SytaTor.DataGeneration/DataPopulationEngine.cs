@@ -28,6 +28,8 @@ namespace Devart.SytaTor.DataGeneration
 
     public TextWriter ScriptWriter { get; set; }
 
+    public event EventHandler<OutputMessageEventArgs> Output;
+
     public int Populate(IEnumerable<DgTable> tables, int rowsCount, DgSettings settings, DgDataSynchronizationOptions options)
     {
       List<DgTable> ordered = OrderByForeignKeys(tables.ToList());
@@ -38,6 +40,7 @@ namespace Devart.SytaTor.DataGeneration
       strategy.TargetConnectionSupport = settings.ConnectionSupport;
       strategy.TargetSchema = settings.DatabaseName;
       strategy.Initialize(null);
+      strategy.Output += Output;
       bool direct = options.SynchronizeType == SynchronizeType.Direct;
       Dictionary<string, List<object>> generatedValues = new Dictionary<string, List<object>>(StringComparer.OrdinalIgnoreCase);
       int total = 0;
@@ -75,8 +78,8 @@ namespace Devart.SytaTor.DataGeneration
 
     private Func<object> CreateSource(DgTable table, DgColumn column, int rowsCount, DgSettings settings, IDgRegistrator registrator, IDgHelper helper, bool direct, Dictionary<string, List<object>> generatedValues)
     {
-      GeneratorInfo info = registrator.GetGeneratorInfo(column);
-      IGeneratorOptions options = registrator.CreateOptions(info, column, settings);
+      GeneratorInfo info = column.GeneratorInfo ?? registrator.GetGeneratorInfo(column);
+      IGeneratorOptions options = column.Options ?? registrator.CreateOptions(info, column, settings);
       GeneratorOptions generatorOptions = options as GeneratorOptions;
       if (generatorOptions != null)
         generatorOptions.RowsCountToGenerate = rowsCount;

@@ -8,7 +8,7 @@ namespace DataGeneration.Support
 	internal class DataGeneratorCommandLineProvider : CommandLineProvider
 	{
 		public DataGeneratorCommandLineProvider()
-			: base(Constants.MySqlProviderId)
+			: base(Devart.SytaTor.Constants.MySqlProviderId)
 		{
 		}
 

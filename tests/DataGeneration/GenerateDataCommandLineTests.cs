@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using bs;
+using DataGeneration.Support;
+using Devart.Data.MySql;
+using Devart.Shell;
+using Devart.Shell.LanguageService;
+using Devart.Shell.Studio;
+using Devart.SytaTor;
+using Devart.SytaTor.Compare;
+using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.MySql;
+using Devart.SytaTor.DataGeneration.MySql.Options;
+using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.DbObjects.MySql;
+using Devart.SytaTor.MySql;
+using Devart.SytaTor.Studio;
+using ed;
+using Xunit;
+
+namespace Tests.DataGeneration
+{
+  public class GenerateDataCommandLineTests : IDisposable
+  {
+    private const string Database = "sytator_dg_cmd";
+
+    private class ConnectionSupport : IDataConnectionSupport
+    {
+      public ConnectionSupport(string connectionString)
+      {
+        ConnectionString = connectionString;
+      }
+
+      public IDataConnection DataConnection => null;
+
+      public Guid Provider => Devart.SytaTor.Constants.MySqlProviderId;
+
+      public IServerInformation ServerInformation => null;
+
+      public string ConnectionString { get; private set; }
+    }
+
+    private readonly string connectionString;
+    private readonly string file = Path.Combine(Path.GetTempPath(), "sytator_cmd_" + Guid.NewGuid().ToString("N") + ".dgen");
+
+    public GenerateDataCommandLineTests()
+    {
+      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
+      if (string.IsNullOrEmpty(connectionString))
+        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      Execute(
+        "DROP DATABASE IF EXISTS " + Database,
+        "CREATE DATABASE " + Database,
+        "CREATE TABLE " + Database + ".customers (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, age SMALLINT UNSIGNED NOT NULL, " +
+        "balance DECIMAL(10,2) NOT NULL, created DATETIME NOT NULL, name VARCHAR(50) NOT NULL, code VARCHAR(20) NOT NULL UNIQUE, note VARCHAR(200) NULL) ENGINE=InnoDB",
+        "CREATE TABLE " + Database + ".orders (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, customer_id INT NOT NULL, amount INT NOT NULL, " +
+        "CONSTRAINT fk_cmd_orders_customers FOREIGN KEY (customer_id) REFERENCES customers (id)) ENGINE=InnoDB");
+    }
+
+    public void Dispose()
+    {
+      Execute("DROP DATABASE IF EXISTS " + Database);
+      File.Delete(file);
+    }
+
+    private void Execute(params string[] statements)
+    {
+      using (MySqlConnection connection = new MySqlConnection(connectionString))
+      {
+        connection.Open();
+        foreach (string statement in statements)
+        {
+          using (MySqlCommand command = new MySqlCommand(statement, connection))
+            command.ExecuteNonQuery();
+        }
+      }
+    }
+
+    private List<object[]> Query(string sql)
+    {
+      List<object[]> rows = new List<object[]>();
+      using (MySqlConnection connection = new MySqlConnection(connectionString))
+      {
+        connection.Open();
+        using (MySqlCommand command = new MySqlCommand(sql, connection))
+        using (DbDataReader reader = command.ExecuteReader())
+        {
+          while (reader.Read())
+          {
+            object[] row = new object[reader.FieldCount];
+            reader.GetValues(row);
+            rows.Add(row);
+          }
+        }
+      }
+      return rows;
+    }
+
+    private void SaveProject()
+    {
+      IocContainer root = new IocContainer();
+      root.SetDefaultNativeContainer();
+      IIocContainerBuilder mySql = root.CreateContainer(Devart.SytaTor.Constants.MySqlProviderId);
+      mySql.RegisterSingletone(typeof(MySqlTokenSourceProvider), typeof(ITokenSourceProvider));
+      mySql.RegisterSingletone(typeof(MySqlSchemaObjectNameConverter), typeof(ISchemaObjectNameConverter));
+      mySql.RegisterSingletone(typeof(ColumnTypeHelper), typeof(IDgColumnTypeHelper));
+      mySql.RegisterSingletone(typeof(MySqlDbObjectCache), typeof(IDbObjectCache));
+      mySql.RegisterSingletone(typeof(CompareHelper), typeof(CompareHelper));
+      mySql.RegisterSingletone(typeof(MySqlDgModelTests.TestComparisonService), typeof(IComparisonService));
+      mySql.RegisterSingletone(typeof(MySqlDataGeneratorRegistrator), typeof(IDgRegistrator));
+      ServiceManager.RegisterService<IIocContainer>(root);
+      try
+      {
+        IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
+        DgDocument document = new DgDocument(container, file, Devart.SytaTor.Constants.MySqlProviderId, null) { ConnectionString = connectionString };
+        document.Settings.DatabaseName = Database;
+        document.Settings.AllowNulls = true;
+        document.Settings.IncludeNullsPercent = 30;
+        foreach (DbTable table in container.Resolve<IDbObjectCache>().GetManager(new ConnectionSupport(connectionString)).GetTables(Database).OrderBy(t => t.Name))
+          document.AddTable(new MySqlDgHelper(container).CreateTable(table));
+        MySqlIntegerGeneratorOptions amount = (MySqlIntegerGeneratorOptions)document.Tables.Single(t => t.Name == "orders").Columns.Single(c => c.Name == "amount").Options;
+        amount.MinValue = 10;
+        amount.MaxValue = 20;
+        ((MySqlVarcharGeneratorOptions)document.Tables.Single(t => t.Name == "customers").Columns.Single(c => c.Name == "code").Options).MinLength = 12;
+        document.Save(file);
+      }
+      finally
+      {
+        ServiceManager.UnloadAllServices(true);
+      }
+    }
+
+    private static int Run(params string[] args)
+    {
+      ProductInfoProvider productInfo = new ProductInfoProvider();
+      string name = productInfo.GetString(ProductInfoString.ProductName);
+      try
+      {
+        using (DataGeneratorShell shell = new DataGeneratorShell(new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name }))
+          return shell.Run(args);
+      }
+      finally
+      {
+        ServiceManager.SyncInvoke = null;
+      }
+    }
+
+    [Fact]
+    public void GenerateDataPopulatesTheProjectTablesWithoutAWindowAndReturnsZero()
+    {
+      SaveProject();
+
+      Assert.Equal(0, Run("/generatedata", "/projectfile:" + file));
+
+      List<object[]> customers = Query("SELECT id, code, note FROM " + Database + ".customers");
+      Assert.All(customers, c => Assert.InRange(((string)c[1]).Length, 12, 20));
+      List<object[]> orders = Query("SELECT customer_id, amount FROM " + Database + ".orders");
+      Assert.Equal(1000, customers.Count);
+      Assert.Equal(1000, orders.Count);
+      Assert.Equal(1000, customers.Select(c => c[1]).Distinct().Count());
+      Assert.Contains(customers, c => c[2] is DBNull);
+      HashSet<int> ids = new HashSet<int>(customers.Select(c => Convert.ToInt32(c[0])));
+      Assert.All(orders, o => Assert.Contains(Convert.ToInt32(o[0]), ids));
+      Assert.All(orders, o => Assert.InRange(Convert.ToInt32(o[1]), 10, 20));
+
+      Assert.Equal(0, Run("/generatedata", "/projectfile:" + file, "/rows:30", "/deletedata"));
+      Assert.Equal(30, Query("SELECT id FROM " + Database + ".customers").Count);
+      Assert.Equal(30, Query("SELECT id FROM " + Database + ".orders").Count);
+    }
+
+    [Fact]
+    public void GenerateDataWithoutProjectFileIsAUsageError()
+    {
+      Assert.Equal(10, Run("/generatedata"));
+      Assert.Equal(10, Run("/generatedata", "/projectfile:" + file));
+    }
+  }
+}
