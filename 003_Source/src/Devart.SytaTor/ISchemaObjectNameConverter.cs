@@ -7,5 +7,9 @@ namespace Devart.SytaTor
     string ClearQuotes(string name);
 
     string QuoteName(string name);
+
+    string DoubleStringQuote(string value);
+
+    string Validate(string name, ValidateOptions options, QuoteKind quoteKind, string schemaName);
   }
 }

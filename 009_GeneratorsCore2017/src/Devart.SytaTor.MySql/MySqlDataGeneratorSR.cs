@@ -97,6 +97,41 @@ namespace Devart.SytaTor.MySql
       get { return "The minimum number of polygons must be less than or equal to the maximum number of polygons."; }
     }
 
+    public static string ValidationMinLineCannotBeLessThanMinAllowed
+    {
+      get { return "The minimum number of lines cannot be less than {0}."; }
+    }
+
+    public static string ValidationMaxLineCannotBeMoreThanMaxAllowed
+    {
+      get { return "The maximum number of lines cannot be more than {0}."; }
+    }
+
+    public static string ValidationMinLineLessOrEqualToMaxLine
+    {
+      get { return "The minimum number of lines must be less than or equal to the maximum number of lines."; }
+    }
+
+    public static string GeneratorNameMultiPoint
+    {
+      get { return "MultiPoint"; }
+    }
+
+    public static string GeneratorDescriptionMultiPoint
+    {
+      get { return "Generates random multipoint values with the specified number of points within the specified X and Y ranges."; }
+    }
+
+    public static string GeneratorNameMultiPolygon
+    {
+      get { return "MultiPolygon"; }
+    }
+
+    public static string GeneratorDescriptionMultiPolygon
+    {
+      get { return "Generates random multipolygon values with the specified number of polygons within the specified X and Y ranges."; }
+    }
+
     public static string GeneratorNameYear
     {
       get { return "Year"; }

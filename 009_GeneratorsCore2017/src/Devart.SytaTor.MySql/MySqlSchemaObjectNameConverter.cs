@@ -16,5 +16,15 @@ namespace Devart.SytaTor.MySql
     {
       return "`" + name.Replace("`", "``") + "`";
     }
+
+    public string DoubleStringQuote(string value)
+    {
+      return value.Replace("'", "''");
+    }
+
+    public string Validate(string name, ValidateOptions options, QuoteKind quoteKind, string schemaName)
+    {
+      return string.IsNullOrEmpty(schemaName) ? QuoteName(name) : QuoteName(schemaName) + "." + QuoteName(name);
+    }
   }
 }

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using Devart.Data.MySql;
 using Devart.SytaTor.DataGeneration.Interfaces;
-using Devart.SytaTor.DataGeneration.Model;
 using Devart.SytaTor.DataGeneration.Generators.MySql;
-using Devart.SytaTor.MySql.DbObjects;
 
 namespace Devart.SytaTor.DataGeneration.GeneralGenerator
 {

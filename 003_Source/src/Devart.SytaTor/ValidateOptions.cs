@@ -1,0 +1,12 @@
+using System;
+
+namespace Devart.SytaTor
+{
+  [Flags]
+  public enum ValidateOptions
+  {
+    Dots = 1,
+    These = 2,
+    Reverses = 4
+  }
+}

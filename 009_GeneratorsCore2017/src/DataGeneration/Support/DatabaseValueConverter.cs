@@ -1,0 +1,8 @@
+using Devart.SytaTor.DataGeneration.Interfaces;
+
+namespace DataGeneration.Support
+{
+  internal class DatabaseValueConverter : IDgDatabaseValueConverter
+  {
+  }
+}

@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.DataGeneration.Interfaces
+{
+  public interface IDgDatabaseValueConverter
+  {
+  }
+}
