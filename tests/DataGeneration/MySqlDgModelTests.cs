@@ -156,10 +156,9 @@ namespace Tests.DataGeneration
       Assert.Equal("MySqlSetGenerator", GeneratorOf(Column(customers, "tags")));
       Assert.Equal("MySqlIntegerGenerator", GeneratorOf(Column(orders, "customer_id")));
 
-      Assert.Null(GeneratorOf(Column(customers, "status")));
-      Assert.False(Column(customers, "status").Supported);
-      Assert.DoesNotContain(customers.DataGenerationColumns, c => c.Name == "status");
-      Assert.Equal(10, customers.DataGenerationColumns.Count());
+      Assert.Equal("MySqlRegularExpressionGenerator", GeneratorOf(Column(customers, "status")));
+      Assert.True(Column(customers, "status").Supported);
+      Assert.Equal(11, customers.DataGenerationColumns.Count());
 
       Assert.Equal("MySqlShuffledTextGenerator", Registrator.GetGeneratorInfo(Column(customers, "note"), "MySqlShuffledTextGenerator").GeneratorType.Name);
     }
@@ -204,6 +203,10 @@ namespace Tests.DataGeneration
           case "code":
           case "note":
             Assert.All(notNull, v => Assert.InRange(((string)v).Length, 0, column.DataType.Length));
+            break;
+          case "status":
+            Assert.All(notNull, v => Assert.Contains((string)v, new[] { "new", "active", "gone" }));
+            Assert.Equal(3, notNull.Distinct().Count());
             break;
           case "tags":
             Assert.All(notNull, v => Assert.Subset(new HashSet<string> { "a", "b" }, new HashSet<string>(((string)v).Split(','))));

@@ -56,7 +56,7 @@ namespace Tests.DataGeneration
         "CREATE DATABASE " + Database,
         "CREATE TABLE " + Database + ".customers (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, age SMALLINT UNSIGNED NOT NULL, " +
         "balance DECIMAL(10,2) NOT NULL, created DATETIME NOT NULL, name VARCHAR(50) NOT NULL, code VARCHAR(20) NOT NULL UNIQUE, " +
-        "tags SET('a','b','c') NULL, note VARCHAR(200) NULL) ENGINE=InnoDB",
+        "tags SET('a','b','c') NULL, note VARCHAR(200) NULL, status ENUM('new','active','gone') NOT NULL) ENGINE=InnoDB",
         "CREATE TABLE " + Database + ".orders (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, customer_id INT NOT NULL, amount INT NOT NULL, " +
         "CONSTRAINT fk_orders_customers FOREIGN KEY (customer_id) REFERENCES customers (id)) ENGINE=InnoDB");
     }
@@ -200,7 +200,7 @@ namespace Tests.DataGeneration
       Assert.Contains("COMMIT;", script);
       Assert.Contains("),\n  (", script);
 
-      List<object[]> customers = Query("SELECT id, age, balance, created, name, code, tags, note FROM " + Database + ".customers");
+      List<object[]> customers = Query("SELECT id, age, balance, created, name, code, tags, note, status FROM " + Database + ".customers");
       List<object[]> orders = Query("SELECT customer_id, amount FROM " + Database + ".orders");
       Assert.Equal(rows, customers.Count);
       Assert.Equal(rows, orders.Count);
@@ -214,6 +214,7 @@ namespace Tests.DataGeneration
       Assert.Contains(customers, c => !(c[7] is DBNull));
       Assert.Contains(customers, c => c[6] is DBNull);
       Assert.All(customers.Where(c => !(c[6] is DBNull)), c => Assert.All(((string)c[6]).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), t => Assert.Contains(t, new[] { "a", "b", "c" })));
+      Assert.All(customers, c => Assert.Contains((string)c[8], new[] { "new", "active", "gone" }));
       HashSet<int> ids = new HashSet<int>(customers.Select(c => Convert.ToInt32(c[0])));
       Assert.All(orders, o => Assert.Contains(Convert.ToInt32(o[0]), ids));
       Assert.True(orders.Select(o => o[0]).Distinct().Count() > 1);

@@ -8,10 +8,10 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
   [Serializable]
   public class MySqlUnsignedBigIntGeneratorOptions : IntegerGeneratorOptions
   {
-    private int defaultMinValue = 0;
-    private int defaultMaxValue = int.MaxValue;
-    private int minAllowedValue = 0;
-    private int maxAllowedValue = int.MaxValue;
+    private long defaultMinValue = 0;
+    private long defaultMaxValue = long.MaxValue;
+    private long minAllowedValue = 0;
+    private long maxAllowedValue = long.MaxValue;
 
     public MySqlUnsignedBigIntGeneratorOptions()
       : this(null, null)
@@ -23,22 +23,22 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
     {
     }
 
-    public override int DefaultMinValue
+    protected override long DefaultMinRangeValue
     {
       get { return defaultMinValue; }
     }
 
-    public override int DefaultMaxValue
+    protected override long DefaultMaxRangeValue
     {
       get { return defaultMaxValue; }
     }
 
-    public override int MinAllowedValue
+    protected override long MinAllowedRangeValue
     {
       get { return minAllowedValue; }
     }
 
-    public override int MaxAllowedValue
+    protected override long MaxAllowedRangeValue
     {
       get { return maxAllowedValue; }
     }
@@ -52,9 +52,9 @@ namespace Devart.SytaTor.DataGeneration.MySql.Options
         defaultMinValue = column.IsAutoIncrement ? 1 : 0;
       }
       if (Container != null && Container.Resolve<IDgColumnTypeHelper>().IsUnsigned(column.DataType))
-        maxAllowedValue = defaultMaxValue = int.MaxValue;
+        maxAllowedValue = defaultMaxValue = long.MaxValue;
       if (column.IsAutoIncrement)
-        defaultMaxValue = Math.Min(9999999, defaultMaxValue);
+        defaultMaxValue = Math.Min(9999999L, defaultMaxValue);
     }
   }
 }

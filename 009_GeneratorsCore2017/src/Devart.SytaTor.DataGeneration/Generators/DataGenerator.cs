@@ -22,7 +22,7 @@ namespace Devart.SytaTor.DataGeneration.Generators
       var uniqueableOptions = options as IUniqueableOptions;
       IsUniqueMode = uniqueableOptions != null && uniqueableOptions.Unique;
       if (IsUniqueMode)
-        generatedValues = new HashSet<T>();
+        generatedValues = new HashSet<T>(GetUniqueComparer(options));
     }
 
     public IGeneratorOptions Options { get; private set; }
@@ -83,6 +83,15 @@ namespace Devart.SytaTor.DataGeneration.Generators
     protected void ThrowCollisionException()
     {
       throw new InvalidOperationException(DataGeneratorSR.UniqueValuesCollision);
+    }
+
+    private static IEqualityComparer<T> GetUniqueComparer(IGeneratorOptions options)
+    {
+      var generatorOptions = options as GeneratorOptions;
+      if (typeof(T) == typeof(string) && generatorOptions != null && generatorOptions.Collation != null && generatorOptions.Collation.Name.EndsWith("_ci", StringComparison.OrdinalIgnoreCase))
+        return (IEqualityComparer<T>)StringComparer.OrdinalIgnoreCase;
+
+      return EqualityComparer<T>.Default;
     }
 
     private bool Accept(T value)

@@ -25,7 +25,7 @@ namespace Devart.SytaTor.DataGeneration.Generators
       if (!IsUniqueMode)
         return ToValue(value);
 
-      if (GeneratedValuesCount > maxValue - minValue)
+      if ((ulong)GeneratedValuesCount > unchecked((ulong)(maxValue - minValue)))
         ThrowCollisionException();
 
       while (IsGenerated(ToValue(value)))
@@ -46,7 +46,7 @@ namespace Devart.SytaTor.DataGeneration.Generators
     protected override List<T> GenerateSupplementalBoundaryValues()
     {
       var values = new List<T>();
-      if (maxValue - minValue > 2)
+      if (unchecked((ulong)(maxValue - minValue)) > 2)
       {
         values.Add(ToValue(minValue + 1));
         values.Add(ToValue(maxValue - 1));

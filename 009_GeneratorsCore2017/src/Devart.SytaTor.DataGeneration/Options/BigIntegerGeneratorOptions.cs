@@ -7,10 +7,10 @@ namespace Devart.SytaTor.DataGeneration.Options
   [Serializable]
   public class BigIntegerGeneratorOptions : IntegerGeneratorOptions
   {
-    private int defaultMinValue = int.MinValue;
-    private int defaultMaxValue = int.MaxValue;
-    private int minAllowedValue = int.MinValue;
-    private int maxAllowedValue = int.MaxValue;
+    private long defaultMinValue = long.MinValue;
+    private long defaultMaxValue = long.MaxValue;
+    private long minAllowedValue = long.MinValue;
+    private long maxAllowedValue = long.MaxValue;
 
     public BigIntegerGeneratorOptions()
       : this(null, null)
@@ -22,22 +22,22 @@ namespace Devart.SytaTor.DataGeneration.Options
     {
     }
 
-    public override int DefaultMinValue
+    protected override long DefaultMinRangeValue
     {
       get { return defaultMinValue; }
     }
 
-    public override int DefaultMaxValue
+    protected override long DefaultMaxRangeValue
     {
       get { return defaultMaxValue; }
     }
 
-    public override int MinAllowedValue
+    protected override long MinAllowedRangeValue
     {
       get { return minAllowedValue; }
     }
 
-    public override int MaxAllowedValue
+    protected override long MaxAllowedRangeValue
     {
       get { return maxAllowedValue; }
     }
@@ -51,9 +51,9 @@ namespace Devart.SytaTor.DataGeneration.Options
         defaultMinValue = column.IsAutoIncrement ? 1 : 0;
       }
       if (Container != null && Container.Resolve<IDgColumnTypeHelper>().IsUnsigned(column.DataType))
-        maxAllowedValue = defaultMaxValue = int.MaxValue;
+        maxAllowedValue = defaultMaxValue = long.MaxValue;
       if (column.IsAutoIncrement)
-        defaultMaxValue = Math.Min(9999999, defaultMaxValue);
+        defaultMaxValue = Math.Min(9999999L, defaultMaxValue);
     }
   }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Devart.Shell;
+using Devart.SytaTor.Compare;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Validate;
 
@@ -36,9 +37,13 @@ namespace Devart.SytaTor.DataGeneration.Options
     [XmlIgnore]
     public int RowsCountToGenerate { get; set; }
 
+    [XmlIgnore]
+    public CollationInfo Collation { get; set; }
+
     public virtual void Assign(DgColumn column, DgSettings settings)
     {
       ColumnType = column.DataType;
+      Collation = column.Collation;
     }
 
     protected virtual List<ValidationSummary> GetValidateSummaries()

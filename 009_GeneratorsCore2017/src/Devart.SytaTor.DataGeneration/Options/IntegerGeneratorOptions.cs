@@ -13,8 +13,8 @@ namespace Devart.SytaTor.DataGeneration.Options
     public IntegerGeneratorOptions(DgColumn column, DgSettings settings)
       : base(column, settings)
     {
-      MinValue = DefaultMinValue;
-      MaxValue = DefaultMaxValue;
+      MinValue = DefaultMinRangeValue;
+      MaxValue = DefaultMaxRangeValue;
     }
 
     public bool AllowNulls { get; set; }
@@ -27,9 +27,9 @@ namespace Devart.SytaTor.DataGeneration.Options
 
     public int SeedValue { get; set; }
 
-    public int MinValue { get; set; }
+    public long MinValue { get; set; }
 
-    public int MaxValue { get; set; }
+    public long MaxValue { get; set; }
 
     public virtual int DefaultMinValue
     {
@@ -51,6 +51,26 @@ namespace Devart.SytaTor.DataGeneration.Options
       get { return int.MaxValue; }
     }
 
+    protected virtual long DefaultMinRangeValue
+    {
+      get { return DefaultMinValue; }
+    }
+
+    protected virtual long DefaultMaxRangeValue
+    {
+      get { return DefaultMaxValue; }
+    }
+
+    protected virtual long MinAllowedRangeValue
+    {
+      get { return MinAllowedValue; }
+    }
+
+    protected virtual long MaxAllowedRangeValue
+    {
+      get { return MaxAllowedValue; }
+    }
+
     protected bool IsDefaultMinValueZero(DgColumn column)
     {
       if (column.IsAutoIncrement)
@@ -62,10 +82,10 @@ namespace Devart.SytaTor.DataGeneration.Options
     protected override List<ValidationSummary> GetValidateSummaries()
     {
       List<ValidationSummary> summaries = base.GetValidateSummaries();
-      if (MinValue < MinAllowedValue)
-        summaries.Add(new ValidationSummary(string.Format(DataGeneratorSR.ValidationMinCannotBeLessThanMinAllowed, MinAllowedValue)));
-      else if (MaxValue > MaxAllowedValue)
-        summaries.Add(new ValidationSummary(string.Format(DataGeneratorSR.ValidationMaxCannotBeMoreThanMaxAllowed, MaxAllowedValue)));
+      if (MinValue < MinAllowedRangeValue)
+        summaries.Add(new ValidationSummary(string.Format(DataGeneratorSR.ValidationMinCannotBeLessThanMinAllowed, MinAllowedRangeValue)));
+      else if (MaxValue > MaxAllowedRangeValue)
+        summaries.Add(new ValidationSummary(string.Format(DataGeneratorSR.ValidationMaxCannotBeMoreThanMaxAllowed, MaxAllowedRangeValue)));
       else if (MinValue > MaxValue)
         summaries.Add(new ValidationSummary(DataGeneratorSR.ValidationMinLessOrEqualToMax));
 
