@@ -4,7 +4,7 @@ namespace Devart.SytaTor.DataGeneration.Generators.MySql
 {
     /// <exclude/>
     // VIN = Vehicle Identification Number
-    public class MySqlVINGenerator : ISMNGenerator
+    public class MySqlVINGenerator : VINGenerator
     {
         public MySqlVINGenerator(IGeneratorOptions options)
             : base(options)
