@@ -226,5 +226,25 @@ namespace Devart.SytaTor
     {
       get { return "Delete data from the table {0}"; }
     }
+
+    public static string ValidationTableDoesNotExist
+    {
+      get { return "The table {0} does not exist in the database {1}."; }
+    }
+
+    public static string ValidationColumnDoesNotExist
+    {
+      get { return "The column {0} does not exist in the table {1}."; }
+    }
+
+    public static string ValidationQueryIsEmpty
+    {
+      get { return "The query is empty."; }
+    }
+
+    public static string ValidationScriptIsEmpty
+    {
+      get { return "The Python script is empty."; }
+    }
   }
 }

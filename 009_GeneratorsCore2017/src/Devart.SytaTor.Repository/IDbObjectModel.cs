@@ -22,6 +22,8 @@ namespace Devart.SytaTor.Repository
 
     ModelProperties Properties { get; }
 
+    ModelMemberCollection Members { get; }
+
     void AddReference(IDbObjectReference reference);
   }
 }

@@ -38,6 +38,8 @@ namespace Devart.SytaTor.DbObjectModels
 
     public ModelProperties Properties { get; private set; }
 
+    public ModelMemberCollection Members { get; } = new ModelMemberCollection();
+
     public void AddReference(IDbObjectReference reference)
     {
       references.Add(reference);

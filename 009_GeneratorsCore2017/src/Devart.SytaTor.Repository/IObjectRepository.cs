@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Devart.SytaTor.Repository
+{
+  public interface IObjectRepository
+  {
+    IList<IDbObjectModel> GetRootObjects(DbObjectType type);
+  }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Devart.SytaTor.Repository
+{
+  public class ModelMemberCollection
+  {
+    private readonly List<IDbObjectModel> members = new List<IDbObjectModel>();
+
+    public void Add(IDbObjectModel model)
+    {
+      members.Add(model);
+    }
+
+    public IList<IDbObjectModel> GetMembersOfType(DbObjectType type)
+    {
+      return members.Where(m => Equals(m.Type, type)).ToList();
+    }
+  }
+}
