@@ -125,7 +125,7 @@ namespace Tests.DataGeneration
         MySqlIntegerGeneratorOptions amount = (MySqlIntegerGeneratorOptions)document.Tables.Single(t => t.Name == "orders").Columns.Single(c => c.Name == "amount").Options;
         amount.MinValue = 10;
         amount.MaxValue = 20;
-        ((MySqlVarcharGeneratorOptions)document.Tables.Single(t => t.Name == "customers").Columns.Single(c => c.Name == "code").Options).MinLength = 12;
+        ((MySqlRegularExpressionGeneratorOptions)document.Tables.Single(t => t.Name == "customers").Columns.Single(c => c.Name == "code").Options).Expression = "[0-9A-Z]{12,20}";
         document.Save(file);
       }
       finally
@@ -157,7 +157,7 @@ namespace Tests.DataGeneration
       Assert.Equal(0, Run("/generatedata", "/projectfile:" + file));
 
       List<object[]> customers = Query("SELECT id, code, note FROM " + Database + ".customers");
-      Assert.All(customers, c => Assert.InRange(((string)c[1]).Length, 12, 20));
+      Assert.All(customers, c => Assert.Matches("^[0-9A-Z]{12,20}$", (string)c[1]));
       List<object[]> orders = Query("SELECT customer_id, amount FROM " + Database + ".orders");
       Assert.Equal(1000, customers.Count);
       Assert.Equal(1000, orders.Count);

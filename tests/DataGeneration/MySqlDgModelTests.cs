@@ -151,8 +151,9 @@ namespace Tests.DataGeneration
       Assert.Equal("MySqlDecimalGenerator", GeneratorOf(Column(customers, "balance")));
       Assert.Equal("MySqlDateGenerator", GeneratorOf(Column(customers, "born")));
       Assert.Equal("MySqlDateTimeGenerator", GeneratorOf(Column(customers, "created")));
-      Assert.Equal("MySqlVarcharGenerator", GeneratorOf(Column(customers, "name")));
-      Assert.Equal("MySqlVarcharGenerator", GeneratorOf(Column(customers, "note")));
+      Assert.Equal("MySqlStringRegularExpressionGenerator", GeneratorOf(Column(customers, "name")));
+      Assert.Equal("MySqlStringRegularExpressionGenerator", GeneratorOf(Column(customers, "note")));
+      Assert.Equal("MySqlVarcharGenerator", Registrator.GetGeneratorInfo(Column(customers, "note"), "MySqlVarcharGenerator").GeneratorType.Name);
       Assert.Equal("MySqlSetGenerator", GeneratorOf(Column(customers, "tags")));
       Assert.Equal("MySqlIntegerGenerator", GeneratorOf(Column(orders, "customer_id")));
 

@@ -246,5 +246,35 @@ namespace Devart.SytaTor
     {
       get { return "The Python script is empty."; }
     }
+
+    public static string GeneratorNameBinary
+    {
+      get { return "Binary"; }
+    }
+
+    public static string GeneratorDescriptionBinary
+    {
+      get { return "Generates random binary values of the specified length."; }
+    }
+
+    public static string ValidationFileNotFound
+    {
+      get { return "The file '{0}' does not exist."; }
+    }
+
+    public static string ValidationFileIsEmpty
+    {
+      get { return "The file '{0}' contains no lines."; }
+    }
+
+    public static string ValidationFolderNotFound
+    {
+      get { return "The folder '{0}' does not exist."; }
+    }
+
+    public static string ValidationFolderIsEmpty
+    {
+      get { return "The folder '{0}' contains no files matching the mask."; }
+    }
   }
 }

@@ -1,0 +1,34 @@
+using System;
+using Devart.Shell;
+using Devart.SytaTor.DataGeneration.Options;
+
+namespace Devart.SytaTor.DataGeneration.MySql.Options
+{
+  [Serializable]
+  public class MySqlFilesFolderGeneratorOptions : FilesFolderGeneratorOptions
+  {
+    public MySqlFilesFolderGeneratorOptions()
+      : this(null, null)
+    {
+    }
+
+    public MySqlFilesFolderGeneratorOptions(IIocContainer container, DgColumn column)
+      : base(container, column)
+    {
+    }
+
+    protected override int GetMaxStringAllowedLenght(DgColumn column)
+    {
+      if (column == null || column.DataType == null || column.DataType.Name == null)
+        return base.GetMaxStringAllowedLenght(column);
+      if (column.DataType.Name.Equals("TINYTEXT", StringComparison.InvariantCultureIgnoreCase) || column.DataType.Name.Equals("TINYBLOB", StringComparison.InvariantCultureIgnoreCase))
+        return byte.MaxValue;
+      if (column.DataType.Name.Equals("TEXT", StringComparison.InvariantCultureIgnoreCase) || column.DataType.Name.Equals("BLOB", StringComparison.InvariantCultureIgnoreCase))
+        return ushort.MaxValue;
+      if (column.DataType.Name.Equals("MEDIUMTEXT", StringComparison.InvariantCultureIgnoreCase) || column.DataType.Name.Equals("LONGTEXT", StringComparison.InvariantCultureIgnoreCase)
+        || column.DataType.Name.Equals("MEDIUMBLOB", StringComparison.InvariantCultureIgnoreCase) || column.DataType.Name.Equals("LONGBLOB", StringComparison.InvariantCultureIgnoreCase))
+        return 16777215;
+      return base.GetMaxStringAllowedLenght(column);
+    }
+  }
+}
