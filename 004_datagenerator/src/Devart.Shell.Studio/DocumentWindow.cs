@@ -14,12 +14,15 @@ namespace Devart.Shell.Studio
       form = new Form { Text = document.Name, MdiParent = mainForm, WindowState = FormWindowState.Maximized };
       form.FormClosing += (s, e) => Closing?.Invoke(this, e);
       form.FormClosed += (s, e) => Closed?.Invoke(this, EventArgs.Empty);
+      form.Activated += (s, e) => Activated?.Invoke(this, EventArgs.Empty);
       Control view = (document as IServiceProvider)?.GetService(typeof(Control)) as Control;
       if (view != null)
         form.Controls.Add(view);
     }
 
     public event EventHandler Closed;
+
+    public event EventHandler Activated;
 
     public event CancelEventHandler Closing;
 

@@ -26,9 +26,21 @@ namespace Devart.Shell.Studio
           ActiveWindow = null;
         WindowDeactivated?.Invoke(window);
       };
+      window.Activated += (s, e) =>
+      {
+        if (ActiveWindow == window)
+          return;
+        if (ActiveWindow != null)
+          WindowDeactivated?.Invoke(ActiveWindow);
+        ActiveWindow = window;
+        WindowActivated?.Invoke(window);
+      };
       window.Show();
-      ActiveWindow = window;
-      WindowActivated?.Invoke(window);
+      if (ActiveWindow != window)
+      {
+        ActiveWindow = window;
+        WindowActivated?.Invoke(window);
+      }
       return window;
     }
 
