@@ -11,6 +11,7 @@ using Devart.Shell.Common;
 using Devart.Shell.Controls;
 using Devart.Shell.Core.Dispatch;
 using Devart.Shell.Integration.Interfaces;
+using Devart.Shell.Common.Utils;
 
 namespace Devart.Shell.Studio
 {
@@ -170,16 +171,8 @@ namespace Devart.Shell.Studio
 
     private static IEnumerable<Type> GetExportTypes(Assembly assembly)
     {
-      Type[] types;
-      try
-      {
-        types = assembly.GetTypes();
-      }
-      catch (ReflectionTypeLoadException ex)
-      {
-        types = ex.Types;
-      }
-      return types.Where(t => t != null && IsExportType(t));
+      Type[] types = MiscUtils.GetLoadableTypes(assembly);
+      return types.Where(t => IsExportType(t));
     }
 
     private static bool IsExportType(Type type)

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Devart.Shell;
 using Devart.Shell.Integration.Interfaces;
+using Devart.Shell.Common.Utils;
 
 namespace Devart.SytaTor.DataGeneration
 {
@@ -27,16 +28,8 @@ namespace Devart.SytaTor.DataGeneration
 
     private Type[] GetModuleTypes()
     {
-      Type[] types;
-      try
-      {
-        types = GetType().Assembly.GetTypes();
-      }
-      catch (ReflectionTypeLoadException ex)
-      {
-        types = ex.Types;
-      }
-      return types.Where(t => t != null && t.Namespace == GetType().Namespace).ToArray();
+      Type[] types = MiscUtils.GetLoadableTypes(GetType().Assembly);
+      return types.Where(t => t.Namespace == GetType().Namespace).ToArray();
     }
 
     public virtual void Detach()

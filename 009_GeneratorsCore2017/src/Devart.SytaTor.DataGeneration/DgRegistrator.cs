@@ -8,6 +8,7 @@ using Devart.Shell;
 using Devart.SytaTor.DataGeneration.Generators;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Options;
+using Devart.Shell.Common.Utils;
 
 namespace Devart.SytaTor.DataGeneration
 {
@@ -18,7 +19,7 @@ namespace Devart.SytaTor.DataGeneration
     public DgRegistrator(IIocContainer container)
     {
       Container = container;
-      generatorTypes = new Lazy<List<Type>>(() => GetLoadableTypes(GetType().Assembly).Where(IsGeneratorType).ToList());
+      generatorTypes = new Lazy<List<Type>>(() => MiscUtils.GetLoadableTypes(GetType().Assembly).Where(IsGeneratorType).ToList());
     }
 
     public IIocContainer Container { get; private set; }
@@ -87,18 +88,6 @@ namespace Devart.SytaTor.DataGeneration
     {
       string typeName = GetDataTypeName(columnType);
       return generatorTypes.Value.Where(t => t.GetCustomAttributes<DgGeneratedTypeAttribute>(false).Any(a => string.Equals(a.TypeName, typeName, StringComparison.OrdinalIgnoreCase)));
-    }
-
-    private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
-    {
-      try
-      {
-        return assembly.GetTypes();
-      }
-      catch (ReflectionTypeLoadException ex)
-      {
-        return ex.Types.Where(t => t != null);
-      }
     }
 
     private static bool IsGeneratorType(Type type)

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
+using Devart.Shell.Common.Utils;
 
 namespace Devart.SytaTor.Wcf
 {
@@ -27,16 +28,8 @@ namespace Devart.SytaTor.Wcf
     {
       if (host != null)
         return;
-      Type[] types;
-      try
-      {
-        types = contractType.Assembly.GetTypes();
-      }
-      catch (ReflectionTypeLoadException ex)
-      {
-        types = ex.Types;
-      }
-      Type serviceType = types.First(t => t != null && t.Namespace == contractType.Namespace && t.IsClass && !t.IsAbstract && contractType.IsAssignableFrom(t));
+      Type[] types = MiscUtils.GetLoadableTypes(contractType.Assembly);
+      Type serviceType = types.First(t => t.Namespace == contractType.Namespace && t.IsClass && !t.IsAbstract && contractType.IsAssignableFrom(t));
       try
       {
         host = new ServiceHost(serviceType);

@@ -11,6 +11,7 @@ using Devart.SytaTor.DataGeneration.Generators;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DbObjects;
+using Devart.Shell.Common.Utils;
 
 namespace Devart.SytaTor.DataGeneration.Serialization
 {
@@ -158,16 +159,8 @@ namespace Devart.SytaTor.DataGeneration.Serialization
     {
       if (string.IsNullOrEmpty(name))
         return null;
-      Type[] types;
-      try
-      {
-        types = typeof(GeneratorOptions).Assembly.GetTypes();
-      }
-      catch (ReflectionTypeLoadException ex)
-      {
-        types = ex.Types;
-      }
-      return types.FirstOrDefault(t => t != null && t.Name == name && !t.IsAbstract && typeof(GeneratorOptions).IsAssignableFrom(t));
+      Type[] types = MiscUtils.GetLoadableTypes(typeof(GeneratorOptions).Assembly);
+      return types.FirstOrDefault(t => t.Name == name && !t.IsAbstract && typeof(GeneratorOptions).IsAssignableFrom(t));
     }
 
     private static IEnumerable<PropertyInfo> GetProperties(object value)

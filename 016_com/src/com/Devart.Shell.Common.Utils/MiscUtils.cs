@@ -14,6 +14,18 @@ namespace Devart.Shell.Common.Utils
 {
 	public static class MiscUtils
 	{
+		public static Type[] GetLoadableTypes(Assembly assembly)
+		{
+			try
+			{
+				return assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException ex)
+			{
+				return ex.Types.Where(t => t != null).ToArray();
+			}
+		}
+
 		private const string AccessibilityCustomizationSetting = "AccessibilityCustomizationAllowed";
 		private const string UtmContentParameter = "utm_content";
 
