@@ -70,7 +70,9 @@ namespace Devart.Shell.Studio
           toolbar.Items.Add(new ToolStripSeparator());
         toolbar.Items.Add(item);
       }
-      Application.Idle += (s, e) => UpdateItems(toolbar.Items);
+      EventHandler update = (s, e) => UpdateItems(toolbar.Items);
+      Application.Idle += update;
+      toolbar.Disposed += (s, e) => Application.Idle -= update;
       return toolbar;
     }
 
