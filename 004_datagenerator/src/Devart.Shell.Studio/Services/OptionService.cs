@@ -258,7 +258,7 @@ namespace Devart.Shell.Studio
 
 		private static IEnumerable<string> GetOptionNames(IOptionGroup group)
 		{
-			StudioShellOptionGroup studioGroup = group as StudioShellOptionGroup;
+			OptionGroupBase studioGroup = group as OptionGroupBase;
 			if (studioGroup != null)
 			{
 				return studioGroup.OptionNames.ToList();
@@ -327,7 +327,7 @@ namespace Devart.Shell.Studio
 
 		private void ResetGroup(IOptionGroup group)
 		{
-			StudioShellOptionGroup studioGroup = group as StudioShellOptionGroup;
+			OptionGroupBase studioGroup = group as OptionGroupBase;
 			if (studioGroup != null)
 			{
 				studioGroup.SetDefaults();
