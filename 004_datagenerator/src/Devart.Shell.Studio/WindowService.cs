@@ -26,22 +26,20 @@ namespace Devart.Shell.Studio
           ActiveWindow = null;
         WindowDeactivated?.Invoke(window);
       };
-      window.Activated += (s, e) =>
-      {
-        if (ActiveWindow == window)
-          return;
-        if (ActiveWindow != null)
-          WindowDeactivated?.Invoke(ActiveWindow);
-        ActiveWindow = window;
-        WindowActivated?.Invoke(window);
-      };
+      window.Activated += (s, e) => SetActive(window);
       window.Show();
-      if (ActiveWindow != window)
-      {
-        ActiveWindow = window;
-        WindowActivated?.Invoke(window);
-      }
+      SetActive(window);
       return window;
+    }
+
+    private void SetActive(IWindow window)
+    {
+      if (ActiveWindow == window)
+        return;
+      if (ActiveWindow != null)
+        WindowDeactivated?.Invoke(ActiveWindow);
+      ActiveWindow = window;
+      WindowActivated?.Invoke(window);
     }
 
     public IWin32Window DialogOwner
