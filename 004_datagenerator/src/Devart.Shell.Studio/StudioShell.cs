@@ -36,7 +36,6 @@ namespace Devart.Shell.Studio
     public StudioShell(StudioInitParameters parameters)
     {
       this.parameters = parameters;
-      FilesToOpen = Environment.GetCommandLineArgs().Skip(1).Where(a => !a.StartsWith("/") && File.Exists(a)).ToList();
     }
 
     public static StudioShell Current { get; private set; }
@@ -74,6 +73,7 @@ namespace Devart.Shell.Studio
     internal int Run(IEnumerable<string> args)
     {
       Current = this;
+      FilesToOpen = args.Where(a => !a.StartsWith("/") && File.Exists(a)).ToList();
       if (ServiceManager.SyncInvoke == null)
         ServiceManager.SyncInvoke = new WinFormsDispatcher();
       ServiceManager.HandleExceptionDelegate = (sender, ex) => ServiceManager.Messages?.ShowError(ServiceManager.Windows?.DialogOwner, ex);
