@@ -20,29 +20,6 @@ namespace Devart.SytaTor.DataGeneration.ConsoleMode
     private const string DeleteDataOption = "deletedata";
     private const int DefaultRowsCount = 1000;
 
-    private class ConnectionSupport : IDataConnectionSupport
-    {
-      public ConnectionSupport(Guid provider, string connectionString)
-      {
-        Provider = provider;
-        ConnectionString = connectionString;
-      }
-
-      public IDataConnection DataConnection
-      {
-        get { return null; }
-      }
-
-      public Guid Provider { get; private set; }
-
-      public IServerInformation ServerInformation
-      {
-        get { return null; }
-      }
-
-      public string ConnectionString { get; private set; }
-    }
-
     private readonly Guid providerId;
     private IOutput output;
     private string projectFile;
@@ -106,7 +83,7 @@ namespace Devart.SytaTor.DataGeneration.ConsoleMode
         throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ErrorsRes.CmdLineInvalidSwitch, ConnectionOption));
       if (string.IsNullOrEmpty(document.Settings.DatabaseName))
         throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ErrorsRes.CmdLineInvalidSwitch, DatabaseOption));
-      document.Settings.ConnectionSupport = new ConnectionSupport(providerId, document.ConnectionString);
+      document.Settings.ConnectionSupport = new DataConnectionSupport(providerId, document.ConnectionString);
 
       IList<DbTable> tables;
       try
