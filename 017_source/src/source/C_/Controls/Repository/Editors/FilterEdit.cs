@@ -5,6 +5,7 @@ namespace Devart.Shell.Controls
 	using System.Drawing;
 	using System.Windows.Forms;
 	using DevExpress.XtraEditors;
+	using Devart.Shell.UI;
 	using Devart.Shell.UI.Forms;
 
 	public class FilterEdit : ButtonEdit
