@@ -159,7 +159,7 @@ namespace Devart.SytaTor.Compare
       {
         if (cancelRequested)
           break;
-        int size = dmlGenerator.GenerateInsert(parameters, columns, new[] { record }).Length;
+        int size = bulk ? dmlGenerator.GenerateInsert(parameters, columns, new[] { record }).Length : 0;
         if (page.Count > 0 && (!bulk || pageSize + size > bulkMaxSize || (commitMode && rowsInTransaction + page.Count >= commitPage)))
         {
           done += FlushInserts(parameters, columns, page, commitMode, commitPage);
