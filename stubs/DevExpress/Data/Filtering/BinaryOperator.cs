@@ -19,6 +19,9 @@ namespace DevExpress.Data.Filtering
 
   public class BinaryOperator : CriteriaOperator
   {
+    private Regex likeRegex;
+    private string likePattern;
+
     public BinaryOperator(CriteriaOperator leftOperand, CriteriaOperator rightOperand, BinaryOperatorType type)
     {
       LeftOperand = leftOperand;
@@ -44,7 +47,7 @@ namespace DevExpress.Data.Filtering
       if (left is DBNull)
         left = null;
       if (OperatorType == BinaryOperatorType.Like)
-        return left != null && right != null && LikeToRegex(Convert.ToString(right, CultureInfo.InvariantCulture)).IsMatch(Convert.ToString(left, CultureInfo.CurrentCulture));
+        return left != null && right != null && GetLikeRegex(Convert.ToString(right, CultureInfo.InvariantCulture)).IsMatch(Convert.ToString(left, CultureInfo.CurrentCulture));
       int? compared = Compare(left, right);
       switch (OperatorType)
       {
@@ -83,6 +86,16 @@ namespace DevExpress.Data.Filtering
     {
       decimal result;
       return value is string && decimal.TryParse((string) value, NumberStyles.Number, CultureInfo.InvariantCulture, out result);
+    }
+
+    private Regex GetLikeRegex(string pattern)
+    {
+      if (likeRegex == null || likePattern != pattern)
+      {
+        likeRegex = LikeToRegex(pattern);
+        likePattern = pattern;
+      }
+      return likeRegex;
     }
 
     private static Regex LikeToRegex(string pattern)
