@@ -20,6 +20,8 @@ namespace Devart.SytaTor.DataGeneration.Serialization
     public const string DgenVersion = "7";
 
     private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
+    private static readonly Lazy<Type[]> optionsTypes = new Lazy<Type[]>(() => MiscUtils.GetLoadableTypes(typeof(GeneratorOptions).Assembly)
+      .Where(t => !t.IsAbstract && typeof(GeneratorOptions).IsAssignableFrom(t)).ToArray());
 
     public static XDocument Save(DgDocument document)
     {
@@ -159,8 +161,7 @@ namespace Devart.SytaTor.DataGeneration.Serialization
     {
       if (string.IsNullOrEmpty(name))
         return null;
-      Type[] types = MiscUtils.GetLoadableTypes(typeof(GeneratorOptions).Assembly);
-      return types.FirstOrDefault(t => t.Name == name && !t.IsAbstract && typeof(GeneratorOptions).IsAssignableFrom(t));
+      return optionsTypes.Value.FirstOrDefault(t => t.Name == name);
     }
 
     private static IEnumerable<PropertyInfo> GetProperties(object value)
