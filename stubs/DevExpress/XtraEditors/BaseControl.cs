@@ -13,6 +13,8 @@ namespace DevExpress.XtraEditors
     private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
     private BaseControlPainter painter;
     private BaseAccessible dxAccessible;
+    private Font derivedFont;
+    private Font derivedFontBase;
 
     public UserLookAndFeel LookAndFeel
     {
@@ -52,6 +54,24 @@ namespace DevExpress.XtraEditors
     protected override AccessibleObject CreateAccessibilityInstance()
     {
       return dxAccessible != null ? dxAccessible.Accessible : base.CreateAccessibilityInstance();
+    }
+
+    protected Font GetDerivedFont(FontStyle style)
+    {
+      if (derivedFont == null || derivedFontBase != Font || derivedFont.Style != style)
+      {
+        derivedFont?.Dispose();
+        derivedFont = new Font(Font, style);
+        derivedFontBase = Font;
+      }
+      return derivedFont;
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && derivedFont != null)
+        derivedFont.Dispose();
+      base.Dispose(disposing);
     }
 
     protected virtual void DoDpiChange(int deviceDpiOld, int deviceDpiNew)

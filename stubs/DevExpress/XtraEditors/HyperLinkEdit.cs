@@ -67,8 +67,12 @@ namespace DevExpress.XtraEditors
 
     private Font LinkFont
     {
-      get { return new Font(Font, Font.Style | FontStyle.Underline); }
+      get
+      {
+        return GetDerivedFont(Font.Style | FontStyle.Underline);
+      }
     }
+
 
     protected virtual void OnPropertiesChanged()
     {

@@ -118,8 +118,12 @@ namespace DevExpress.XtraEditors
 
     private Font PaintFont
     {
-      get { return Appearance.FontStyleDelta == FontStyle.Regular ? Font : new Font(Font, Font.Style | Appearance.FontStyleDelta); }
+      get
+      {
+        return Appearance.FontStyleDelta == FontStyle.Regular ? Font : GetDerivedFont(Font.Style | Appearance.FontStyleDelta);
+      }
     }
+
 
     private bool ShowsText
     {
