@@ -17,7 +17,7 @@ namespace Tests.DataGeneration
     private const string VinCharacters = "0123456789ABCDEFGHJKLMNPRSTUVWXYZ";
     private const string VinValues = "012345678912345678123457923456789";
 
-    private static readonly Dictionary<string, Tuple<Func<IGeneratorOptions, DataGenerator<string>>, Func<string, bool>>> Generators = new Dictionary<string, Tuple<Func<IGeneratorOptions, DataGenerator<string>>, Func<string, bool>>>
+    internal static readonly Dictionary<string, Tuple<Func<IGeneratorOptions, DataGenerator<string>>, Func<string, bool>>> Generators = new Dictionary<string, Tuple<Func<IGeneratorOptions, DataGenerator<string>>, Func<string, bool>>>
     {
       { "ISBN", Code(o => new MySqlISBNGenerator(o), IsIsbn10) },
       { "ISBN13", Code(o => new MySqlISBN13Generator(o), v => Regex.IsMatch(v, "^97[89]\\d{10}$") && IsGs1(v)) },

@@ -39,6 +39,7 @@ namespace Devart.SytaTor.DataGeneration
         .Where(c => c.Pattern != null || !string.IsNullOrEmpty(generatorName))
         .OrderByDescending(c => c.Pattern != null ? c.Pattern.Priority : 0)
         .ThenByDescending(c => IsBaseGenerator(c.Type))
+        .ThenBy(c => c.Type.GetCustomAttributes<DgGeneratedTypeAttribute>(false).Count())
         .ThenBy(c => c.Type.Name, StringComparer.Ordinal)
         .FirstOrDefault();
       if (candidates == null)
@@ -93,7 +94,7 @@ namespace Devart.SytaTor.DataGeneration
     private static bool IsGeneratorType(Type type)
     {
       return type.IsClass && !type.IsAbstract && type.IsDefined(typeof(DgGeneratedTypeAttribute), false) && !type.IsDefined(typeof(DgRegisterIgnoreAttribute), false)
-        && type.GetConstructor(new[] { typeof(IGeneratorOptions) }) != null;
+        && type.GetConstructors().Any(c => c.GetParameters().Length == 1 && typeof(IGeneratorOptions).IsAssignableFrom(c.GetParameters()[0].ParameterType));
     }
 
     private static bool IsBaseGenerator(Type type)

@@ -1,8 +1,10 @@
 using System.Text;
 using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Options;
 
 namespace Devart.SytaTor.DataGeneration.Generators
 {
+  [DgOptionsType(typeof(StringGeneratorOptions))]
   public abstract class CheckDigitGenerator : DataGenerator<string>
   {
     protected const string Digits = "0123456789";

@@ -1,7 +1,9 @@
 using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Options;
 
 namespace Devart.SytaTor.DataGeneration.Generators
 {
+  [DgOptionsType(typeof(StringGeneratorOptions))]
   public class CreditCardTypeGenerator : DataGenerator<string>
   {
     private static readonly string[] CardTypes = { "Visa", "MasterCard", "American Express", "Discover", "JCB", "Diners Club" };

@@ -3,6 +3,12 @@ using Devart.SytaTor.DataGeneration.Interfaces;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Generators
 {
+  [DgGeneratedType("char")]
+  [DgGeneratedType("varchar")]
+  [DgGeneratedType("tinytext")]
+  [DgGeneratedType("text")]
+  [DgGeneratedType("mediumtext")]
+  [DgGeneratedType("longtext")]
   public class MySqlCreditCardGenerator : CreditCardGenerator
   {
     public MySqlCreditCardGenerator(IGeneratorOptions options)
@@ -14,6 +20,12 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
 
 namespace Devart.SytaTor.DataGeneration.MySql.Generators.Base
 {
+  [DgGeneratedType("char")]
+  [DgGeneratedType("varchar")]
+  [DgGeneratedType("tinytext")]
+  [DgGeneratedType("text")]
+  [DgGeneratedType("mediumtext")]
+  [DgGeneratedType("longtext")]
   public class MySqlCreditCardTypeGenerator : CreditCardTypeGenerator
   {
     public MySqlCreditCardTypeGenerator(IGeneratorOptions options)

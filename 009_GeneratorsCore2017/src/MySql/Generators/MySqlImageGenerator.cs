@@ -3,6 +3,9 @@ using Devart.SytaTor.DataGeneration.Interfaces;
 
 namespace Devart.SytaTor.DataGeneration.MySql.Generators
 {
+  [DgGeneratedType("blob")]
+  [DgGeneratedType("mediumblob")]
+  [DgGeneratedType("longblob")]
   public class MySqlImageGenerator : ImageGenerator
   {
     public MySqlImageGenerator(IGeneratorOptions options)

@@ -9,6 +9,12 @@ using Devart.SytaTor.MySql;
 namespace Devart.SytaTor.DataGeneration.Generators.MySql
 {
     /// <exclude/>
+    [DgGeneratedType("char")]
+    [DgGeneratedType("varchar")]
+    [DgGeneratedType("tinytext")]
+    [DgGeneratedType("text")]
+    [DgGeneratedType("mediumtext")]
+    [DgGeneratedType("longtext")]
     public class MySqlNHSGenerator : NHSGenerator
     {
         public MySqlNHSGenerator(IGeneratorOptions options)

@@ -5,6 +5,12 @@ namespace Devart.SytaTor.DataGeneration.Generators.MySql
     /// <summary>
     /// A CUSIP Generator.
     /// </summary>
+    [DgGeneratedType("char")]
+    [DgGeneratedType("varchar")]
+    [DgGeneratedType("tinytext")]
+    [DgGeneratedType("text")]
+    [DgGeneratedType("mediumtext")]
+    [DgGeneratedType("longtext")]
     public class MySqlCUSIPGenerator : CUSIPGenerator
     {
         /// <summary>

@@ -5,6 +5,12 @@ namespace Devart.SytaTor.DataGeneration.Generators.MySql
     /// <summary>
     /// A IMEISV Generator.
     /// </summary>
+    [DgGeneratedType("char")]
+    [DgGeneratedType("varchar")]
+    [DgGeneratedType("tinytext")]
+    [DgGeneratedType("text")]
+    [DgGeneratedType("mediumtext")]
+    [DgGeneratedType("longtext")]
     public class MySqlIMEISVGenerator : IMEISVGenerator
     {
         /// <summary>

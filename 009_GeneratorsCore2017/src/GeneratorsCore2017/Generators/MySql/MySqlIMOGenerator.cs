@@ -5,6 +5,12 @@ namespace Devart.SytaTor.DataGeneration.Generators.MySql
     /// <summary>
     /// A IMO Generator.
     /// </summary>
+    [DgGeneratedType("char")]
+    [DgGeneratedType("varchar")]
+    [DgGeneratedType("tinytext")]
+    [DgGeneratedType("text")]
+    [DgGeneratedType("mediumtext")]
+    [DgGeneratedType("longtext")]
     public class MySqlIMOGenerator : IMOGenerator
     {
         /// <summary>

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Devart.Data.MySql;
+using Devart.Shell;
+using Devart.SytaTor;
+using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.MySql;
+using Devart.SytaTor.DataGeneration.Options;
+using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.MySql;
+using Xunit;
+
+namespace Tests.DataGeneration
+{
+  public class RegisteredGeneratorPopulationTests : IDisposable
+  {
+    private const string Database = "sytator_dg_registered";
+    private const int Rows = 60;
+
+    private class ConnectionSupport : IDataConnectionSupport
+    {
+      public ConnectionSupport(string connectionString)
+      {
+        ConnectionString = connectionString;
+      }
+
+      public IDataConnection DataConnection => null;
+
+      public Guid Provider => Devart.SytaTor.Constants.MySqlProviderId;
+
+      public IServerInformation ServerInformation => null;
+
+      public string ConnectionString { get; private set; }
+    }
+
+    private readonly string connectionString;
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "sytator-dg-registered");
+    private readonly IIocContainer container;
+
+    public RegisteredGeneratorPopulationTests()
+    {
+      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
+      if (string.IsNullOrEmpty(connectionString))
+        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+
+      IocContainer root = new IocContainer();
+      root.SetDefaultNativeContainer();
+      new MySqlProviderIocRegistration().Register(root);
+      new IocModuleRegistration().Register(root.CreateContainer(Devart.SytaTor.Constants.MySqlProviderId));
+      ServiceManager.RegisterService<IIocContainer>(root);
+      container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
+
+      Directory.CreateDirectory(folder);
+      File.WriteAllText(Path.Combine(folder, "lines.txt"), "alpha\nbeta\ngamma\n");
+      File.WriteAllBytes(Path.Combine(folder, "blob.bin"), new byte[] { 1, 2, 3 });
+      string codes = string.Join(", ", BusinessCodeGeneratorTests.Generators.Keys.Select(k => k + " VARCHAR(40) NOT NULL"));
+      Execute(
+        "DROP DATABASE IF EXISTS " + Database,
+        "CREATE DATABASE " + Database,
+        "CREATE TABLE " + Database + ".colors (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NOT NULL)",
+        "INSERT INTO " + Database + ".colors VALUES (1, 'red'), (2, 'green'), (3, 'blue')",
+        "CREATE TABLE " + Database + ".things (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, " + codes + ", pwd VARCHAR(40) NOT NULL, ip VARCHAR(15) NOT NULL, " +
+        "born DATE NOT NULL, photo MEDIUMBLOB NOT NULL, color VARCHAR(20) NOT NULL, tenfold INT NOT NULL, script VARCHAR(20) NOT NULL, " +
+        "line VARCHAR(20) NOT NULL, file BLOB NOT NULL)");
+    }
+
+    public void Dispose()
+    {
+      Execute("DROP DATABASE IF EXISTS " + Database);
+      Directory.Delete(folder, true);
+      ServiceManager.UnloadAllServices(true);
+    }
+
+    private void Execute(params string[] statements)
+    {
+      using (MySqlConnection connection = new MySqlConnection(connectionString))
+      {
+        connection.Open();
+        foreach (string statement in statements)
+        {
+          using (MySqlCommand command = new MySqlCommand(statement, connection))
+            command.ExecuteNonQuery();
+        }
+      }
+    }
+
+    private List<Dictionary<string, object>> Query(string sql)
+    {
+      var rows = new List<Dictionary<string, object>>();
+      using (MySqlConnection connection = new MySqlConnection(connectionString))
+      {
+        connection.Open();
+        using (MySqlCommand command = new MySqlCommand(sql, connection))
+        using (DbDataReader reader = command.ExecuteReader())
+        {
+          while (reader.Read())
+            rows.Add(Enumerable.Range(0, reader.FieldCount).ToDictionary(reader.GetName, reader.GetValue, StringComparer.OrdinalIgnoreCase));
+        }
+      }
+      return rows;
+    }
+
+    private static string GeneratorName(string column)
+    {
+      switch (column)
+      {
+        case "ABA": return "MySqlAbaRtnGenerator";
+        case "pwd": return "MySqlPasswordGenerator";
+        case "ip": return "MySqlIP4AddressGenerator";
+        case "born": return "MySqlBirthDateGenerator";
+        case "photo": return "MySqlImageGenerator";
+        case "color": return "MySqlTableValuesGenerator";
+        case "tenfold": return "MySqlQueryValuesGenerator";
+        case "script": return "MySqlPythonGenerator";
+        case "line": return "MySqlTextFileGenerator";
+        case "file": return "MySqlFilesFolderGenerator";
+        default: return "MySql" + column + "Generator";
+      }
+    }
+
+    [Fact]
+    public void GeneratorsThatTheRegistratorPicksByNamePopulateMariaDbColumns()
+    {
+      ConnectionSupport connection = new ConnectionSupport(connectionString);
+      DgTable table = container.Resolve<IDgHelper>().CreateTable(container.Resolve<IDbObjectCache>().GetManager(connection).GetTables(Database).Single(t => t.Name == "things"));
+      DgSettings settings = new DgSettings { ConnectionSupport = connection, DatabaseName = Database };
+      IDgRegistrator registrator = container.Resolve<IDgRegistrator>();
+      foreach (DgColumn column in table.Columns.Where(c => !c.IsAutoIncrement))
+      {
+        column.GeneratorInfo = registrator.GetGeneratorInfo(column, GeneratorName(column.Name));
+        column.Options = registrator.CreateOptions(column.GeneratorInfo, column, settings);
+      }
+      ((DatabaseTableValuesGeneratorOptions)table.Columns.Single(c => c.Name == "color").Options).TableName = "colors";
+      ((DatabaseTableValuesGeneratorOptions)table.Columns.Single(c => c.Name == "color").Options).ColumnName = "name";
+      ((QueryValuesGeneratorOptions)table.Columns.Single(c => c.Name == "tenfold").Options).Query = "SELECT id * 10 FROM colors";
+      ((PythonGeneratorOptions)table.Columns.Single(c => c.Name == "script").Options).Script = "def main(config):\n    return 'row' + str(config['config_row_index'])\n";
+      ((TextFileGeneratorOptions)table.Columns.Single(c => c.Name == "line").Options).FileName = Path.Combine(folder, "lines.txt");
+      ((FilesFolderGeneratorOptions)table.Columns.Single(c => c.Name == "file").Options).FolderPath = folder;
+
+      Assert.Equal(Rows, new DataPopulationEngine(container).Populate(new[] { table }, Rows, settings, container.Resolve<DgDataSynchronizationOptions>()));
+
+      List<Dictionary<string, object>> rows = Query("SELECT * FROM " + Database + ".things ORDER BY id");
+      Assert.Equal(Rows, rows.Count);
+      foreach (var code in BusinessCodeGeneratorTests.Generators)
+        Assert.All(rows, r => Assert.True(code.Value.Item2((string)r[code.Key]), code.Key + ": " + r[code.Key]));
+      Assert.All(rows, r => Assert.InRange(((string)r["pwd"]).Length, 1, 40));
+      Assert.All(rows, r => Assert.Matches("^\\d{1,3}(\\.\\d{1,3}){3}$", (string)r["ip"]));
+      Assert.All(rows, r => Assert.InRange((DateTime)r["born"], DateTime.Today.AddYears(-66), DateTime.Today.AddYears(-18)));
+      Assert.All(rows, r => Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, ((byte[])r["photo"]).Take(4)));
+      Assert.All(rows, r => Assert.Contains((string)r["color"], new[] { "red", "green", "blue" }));
+      Assert.All(rows, r => Assert.Contains(Convert.ToInt32(r["tenfold"]), new[] { 10, 20, 30 }));
+      Assert.Equal(Enumerable.Range(0, Rows).Select(i => "row" + i), rows.Select(r => (string)r["script"]));
+      Assert.All(rows, r => Assert.Contains((string)r["line"], new[] { "alpha", "beta", "gamma" }));
+      Assert.All(rows, r => Assert.Contains(((byte[])r["file"]).Length, new[] { 3, 17 }));
+    }
+  }
+}
