@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using ConstantEditors;
 using DataGeneration.Formatting;
 using DataGeneration.Support;
 using Devart.Shell;
@@ -19,6 +20,7 @@ using Devart.SytaTor.DataGeneration.MySql.Generators.Base;
 using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DbObjects;
+using DevExpress.XtraEditors;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -202,6 +204,40 @@ namespace Tests.DataGeneration
           Assert.All(values, v => Assert.Matches(ToDotNetRegex(options.Expression), v));
           Assert.All(values, v => Assert.Matches("^(GEOMETRYCOLLECTION\\()?(POINT|LINESTRING|POLYGON|MULTIPOINT|MULTILINESTRING|MULTIPOLYGON)\\(.*\\)$", v));
         }
+      }
+      finally
+      {
+        ServiceManager.UnloadAllServices(true);
+      }
+    }
+
+    [Fact]
+    public void ConstantGeneratorRepeatsTheOptionsConstant()
+    {
+      IocContainer root = new IocContainer();
+      root.SetDefaultNativeContainer();
+      root.CreateContainer(Devart.SytaTor.Constants.MySqlProviderId).RegisterSingletone(typeof(ColumnTypeHelper), typeof(IDgColumnTypeHelper));
+      ServiceManager.RegisterService<IIocContainer>(root);
+      try
+      {
+        var registrator = new MySqlDataGeneratorRegistrator(ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId));
+        var constants = new List<object>();
+        foreach (DgColumn column in new[] { Column("INT"), Column("VARCHAR", 20), Column("TINYINT") })
+        {
+          GeneratorInfo info = registrator.GetGeneratorInfo(column, "MySqlConstantGenerator");
+          var options = (MySqlConstantGeneratorOptions)registrator.CreateOptions(info, column, new DgSettings());
+          Assert.All(Generate((MySqlConstantGenerator)registrator.CreateGenerator(info, options), 50), v => Assert.Equal(options.UserDefinedConstant, v));
+          constants.Add(options.UserDefinedConstant);
+          if (column.DataType.Name == "TINYINT")
+          {
+            var spin = Assert.IsType<SpinEdit>(new ConstantControlFactory(options).GetUserDefinedConstantControl());
+            Assert.Equal(new[] { -128m, 127m }, new[] { spin.Properties.MinValue, spin.Properties.MaxValue });
+            Assert.Equal(new[] { -128m, 127m }, new[] { spin.Minimum, spin.Maximum });
+          }
+        }
+
+        Assert.Equal(new object[] { 0, "a", 0 }, constants);
+        Assert.Throws<InvalidOperationException>(() => Generate(new ConstantGenerator(new ConstantGeneratorOptions { Unique = true, UserDefinedConstant = 1 }), 2));
       }
       finally
       {

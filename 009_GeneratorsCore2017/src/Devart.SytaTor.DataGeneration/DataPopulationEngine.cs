@@ -86,7 +86,12 @@ namespace Devart.SytaTor.DataGeneration
       helper.InitializeGeneratorOptions(options, column, settings, GeneralSettingsProperties.Nulls | GeneralSettingsProperties.Unique | GeneralSettingsProperties.ValueDistribution);
       object generator = registrator.CreateGenerator(info, options);
       System.Reflection.MethodInfo generate = generator.GetType().GetMethod("Generate");
-      Func<object> next = () => generate.Invoke(generator, new object[] { null });
+      IDgDatabaseValueConverter converter = container.IsRegistered<IDgDatabaseValueConverter>() ? container.Resolve<IDgDatabaseValueConverter>() : null;
+      Func<object> next = () =>
+      {
+        object value = generate.Invoke(generator, new object[] { null }), converted;
+        return converter != null && converter.ConvertToProdiderType(column.DataType, value, out converted) ? converted : value;
+      };
 
       DbTable dbTable = table.DbObject as DbTable;
       DbForeignKey key = dbTable == null ? null : dbTable.Constraints.OfType<DbForeignKey>().FirstOrDefault(k => k.Columns.Count == 1 && string.Equals(k.Columns[0], column.Name, StringComparison.OrdinalIgnoreCase));

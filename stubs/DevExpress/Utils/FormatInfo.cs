@@ -3,5 +3,6 @@ namespace DevExpress.Utils
 {
   public class FormatInfo
   {
+    public string FormatString { get; set; }
   }
 }

@@ -6,7 +6,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-  public class ComboBoxEdit : ComboBox, ISupportInitialize
+  public class ComboBoxEdit : ComboBox, ISupportInitialize, BaseEdit
   {
     private readonly RepositoryItemComboBox properties;
 
@@ -25,6 +25,17 @@ namespace DevExpress.XtraEditors
     public RepositoryItemComboBox Properties
     {
       get { return properties; }
+    }
+
+    public object EditValue
+    {
+      get { return SelectedItem ?? Text; }
+      set
+      {
+        SelectedItem = value;
+        if (SelectedItem == null)
+          Text = value == null ? string.Empty : value.ToString();
+      }
     }
 
     public void BeginInit()

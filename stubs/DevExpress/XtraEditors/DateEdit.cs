@@ -1,10 +1,11 @@
 // Stand-in for DevExpress.XtraEditors.DateEdit (DevExpress is not served): a WinForms date picker with its Properties.
+using System;
 using DevExpress.XtraEditors.Repository;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
 {
-  public class DateEdit : DateTimePicker
+  public class DateEdit : DateTimePicker, BaseEdit
   {
     private readonly RepositoryItemDateEdit properties;
 
@@ -21,6 +22,12 @@ namespace DevExpress.XtraEditors
     public RepositoryItemDateEdit Properties
     {
       get { return properties; }
+    }
+
+    public object EditValue
+    {
+      get { return Value; }
+      set { Value = Convert.ToDateTime(value); }
     }
   }
 }

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraEditors.SpinEdit (DevExpress is not served): a WinForms numeric up-down whose range comes from its Properties.
+// Stand-in for DevExpress.XtraEditors.SpinEdit (DevExpress is not served): a WinForms numeric up-down whose range, increment and decimal places come from its Properties.
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Drawing;
@@ -6,7 +6,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-  public class SpinEdit : NumericUpDown
+  public class SpinEdit : NumericUpDown, BaseEdit
   {
     private readonly RepositoryItemSpinEdit properties;
 
@@ -37,6 +37,8 @@ namespace DevExpress.XtraEditors
     {
       Minimum = properties.MinValue;
       Maximum = properties.MaxValue;
+      Increment = properties.Increment;
+      DecimalPlaces = properties.IsFloatValue ? (decimal.GetBits(properties.Increment)[3] >> 16) & 0xFF : 0;
       ReadOnly = properties.ReadOnly;
     }
 

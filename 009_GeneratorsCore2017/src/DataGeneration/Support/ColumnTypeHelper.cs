@@ -31,5 +31,35 @@ namespace DataGeneration.Support
         return Enumerable.Empty<string>();
       return dataType.Values;
     }
+
+    public bool IsInteger(DgColumnType columnType)
+    {
+      return IsOneOf(columnType, "TINYINT", "SMALLINT", "MEDIUMINT", "INT", "INTEGER", "BIGINT");
+    }
+
+    public bool IsFloat(DgColumnType columnType)
+    {
+      return IsOneOf(columnType, "FLOAT", "DOUBLE", "REAL");
+    }
+
+    public bool IsNumeric(DgColumnType columnType)
+    {
+      return IsOneOf(columnType, "DECIMAL", "NUMERIC");
+    }
+
+    public bool IsDateTime(DgColumnType columnType)
+    {
+      return IsOneOf(columnType, "DATE", "DATETIME", "TIMESTAMP", "TIME");
+    }
+
+    public bool IsDateTimeOffset(DgColumnType columnType)
+    {
+      return false;
+    }
+
+    private static bool IsOneOf(DgColumnType columnType, params string[] names)
+    {
+      return names.Contains(columnType.Name, StringComparer.OrdinalIgnoreCase);
+    }
   }
 }

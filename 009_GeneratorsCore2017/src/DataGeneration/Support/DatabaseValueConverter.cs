@@ -1,8 +1,34 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.MySql;
 
 namespace DataGeneration.Support
 {
   internal class DatabaseValueConverter : IDgDatabaseValueConverter
   {
+    private static readonly string[] SpatialTypes = { "POINT", "LINESTRING", "POLYGON", "MULTIPOINT", "MULTILINESTRING", "MULTIPOLYGON", "GEOMETRY", "GEOMETRYCOLLECTION", "GEOMCOLLECTION" };
+
+    public bool ConvertToProdiderType(DgColumnType c, object s, out object t)
+    {
+      t = s;
+      if (s == null || Convert.IsDBNull(s) || !SpatialTypes.Contains(c.Name, StringComparer.OrdinalIgnoreCase))
+        return false;
+
+      byte[] wkb = s as byte[];
+      if (wkb == null)
+      {
+        int index = 0;
+        IGeometryObject geometry = GeometryCodec.ParseWktGeometry(Convert.ToString(s, CultureInfo.InvariantCulture), ref index);
+        if (geometry == null)
+          return false;
+        wkb = geometry.ToBinary();
+      }
+
+      t = new byte[4].Concat(wkb).ToArray();
+      return true;
+    }
   }
 }

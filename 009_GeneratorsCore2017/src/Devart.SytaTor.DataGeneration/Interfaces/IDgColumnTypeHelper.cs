@@ -9,5 +9,15 @@ namespace Devart.SytaTor.DataGeneration.Interfaces
     bool IsBinary(DgColumnType columnType);
 
     IEnumerable<string> GetCustomItems(DgColumnType columnType);
+
+    bool IsInteger(DgColumnType columnType);
+
+    bool IsFloat(DgColumnType columnType);
+
+    bool IsNumeric(DgColumnType columnType);
+
+    bool IsDateTime(DgColumnType columnType);
+
+    bool IsDateTimeOffset(DgColumnType columnType);
   }
 }

@@ -2,5 +2,6 @@ namespace Devart.SytaTor.DataGeneration.Interfaces
 {
   public interface IGeneratorOptions
   {
+    DgColumnType ColumnType { get; }
   }
 }

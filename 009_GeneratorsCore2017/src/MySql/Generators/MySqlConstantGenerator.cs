@@ -32,7 +32,7 @@ namespace Devart.SytaTor.DataGeneration.MySql.Generators
   [DgGeneratedType("binary")]
   [DgGeneratedType("json")]
   [DgGeneratedType("geomcollection")]
-  [DgOptionView(typeof(ConstantGeneratorView), ViewModelType = typeof(ConstantViewModel))]
+  [DgOptionView(typeof(ConstantGeneratorView), ViewModelType = typeof(ConstantEditors.ConstantControlFactory))]
   [DgGeneratedType("tinyblob")]
   [DgGeneratedType("smallint")]
   [DgGeneratedType("lineString")]

@@ -8,5 +8,7 @@ namespace DevExpress.XtraEditors.Mask
     public MaskType MaskType { get; set; }
 
     public bool ShowPlaceHolders { get; set; }
+
+    public bool UseMaskAsDisplayFormat { get; set; }
   }
 }

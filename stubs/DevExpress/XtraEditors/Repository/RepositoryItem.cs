@@ -57,6 +57,8 @@ namespace DevExpress.XtraEditors.Repository
       set { Set(ref borderStyle, value); }
     }
 
+    public FormatInfo DisplayFormat { get; } = new FormatInfo();
+
     public virtual string GetDisplayText(FormatInfo format, object editValue)
     {
       return editValue == null ? string.Empty : editValue.ToString();

@@ -1,10 +1,12 @@
-// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit (DevExpress is not served): the range of a SpinEdit.
+// Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit (DevExpress is not served): the range, increment and float mode of a SpinEdit.
 namespace DevExpress.XtraEditors.Repository
 {
   public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
   {
     private decimal minValue;
     private decimal maxValue = 100;
+    private decimal increment = 1;
+    private bool isFloatValue = true;
 
     public decimal MinValue
     {
@@ -16,6 +18,18 @@ namespace DevExpress.XtraEditors.Repository
     {
       get { return maxValue; }
       set { Set(ref maxValue, value); }
+    }
+
+    public decimal Increment
+    {
+      get { return increment; }
+      set { Set(ref increment, value); }
+    }
+
+    public bool IsFloatValue
+    {
+      get { return isFloatValue; }
+      set { Set(ref isFloatValue, value); }
     }
   }
 }

@@ -1,4 +1,5 @@
 // Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemTextEdit (DevExpress is not served): text editor settings (mask, password character, length, the prompt shown while empty).
+using DevExpress.Utils;
 using DevExpress.XtraEditors.Mask;
 
 namespace DevExpress.XtraEditors.Repository
@@ -18,6 +19,16 @@ namespace DevExpress.XtraEditors.Repository
     {
       get { return base.OwnerEdit as TextEdit; }
     }
+
+    public string EditMask
+    {
+      get { return mask.EditMask; }
+      set { mask.EditMask = value; }
+    }
+
+    public DefaultBoolean AllowNullInput { get; set; } = DefaultBoolean.Default;
+
+    public bool ValidateOnEnterKey { get; set; }
 
     public string NullValuePrompt { get; set; }
 
