@@ -73,7 +73,7 @@ namespace Tests.DataGeneration
         "dec1 DECIMAL(8,3) NOT NULL, udec DECIMAL(8,3) UNSIGNED NOT NULL, f FLOAT NOT NULL, uf FLOAT UNSIGNED NOT NULL, d DOUBLE NOT NULL, ud DOUBLE UNSIGNED NOT NULL, " +
         "b BIT(1) NOT NULL, bo BOOL NOT NULL, dt DATE NOT NULL, dtt DATETIME NOT NULL, ts TIMESTAMP NOT NULL, tm TIME NOT NULL, yr YEAR NOT NULL, " +
         "bin BINARY(16) NOT NULL, vb VARBINARY(32) NOT NULL, pt POINT NOT NULL, pg POLYGON NOT NULL, mpt MULTIPOINT NOT NULL, mpg MULTIPOLYGON NOT NULL, " +
-        "ls LINESTRING NOT NULL, g GEOMETRY NOT NULL, en ENUM('x','y','z') NOT NULL, st SET('p','q') NOT NULL, ch CHAR(10) NOT NULL, vc VARCHAR(30) NOT NULL, tx TEXT NOT NULL, " +
+        "ls LINESTRING NOT NULL, g GEOMETRY NOT NULL, gc GEOMETRYCOLLECTION NOT NULL, en ENUM('x','y','z') NOT NULL, st SET('p','q') NOT NULL, ch CHAR(10) NOT NULL, vc VARCHAR(30) NOT NULL, tx TEXT NOT NULL, " +
         "lorem TEXT NOT NULL, shuffled TEXT NOT NULL, twaddle TEXT NOT NULL, xml TEXT NOT NULL, jsontext TEXT NOT NULL, guid VARCHAR(36) NOT NULL, " +
         "single VARCHAR(100) NOT NULL, ranges INT NOT NULL, regexes VARCHAR(100) NOT NULL, nested VARCHAR(100) NOT NULL, rx INT NOT NULL, vcg VARCHAR(50) NOT NULL)");
     }
@@ -165,7 +165,7 @@ namespace Tests.DataGeneration
 
       Assert.Equal(Rows, new DataPopulationEngine(container).Populate(new[] { table }, Rows, settings, container.Resolve<DgDataSynchronizationOptions>()));
 
-      List<Dictionary<string, object>> rows = Query("SELECT k.*, ST_AsText(pt) AS pt_text, ST_AsText(pg) AS pg_text, ST_AsText(mpg) AS mpg_text, ST_AsText(ls) AS ls_text, ST_NumGeometries(mpt) AS mpt_count FROM " + Database + ".kinds k");
+      List<Dictionary<string, object>> rows = Query("SELECT k.*, ST_AsText(pt) AS pt_text, ST_AsText(pg) AS pg_text, ST_AsText(mpg) AS mpg_text, ST_AsText(ls) AS ls_text, ST_AsText(gc) AS gc_text, ST_NumGeometries(mpt) AS mpt_count FROM " + Database + ".kinds k");
       Assert.Equal(Rows, rows.Count);
       Assert.All(table.Columns.Where(c => !c.IsAutoIncrement), c => Assert.True(rows.Select(r => r[c.Name] is byte[] ? BitConverter.ToString((byte[])r[c.Name]) : Convert.ToString(r[c.Name])).Distinct().Count() > 1, c.Name + " " + c.GeneratorInfo.GeneratorType.Name));
       Assert.All(rows, r => Assert.Contains((string)r["en"], new[] { "x", "y", "z" }));
@@ -173,6 +173,7 @@ namespace Tests.DataGeneration
       Assert.All(rows, r => Assert.StartsWith("POLYGON((", (string)r["pg_text"]));
       Assert.All(rows, r => Assert.StartsWith("MULTIPOLYGON(((", (string)r["mpg_text"]));
       Assert.All(rows, r => Assert.StartsWith("LINESTRING(", (string)r["ls_text"]));
+      Assert.All(rows, r => Assert.StartsWith("GEOMETRYCOLLECTION(", (string)r["gc_text"]));
       Assert.All(rows, r => Assert.True(Convert.ToInt64(r["mpt_count"]) >= 1));
       Assert.All(rows, r => Assert.Matches("^[0-9A-Fa-f]{8}-([0-9A-Fa-f]{4}-){3}[0-9A-Fa-f]{12}$", (string)r["guid"]));
       Assert.All(rows, r => Assert.StartsWith("<", (string)r["xml"]));

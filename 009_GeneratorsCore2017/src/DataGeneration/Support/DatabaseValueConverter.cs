@@ -20,11 +20,15 @@ namespace DataGeneration.Support
       byte[] wkb = s as byte[];
       if (wkb == null)
       {
-        int index = 0;
-        IGeometryObject geometry = GeometryCodec.ParseWktGeometry(Convert.ToString(s, CultureInfo.InvariantCulture), ref index);
+        string text = Convert.ToString(s, CultureInfo.InvariantCulture);
+        bool collection = text.StartsWith(GeometryCodec.GeometryCollectionTypeName + "(", StringComparison.Ordinal);
+        int index = collection ? GeometryCodec.GeometryCollectionTypeName.Length + 1 : 0;
+        IGeometryObject geometry = GeometryCodec.ParseWktGeometry(text, ref index);
         if (geometry == null)
           return false;
         wkb = geometry.ToBinary();
+        if (collection)
+          wkb = new byte[] { 1 }.Concat(BitConverter.GetBytes((int)GeometryType.GeometryCollection)).Concat(BitConverter.GetBytes(1)).Concat(wkb).ToArray();
       }
 
       t = new byte[4].Concat(wkb).ToArray();
