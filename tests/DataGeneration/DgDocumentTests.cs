@@ -11,6 +11,7 @@ using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.MySql;
 using Devart.SytaTor.DataGeneration.MySql.Options;
+using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Views;
 using Devart.SytaTor.DbObjects;
 using Xunit;
@@ -81,12 +82,16 @@ namespace Tests.DataGeneration
         Column("name", "varchar", 50),
         Column("tags", "set", values: new[] { "a", "b" }),
         Column("ratio", "float", nullable: true)));
-      document.AddTable(Table("orders", Column("id", "int", autoIncrement: true), Column("started", "time")));
+      document.AddTable(Table("orders", Column("id", "int", autoIncrement: true), Column("started", "time"), Column("code", "varchar", 20)));
 
       DgColumn id = document.Tables[0].Columns[0];
       ((MySqlIntegerGeneratorOptions)id.Options).MinValue = 10;
       ((MySqlIntegerGeneratorOptions)id.Options).MaxValue = 500;
       ((MySqlFloatGeneratorOptions)document.Tables[0].Columns[6].Options).MinValue = 1.25f;
+      DgColumn code = document.Tables[1].Columns[2];
+      code.GeneratorInfo = document.Registrator.GetGeneratorInfo(code, "MySqlConstantGenerator");
+      code.Options = document.Registrator.CreateOptions(code.GeneratorInfo, code, document.Settings);
+      ((ConstantGeneratorOptions)code.Options).UserDefinedConstant = "fixed";
       string file = Path.Combine(folder, "shop.dgen");
       document.Save(file);
 

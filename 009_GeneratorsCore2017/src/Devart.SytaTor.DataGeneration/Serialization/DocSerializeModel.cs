@@ -182,6 +182,8 @@ namespace Devart.SytaTor.DataGeneration.Serialization
           element.Add(new XElement(property.Name, ((IEnumerable)propertyValue).Cast<object>().Select(i => new XElement("Item", ToText(i)))));
         else if (IsSimpleType(property.PropertyType))
           element.Add(new XElement(property.Name, ToText(propertyValue)));
+        else if (property.PropertyType == typeof(object) && IsSimpleType(propertyValue.GetType()))
+          element.Add(new XElement(property.Name, new XAttribute("Type", propertyValue.GetType().FullName), ToText(propertyValue)));
       }
     }
 
@@ -202,6 +204,8 @@ namespace Devart.SytaTor.DataGeneration.Serialization
         }
         else if (IsSimpleType(property.PropertyType))
           property.SetValue(value, FromText(propertyElement.Value, property.PropertyType), null);
+        else if (property.PropertyType == typeof(object) && propertyElement.Attribute("Type") != null)
+          property.SetValue(value, FromText(propertyElement.Value, Type.GetType((string)propertyElement.Attribute("Type"))), null);
       }
     }
 
