@@ -13,28 +13,13 @@ using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Validate;
 using Devart.SytaTor.MySql;
 using Xunit;
+using static Tests.DataGeneration.TestMySql;
 
 namespace Tests.DataGeneration
 {
   public class DatabaseValuesGeneratorTests : IDisposable
   {
     private const string Database = "sytator_dg_values";
-
-    private class TestConnectionSupport : IDataConnectionSupport
-    {
-      public TestConnectionSupport(string connectionString)
-      {
-        ConnectionString = connectionString;
-      }
-
-      public IDataConnection DataConnection => null;
-
-      public Guid Provider => Devart.SytaTor.Constants.MySqlProviderId;
-
-      public IServerInformation ServerInformation => null;
-
-      public string ConnectionString { get; private set; }
-    }
 
     private class TableOptions : MySqlDatabaseTableValuesGeneratorOptions
     {
@@ -48,9 +33,7 @@ namespace Tests.DataGeneration
 
     public DatabaseValuesGeneratorTests()
     {
-      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
-      if (string.IsNullOrEmpty(connectionString))
-        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      connectionString = TestMySql.ConnectionString;
 
       IocContainer root = new IocContainer();
       root.SetDefaultNativeContainer();
@@ -69,19 +52,6 @@ namespace Tests.DataGeneration
     {
       Execute("DROP DATABASE IF EXISTS " + Database);
       ServiceManager.UnloadAllServices(true);
-    }
-
-    private void Execute(params string[] statements)
-    {
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        foreach (string statement in statements)
-        {
-          using (MySqlCommand command = new MySqlCommand(statement, connection))
-            command.ExecuteNonQuery();
-        }
-      }
     }
 
     [Fact]

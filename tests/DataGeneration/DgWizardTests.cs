@@ -15,6 +15,7 @@ using Devart.SytaTor.DataGeneration.Views;
 using Devart.SytaTor.Studio;
 using ed;
 using Xunit;
+using static Tests.DataGeneration.TestMySql;
 
 namespace Tests.DataGeneration
 {
@@ -28,9 +29,7 @@ namespace Tests.DataGeneration
 
     public DgWizardTests()
     {
-      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
-      if (string.IsNullOrEmpty(connectionString))
-        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      connectionString = TestMySql.ConnectionString;
       Execute(
         "DROP DATABASE IF EXISTS " + Database,
         "CREATE DATABASE " + Database,
@@ -44,19 +43,6 @@ namespace Tests.DataGeneration
     {
       Execute("DROP DATABASE IF EXISTS " + Database);
       File.Delete(script);
-    }
-
-    private void Execute(params string[] statements)
-    {
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        foreach (string statement in statements)
-        {
-          using (MySqlCommand command = new MySqlCommand(statement, connection))
-            command.ExecuteNonQuery();
-        }
-      }
     }
 
     private long Count(string table)

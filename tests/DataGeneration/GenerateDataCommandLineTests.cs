@@ -21,6 +21,7 @@ using Devart.SytaTor.MySql;
 using Devart.SytaTor.Studio;
 using ed;
 using Xunit;
+using static Tests.DataGeneration.TestMySql;
 
 namespace Tests.DataGeneration
 {
@@ -28,30 +29,12 @@ namespace Tests.DataGeneration
   {
     private const string Database = "sytator_dg_cmd";
 
-    private class ConnectionSupport : IDataConnectionSupport
-    {
-      public ConnectionSupport(string connectionString)
-      {
-        ConnectionString = connectionString;
-      }
-
-      public IDataConnection DataConnection => null;
-
-      public Guid Provider => Devart.SytaTor.Constants.MySqlProviderId;
-
-      public IServerInformation ServerInformation => null;
-
-      public string ConnectionString { get; private set; }
-    }
-
     private readonly string connectionString;
     private readonly string file = Path.Combine(Path.GetTempPath(), "sytator_cmd_" + Guid.NewGuid().ToString("N") + ".dgen");
 
     public GenerateDataCommandLineTests()
     {
-      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
-      if (string.IsNullOrEmpty(connectionString))
-        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      connectionString = TestMySql.ConnectionString;
       Execute(
         "DROP DATABASE IF EXISTS " + Database,
         "CREATE DATABASE " + Database,
@@ -65,39 +48,6 @@ namespace Tests.DataGeneration
     {
       Execute("DROP DATABASE IF EXISTS " + Database);
       File.Delete(file);
-    }
-
-    private void Execute(params string[] statements)
-    {
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        foreach (string statement in statements)
-        {
-          using (MySqlCommand command = new MySqlCommand(statement, connection))
-            command.ExecuteNonQuery();
-        }
-      }
-    }
-
-    private List<object[]> Query(string sql)
-    {
-      List<object[]> rows = new List<object[]>();
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        using (MySqlCommand command = new MySqlCommand(sql, connection))
-        using (DbDataReader reader = command.ExecuteReader())
-        {
-          while (reader.Read())
-          {
-            object[] row = new object[reader.FieldCount];
-            reader.GetValues(row);
-            rows.Add(row);
-          }
-        }
-      }
-      return rows;
     }
 
     private void SaveProject()
@@ -120,7 +70,7 @@ namespace Tests.DataGeneration
         document.Settings.DatabaseName = Database;
         document.Settings.AllowNulls = true;
         document.Settings.IncludeNullsPercent = 30;
-        foreach (DbTable table in container.Resolve<IDbObjectCache>().GetManager(new ConnectionSupport(connectionString)).GetTables(Database).OrderBy(t => t.Name))
+        foreach (DbTable table in container.Resolve<IDbObjectCache>().GetManager(new TestConnectionSupport(connectionString)).GetTables(Database).OrderBy(t => t.Name))
           document.AddTable(new MySqlDgHelper(container).CreateTable(table));
         MySqlIntegerGeneratorOptions amount = (MySqlIntegerGeneratorOptions)document.Tables.Single(t => t.Name == "orders").Columns.Single(c => c.Name == "amount").Options;
         amount.MinValue = 10;

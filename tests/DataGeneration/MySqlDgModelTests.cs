@@ -16,6 +16,7 @@ using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.MySql;
 using Devart.SytaTor.MySql;
 using Xunit;
+using static Tests.DataGeneration.TestMySql;
 
 namespace Tests.DataGeneration
 {
@@ -28,31 +29,13 @@ namespace Tests.DataGeneration
       public IIocContainer Container => ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
     }
 
-    private class TestConnectionSupport : IDataConnectionSupport
-    {
-      public TestConnectionSupport(string connectionString)
-      {
-        ConnectionString = connectionString;
-      }
-
-      public IDataConnection DataConnection => null;
-
-      public Guid Provider => Devart.SytaTor.Constants.MySqlProviderId;
-
-      public IServerInformation ServerInformation => null;
-
-      public string ConnectionString { get; private set; }
-    }
-
     private readonly string connectionString;
     private readonly IIocContainer container;
     private readonly TestConnectionSupport connectionSupport;
 
     public MySqlDgModelTests()
     {
-      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
-      if (string.IsNullOrEmpty(connectionString))
-        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      connectionString = TestMySql.ConnectionString;
 
       IocContainer root = new IocContainer();
       root.SetDefaultNativeContainer();
@@ -85,19 +68,6 @@ namespace Tests.DataGeneration
       if (!string.IsNullOrEmpty(connectionString))
         Execute("DROP DATABASE IF EXISTS " + Database);
       ServiceManager.UnloadAllServices(true);
-    }
-
-    private void Execute(params string[] statements)
-    {
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        foreach (string statement in statements)
-        {
-          using (MySqlCommand command = new MySqlCommand(statement, connection))
-            command.ExecuteNonQuery();
-        }
-      }
     }
 
     private MySqlDgHelper Helper => new MySqlDgHelper(container);

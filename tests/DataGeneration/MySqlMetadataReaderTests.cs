@@ -10,6 +10,7 @@ using Devart.SytaTor.DbObjectModels.MySql;
 using Devart.SytaTor.MySql;
 using Devart.SytaTor.Repository;
 using Xunit;
+using static Tests.DataGeneration.TestMySql;
 
 namespace Tests.DataGeneration
 {
@@ -38,9 +39,7 @@ namespace Tests.DataGeneration
 
     public MySqlMetadataReaderTests()
     {
-      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
-      if (string.IsNullOrEmpty(connectionString))
-        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      connectionString = TestMySql.ConnectionString;
 
       IocContainer root = new IocContainer();
       root.SetDefaultNativeContainer();
@@ -65,19 +64,6 @@ namespace Tests.DataGeneration
       if (!string.IsNullOrEmpty(connectionString))
         Execute("DROP DATABASE IF EXISTS " + Database);
       ServiceManager.UnloadAllServices(true);
-    }
-
-    private void Execute(params string[] statements)
-    {
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        foreach (string statement in statements)
-        {
-          using (MySqlCommand command = new MySqlCommand(statement, connection))
-            command.ExecuteNonQuery();
-        }
-      }
     }
 
     private IList<IDbObjectModel> Read(Func<ILocation, IDbObjectModel> parent, Func<string, IServerInformation> serverInfo)

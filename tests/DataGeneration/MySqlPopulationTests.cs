@@ -21,6 +21,7 @@ using Devart.SytaTor.Repository;
 using Devart.SytaTor.Studio;
 using ed;
 using Xunit;
+using static Tests.DataGeneration.TestMySql;
 
 namespace Tests.DataGeneration
 {
@@ -28,29 +29,11 @@ namespace Tests.DataGeneration
   {
     private const string Database = "sytator_dg_populate";
 
-    private class ConnectionSupport : IDataConnectionSupport
-    {
-      public ConnectionSupport(string connectionString)
-      {
-        ConnectionString = connectionString;
-      }
-
-      public IDataConnection DataConnection => null;
-
-      public Guid Provider => Devart.SytaTor.Constants.MySqlProviderId;
-
-      public IServerInformation ServerInformation => null;
-
-      public string ConnectionString { get; private set; }
-    }
-
     private readonly string connectionString;
 
     public MySqlPopulationTests()
     {
-      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
-      if (string.IsNullOrEmpty(connectionString))
-        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      connectionString = TestMySql.ConnectionString;
       Execute(
         "DROP DATABASE IF EXISTS " + Database,
         "CREATE DATABASE " + Database,
@@ -64,39 +47,6 @@ namespace Tests.DataGeneration
     public void Dispose()
     {
       Execute("DROP DATABASE IF EXISTS " + Database);
-    }
-
-    private void Execute(params string[] statements)
-    {
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        foreach (string statement in statements)
-        {
-          using (MySqlCommand command = new MySqlCommand(statement, connection))
-            command.ExecuteNonQuery();
-        }
-      }
-    }
-
-    private List<object[]> Query(string sql)
-    {
-      List<object[]> rows = new List<object[]>();
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        using (MySqlCommand command = new MySqlCommand(sql, connection))
-        using (DbDataReader reader = command.ExecuteReader())
-        {
-          while (reader.Read())
-          {
-            object[] row = new object[reader.FieldCount];
-            reader.GetValues(row);
-            rows.Add(row);
-          }
-        }
-      }
-      return rows;
     }
 
     private static StudioInitParameters CreateParameters()
@@ -177,7 +127,7 @@ namespace Tests.DataGeneration
       RunInShell(() =>
       {
         IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
-        ConnectionSupport connection = new ConnectionSupport(connectionString);
+        TestConnectionSupport connection = new TestConnectionSupport(connectionString);
         List<DgTable> tables = container.Resolve<IDbObjectCache>().GetManager(connection).GetTables(Database)
           .Select(t => container.Resolve<IDgHelper>().CreateTable(t)).OrderByDescending(t => t.Name).ToList();
         DgSettings settings = new DgSettings { AllowNulls = true, IncludeNullsPercent = 30, ConnectionSupport = connection, DatabaseName = Database };

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
-using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
-using Devart.Data.MySql;
 using Devart.Shell;
 using Devart.SytaTor;
 using Devart.SytaTor.DataGeneration;
@@ -15,6 +11,7 @@ using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.MySql;
 using Xunit;
+using static Tests.DataGeneration.TestMySql;
 
 namespace Tests.DataGeneration
 {
@@ -23,31 +20,13 @@ namespace Tests.DataGeneration
     private const string Database = "sytator_dg_registered";
     private const int Rows = 60;
 
-    private class ConnectionSupport : IDataConnectionSupport
-    {
-      public ConnectionSupport(string connectionString)
-      {
-        ConnectionString = connectionString;
-      }
-
-      public IDataConnection DataConnection => null;
-
-      public Guid Provider => Devart.SytaTor.Constants.MySqlProviderId;
-
-      public IServerInformation ServerInformation => null;
-
-      public string ConnectionString { get; private set; }
-    }
-
     private readonly string connectionString;
     private readonly string folder = Path.Combine(Path.GetTempPath(), "sytator-dg-registered");
     private readonly IIocContainer container;
 
     public RegisteredGeneratorPopulationTests()
     {
-      connectionString = Environment.GetEnvironmentVariable("SYTATOR_TEST_MYSQL");
-      if (string.IsNullOrEmpty(connectionString))
-        throw new InvalidOperationException("SYTATOR_TEST_MYSQL is not set: it must hold the connection string of the test MySQL/MariaDB server (.ci/run sets it).");
+      connectionString = TestMySql.ConnectionString;
 
       IocContainer root = new IocContainer();
       root.SetDefaultNativeContainer();
@@ -85,33 +64,9 @@ namespace Tests.DataGeneration
       ServiceManager.UnloadAllServices(true);
     }
 
-    private void Execute(params string[] statements)
+    private static List<Dictionary<string, object>> QueryByName(string sql)
     {
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        foreach (string statement in statements)
-        {
-          using (MySqlCommand command = new MySqlCommand(statement, connection))
-            command.ExecuteNonQuery();
-        }
-      }
-    }
-
-    private List<Dictionary<string, object>> Query(string sql)
-    {
-      var rows = new List<Dictionary<string, object>>();
-      using (MySqlConnection connection = new MySqlConnection(connectionString))
-      {
-        connection.Open();
-        using (MySqlCommand command = new MySqlCommand(sql, connection))
-        using (DbDataReader reader = command.ExecuteReader())
-        {
-          while (reader.Read())
-            rows.Add(Enumerable.Range(0, reader.FieldCount).ToDictionary(reader.GetName, reader.GetValue, StringComparer.OrdinalIgnoreCase));
-        }
-      }
-      return rows;
+      return Query(sql, reader => Enumerable.Range(0, reader.FieldCount).ToDictionary(reader.GetName, reader.GetValue, StringComparer.OrdinalIgnoreCase));
     }
 
     private static string GeneratorName(string column)
@@ -160,12 +115,12 @@ namespace Tests.DataGeneration
     [Fact]
     public void EachColumnTypesGeneratorsPopulateMariaDbColumns()
     {
-      DgSettings settings = new DgSettings { ConnectionSupport = new ConnectionSupport(connectionString), DatabaseName = Database };
+      DgSettings settings = new DgSettings { ConnectionSupport = new TestConnectionSupport(connectionString), DatabaseName = Database };
       DgTable table = ReadTable("kinds", settings, false);
 
       Assert.Equal(Rows, new DataPopulationEngine(container).Populate(new[] { table }, Rows, settings, container.Resolve<DgDataSynchronizationOptions>()));
 
-      List<Dictionary<string, object>> rows = Query("SELECT k.*, ST_AsText(pt) AS pt_text, ST_AsText(pg) AS pg_text, ST_AsText(mpg) AS mpg_text, ST_AsText(ls) AS ls_text, ST_AsText(gc) AS gc_text, ST_NumGeometries(mpt) AS mpt_count FROM " + Database + ".kinds k");
+      List<Dictionary<string, object>> rows = QueryByName("SELECT k.*, ST_AsText(pt) AS pt_text, ST_AsText(pg) AS pg_text, ST_AsText(mpg) AS mpg_text, ST_AsText(ls) AS ls_text, ST_AsText(gc) AS gc_text, ST_NumGeometries(mpt) AS mpt_count FROM " + Database + ".kinds k");
       Assert.Equal(Rows, rows.Count);
       Assert.All(table.Columns.Where(c => !c.IsAutoIncrement), c => Assert.True(rows.Select(r => r[c.Name] is byte[] ? BitConverter.ToString((byte[])r[c.Name]) : Convert.ToString(r[c.Name])).Distinct().Count() > 1, c.Name + " " + c.GeneratorInfo.GeneratorType.Name));
       Assert.All(rows, r => Assert.Contains((string)r["en"], new[] { "x", "y", "z" }));
@@ -182,7 +137,7 @@ namespace Tests.DataGeneration
     [Fact]
     public void GeneratorsThatTheRegistratorPicksByNamePopulateMariaDbColumns()
     {
-      ConnectionSupport connection = new ConnectionSupport(connectionString);
+      TestConnectionSupport connection = new TestConnectionSupport(connectionString);
       DgSettings settings = new DgSettings { ConnectionSupport = connection, DatabaseName = Database };
       DgTable table = ReadTable("things", settings, true);
       ((DatabaseTableValuesGeneratorOptions)table.Columns.Single(c => c.Name == "color").Options).TableName = "colors";
@@ -194,7 +149,7 @@ namespace Tests.DataGeneration
 
       Assert.Equal(Rows, new DataPopulationEngine(container).Populate(new[] { table }, Rows, settings, container.Resolve<DgDataSynchronizationOptions>()));
 
-      List<Dictionary<string, object>> rows = Query("SELECT * FROM " + Database + ".things ORDER BY id");
+      List<Dictionary<string, object>> rows = QueryByName("SELECT * FROM " + Database + ".things ORDER BY id");
       Assert.Equal(Rows, rows.Count);
       foreach (var code in BusinessCodeGeneratorTests.Generators)
         Assert.All(rows, r => Assert.True(code.Value.Item2((string)r[code.Key]), code.Key + ": " + r[code.Key]));
