@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.IO;
 using System.Linq;
 using Devart.Shell;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.DataGeneration.Enums;
 using Devart.SytaTor.DataGeneration.Generators;
+using Devart.SytaTor.DataGeneration.Generators.Defaults;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DbObjects;
@@ -97,7 +97,7 @@ namespace Devart.SytaTor.DataGeneration
       DbForeignKey key = dbTable == null ? null : dbTable.Constraints.OfType<DbForeignKey>().FirstOrDefault(k => k.Columns.Count == 1 && string.Equals(k.Columns[0], column.Name, StringComparison.OrdinalIgnoreCase));
       if (key == null)
         return next;
-      List<object> parentValues = ReadValues(settings, key.ReferencedDatabaseName, key.ReferencedTableName, key.ReferencedColumns[0]);
+      List<object> parentValues = TableValuesGenerator.ReadColumnValues(settings.ConnectionSupport, key.ReferencedDatabaseName ?? settings.DatabaseName, key.ReferencedTableName, key.ReferencedColumns[0]);
       List<object> generated;
       if (!direct && generatedValues.TryGetValue(key.ReferencedTableName + "." + key.ReferencedColumns[0], out generated))
         parentValues = parentValues.Concat(generated.Where(v => v != null && !(v is DBNull))).Distinct().ToList();
@@ -114,27 +114,6 @@ namespace Devart.SytaTor.DataGeneration
     {
       ISchemaObjectNameConverter converter = container.Resolve<ISchemaObjectNameConverter>();
       return string.IsNullOrEmpty(settings.DatabaseName) ? converter.QuoteName(name) : converter.QuoteName(settings.DatabaseName) + "." + converter.QuoteName(name);
-    }
-
-    private List<object> ReadValues(DgSettings settings, string databaseName, string tableName, string columnName)
-    {
-      ISchemaObjectNameConverter converter = container.Resolve<ISchemaObjectNameConverter>();
-      List<object> values = new List<object>();
-      using (DbConnection connection = container.Resolve<DbProviderFactory>().CreateConnection())
-      {
-        connection.ConnectionString = settings.ConnectionSupport.ConnectionString;
-        connection.Open();
-        using (DbCommand command = connection.CreateCommand())
-        {
-          command.CommandText = string.Format("SELECT DISTINCT {0} FROM {1}.{2} WHERE {0} IS NOT NULL", converter.QuoteName(columnName), converter.QuoteName(databaseName ?? settings.DatabaseName), converter.QuoteName(tableName));
-          using (DbDataReader reader = command.ExecuteReader())
-          {
-            while (reader.Read())
-              values.Add(reader.GetValue(0));
-          }
-        }
-      }
-      return values;
     }
 
     private static List<DgTable> OrderByForeignKeys(List<DgTable> tables)
