@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Xml.Serialization;
-using Devart.SytaTor.DataGeneration.Enums;
-using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Validate;
 using Devart.SytaTor.Utils;
 
 namespace Devart.SytaTor.DataGeneration.Options
 {
   [Serializable]
-  public abstract class DatabaseTableValuesGeneratorOptions : GeneratorOptions, INullableOptions, IUniqueableOptions, IValueDistributionOptions
+  public abstract class DatabaseTableValuesGeneratorOptions : DatabaseValuesGeneratorOptions
   {
     protected DatabaseTableValuesGeneratorOptions()
     {
@@ -21,34 +18,9 @@ namespace Devart.SytaTor.DataGeneration.Options
     {
     }
 
-    [XmlIgnore]
-    public IDataConnectionSupport ConnectionSupport { get; set; }
-
-    public string DatabaseName { get; set; }
-
     public string TableName { get; set; }
 
     public string ColumnName { get; set; }
-
-    public bool AllowNulls { get; set; }
-
-    public int NullProportion { get; set; }
-
-    public bool Unique { get; set; }
-
-    public ValueDistributionMode ValueDistributionMode { get; set; }
-
-    public int SeedValue { get; set; }
-
-    public override void Assign(DgColumn column, DgSettings settings)
-    {
-      base.Assign(column, settings);
-      if (settings != null)
-      {
-        ConnectionSupport = settings.ConnectionSupport;
-        DatabaseName = settings.DatabaseName;
-      }
-    }
 
     protected virtual string GetTableExistsScript()
     {

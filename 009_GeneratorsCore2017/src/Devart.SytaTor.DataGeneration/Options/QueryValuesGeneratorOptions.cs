@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Xml.Serialization;
-using Devart.SytaTor.DataGeneration.Enums;
-using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Validate;
 
 namespace Devart.SytaTor.DataGeneration.Options
 {
   [Serializable]
-  public class QueryValuesGeneratorOptions : GeneratorOptions, INullableOptions, IUniqueableOptions, IValueDistributionOptions
+  public class QueryValuesGeneratorOptions : DatabaseValuesGeneratorOptions
   {
     public QueryValuesGeneratorOptions()
     {
@@ -19,32 +16,7 @@ namespace Devart.SytaTor.DataGeneration.Options
     {
     }
 
-    [XmlIgnore]
-    public IDataConnectionSupport ConnectionSupport { get; set; }
-
-    public string DatabaseName { get; set; }
-
     public string Query { get; set; }
-
-    public bool AllowNulls { get; set; }
-
-    public int NullProportion { get; set; }
-
-    public bool Unique { get; set; }
-
-    public ValueDistributionMode ValueDistributionMode { get; set; }
-
-    public int SeedValue { get; set; }
-
-    public override void Assign(DgColumn column, DgSettings settings)
-    {
-      base.Assign(column, settings);
-      if (settings != null)
-      {
-        ConnectionSupport = settings.ConnectionSupport;
-        DatabaseName = settings.DatabaseName;
-      }
-    }
 
     protected override List<ValidationSummary> GetValidateSummaries()
     {
