@@ -1,30 +1,21 @@
-using System;
 using System.IO;
 using System.Windows.Forms;
 using Devart.Shell;
-using Devart.Shell.Controls;
 
 namespace Devart.SytaTor.DataGeneration.Views
 {
-  public class DataPopulationWizard : SizeableDialog
+  public class DataPopulationWizard : WizardDialog
   {
     private readonly IIocContainer container;
-    private readonly Panel[] pages;
-    private readonly string[] captions = { "Output", "Rows", "Options" };
-    private readonly Label captionLabel;
-    private readonly Label errorLabel;
     private readonly RadioButton executeRadio;
     private readonly RadioButton scriptRadio;
     private readonly TextBox scriptFileEdit;
     private readonly NumericUpDown rowsCountEdit;
     private readonly CheckBox deleteDataCheck;
     private readonly PropertyGrid optionsGrid;
-    private readonly Button backButton;
-    private readonly Button nextButton;
-    private readonly Button finishButton;
-    private int pageIndex;
 
     public DataPopulationWizard(IIocContainer container)
+      : base("&Populate", "Output", "Rows", "Options")
     {
       Devart.Guard.ArgumentNotNull(container, "container");
       this.container = container;
@@ -56,50 +47,19 @@ namespace Devart.SytaTor.DataGeneration.Views
       optionsGrid = new PropertyGrid { Name = "optionsGrid", Dock = DockStyle.Fill, ToolbarVisible = false, SelectedObject = Options };
       Panel optionsPage = new Panel { Dock = DockStyle.Fill };
       optionsPage.Controls.Add(optionsGrid);
-      pages = new[] { outputPage, rowsPage, optionsPage };
-
-      captionLabel = new Label { Dock = DockStyle.Top, Height = 24 };
-      errorLabel = new Label { Name = "errorLabel", Dock = DockStyle.Bottom, Height = 36, ForeColor = System.Drawing.Color.Red };
-      backButton = new Button { Name = "backButton", Text = "< &Back" };
-      nextButton = new Button { Name = "nextButton", Text = "&Next >" };
-      finishButton = new Button { Name = "finishButton", Text = "&Populate" };
-      Button cancelButton = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel };
-      backButton.Click += (s, e) => ShowPage(pageIndex - 1);
-      nextButton.Click += (s, e) => ShowPage(pageIndex + 1);
-      finishButton.Click += (s, e) => Finish();
-      FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-      buttons.Controls.AddRange(new Control[] { cancelButton, finishButton, nextButton, backButton });
-      CancelButton = cancelButton;
-
-      Panel content = new Panel { Dock = DockStyle.Fill };
-      content.Controls.AddRange(pages);
-      Controls.Add(content);
-      Controls.Add(captionLabel);
-      Controls.Add(errorLabel);
-      Controls.Add(buttons);
-      ShowPage(0);
+      SetPages(outputPage, rowsPage, optionsPage);
     }
 
     public DgDocument Document { get; set; }
 
     public DgDataSynchronizationOptions Options { get; private set; }
 
-    private void ShowPage(int index)
-    {
-      pageIndex = index;
-      for (int i = 0; i < pages.Length; i++)
-        pages[i].Visible = i == index;
-      captionLabel.Text = captions[index];
-      errorLabel.Text = string.Empty;
-      UpdateButtons();
-    }
-
-    private void UpdateButtons()
+    protected override void UpdateButtons()
     {
       bool valid = executeRadio.Checked || scriptFileEdit.Text.Trim().Length > 0;
-      backButton.Enabled = pageIndex > 0;
-      nextButton.Enabled = valid && pageIndex < pages.Length - 1;
-      finishButton.Enabled = valid;
+      BackButton.Enabled = PageIndex > 0;
+      NextButton.Enabled = valid && PageIndex < PageCount - 1;
+      FinishButton.Enabled = valid;
     }
 
     private void BrowseScriptFile()
@@ -114,21 +74,7 @@ namespace Devart.SytaTor.DataGeneration.Views
       }
     }
 
-    private void Finish()
-    {
-      try
-      {
-        Populate();
-      }
-      catch (Exception e)
-      {
-        errorLabel.Text = e.Message;
-        return;
-      }
-      DialogResult = DialogResult.OK;
-    }
-
-    private void Populate()
+    protected override void Finish()
     {
       DgSettings settings = Document.Settings;
       if (settings.ConnectionSupport == null)

@@ -3,30 +3,22 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Devart.Shell;
-using Devart.Shell.Controls;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.DataGeneration.Views
 {
-  public class PropertiesWizard : SizeableDialog
+  public class PropertiesWizard : WizardDialog
   {
     private readonly IIocContainer container;
     private readonly Guid providerId;
-    private readonly Panel[] pages;
-    private readonly string[] captions = { "Connection", "Database", "Tables" };
-    private readonly Label captionLabel;
-    private readonly Label errorLabel;
     private readonly TextBox connectionStringEdit;
     private readonly ListBox databaseList;
     private readonly CheckedListBox tableList;
-    private readonly Button backButton;
-    private readonly Button nextButton;
-    private readonly Button finishButton;
     private IList<DbTable> dbTables = new List<DbTable>();
-    private int pageIndex;
 
     public PropertiesWizard(IIocContainer container, Guid providerId)
+      : base("&Finish", "Connection", "Database", "Tables")
     {
       Devart.Guard.ArgumentNotNull(container, "container");
       this.container = container;
@@ -49,28 +41,7 @@ namespace Devart.SytaTor.DataGeneration.Views
       databasePage.Controls.Add(databaseList);
       Panel tablesPage = new Panel { Dock = DockStyle.Fill };
       tablesPage.Controls.Add(tableList);
-      pages = new[] { connectionPage, databasePage, tablesPage };
-
-      captionLabel = new Label { Dock = DockStyle.Top, Height = 24 };
-      errorLabel = new Label { Name = "errorLabel", Dock = DockStyle.Bottom, Height = 36, ForeColor = System.Drawing.Color.Red };
-      backButton = new Button { Name = "backButton", Text = "< &Back" };
-      nextButton = new Button { Name = "nextButton", Text = "&Next >" };
-      finishButton = new Button { Name = "finishButton", Text = "&Finish" };
-      Button cancelButton = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel };
-      backButton.Click += (s, e) => ShowPage(pageIndex - 1);
-      nextButton.Click += (s, e) => GoNext();
-      finishButton.Click += (s, e) => Finish();
-      FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-      buttons.Controls.AddRange(new Control[] { cancelButton, finishButton, nextButton, backButton });
-      CancelButton = cancelButton;
-
-      Panel content = new Panel { Dock = DockStyle.Fill };
-      content.Controls.AddRange(pages);
-      Controls.Add(content);
-      Controls.Add(captionLabel);
-      Controls.Add(errorLabel);
-      Controls.Add(buttons);
-      ShowPage(0);
+      SetPages(connectionPage, databasePage, tablesPage);
     }
 
     public IDataConnectionSupport ConnectionSupport { get; private set; }
@@ -82,67 +53,45 @@ namespace Devart.SytaTor.DataGeneration.Views
 
     public IList<DgTable> Tables { get; private set; }
 
-    private void ShowPage(int index)
-    {
-      pageIndex = index;
-      for (int i = 0; i < pages.Length; i++)
-        pages[i].Visible = i == index;
-      captionLabel.Text = captions[index];
-      errorLabel.Text = string.Empty;
-      UpdateButtons();
-    }
-
-    private void UpdateButtons()
+    protected override void UpdateButtons()
     {
       UpdateButtons(tableList.CheckedItems.Count);
     }
 
     private void UpdateButtons(int checkedTables)
     {
-      backButton.Enabled = pageIndex > 0;
-      nextButton.Enabled = pageIndex == 0 ? connectionStringEdit.Text.Trim().Length > 0 : pageIndex == 1 && DatabaseName != null;
-      finishButton.Enabled = pageIndex == pages.Length - 1 && checkedTables > 0;
+      BackButton.Enabled = PageIndex > 0;
+      NextButton.Enabled = PageIndex == 0 ? connectionStringEdit.Text.Trim().Length > 0 : PageIndex == 1 && DatabaseName != null;
+      FinishButton.Enabled = PageIndex == PageCount - 1 && checkedTables > 0;
     }
 
-    private void GoNext()
+    protected override void GoNext()
     {
-      try
-      {
-        if (pageIndex == 0)
-        {
-          ConnectionSupport = new DataConnectionSupport(providerId, connectionStringEdit.Text.Trim());
-          IDgHelper helper = container.Resolve<IDgHelper>();
-          databaseList.Items.Clear();
-          databaseList.Items.AddRange(helper.GetDatabaseNames(ConnectionSupport, true).Where(d => !helper.IsSystemDatabase(d)).Cast<object>().ToArray());
-        }
-        else
-        {
-          dbTables = container.Resolve<IDbObjectCache>().GetManager(ConnectionSupport).GetTables(DatabaseName);
-          tableList.Items.Clear();
-          tableList.Items.AddRange(dbTables.Select(t => (object)((IDbObject)t).Name).ToArray());
-        }
-      }
-      catch (Exception e)
-      {
-        errorLabel.Text = e.Message;
-        return;
-      }
-      ShowPage(pageIndex + 1);
+      if (TryRun(LoadNextPage))
+        ShowPage(PageIndex + 1);
     }
 
-    private void Finish()
+    private void LoadNextPage()
+    {
+      if (PageIndex == 0)
+      {
+        ConnectionSupport = new DataConnectionSupport(providerId, connectionStringEdit.Text.Trim());
+        IDgHelper helper = container.Resolve<IDgHelper>();
+        databaseList.Items.Clear();
+        databaseList.Items.AddRange(helper.GetDatabaseNames(ConnectionSupport, true).Where(d => !helper.IsSystemDatabase(d)).Cast<object>().ToArray());
+      }
+      else
+      {
+        dbTables = container.Resolve<IDbObjectCache>().GetManager(ConnectionSupport).GetTables(DatabaseName);
+        tableList.Items.Clear();
+        tableList.Items.AddRange(dbTables.Select(t => (object)((IDbObject)t).Name).ToArray());
+      }
+    }
+
+    protected override void Finish()
     {
       IDgHelper helper = container.Resolve<IDgHelper>();
-      try
-      {
-        Tables = tableList.CheckedIndices.Cast<int>().Select(i => helper.CreateTable(dbTables[i])).ToList();
-      }
-      catch (Exception e)
-      {
-        errorLabel.Text = e.Message;
-        return;
-      }
-      DialogResult = DialogResult.OK;
+      Tables = tableList.CheckedIndices.Cast<int>().Select(i => helper.CreateTable(dbTables[i])).ToList();
     }
   }
 }
