@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using bs;
 using DataGeneration.Support;
 using DevExpress.XtraEditors;
 using Devart.Shell;
@@ -15,7 +13,6 @@ using Devart.SytaTor;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Generators;
 using Devart.SytaTor.DataGeneration.MySql.Options;
-using ed;
 using Xunit;
 
 namespace Tests.DataGeneration
@@ -38,7 +35,8 @@ namespace Tests.DataGeneration
       bool edited = false;
       string name = null;
       List<string> refresh = new List<string>();
-      EventHandler firstIdle = (s, e) =>
+      DataSyncOptionGroup saved = new DataSyncOptionGroup();
+      TestHost.Run(() =>
       {
         defaults = (IOptionGroup)ServiceManager.Options.GetOptionGroup("MySqlDataGenerationSync").Clone();
         dataGeneration = ServiceManager.Options.GetOptionGroup("DataGeneration");
@@ -64,39 +62,12 @@ namespace Tests.DataGeneration
         name = controller.GetName(null, group, "UseCommitMode");
         ServiceManager.Options.FinishEditGroup("MySqlDataGenerationSync", true);
         live = (IOptionGroup)ServiceManager.Options.GetOptionGroup("MySqlDataGenerationSync").Clone();
-        StudioShell.Current.MainForm.Close();
-      };
-      ProductInfoProvider productInfo = new ProductInfoProvider();
-      string application = "SytaTorTest" + Guid.NewGuid().ToString("N");
-      SynchronizationContext context = SynchronizationContext.Current;
-      SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-      Devart.SytaTor.Events.Shell.FirstIdle += firstIdle;
-      string optionsFile;
-      try
+      }, configFolder =>
       {
-        using (DataGeneratorShell shell = new DataGeneratorShell(new StudioInitParameters(productInfo) { ApplicationName = application, MainFormCaption = application }))
-        {
-          optionsFile = Path.Combine(shell.ConfigFolder, "Options.xml");
-          Assert.Equal(0, shell.Run(new string[0]));
-        }
-      }
-      finally
-      {
-        Devart.SytaTor.Events.Shell.FirstIdle -= firstIdle;
-        SynchronizationContext.SetSynchronizationContext(context);
-        ServiceManager.SyncInvoke = null;
-      }
-      DataSyncOptionGroup saved = new DataSyncOptionGroup();
-      try
-      {
-        OptionService service = new OptionService(optionsFile);
+        OptionService service = new OptionService(Path.Combine(configFolder, "Options.xml"));
         service.AddOptionGroup("MySqlDataGenerationSync", saved);
         service.Load();
-      }
-      finally
-      {
-        Directory.Delete(Path.GetDirectoryName(optionsFile), true);
-      }
+      });
 
       Assert.False(defaults.GetValue<bool>("UseCommitMode"));
       Assert.Equal(200, defaults.GetValue<int>("CommitPageLength"));

@@ -1,16 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
-using bs;
 using Devart.Shell;
 using Devart.Shell.Common.Document;
 using Devart.Shell.Studio;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Views;
-using Devart.SytaTor.Studio;
-using ed;
 using Xunit;
 
 namespace Tests.DataGeneration
@@ -22,13 +18,6 @@ namespace Tests.DataGeneration
       "<ConnectionModel><PropertyValue Name=\"ConnectionString\">Host=127.0.0.1</PropertyValue></ConnectionModel>" +
       "<Tables><Table Name=\"customers\" FullName=\"shop.customers\"><Column Name=\"id\"><DataType Name=\"int\" Length=\"0\" /></Column>" +
       "<Column Name=\"name\"><DataType Name=\"varchar\" Length=\"50\" /></Column></Table></Tables></DocSerializeModel>";
-
-    private static StudioInitParameters CreateParameters()
-    {
-      ProductInfoProvider productInfo = new ProductInfoProvider();
-      string name = productInfo.GetString(ProductInfoString.ProductName);
-      return new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name };
-    }
 
     private static DgDocumentView ViewOf(IDocument document)
     {
@@ -44,40 +33,31 @@ namespace Tests.DataGeneration
       IDocumentWindow window = null;
       DgDocumentView openedView = null;
       bool wizardShown = false;
-      EventHandler firstIdle = (s, e) =>
-      {
-        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
-        EventHandler cancel = null;
-        cancel = (s2, e2) =>
-        {
-          PropertiesWizard wizard = Application.OpenForms.OfType<PropertiesWizard>().FirstOrDefault();
-          if (wizard == null || !wizard.Visible)
-            return;
-          Application.Idle -= cancel;
-          wizardShown = true;
-          ((Button)wizard.Controls.Find("cancelButton", true).Single()).PerformClick();
-        };
-        Application.Idle += cancel;
-        ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
-        created = ServiceManager.Documents.FindDocument("DataGeneration1.dgen");
-        window = ServiceManager.UIShell.OpenEditor(file, Guid.Empty, new DocumentData(), true);
-        opened = window != null ? window.Document : null;
-        openedView = opened != null ? ViewOf(opened) : null;
-        StudioShell.Current.MainForm.Close();
-      };
-      SynchronizationContext context = SynchronizationContext.Current;
-      SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-      Devart.SytaTor.Events.Shell.FirstIdle += firstIdle;
       try
       {
-        using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
-          Assert.Equal(0, shell.Run(new string[0]));
+        TestHost.Run(() =>
+        {
+          ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+          EventHandler cancel = null;
+          cancel = (s2, e2) =>
+          {
+            PropertiesWizard wizard = Application.OpenForms.OfType<PropertiesWizard>().FirstOrDefault();
+            if (wizard == null || !wizard.Visible)
+              return;
+            Application.Idle -= cancel;
+            wizardShown = true;
+            ((Button)wizard.Controls.Find("cancelButton", true).Single()).PerformClick();
+          };
+          Application.Idle += cancel;
+          ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
+          created = ServiceManager.Documents.FindDocument("DataGeneration1.dgen");
+          window = ServiceManager.UIShell.OpenEditor(file, Guid.Empty, new DocumentData(), true);
+          opened = window != null ? window.Document : null;
+          openedView = opened != null ? ViewOf(opened) : null;
+        });
       }
       finally
       {
-        Devart.SytaTor.Events.Shell.FirstIdle -= firstIdle;
-        SynchronizationContext.SetSynchronizationContext(context);
-        ServiceManager.SyncInvoke = null;
         File.Delete(file);
       }
 

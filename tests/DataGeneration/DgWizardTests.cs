@@ -4,16 +4,11 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using bs;
 using Devart.Data.MySql;
 using Devart.Shell;
-using Devart.Shell.Studio;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Views;
-using Devart.SytaTor.Studio;
-using ed;
 using Xunit;
 using static Tests.DataGeneration.TestMySql;
 
@@ -57,44 +52,11 @@ namespace Tests.DataGeneration
 
     private static void RunInShell(Action action)
     {
-      Exception error = null;
-      EventHandler firstIdle = (s, e) =>
+      TestHost.Run(() =>
       {
         ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
-        try
-        {
-          action();
-        }
-        catch (Exception ex)
-        {
-          error = ex;
-        }
-        StudioShell.Current.MainForm.Close();
-      };
-      ProductInfoProvider productInfo = new ProductInfoProvider();
-      string application = "SytaTorTest" + Guid.NewGuid().ToString("N");
-      SynchronizationContext context = SynchronizationContext.Current;
-      SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-      Devart.SytaTor.Events.Shell.FirstIdle += firstIdle;
-      string configFolder = null;
-      try
-      {
-        using (DataGeneratorShell shell = new DataGeneratorShell(new StudioInitParameters(productInfo) { ApplicationName = application, MainFormCaption = application }))
-        {
-          configFolder = shell.ConfigFolder;
-          Assert.Equal(0, shell.Run(new string[0]));
-        }
-      }
-      finally
-      {
-        Devart.SytaTor.Events.Shell.FirstIdle -= firstIdle;
-        SynchronizationContext.SetSynchronizationContext(context);
-        ServiceManager.SyncInvoke = null;
-        if (configFolder != null && Directory.Exists(configFolder))
-          Directory.Delete(configFolder, true);
-      }
-      if (error != null)
-        throw new TargetInvocationException(error);
+        action();
+      }, configFolder => { });
     }
 
     private void WhenShown<T>(Action<T> drive) where T : Form

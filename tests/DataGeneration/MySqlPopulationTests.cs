@@ -4,9 +4,7 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using bs;
 using Devart.Data.MySql;
 using Devart.Shell;
 using Devart.Shell.Integration.Interfaces;
@@ -18,8 +16,6 @@ using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.Repository;
-using Devart.SytaTor.Studio;
-using ed;
 using Xunit;
 using static Tests.DataGeneration.TestMySql;
 
@@ -49,50 +45,10 @@ namespace Tests.DataGeneration
       Execute("DROP DATABASE IF EXISTS " + Database);
     }
 
-    private static StudioInitParameters CreateParameters()
-    {
-      ProductInfoProvider productInfo = new ProductInfoProvider();
-      string name = productInfo.GetString(ProductInfoString.ProductName);
-      return new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name };
-    }
-
-    private static void RunInShell(Action action)
-    {
-      Exception error = null;
-      EventHandler firstIdle = (s, e) =>
-      {
-        try
-        {
-          action();
-        }
-        catch (Exception ex)
-        {
-          error = ex;
-        }
-        StudioShell.Current.MainForm.Close();
-      };
-      SynchronizationContext context = SynchronizationContext.Current;
-      SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-      Devart.SytaTor.Events.Shell.FirstIdle += firstIdle;
-      try
-      {
-        using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
-          Assert.Equal(0, shell.Run(new string[0]));
-      }
-      finally
-      {
-        Devart.SytaTor.Events.Shell.FirstIdle -= firstIdle;
-        SynchronizationContext.SetSynchronizationContext(context);
-        ServiceManager.SyncInvoke = null;
-      }
-      if (error != null)
-        throw new TargetInvocationException(error);
-    }
-
     [Fact]
     public void TheMySqlModuleIsAttachedAndItsServicesResolveFromTheProviderContainer()
     {
-      RunInShell(() =>
+      TestHost.Run(() =>
       {
         IEnumerable<IModuleBase> modules = (IEnumerable<IModuleBase>)typeof(StudioShell).GetField("modules", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(StudioShell.Current);
         DgModule module = modules.OfType<Devart.SytaTor.DataGeneration.MySql.Module>().Single();
@@ -124,7 +80,7 @@ namespace Tests.DataGeneration
     {
       const int rows = 150;
       string script = null;
-      RunInShell(() =>
+      TestHost.Run(() =>
       {
         IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
         TestConnectionSupport connection = new TestConnectionSupport(connectionString);

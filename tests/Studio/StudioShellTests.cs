@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using System.Threading;
 using System.Windows.Forms;
-using bs;
 using Devart.Shell;
 using Devart.Shell.Studio;
 using Devart.SytaTor.Studio;
@@ -15,13 +13,6 @@ namespace Tests.Studio
 {
   public class StudioShellTests
   {
-    private static StudioInitParameters CreateParameters()
-    {
-      ProductInfoProvider productInfo = new ProductInfoProvider();
-      string name = productInfo.GetString(ProductInfoString.ProductName);
-      return new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name };
-    }
-
     private static string[] ItemTexts(ToolStripItemCollection items)
     {
       return items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
@@ -32,7 +23,7 @@ namespace Tests.Studio
     {
       TypeInitializationException error = Assert.Throws<TypeInitializationException>(() => RuntimeHelpers.RunClassConstructor(typeof(Startup).TypeHandle));
       Assert.IsType<LicenseException>(error.InnerException);
-      using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
+      using (DataGeneratorShell shell = new DataGeneratorShell(TestHost.CreateParameters()))
         Assert.Throws<OperationCanceledException>(() => shell.Start());
       ServiceManager.SyncInvoke = null;
     }
@@ -44,7 +35,7 @@ namespace Tests.Studio
       bool[] features = null;
       bool disabledUnlicensed = false, enabledLicensed = false, wizardShown = false;
       string[] documents = null;
-      EventHandler firstIdle = (s, e) =>
+      TestHost.Run(() =>
       {
         MainForm form = StudioShell.Current.MainForm;
         menus = ItemTexts(form.MainMenu.Items);
@@ -76,22 +67,7 @@ namespace Tests.Studio
         Application.Idle += cancel;
         ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
         documents = ServiceManager.Documents.Select(d => d.Name).ToArray();
-        form.Close();
-      };
-      SynchronizationContext context = SynchronizationContext.Current;
-      SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-      Devart.SytaTor.Events.Shell.FirstIdle += firstIdle;
-      try
-      {
-        using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
-          Assert.Equal(0, shell.Run(new string[0]));
-      }
-      finally
-      {
-        Devart.SytaTor.Events.Shell.FirstIdle -= firstIdle;
-        SynchronizationContext.SetSynchronizationContext(context);
-        ServiceManager.SyncInvoke = null;
-      }
+      });
 
       Assert.Equal(new[] { "&File", "&Edit", "&View", "&Database", "&Tools", "&Window", "&Help" }, menus);
       Assert.Contains("Data &Generation...", newMenu);
@@ -107,7 +83,7 @@ namespace Tests.Studio
     [Fact]
     public void UnknownCommandLineVerbFails()
     {
-      using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters()))
+      using (DataGeneratorShell shell = new DataGeneratorShell(TestHost.CreateParameters()))
         Assert.Equal(1, shell.Run(new[] { "/nosuchverb" }));
       ServiceManager.SyncInvoke = null;
     }
