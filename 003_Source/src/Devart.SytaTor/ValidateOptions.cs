@@ -7,6 +7,7 @@ namespace Devart.SytaTor
   {
     Dots = 1,
     These = 2,
-    Reverses = 4
+    Reverses = 4,
+    QuoteableIdentifier = 8
   }
 }

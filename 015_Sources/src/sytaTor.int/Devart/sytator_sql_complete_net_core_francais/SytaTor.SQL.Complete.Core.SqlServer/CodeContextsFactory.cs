@@ -139,11 +139,11 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer.ContextDetection
                     break;
 
                 case CodeContexts.Property:
-                    context = new PropertyContext(code);
+                    context = new Features.CodeCompletion.PropertyContext(code);
                     break;
 
                 case CodeContexts.DatabaseProperty:
-                    context = new PropertyContext(code, DeclarationType.Database);
+                    context = new Features.CodeCompletion.PropertyContext(code, DeclarationType.Database);
                     break;
 
                 case CodeContexts.SetOwnerToObject: 
@@ -277,19 +277,19 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer.ContextDetection
                     break;
 
                 case CodeContexts.TableChildColumn: 
-                    context = new TableChildObjectContext(code, DeclarationType.Column);
+                    context = new TableChildContext(code, DeclarationType.Column);
                     break;
 
                 case CodeContexts.TableChildIndex: 
-                    context = new TableChildObjectContext(code, DeclarationType.Constraints | DeclarationType.Index);
+                    context = new TableChildContext(code, DeclarationType.Constraints | DeclarationType.Index);
                     break;
 
                 case CodeContexts.TableChildConstraint: 
-                    context = new TableChildObjectContext(code, DeclarationType.CheckConstraint | DeclarationType.ForeignKey);
+                    context = new TableChildContext(code, DeclarationType.CheckConstraint | DeclarationType.ForeignKey);
                     break;
 
                 case CodeContexts.TableChildTrigger: 
-                    context = new TableChildObjectContext(code, DeclarationType.Trigger);
+                    context = new TableChildContext(code, DeclarationType.Trigger);
                     break;
 
                 case CodeContexts.ObjectTypeTable: 
@@ -524,7 +524,7 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer.ContextDetection
                     break;
 
                 case CodeContexts.UserDefinedType: 
-                    context = new UserDefinedTypeContext(code);
+                    context = new Features.CodeCompletion.UserTypeContext(code);
                     break;
 
                 case CodeContexts.User: 

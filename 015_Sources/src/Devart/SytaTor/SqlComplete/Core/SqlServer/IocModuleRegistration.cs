@@ -16,6 +16,8 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer
     using Devart.SytaTor.SqlComplete.Core.Features.SmartTag;
     using Devart.SytaTor.SqlComplete.Core.Search;
     using Devart.SytaTor.SqlComplete.Core.SyntaxContexts;
+    using Devart.SytaTor.SqlComplete.Core.SqlServer.Features.Common;
+    using Devart.SytaTor.SqlComplete.Core.SqlServer.Features.Common.Generators;
     using Devart.Shell;
     using ISqlCompleteViewModelProvider = Devart.SytaTor.SqlComplete.Core.Features.Common.Interfaces.ISqlCompleteViewModelProvider;
     using NavigationViewModelProvider = Devart.SytaTor.SqlComplete.Core.SqlServer.SqlServerNavigationViewModelProvider;
@@ -29,7 +31,7 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer
         public void Register(IIocContainerBuilder builder)
         {
             builder.Register<SqlServerLocalOwners, ILocalOwners>();
-            builder.RegisterSingletone<SqlServerCodeContextsFactory, ICodeContextsFactory>();
+            builder.RegisterSingletone<ContextDetection.CodeContextsFactory, ICodeContextsFactory>();
             builder.Register<SqlServerDeclarationResolver, IDeclarationResolver>();
             builder.Register<SqlServerSearchTreeBuilder, SearchTreeBuilder>();
             builder.Register<SqlServerLocalOwners, LocalOwners>();

@@ -6,6 +6,7 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer
     using Devart.SytaTor.SqlComplete.Core.ContextDetection;
     using Devart.SytaTor.SqlComplete.Core.SyntaxContexts;
     using System.Drawing;
+    using IToken = Devart.Shell.LanguageService.IToken;
 
     internal class SqlServerLookAheadComplexIdentifierState : LookAheadComplexIdentifierState
     {

@@ -18,5 +18,10 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Features.CodeCompletion
 			: base(id, PropertyOwnerTypes, DeclarationType.Database | DeclarationType.Schema)
 		{
 		}
+
+		public PropertyContext(CodeContexts id, BitSet types)
+			: base(id, types)
+		{
+		}
 	}
 }

@@ -1,0 +1,11 @@
+namespace Devart.SytaTor.DeclarationRepository
+{
+  public enum DeclarationPriority
+  {
+    Lowest,
+    Low,
+    Normal,
+    High,
+    Highest
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.DeclarationRepository
+{
+  public interface ITypedDeclaration
+  {
+    DataTypeInfo DataTypeInfo { get; }
+  }
+}

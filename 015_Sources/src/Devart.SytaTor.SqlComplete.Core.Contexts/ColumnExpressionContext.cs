@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.SqlComplete.Core.Contexts
+{
+  using Devart.SytaTor.DeclarationRepository;
+
+  public class ColumnExpressionContext : CodeContext
+  {
+    public ColumnExpressionContext(CodeContexts id)
+      : base(id, DeclarationType.Column | DeclarationType.Variable | DeclarationType.Parameter | DeclarationType.BuiltInFunction | DeclarationType.Function | DeclarationType.Alias | DeclarationType.Table | DeclarationType.View, DeclarationType.Alias | DeclarationType.Table | DeclarationType.View | DeclarationType.Schema | DeclarationType.Database, DeclarationType.Alias | DeclarationType.Table | DeclarationType.View)
+    {
+    }
+  }
+}

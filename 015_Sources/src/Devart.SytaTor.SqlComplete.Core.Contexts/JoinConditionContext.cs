@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.SqlComplete.Core.Contexts
+{
+  using Devart.SytaTor.DeclarationRepository;
+
+  public class JoinConditionContext : CodeContext
+  {
+    public JoinConditionContext(CodeContexts id)
+      : base(id, DeclarationType.Column | DeclarationType.Alias | DeclarationType.CteTable | DeclarationType.Table | DeclarationType.View | DeclarationType.Synonym | DeclarationType.Database, DeclarationType.Alias | DeclarationType.CteTable | DeclarationType.Table | DeclarationType.View | DeclarationType.Schema | DeclarationType.Database, DeclarationType.Alias | DeclarationType.CteTable | DeclarationType.Table | DeclarationType.View)
+    {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.SqlComplete.Core.Features.Common.Generators
+{
+  public enum QuotationBehavior
+  {
+    None,
+    Always,
+    Never
+  }
+}

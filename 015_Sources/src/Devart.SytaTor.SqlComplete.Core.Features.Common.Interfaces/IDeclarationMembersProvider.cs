@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.SqlComplete.Core.Features.Common.Interfaces
+{
+  public interface IDeclarationMembersProvider
+  {
+  }
+}

@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.SqlComplete.Core.Features.Common
+{
+  public class ContextHelperCreationSettings
+  {
+    public ContextHelperCreationSettings(bool isSelectionExists)
+    {
+      IsSelectionExists = isSelectionExists;
+    }
+
+    public bool IsSelectionExists { get; }
+  }
+}

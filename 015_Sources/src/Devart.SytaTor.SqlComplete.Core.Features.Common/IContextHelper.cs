@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.SqlComplete.Core.Features.Common
+{
+  public interface IContextHelper
+  {
+    SqlCompleteFeature Feature { get; }
+  }
+}

@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.SqlComplete.Core.Features.Highlight
+{
+  public interface IHighlightBlocksContainer
+  {
+  }
+}

@@ -1,0 +1,4 @@
+namespace Devart.SytaTor.SqlComplete.Core.Features.ListMembers
+{
+
+}

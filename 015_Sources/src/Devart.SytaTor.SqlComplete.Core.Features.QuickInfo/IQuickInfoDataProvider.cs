@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.SqlComplete.Core.Features.QuickInfo
+{
+  public interface IQuickInfoDataProvider
+  {
+  }
+}

@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.SqlComplete.Core.Features.Refactoring
+{
+  public interface IRefactoringEngine
+  {
+  }
+}

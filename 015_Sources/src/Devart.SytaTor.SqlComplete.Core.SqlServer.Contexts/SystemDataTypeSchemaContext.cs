@@ -1,0 +1,13 @@
+namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Contexts
+{
+  using Devart.SytaTor.DeclarationRepository;
+  using Devart.SytaTor.SqlComplete.Core.Contexts;
+
+  public class SystemDataTypeSchemaContext : CodeContext
+  {
+    public SystemDataTypeSchemaContext(CodeContexts id)
+      : base(id, DeclarationType.SystemDataType | DeclarationType.Schema, DeclarationType.Database)
+    {
+    }
+  }
+}

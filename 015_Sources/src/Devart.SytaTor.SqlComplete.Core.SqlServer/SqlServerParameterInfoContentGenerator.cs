@@ -1,0 +1,8 @@
+namespace Devart.SytaTor.SqlComplete.Core.SqlServer
+{
+  using Devart.SytaTor.SqlComplete.Core.Features.ParameterInfo;
+
+  public class SqlServerParameterInfoContentGenerator : IParameterInfoContentGenerator
+  {
+  }
+}

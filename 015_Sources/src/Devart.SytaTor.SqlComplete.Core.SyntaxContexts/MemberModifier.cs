@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.SqlComplete.Core.SyntaxContexts
+{
+  public enum MemberModifier
+  {
+    None,
+    Instance,
+    Static
+  }
+}

@@ -1,0 +1,8 @@
+namespace Devart.SytaTor.SqlComplete.Core.SyntaxContexts
+{
+  public enum RelativePosition
+  {
+    Before,
+    After
+  }
+}

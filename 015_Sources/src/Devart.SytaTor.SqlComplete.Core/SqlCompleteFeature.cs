@@ -1,0 +1,11 @@
+namespace Devart.SytaTor.SqlComplete.Core
+{
+  public enum SqlCompleteFeature
+  {
+    CodeCompletion,
+    ParameterInfo,
+    QuickInfo,
+    Highlight,
+    SmartTag
+  }
+}

@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.SqlComplete
+{
+  public class CriteriaInfo
+  {
+    public CriteriaInfo(string text)
+    {
+      Text = text;
+    }
+
+    public string Text { get; }
+  }
+}

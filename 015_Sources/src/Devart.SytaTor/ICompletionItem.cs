@@ -1,0 +1,9 @@
+namespace Devart.SytaTor
+{
+  public interface ICompletionItem
+  {
+    string Text { get; }
+
+    int Priority { get; }
+  }
+}
