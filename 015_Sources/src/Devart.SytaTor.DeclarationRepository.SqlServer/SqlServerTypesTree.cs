@@ -20,7 +20,8 @@ namespace Devart.SytaTor.DeclarationRepository.SqlServer
         new TypesTreeNode(DbObjectType.Function), new TypesTreeNode(DbObjectType.Procedure), new TypesTreeNode(DbObjectType.Synonym),
         new TypesTreeNode(DbObjectType.Sequence), new TypesTreeNode(DbObjectType.UserDataType), new TypesTreeNode(DbObjectType.UserTableType),
         new TypesTreeNode(DbObjectType.ClrDataType), new TypesTreeNode(DbObjectType.XmlSchemaCollection), new TypesTreeNode(DbObjectType.Default),
-        new TypesTreeNode(DbObjectType.Rule), new TypesTreeNode(DbObjectType.Queue));
+        new TypesTreeNode(DbObjectType.Rule), new TypesTreeNode(DbObjectType.Queue), new TypesTreeNode(DbObjectType.MappedStoredRoutine),
+        new TypesTreeNode(DbObjectType.MappedTableValuedFunction));
       TypesTreeNode database = new TypesTreeNode(DbObjectType.Database, schema, new TypesTreeNode(DbObjectType.User), new TypesTreeNode(DbObjectType.Role),
         new TypesTreeNode(DbObjectType.ApplicationRole), new TypesTreeNode(DbObjectType.Assembly), new TypesTreeNode(DbObjectType.FileGroup),
         new TypesTreeNode(DbObjectType.PartitionFunction), new TypesTreeNode(DbObjectType.PartitionScheme), new TypesTreeNode(DbObjectType.DdlTrigger));

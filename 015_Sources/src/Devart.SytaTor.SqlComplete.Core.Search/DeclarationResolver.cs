@@ -87,7 +87,7 @@ namespace Devart.SytaTor.SqlComplete.Core.Search
       BitSet sourceTypes = DeclarationType.None;
       if (IntersectionMasks(types, DeclarationType.Schema))
         sourceTypes |= DeclarationType.Database;
-      if (IntersectionMasks(types, DeclarationType.Database))
+      if (IntersectionMasks(types | sourceTypes, DeclarationType.Database))
         sourceTypes |= DeclarationType.Server;
       return sourceTypes;
     }

@@ -32,10 +32,7 @@ namespace Devart.SytaTor.SqlComplete.Core.Search
 
     protected virtual DbObjectType GetOwnersFilter(ICodeContext codeContext, IList<IDeclaration> owners)
     {
-      DbObjectType filter = (DbObjectType)codeContext.OwnersTypeFilter;
-      if (owners.Count > 0)
-        filter |= (DbObjectType)codeContext.ParentTypes;
-      return filter;
+      return (DbObjectType)(codeContext.OwnersTypeFilter | codeContext.AllowedTypes | codeContext.ParentTypes) | DbObjectType.Server;
     }
 
     protected virtual bool VerifyInputName(BuilderContext context, SearchTreeNode node, TypesTreeNode typeNode, int level)
@@ -78,7 +75,7 @@ namespace Devart.SytaTor.SqlComplete.Core.Search
           false, GetTypeFilter(context, child), false);
         built |= BuildSearchSubTree(context, node, enteredNode, child, level + 1);
       }
-      if (defaultOwners && context.DefaultOwners != null)
+      if (defaultOwners && context.DefaultOwners != null && !IsTypedObject(child.Type))
         built |= BuildDefaultOwnerSearchSubTree(context.DefaultOwners.GetCurrentOwner((BitSet)child.Type), context, node, child, level);
       return built;
     }

@@ -1,4 +1,0 @@
-namespace Devart.SytaTor.SqlComplete.Core.Features
-{
-
-}
