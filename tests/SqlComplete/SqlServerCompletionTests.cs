@@ -228,6 +228,10 @@ namespace Tests.SqlComplete
       Assert.Equal("LNK.Depot.dbo.Stock", generator.GenerateDeclaration(remote, full));
       Assert.Equal("#work", generator.GenerateDeclaration(new Declaration(DeclarationType.Table, "#work", mainSales), partial));
       Assert.Equal("[Order Details]", generator.GenerateDeclaration(new Declaration(DeclarationType.Table, "Order Details", mainDbo), plain));
+      GenerationSettings afterServerAndDatabase = new GenerationSettings().Set("DefaultOwners", defaults)
+        .Set("SearchCriteria", new List<CriteriaInfo> { new CriteriaInfo("SRV"), new CriteriaInfo("Sales") });
+      Assert.Equal("dbo.Orders", generator.GenerateDeclaration(orders, afterServerAndDatabase));
+      Assert.Equal("Loose", generator.GenerateDeclaration(new Declaration(DeclarationType.Table, "Loose", new Declaration(DeclarationType.Schema, "tmp", null)), afterServerAndDatabase));
 
       options.IncludeDefaultSchema = true;
       options.SetValue("TextCase_Variable", TextCase.Upper);

@@ -78,7 +78,7 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Features.Common.Generators
 
 					if(searchCriteria.Count == 2)
 					{
-						var server = database.Parent ?? database.TryGetServer();
+						var server = database?.Parent ?? database?.TryGetServer();
 						needSchemeName = needSchemeName &&
 										 server != null &&
 										 (server.Type == DeclarationType.LinkedServer || server.Type == DeclarationType.Server) &&
