@@ -208,6 +208,26 @@ namespace Tests.SqlComplete
     }
 
     [Fact]
+    public void LocalOwnersHideARepeatedAliasAndAddTheSchemaOfAJoinedTable()
+    {
+      IIocContainer container = CreateContainer();
+      ILocalOwners owners = container.Resolve<ILocalOwners>();
+      Declaration first = new Declaration(DeclarationType.Alias, "o", null);
+      Declaration repeated = new Declaration(DeclarationType.Alias, "o", null);
+      Declaration history = new Declaration(DeclarationType.Table, "History", archive);
+      owners.Add(first, 0);
+      owners.AddCorrelated(repeated);
+      Assert.True(owners.IsHidden(repeated));
+      Assert.False(owners.IsHidden(first));
+
+      owners.ScopeOwners = new List<IDeclaration> { orders, history };
+      ICodeContext join = container.Resolve<ICodeContextsFactory>().GetContext(CodeContexts.JoinCondition);
+      owners.UpdateLocalOwnersDependentOnContext(new SearchStrategyParameters(new SyntaxContext(), join,
+        new List<CriteriaInfo> { new CriteriaInfo("arc") }, defaults, owners, Point.Empty));
+      Assert.Equal(new IDeclaration[] { first, repeated, archive }, owners.GetAllOwners());
+    }
+
+    [Fact]
     public void NameGeneratorQualifiesAndQuotesAsSet()
     {
       IIocContainer container = CreateContainer();
