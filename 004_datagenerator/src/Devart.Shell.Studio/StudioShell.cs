@@ -132,6 +132,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<ICommandBarService>(commandBars);
       ServiceManager.RegisterService<IWindowService>(windows);
       ServiceManager.RegisterService<IDocumentService>(documents);
+      ServiceManager.RegisterService<ITextEditorService, TextEditorService>();
       ServiceManager.RegisterService<IOptionService>(options);
       ServiceManager.RegisterService<IEventsService>(new EventsService());
       ServiceManager.RegisterService<IMessageService>(new MessageService { DefaultCaption = parameters.ApplicationName });

@@ -7,6 +7,11 @@ namespace Devart.Common
 	{
 		public static readonly IntPtr HWND_MESSAGE = new IntPtr(-3);
 
+		public const int S_OK = 0;
+		public const int E_NOTIMPL = unchecked((int)0x80004001);
+		public const int E_FAIL = unchecked((int)0x80004005);
+		public const int E_UNEXPECTED = unchecked((int)0x8000FFFF);
+
 		[StructLayout(LayoutKind.Sequential)]
 		public struct WINDOWPLACEMENT
 		{

@@ -14,6 +14,12 @@ namespace Devart.Shell.Common
 
     public const string VisibleColumns = "Devart.Shell.VisibleColumns";
 
+    public const string TextEditor = "Devart.Shell.TextEditor";
+
+    public const string XmlEditor = "Devart.Shell.XmlEditor";
+
+    public const string CodeEditor = "Devart.Shell.CodeEditor";
+
     private static readonly Dictionary<string, string> webKeywords = new Dictionary<string, string>();
 
     public static void AddWebKeywordTable(Dictionary<string, string> table)

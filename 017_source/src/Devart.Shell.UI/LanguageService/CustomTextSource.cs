@@ -87,7 +87,7 @@ namespace Devart.Shell.Internal
             try
             {
                 innerList.LoadFile(s);
-                Clear();
+                list.Clear();
                 for (int i = 0; i < innerList.Count; i++)
                 {
                     list.Add(new StringItem(innerList, i));

@@ -4,6 +4,7 @@ namespace Devart.Shell
     using System.Collections;
     using System.Collections.Generic;
     using System.Text;
+    using Devart.Common;
     using Ole.UndoManager;
     using QWhale.Editor.TextSource;
     using QWhale.Syntax;

@@ -1,5 +1,6 @@
 namespace Devart.Shell
 {
+    using Devart.Common;
     using Ole.UndoManager;
     using QWhale.Editor.TextSource;
     using System;

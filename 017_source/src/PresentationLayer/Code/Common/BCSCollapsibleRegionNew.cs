@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Devart.Shell;
+using Devart.Shell.Common.Utils;
 using QWhale.Common;
 using QWhale.Editor;
 using QWhale.Editor.TextSource;

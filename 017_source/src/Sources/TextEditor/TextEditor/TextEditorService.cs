@@ -108,6 +108,8 @@ namespace Devart.Shell
             return ed;
           }
 
+        case TextEditorType.SQL:
+        case TextEditorType.SqlQuery:
         case TextEditorType.CodeEditor:
           {
             CodeTextEditor ed = new CodeTextEditor(view);

@@ -1,0 +1,10 @@
+namespace Devart.Shell
+{
+  public class BasicCodeTextEditor : CodeTextEditor
+  {
+    public BasicCodeTextEditor()
+      : base(null)
+    {
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Devart.Shell
+{
+  public class BasicEditor : BaseEditor
+  {
+    public BasicEditor()
+      : base(null)
+    {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Devart.Shell
+{
+  public interface IColorizableStringItems
+  {
+    void Invalidate(IList<int> lineNumbers);
+  }
+}

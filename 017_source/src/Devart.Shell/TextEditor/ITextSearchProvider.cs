@@ -1,0 +1,11 @@
+namespace Devart.Shell
+{
+  public interface ITextSearchProvider
+  {
+    int ItemCount { get; }
+
+    ITextSearchProvider NextTarget { get; }
+
+    ITextSearchProvider SearchTarget { get; }
+  }
+}

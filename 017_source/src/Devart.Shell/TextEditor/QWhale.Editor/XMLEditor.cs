@@ -1,0 +1,12 @@
+using Devart.Shell;
+
+namespace QWhale.Editor
+{
+  public class XMLEditor : XmlTextEditor
+  {
+    public XMLEditor(IDocumentView view)
+      : base(view)
+    {
+    }
+  }
+}

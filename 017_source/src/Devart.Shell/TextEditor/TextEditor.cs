@@ -1,0 +1,10 @@
+namespace Devart.Shell
+{
+  public class TextEditor : BaseEditor
+  {
+    public TextEditor(IDocumentView view)
+      : base(view)
+    {
+    }
+  }
+}

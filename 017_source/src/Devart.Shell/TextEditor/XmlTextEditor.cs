@@ -1,0 +1,13 @@
+using QWhale.Syntax;
+
+namespace Devart.Shell
+{
+  public class XmlTextEditor : TextEditor
+  {
+    public XmlTextEditor(IDocumentView view)
+      : base(view)
+    {
+      Lexer = new XmlParser();
+    }
+  }
+}

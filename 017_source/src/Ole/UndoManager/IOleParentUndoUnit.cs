@@ -1,0 +1,6 @@
+namespace Ole.UndoManager
+{
+  public interface IOleParentUndoUnit : IOleUndoUnit
+  {
+  }
+}

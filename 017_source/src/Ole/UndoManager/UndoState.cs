@@ -1,0 +1,8 @@
+namespace Ole.UndoManager
+{
+  public enum UndoState
+  {
+    Undo,
+    Redo
+  }
+}
