@@ -1,5 +1,6 @@
 // Stand-in for QWhale.Editor.SyntaxEdit (the QWhale editor control, not served), built on a WinForms TextBox so that the
-// studio's Edit commands (TextBoxBase methods) work on it: the typed text goes into its TextSource, a change of the source
+// studio's Edit commands (TextBoxBase methods) work on it (on Windows; Mono's TextBoxBase.Undo uses its own buffer, and the source records
+// that as an edit): the typed text goes into its TextSource, a change of the source
 // (load, undo, redo, code) is shown in the box, Ctrl+Z/Ctrl+Y and EM_UNDO go to Undo/Redo, and a syntax parser lexer
 // gives the outline ranges after each change. Painting of syntax colours and of collapsed regions is not done.
 using System;
@@ -47,6 +48,7 @@ namespace QWhale.Editor
 
     private const int WM_UNDO = 0x0304;
     private const int EM_UNDO = 0x00C7;
+    private const int EM_CANUNDO = 0x00C6;
     private ITextSource source;
     private ILexer lexer;
     private bool updatingText;
@@ -142,6 +144,8 @@ namespace QWhale.Editor
     {
       if (m.Msg == WM_UNDO || m.Msg == EM_UNDO)
         Undo();
+      else if (m.Msg == EM_CANUNDO)
+        m.Result = new IntPtr(source.UndoList.Count > 0 ? 1 : 0);
       else
         base.WndProc(ref m);
     }

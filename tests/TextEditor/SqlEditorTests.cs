@@ -30,7 +30,7 @@ namespace Tests.TextEditor
     {
       string file = Path.Combine(Path.GetTempPath(), "sytator_i14_" + Guid.NewGuid().ToString("N") + ".sql");
       bool shown = false;
-      string typed = null, opened = null;
+      string typed = null, opened = null, afterUndo = null;
       try
       {
         TestHost.Run(() =>
@@ -44,7 +44,10 @@ namespace Tests.TextEditor
         TestHost.Run(() =>
         {
           IDocumentWindow window = ServiceManager.UIShell.OpenEditor(file, Guid.Empty, new DocumentData(), true);
-          opened = ((SqlDocument)window.Document).Editor.Text;
+          BaseEditor editor = ((SqlDocument)window.Document).Editor;
+          opened = editor.Text;
+          editor.Undo();
+          afterUndo = editor.Source.Text;
         });
       }
       finally
@@ -55,13 +58,14 @@ namespace Tests.TextEditor
       Assert.True(shown);
       Assert.Equal("SELECT 1;\r\nSELECT 2;", typed);
       Assert.Equal(typed, opened.Replace("\r\n", "\n").Replace("\n", "\r\n"));
+      Assert.Equal(typed, afterUndo);
     }
 
     [Fact]
     public void UndoAndRedoStepBackAndForthThroughTheEditsByTheTextUndoManager()
     {
       string[] steps = null;
-      string lastUndo = null;
+      string lastUndo = null, afterNewEdit = null;
       TestHost.Run(() =>
       {
         BaseEditor editor = NewSql().Editor;
@@ -77,10 +81,15 @@ namespace Tests.TextEditor
         string redone = editor.Source.Text;
         editor.Redo();
         steps = new[] { one, two, three, redone, editor.Source.Text, editor.Text.Replace("\r\n", "\n") };
+        editor.Undo();
+        Type(editor, "Y");
+        editor.Redo();
+        afterNewEdit = editor.Source.Text;
       });
 
       Assert.Equal("Type \"X\"", lastUndo);
       Assert.Equal(new[] { "SEL\r\n", "SEL", "", "SEL", "SEL\r\n", "SEL\n" }, steps);
+      Assert.Equal("SELY", afterNewEdit);
     }
 
     [Fact]
@@ -107,7 +116,7 @@ namespace Tests.TextEditor
     [Fact]
     public void TheServiceActiveEditorFollowsTheFocusedDocument()
     {
-      bool registered = false, first = false, second = false;
+      bool registered = false, first = false, second = false, closed = false, cleared = false, unsupported = false;
       TestHost.Run(() =>
       {
         registered = ServiceManager.TextEditors is TextEditorService;
@@ -119,11 +128,19 @@ namespace Tests.TextEditor
         two.FindForm().Activate();
         two.Focus();
         second = ServiceManager.TextEditors.ActiveEditor == two;
+        two.FindForm().Close();
+        closed = ServiceManager.TextEditors.ActiveEditor == one;
+        one.FindForm().Close();
+        cleared = ServiceManager.TextEditors.ActiveEditor == null;
+        unsupported = Record.Exception(() => ServiceManager.TextEditors.CreateEditor(TextEditorType.Hex)) is NotSupportedException;
       });
 
       Assert.True(registered);
       Assert.True(first);
       Assert.True(second);
+      Assert.True(closed);
+      Assert.True(cleared);
+      Assert.True(unsupported);
     }
   }
 }
