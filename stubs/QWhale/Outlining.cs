@@ -130,9 +130,7 @@ namespace QWhale.Editor
 
     public virtual void FullCollapse()
     {
-      foreach (OutlineRange range in ranges)
-        range.Visible = false;
-      Notify();
+      SetAllVisible(false);
     }
 
     public virtual void FullCollapse(IList<IRange> list)
@@ -143,15 +141,20 @@ namespace QWhale.Editor
 
     public virtual void FullExpand()
     {
-      foreach (OutlineRange range in ranges)
-        range.Visible = true;
-      Notify();
+      SetAllVisible(true);
     }
 
     public virtual void FullExpand(IList<IRange> list)
     {
       foreach (IRange range in list)
         SetVisible(GetOutlineRange(range.StartPoint.Y), true);
+    }
+
+    private void SetAllVisible(bool visible)
+    {
+      foreach (OutlineRange range in ranges)
+        range.Visible = visible;
+      Notify();
     }
 
     private void SetVisible(IOutlineRange range, bool visible)
