@@ -21,7 +21,7 @@ namespace Tests
       return new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name };
     }
 
-    public static void Run(Action firstIdle, Action<string> inOwnConfigFolder = null)
+    public static void Run(Action firstIdle, Action<string> inOwnConfigFolder = null, string[] args = null)
     {
       Exception error = null;
       EventHandler handler = (s, e) =>
@@ -45,7 +45,7 @@ namespace Tests
         using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters(inOwnConfigFolder != null ? "SytaTorTest" + Guid.NewGuid().ToString("N") : null)))
         {
           configFolder = shell.ConfigFolder;
-          Assert.Equal(0, shell.Run(new string[0]));
+          Assert.Equal(0, shell.Run(args ?? new string[0]));
         }
         if (error == null && inOwnConfigFolder != null)
           inOwnConfigFolder(configFolder);

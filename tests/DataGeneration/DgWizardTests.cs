@@ -171,6 +171,47 @@ namespace Tests.DataGeneration
     }
 
     [Fact]
+    public void AWizardProjectIsSavedWithFileSaveAndOpensAgainWithFileOpenAndFromTheRecentFiles()
+    {
+      string file = Path.Combine(Path.GetTempPath(), "sytator_i13_" + Guid.NewGuid().ToString("N") + ".dgen");
+      string[] recent = null, reopened = new string[2];
+      try
+      {
+        RunInShell(() =>
+        {
+          NewProject("customers");
+          Tests.Studio.StudioCommandsTests.AnswerFileDialog(file);
+          ServiceManager.Commands.InvokeCommand("Save", "Standard");
+          recent = ServiceManager.GetService<IRecentFilesService>().RecentFiles;
+          for (int i = 0; i < 2; i++)
+          {
+            ServiceManager.Commands.InvokeCommand("CloseAllDocuments", "Standard");
+            if (i == 0)
+            {
+              Tests.Studio.StudioCommandsTests.AnswerFileDialog(file);
+              ServiceManager.Commands.InvokeCommand("Open", "Standard");
+            }
+            else
+            {
+              ToolStripSplitButton open = Devart.Shell.Studio.StudioShell.Current.MainForm.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripSplitButton>()).Single(b => b.Text == "&Open...");
+              open.ShowDropDown();
+              open.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == file).PerformClick();
+            }
+            DgDocument document = (DgDocument)ServiceManager.Documents.Single();
+            reopened[i] = document.Tables.Single().Name + "@" + document.Settings.DatabaseName + "@" + Devart.Shell.Studio.StudioShell.Current.MainForm.ActiveMdiChild.Text;
+          }
+        });
+      }
+      finally
+      {
+        File.Delete(file);
+      }
+
+      Assert.Equal(file, recent.First());
+      Assert.All(reopened, r => Assert.Equal("customers@" + Database + "@" + Path.GetFileName(file), r));
+    }
+
+    [Fact]
     public void ThePopulationWizardInsertsTheRowsIntoTheChosenTables()
     {
       Execute("INSERT INTO " + Database + ".customers (name, code) VALUES ('x', 'old')");

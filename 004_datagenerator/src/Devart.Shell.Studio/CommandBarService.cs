@@ -32,6 +32,8 @@ namespace Devart.Shell.Studio
     private readonly Dictionary<string, CommandBar> bars = new Dictionary<string, CommandBar>(StringComparer.OrdinalIgnoreCase);
     private readonly Dictionary<Type, IPopupProvider> popupProviders = new Dictionary<Type, IPopupProvider>();
 
+    public readonly Dictionary<string, Func<IEnumerable<ToolStripItem>>> PopupItems = new Dictionary<string, Func<IEnumerable<ToolStripItem>>>(StringComparer.OrdinalIgnoreCase);
+
     public CommandBar FindBar(string name)
     {
       CommandBar bar;
@@ -50,7 +52,11 @@ namespace Devart.Shell.Studio
 
     public void AddCommandBar(CommandBarType type, string name, string caption, string parentBar, int position, bool visible)
     {
-      bars[name] = new CommandBar { Type = type, Name = name, Caption = caption, ParentBar = parentBar, Position = position, Visible = visible };
+      CommandBar bar = new CommandBar { Type = type, Name = name, Caption = caption, ParentBar = parentBar, Position = position, Visible = visible };
+      CommandBar placed = FindBar(name);
+      if (placed != null)
+        bar.Controls.AddRange(placed.Controls);
+      bars[name] = bar;
     }
 
     public void AddCommandBar(CommandBarType type, string name, string caption, string parentBar, int position, bool visible, string commandName, string commandGroup, Guid uiContext)

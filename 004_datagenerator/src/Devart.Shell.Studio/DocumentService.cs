@@ -27,6 +27,7 @@ namespace Devart.Shell.Studio
     }
 
     private readonly List<IDocument> documents = new List<IDocument>();
+    private readonly List<string> filters = new List<string>();
     private readonly Dictionary<string, IDocumentFactory> factories = new Dictionary<string, IDocumentFactory>(StringComparer.OrdinalIgnoreCase);
 
     public int Count
@@ -48,6 +49,22 @@ namespace Devart.Shell.Studio
     public void RegisterFactory(string extension, IDocumentFactory factory)
     {
       factories[extension] = factory;
+    }
+
+    public string Filter
+    {
+      get { return string.Join("|", filters.Concat(new[] { "All Files (*.*)|*.*" })); }
+    }
+
+    public void AddFilter(string filter)
+    {
+      if (!filters.Contains(filter))
+        filters.Add(filter);
+    }
+
+    public void Remove(IDocument document)
+    {
+      documents.Remove(document);
     }
 
     public IDocument FindDocument(string moniker)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -39,7 +40,7 @@ namespace Devart.Shell.Studio
     private ToolStripMenuItem BuildMenu(string caption, string barName)
     {
       ToolStripMenuItem menu = new ToolStripMenuItem(caption);
-      menu.DropDownOpening += (s, e) => UpdateItems(menu.DropDownItems);
+      menu.DropDownOpening += (s, e) => FillPopup(menu, barName);
       CommandBarService.CommandBar bar = commandBars.FindBar(barName);
       if (bar == null)
         return menu;
@@ -56,6 +57,17 @@ namespace Devart.Shell.Studio
         menu.DropDownItems.Add(item);
       }
       return menu;
+    }
+
+    private void FillPopup(ToolStripDropDownItem popup, string barName)
+    {
+      Func<IEnumerable<ToolStripItem>> items;
+      if (commandBars.PopupItems.TryGetValue(barName, out items))
+      {
+        popup.DropDownItems.Clear();
+        popup.DropDownItems.AddRange(items().ToArray());
+      }
+      UpdateItems(popup.DropDownItems);
     }
 
     private ToolStrip BuildToolbar(CommandBarService.CommandBar bar)
@@ -87,6 +99,14 @@ namespace Devart.Shell.Studio
         ToolStripMenuItem popup = BuildMenu(text, control.PopupBar);
         popup.Tag = command;
         return popup;
+      }
+      if (control.PopupBar != null)
+      {
+        ToolStripSplitButton split = new ToolStripSplitButton(text) { Tag = command, ToolTipText = (command as StudioCommand)?.ToolTip };
+        split.DropDownItems.AddRange(BuildMenu(text, control.PopupBar).DropDownItems.Cast<ToolStripItem>().ToArray());
+        split.DropDownOpening += (s, e) => FillPopup(split, control.PopupBar);
+        split.ButtonClick += (s, e) => commands.InvokeCommand(command, null);
+        return split;
       }
       ToolStripItem item = inMenu ? (ToolStripItem)new ToolStripMenuItem(text) : new ToolStripButton(text);
       item.Tag = command;

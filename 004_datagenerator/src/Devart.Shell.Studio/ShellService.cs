@@ -64,6 +64,8 @@ namespace Devart.Shell.Studio
     public IDocumentWindow OpenEditor(string moniker, Guid editorFactoryId, IDocumentData data, bool activate)
     {
       IDocument document = ServiceManager.Documents.CreateDocument(moniker, data);
+      if (document != null && System.IO.File.Exists(moniker))
+        ServiceManager.GetService<IRecentFilesService>().Add(moniker);
       return document == null ? null : ServiceManager.Windows.CreateDocumentWindow(document);
     }
 

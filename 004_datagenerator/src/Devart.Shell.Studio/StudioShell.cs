@@ -73,7 +73,6 @@ namespace Devart.Shell.Studio
     internal int Run(IEnumerable<string> args)
     {
       Current = this;
-      FilesToOpen = args.Where(a => !a.StartsWith("/") && File.Exists(a)).ToList();
       if (ServiceManager.SyncInvoke == null)
         ServiceManager.SyncInvoke = new WinFormsDispatcher();
       ServiceManager.HandleExceptionDelegate = (sender, ex) => ServiceManager.Messages?.ShowError(ServiceManager.Windows?.DialogOwner, ex);
@@ -88,7 +87,8 @@ namespace Devart.Shell.Studio
       Attach(this);
       foreach (Guid id in startModules)
         moduleManager.LoadModule(id);
-      StudioCommandLine commandLine = new StudioCommandLine(args);
+      FilesToOpen = args.Where(a => File.Exists(a) && !IsVerb(a)).ToList();
+      StudioCommandLine commandLine = new StudioCommandLine(args.Except(FilesToOpen));
       if (commandLine.Argument != null)
         return RunCommandLine(commandLine);
       MainForm = new MainForm(parameters.MainFormCaption, commands, commandBars);
@@ -114,6 +114,8 @@ namespace Devart.Shell.Studio
         return;
       firstIdle = true;
       OnFirstIdle();
+      if ((bool)options.GetValue("Shell", "CheckUpdatesOnStartup"))
+        StudioCommands.CheckUpdates(true);
     }
 
     protected virtual void RegisterServices()
@@ -235,6 +237,9 @@ namespace Devart.Shell.Studio
       foreach (var export in GetExportDefinitions(exports, typeof(IDocumentFactory)))
         foreach (DocumentFactoryExtensionAttribute extension in ReflectionModelServices.GetPartType(export.Key).Value.GetCustomAttributes(typeof(DocumentFactoryExtensionAttribute), false))
           documents.RegisterFactory(extension.Extension, (IDocumentFactory)CreateExport(export));
+      foreach (var export in GetExportDefinitions(exports, typeof(IDocumentFactory)))
+        foreach (DocumentFactoryFilterAttribute filter in ReflectionModelServices.GetPartType(export.Key).Value.GetCustomAttributes(typeof(DocumentFactoryFilterAttribute), false))
+          documents.AddFilter(filter.GetValue());
       foreach (var export in GetExportDefinitions(exports, typeof(IToolWindowControl)))
         windows.RegisterToolWindow(new Guid(GetMetadata(export.Value, "Id")), () => new StudioToolWindow(windows, (IToolWindowControl)CreateExport(export)));
     }
@@ -250,6 +255,11 @@ namespace Devart.Shell.Studio
     public int ExecuteCommandLine(IEnumerable<string> args)
     {
       return RunCommandLine(new StudioCommandLine(args));
+    }
+
+    private bool IsVerb(string argument)
+    {
+      return GetExportDefinitions(exports, typeof(ICommandLineProvider)).Any(e => string.Equals("/" + GetMetadata(e.Value, "Name"), argument, StringComparison.OrdinalIgnoreCase));
     }
 
     private int RunCommandLine(StudioCommandLine commandLine)
@@ -289,6 +299,7 @@ namespace Devart.Shell.Studio
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "Exit", "Standard", "CRFileMenu", 9000, null, CommandBarItemFlags.BeginGroup);
       commandIntegration.Add("Options", "Standard", "Tools", "&Options...", "Options", -1);
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "Options", "Standard", "CRToolsMenu", 9000, null, CommandBarItemFlags.BeginGroup);
+      StudioCommands.RegisterCommands(commandIntegration, commandBars);
       commandIntegration.Add("About", "Standard", "Help", "&About", "About", -1);
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "About", "Standard", "CRHelpMenu", 9000, null, CommandBarItemFlags.BeginGroup);
     }
@@ -298,6 +309,7 @@ namespace Devart.Shell.Studio
       CommandTarget.RegisterCommandHandlers("Exit", "Standard", (ICommand command, ref CommandStatus status, object data) => MainForm?.Close(), null);
       CommandTarget.RegisterCommandHandlers("Options", "Standard", (ICommand command, ref CommandStatus status, object data) => ShowOptions(), null);
       CommandTarget.RegisterCommandHandlers("About", "Standard", (ICommand command, ref CommandStatus status, object data) => ShowAbout(), null);
+      StudioCommands.RegisterCommandHandlers(CommandTarget);
     }
 
     private void ShowOptions()
@@ -334,7 +346,7 @@ namespace Devart.Shell.Studio
 
     public virtual void OpenFile(string fileName)
     {
-      ServiceManager.Documents.CreateDocument(fileName, new Devart.Shell.Common.Document.DocumentData());
+      ServiceManager.UIShell.OpenEditor(fileName, Guid.Empty, new Devart.Shell.Common.Document.DocumentData(), true);
     }
 
     public virtual void Dispose()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Devart.Shell.Studio
@@ -9,19 +10,30 @@ namespace Devart.Shell.Studio
     private readonly Dictionary<Guid, Func<IToolWindow>> toolWindowFactories = new Dictionary<Guid, Func<IToolWindow>>();
     private readonly Dictionary<Guid, IToolWindow> toolWindows = new Dictionary<Guid, IToolWindow>();
 
+    private readonly List<IDocumentWindow> documentWindows = new List<IDocumentWindow>();
+
     public event WindowEventHandler WindowActivated;
 
     public event WindowEventHandler WindowDeactivated;
 
     public Form MainForm { get; set; }
 
+    public IEnumerable<IDocumentWindow> DocumentWindows
+    {
+      get { return documentWindows; }
+    }
+
     public IWindow ActiveWindow { get; private set; }
 
     public IDocumentWindow CreateDocumentWindow(IDocument document)
     {
       DocumentWindow window = new DocumentWindow(document, MainForm);
+      documentWindows.Add(window);
       window.Closed += (s, e) =>
       {
+        documentWindows.Remove(window);
+        if (!documentWindows.Any(w => w.Document == document))
+          (ServiceManager.Documents as DocumentService)?.Remove(document);
         if (ActiveWindow == window)
           ActiveWindow = null;
         WindowDeactivated?.Invoke(window);

@@ -860,6 +860,12 @@ namespace Product
                     return registerUrl;
                 case ProductInfoString.FeaturesUrl:
                     return featuresUrl;
+                case ProductInfoString.FeedbackLink:
+                    return productPage + "feedback.html";
+                case ProductInfoString.SuggestFeatureLink:
+                    return productPage + "suggest-feature.html";
+                case ProductInfoString.HelpNamespace:
+                    return "index";
                 case ProductInfoString.TrialUrl:
                     return trialUrl;
                 case ProductInfoString.KnowledgeBaseUrl:
