@@ -21,7 +21,7 @@ namespace Tests
       return new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name };
     }
 
-    public static void Run(Action firstIdle, Action<string> inOwnConfigFolder = null, string[] args = null)
+    public static void Run(Action firstIdle, Action<string> inOwnConfigFolder = null, string[] args = null, string applicationName = null)
     {
       Exception error = null;
       EventHandler handler = (s, e) =>
@@ -42,7 +42,7 @@ namespace Tests
       Devart.SytaTor.Events.Shell.FirstIdle += handler;
       try
       {
-        using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters(inOwnConfigFolder != null ? "SytaTorTest" + Guid.NewGuid().ToString("N") : null)))
+        using (DataGeneratorShell shell = new DataGeneratorShell(CreateParameters(applicationName ?? (inOwnConfigFolder != null ? "SytaTorTest" + Guid.NewGuid().ToString("N") : null))))
         {
           configFolder = shell.ConfigFolder;
           Assert.Equal(0, shell.Run(args ?? new string[0]));

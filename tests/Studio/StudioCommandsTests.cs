@@ -218,6 +218,63 @@ namespace Tests.Studio
     }
 
     [Fact]
+    public void AConnectionAddedInNewConnectionIsOfferedByTheProjectWizardAndSurvivesARestart()
+    {
+      string application = "SytaTorTest" + Guid.NewGuid().ToString("N");
+      string name = "shop " + Guid.NewGuid().ToString("N");
+      string[] offered = null, afterRestart = null, afterDelete = null;
+      string taken = null, configFolder = null;
+      try
+      {
+        TestHost.Run(() =>
+        {
+          Licensed();
+          WhenShown(f => f is ConnectionDialog, dialog =>
+          {
+            dialog.Controls.Find("nameEdit", true).Single().Text = name;
+            dialog.Controls.Find("connectionStringEdit", true).Single().Text = "Host=localhost;Database=shop";
+            ((Button)dialog.Controls.Find("okButton", true).Single()).PerformClick();
+          });
+          ServiceManager.Commands.InvokeCommand("NewConnectionNew", "SytaTor");
+          WhenShown(f => f is Devart.SytaTor.DataGeneration.Views.PropertiesWizard, wizard =>
+          {
+            ComboBox connections = (ComboBox)wizard.Controls.Find("connectionList", true).Single();
+            offered = connections.Items.Cast<object>().Select(c => c.ToString()).ToArray();
+            connections.SelectedIndex = 0;
+            taken = wizard.Controls.Find("connectionStringEdit", true).Single().Text;
+            wizard.Close();
+          });
+          ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
+          configFolder = StudioShell.Current.ConfigFolder;
+        }, applicationName: application);
+        TestHost.Run(() =>
+        {
+          Licensed();
+          WhenShown(f => f is ConnectionManagerDialog, manager =>
+          {
+            ListBox connections = (ListBox)manager.Controls.Find("connectionList", true).Single();
+            afterRestart = connections.Items.Cast<object>().Select(c => c.ToString()).ToArray();
+            connections.SelectedIndex = 0;
+            ((Button)manager.Controls.Find("deleteButton", true).Single()).PerformClick();
+            afterDelete = connections.Items.Cast<object>().Select(c => c.ToString()).ToArray();
+            manager.Close();
+          });
+          ServiceManager.Commands.InvokeCommand("ConnectionManager", "SytaTor");
+        }, folder => { }, applicationName: application);
+      }
+      finally
+      {
+        if (configFolder != null && Directory.Exists(configFolder))
+          Directory.Delete(configFolder, true);
+      }
+
+      Assert.Equal(new[] { name }, offered);
+      Assert.Equal("Host=localhost;Database=shop", taken);
+      Assert.Equal(new[] { name }, afterRestart);
+      Assert.Empty(afterDelete);
+    }
+
+    [Fact]
     public void ADgenNamedOnTheCommandLineOpensInItsWindow()
     {
       string file = "/" + TempFile(".dgen").TrimStart('/');

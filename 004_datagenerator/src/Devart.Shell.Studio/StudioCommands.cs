@@ -40,6 +40,9 @@ namespace Devart.Shell.Studio
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "Cut", Group, "CREditMenu", 200, null, CommandBarItemFlags.BeginGroup);
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "Copy", Group, "CREditMenu", 210);
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "Paste", Group, "CREditMenu", 220);
+      commandIntegration.Add("NewConnectionNew", "SytaTor", "Database", "&New Connection...", "New Connection", -1);
+      if (ServiceManager.Features.IsAvailable("ConnectionManager"))
+        commandIntegration.Add("ConnectionManager", "SytaTor", "Database", "Connection &Manager...", "Connection Manager", -1);
       commandBars.PopupItems["PopupRecentFiles"] = () => ServiceManager.GetService<IRecentFilesService>().RecentFiles
         .Select(file => (ToolStripItem)new ToolStripMenuItem(file, null, (s, e) => StudioShell.Current.OpenFile(file)));
     }
@@ -58,6 +61,12 @@ namespace Devart.Shell.Studio
         new OpenUrlCommand(ServiceManager.Shell.ProductInfo.GetString(ProductInfoString.FeedbackLink), "Feedback").Execute(null), null);
       target.RegisterCommandHandlers("SuggestFeature", Group, (ICommand command, ref CommandStatus status, object data) =>
         new OpenUrlCommand(ServiceManager.Shell.ProductInfo.GetString(ProductInfoString.SuggestFeatureLink), "SuggestFeature").Execute(null), null);
+      target.RegisterCommandHandlers("NewConnectionNew", "SytaTor", (ICommand command, ref CommandStatus status, object data) => EditConnection(new StudioConnection(), ServiceManager.Windows.DialogOwner), null);
+      target.RegisterCommandHandlers("ConnectionManager", "SytaTor", (ICommand command, ref CommandStatus status, object data) =>
+      {
+        using (ConnectionManagerDialog dialog = new ConnectionManagerDialog())
+          dialog.ShowDialog(ServiceManager.Windows.DialogOwner);
+      }, null);
       target.RegisterCommandHandlers("CheckUpdates", "CheckUpdate", (ICommand command, ref CommandStatus status, object data) => CheckUpdates(false), null);
     }
 
@@ -115,6 +124,28 @@ namespace Devart.Shell.Studio
     {
       command.Enabled = ServiceManager.Documents.Any(d => SaveMethod(d) != null);
       status = CommandStatus.Ok;
+    }
+
+    #endregion
+
+    #region Connections
+
+    public static bool EditConnection(StudioConnection connection, IWin32Window owner)
+    {
+      using (ConnectionDialog dialog = new ConnectionDialog(connection))
+      {
+        if (dialog.ShowDialog(owner) != DialogResult.OK)
+          return false;
+      }
+      if (!DataConnectionUtils.Connections.Contains(connection))
+        DataConnectionUtils.Connections.Add(connection);
+      SaveConnections();
+      return true;
+    }
+
+    public static void SaveConnections()
+    {
+      StudioConnection.Save(Path.Combine(StudioShell.Current.ConfigFolder, "Connections.xml"));
     }
 
     #endregion

@@ -79,6 +79,7 @@ namespace Devart.Shell.Studio
       CommandTarget = new CommandTargetHelper();
       commands = new CommandService(CommandTarget);
       RegisterServices();
+      StudioConnection.Load(Path.Combine(ConfigFolder, "Connections.xml"));
       InitializeFeatures(features);
       exports = FindExports();
       RegisterExports(exports);
@@ -295,6 +296,7 @@ namespace Devart.Shell.Studio
       commandBars.AddCommandBar(CommandBarType.Menu, "CRToolsMenu", "&Tools", MainForm.MainMenuBar, 800, true);
       commandBars.AddCommandBar(CommandBarType.Menu, "CRWindowMenu", "&Window", MainForm.MainMenuBar, 900, true);
       commandBars.AddCommandBar(CommandBarType.Menu, "CRHelpMenu", "&Help", MainForm.MainMenuBar, 1000, true);
+      commandBars.AddCommandBar(CommandBarType.Toolbar, "DocumentConnection", "Connection", null, 30, true);
       commandIntegration.Add("Exit", "Standard", "File", "E&xit", "Exit", -1);
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "Exit", "Standard", "CRFileMenu", 9000, null, CommandBarItemFlags.BeginGroup);
       commandIntegration.Add("Options", "Standard", "Tools", "&Options...", "Options", -1);

@@ -29,6 +29,9 @@ namespace Devart.SytaTor.DataGeneration.Views
       Tables = new List<DgTable>();
 
       connectionStringEdit = new TextBox { Name = "connectionStringEdit", Dock = DockStyle.Top };
+      ComboBox connectionList = new ComboBox { Name = "connectionList", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+      connectionList.Items.AddRange(DataConnectionUtils.GetConnections(providerId).Cast<object>().ToArray());
+      connectionList.SelectedIndexChanged += (s, e) => connectionStringEdit.Text = ((IDataConnection)connectionList.SelectedItem).ConnectionSupport.ConnectionString;
       databaseList = new ListBox { Name = "databaseList", Dock = DockStyle.Fill };
       tableList = new CheckedListBox { Name = "tableList", Dock = DockStyle.Fill, CheckOnClick = true };
       tableList.ItemCheck += (s, e) => UpdateButtons(tableList.CheckedItems.Count + (e.NewValue == CheckState.Checked ? 1 : 0) - (e.CurrentValue == CheckState.Checked ? 1 : 0));
@@ -37,6 +40,8 @@ namespace Devart.SytaTor.DataGeneration.Views
       Panel connectionPage = new Panel { Dock = DockStyle.Fill };
       connectionPage.Controls.Add(connectionStringEdit);
       connectionPage.Controls.Add(new Label { Text = "Connection string:", Dock = DockStyle.Top, AutoSize = true });
+      connectionPage.Controls.Add(connectionList);
+      connectionPage.Controls.Add(new Label { Text = "Connection:", Dock = DockStyle.Top, AutoSize = true });
       Panel databasePage = new Panel { Dock = DockStyle.Fill };
       databasePage.Controls.Add(databaseList);
       Panel tablesPage = new Panel { Dock = DockStyle.Fill };

@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Devart.SytaTor;
+
+namespace Devart.Shell.Studio
+{
+  public class StudioConnection : IDataConnection
+  {
+    public string Name { get; set; }
+
+    public Guid Provider { get; set; }
+
+    public string ConnectionString { get; set; }
+
+    public IDataConnectionSupport ConnectionSupport
+    {
+      get { return new DataConnectionSupport(Provider, ConnectionString); }
+    }
+
+    public override string ToString()
+    {
+      return Name;
+    }
+
+    public static IDictionary<string, Guid> Providers
+    {
+      get
+      {
+        return typeof(Devart.SytaTor.Constants).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.Name.EndsWith("ProviderId") && ServiceManager.GetContainer((Guid)f.GetValue(null)) != null)
+          .ToDictionary(f => f.Name.Substring(0, f.Name.Length - "ProviderId".Length), f => (Guid)f.GetValue(null));
+      }
+    }
+
+    public static void Load(string fileName)
+    {
+      DataConnectionUtils.Connections.Clear();
+      if (File.Exists(fileName))
+        DataConnectionUtils.Connections.AddRange(XDocument.Load(fileName).Root.Elements("Connection").Select(e => new StudioConnection
+        {
+          Name = (string)e.Attribute("Name"),
+          Provider = new Guid((string)e.Attribute("Provider")),
+          ConnectionString = (string)e.Attribute("ConnectionString")
+        }));
+    }
+
+    public static void Save(string fileName)
+    {
+      new XDocument(new XElement("Connections", DataConnectionUtils.Connections.OfType<StudioConnection>().Select(c => new XElement("Connection",
+        new XAttribute("Name", c.Name), new XAttribute("Provider", c.Provider), new XAttribute("ConnectionString", c.ConnectionString))))).Save(fileName);
+    }
+  }
+}
