@@ -73,6 +73,8 @@ namespace Tests.Studio
       Assert.Contains("Data &Generation...", newMenu);
       Assert.Contains("&Activate Product...", helpMenu);
       Assert.Contains("&SQL", toolbar);
+      Assert.Contains("Check for &Updates", helpMenu);
+      Assert.Contains("&Open...", toolbar);
       Assert.All(features, Assert.True);
       Assert.True(disabledUnlicensed);
       Assert.True(enabledLicensed);
