@@ -89,7 +89,7 @@ namespace Devart.Shell.Studio
       foreach (Guid id in startModules)
         moduleManager.LoadModule(id);
       FilesToOpen = args.Where(a => File.Exists(a) && !IsVerb(a)).ToList();
-      StudioCommandLine commandLine = new StudioCommandLine(args.Except(FilesToOpen));
+      StudioCommandLine commandLine = new StudioCommandLine(args.Where(a => !FilesToOpen.Contains(a)));
       if (commandLine.Argument != null)
         return RunCommandLine(commandLine);
       MainForm = new MainForm(parameters.MainFormCaption, commands, commandBars);
