@@ -73,13 +73,13 @@ namespace Devart.Shell.Studio
     internal int Run(IEnumerable<string> args)
     {
       Current = this;
-      FilesToOpen = args.Where(a => !a.StartsWith("/") && File.Exists(a)).ToList();
       if (ServiceManager.SyncInvoke == null)
         ServiceManager.SyncInvoke = new WinFormsDispatcher();
       ServiceManager.HandleExceptionDelegate = (sender, ex) => ServiceManager.Messages?.ShowError(ServiceManager.Windows?.DialogOwner, ex);
       CommandTarget = new CommandTargetHelper();
       commands = new CommandService(CommandTarget);
       RegisterServices();
+      StudioConnection.Load(Path.Combine(ConfigFolder, "Connections.xml"));
       InitializeFeatures(features);
       exports = FindExports();
       RegisterExports(exports);
@@ -88,7 +88,8 @@ namespace Devart.Shell.Studio
       Attach(this);
       foreach (Guid id in startModules)
         moduleManager.LoadModule(id);
-      StudioCommandLine commandLine = new StudioCommandLine(args);
+      FilesToOpen = args.Where(a => File.Exists(a) && !IsVerb(a)).ToList();
+      StudioCommandLine commandLine = new StudioCommandLine(args.Where(a => !FilesToOpen.Contains(a)));
       if (commandLine.Argument != null)
         return RunCommandLine(commandLine);
       MainForm = new MainForm(parameters.MainFormCaption, commands, commandBars);
@@ -114,6 +115,8 @@ namespace Devart.Shell.Studio
         return;
       firstIdle = true;
       OnFirstIdle();
+      if ((bool)options.GetValue("Shell", "CheckUpdatesOnStartup"))
+        StudioCommands.CheckUpdates(true);
     }
 
     protected virtual void RegisterServices()
@@ -236,6 +239,9 @@ namespace Devart.Shell.Studio
       foreach (var export in GetExportDefinitions(exports, typeof(IDocumentFactory)))
         foreach (DocumentFactoryExtensionAttribute extension in ReflectionModelServices.GetPartType(export.Key).Value.GetCustomAttributes(typeof(DocumentFactoryExtensionAttribute), false))
           documents.RegisterFactory(extension.Extension, (IDocumentFactory)CreateExport(export));
+      foreach (var export in GetExportDefinitions(exports, typeof(IDocumentFactory)))
+        foreach (DocumentFactoryFilterAttribute filter in ReflectionModelServices.GetPartType(export.Key).Value.GetCustomAttributes(typeof(DocumentFactoryFilterAttribute), false))
+          documents.AddFilter(filter.GetValue());
       foreach (var export in GetExportDefinitions(exports, typeof(IToolWindowControl)))
         windows.RegisterToolWindow(new Guid(GetMetadata(export.Value, "Id")), () => new StudioToolWindow(windows, (IToolWindowControl)CreateExport(export)));
     }
@@ -251,6 +257,11 @@ namespace Devart.Shell.Studio
     public int ExecuteCommandLine(IEnumerable<string> args)
     {
       return RunCommandLine(new StudioCommandLine(args));
+    }
+
+    private bool IsVerb(string argument)
+    {
+      return GetExportDefinitions(exports, typeof(ICommandLineProvider)).Any(e => string.Equals("/" + GetMetadata(e.Value, "Name"), argument, StringComparison.OrdinalIgnoreCase));
     }
 
     private int RunCommandLine(StudioCommandLine commandLine)
@@ -286,10 +297,12 @@ namespace Devart.Shell.Studio
       commandBars.AddCommandBar(CommandBarType.Menu, "CRToolsMenu", "&Tools", MainForm.MainMenuBar, 800, true);
       commandBars.AddCommandBar(CommandBarType.Menu, "CRWindowMenu", "&Window", MainForm.MainMenuBar, 900, true);
       commandBars.AddCommandBar(CommandBarType.Menu, "CRHelpMenu", "&Help", MainForm.MainMenuBar, 1000, true);
+      commandBars.AddCommandBar(CommandBarType.Toolbar, "DocumentConnection", "Connection", null, 30, true);
       commandIntegration.Add("Exit", "Standard", "File", "E&xit", "Exit", -1);
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "Exit", "Standard", "CRFileMenu", 9000, null, CommandBarItemFlags.BeginGroup);
       commandIntegration.Add("Options", "Standard", "Tools", "&Options...", "Options", -1);
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "Options", "Standard", "CRToolsMenu", 9000, null, CommandBarItemFlags.BeginGroup);
+      StudioCommands.RegisterCommands(commandIntegration, commandBars);
       commandIntegration.Add("About", "Standard", "Help", "&About", "About", -1);
       commandBars.AddBarControl(CommandBarControlType.MenuItem, "About", "Standard", "CRHelpMenu", 9000, null, CommandBarItemFlags.BeginGroup);
     }
@@ -299,6 +312,7 @@ namespace Devart.Shell.Studio
       CommandTarget.RegisterCommandHandlers("Exit", "Standard", (ICommand command, ref CommandStatus status, object data) => MainForm?.Close(), null);
       CommandTarget.RegisterCommandHandlers("Options", "Standard", (ICommand command, ref CommandStatus status, object data) => ShowOptions(), null);
       CommandTarget.RegisterCommandHandlers("About", "Standard", (ICommand command, ref CommandStatus status, object data) => ShowAbout(), null);
+      StudioCommands.RegisterCommandHandlers(CommandTarget);
     }
 
     private void ShowOptions()
@@ -335,7 +349,7 @@ namespace Devart.Shell.Studio
 
     public virtual void OpenFile(string fileName)
     {
-      ServiceManager.Documents.CreateDocument(fileName, new Devart.Shell.Common.Document.DocumentData());
+      ServiceManager.UIShell.OpenEditor(fileName, Guid.Empty, new Devart.Shell.Common.Document.DocumentData(), true);
     }
 
     public virtual void Dispose()
