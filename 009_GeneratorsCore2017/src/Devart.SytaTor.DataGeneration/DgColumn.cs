@@ -20,6 +20,7 @@ namespace Devart.SytaTor.DataGeneration
       IsComputed = isComputed ?? false;
       IsReadOnly = isReadOnly ?? false;
       Collation = collation;
+      Included = true;
     }
 
     public DgTable Table { get; private set; }
@@ -50,6 +51,8 @@ namespace Devart.SytaTor.DataGeneration
     public bool IsUnique { get; internal set; }
 
     public CollationInfo Collation { get; private set; }
+
+    public bool Included { get; set; }
 
     public GeneratorInfo GeneratorInfo { get; set; }
 

@@ -45,6 +45,8 @@ namespace Devart.SytaTor.DataGeneration
 
     public List<DgTable> Tables { get; private set; }
 
+    public bool Modified { get; set; }
+
     public IDgRegistrator Registrator
     {
       get { return Container != null && Container.IsRegistered<IDgRegistrator>() ? Container.Resolve<IDgRegistrator>() : null; }
@@ -66,6 +68,7 @@ namespace Devart.SytaTor.DataGeneration
     {
       DocSerializeModel.Save(this).Save(fileName);
       Moniker = fileName;
+      Modified = false;
     }
 
     public void AddTable(DgTable table)

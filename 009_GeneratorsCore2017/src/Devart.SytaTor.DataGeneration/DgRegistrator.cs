@@ -45,8 +45,18 @@ namespace Devart.SytaTor.DataGeneration
       if (candidates == null)
         return null;
 
-      DgOptionsTypeAttribute options = candidates.Type.GetCustomAttribute<DgOptionsTypeAttribute>(true);
-      return new GeneratorInfo(candidates.Type, options != null ? options.OptionsType : null, candidates.Pattern != null ? candidates.Pattern.Priority : 0);
+      return CreateGeneratorInfo(candidates.Type, candidates.Pattern != null ? candidates.Pattern.Priority : 0);
+    }
+
+    public IEnumerable<GeneratorInfo> GetGeneratorInfos(DgColumn column)
+    {
+      return GetGeneratorTypes(column.DataType).OrderBy(t => t.Name, StringComparer.Ordinal).Select(t => CreateGeneratorInfo(t, 0)).ToList();
+    }
+
+    private static GeneratorInfo CreateGeneratorInfo(Type generatorType, int priority)
+    {
+      DgOptionsTypeAttribute options = generatorType.GetCustomAttribute<DgOptionsTypeAttribute>(true);
+      return new GeneratorInfo(generatorType, options != null ? options.OptionsType : null, priority);
     }
 
     public bool HasRegisteredGenerators(DgColumnType columnType)

@@ -30,7 +30,7 @@ namespace Devart.SytaTor.DataGeneration
 
     public IEnumerable<DgColumn> DataGenerationColumns
     {
-      get { return Columns.Where(c => c.Supported && !c.IsComputed && !c.IsReadOnly); }
+      get { return Columns.Where(c => c.Included && c.Supported && !c.IsComputed && !c.IsReadOnly); }
     }
 
     public bool HasInsertTrigger { get; private set; }

@@ -17,6 +17,8 @@ namespace Devart.SytaTor.DataGeneration.Generators
 
     public int Priority { get; private set; }
 
+    public GeneratorCategory Category { get; set; }
+
     public string Name
     {
       get { return GeneratorType.Name; }

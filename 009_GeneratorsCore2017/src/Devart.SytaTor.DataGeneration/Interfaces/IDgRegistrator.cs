@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Devart.SytaTor.DataGeneration.Generators;
 
 namespace Devart.SytaTor.DataGeneration.Interfaces
@@ -5,6 +6,8 @@ namespace Devart.SytaTor.DataGeneration.Interfaces
   public interface IDgRegistrator
   {
     GeneratorInfo GetGeneratorInfo(DgColumn column, string generatorName = null);
+
+    IEnumerable<GeneratorInfo> GetGeneratorInfos(DgColumn column);
 
     bool HasRegisteredGenerators(DgColumnType columnType);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Xml.Serialization;
 using Devart.Shell;
 using Devart.SytaTor.Compare;
@@ -29,21 +30,30 @@ namespace Devart.SytaTor.DataGeneration.Options
     }
 
     [XmlIgnore]
+    [Browsable(false)]
     public IIocContainer Container { get; set; }
 
     [XmlIgnore]
+    [Browsable(false)]
     public DgColumnType ColumnType { get; set; }
 
     [XmlIgnore]
+    [Browsable(false)]
     public int RowsCountToGenerate { get; set; }
 
     [XmlIgnore]
+    [Browsable(false)]
     public CollationInfo Collation { get; set; }
 
     public virtual void Assign(DgColumn column, DgSettings settings)
     {
       ColumnType = column.DataType;
       Collation = column.Collation;
+    }
+
+    public List<ValidationSummary> GetValidationSummaries()
+    {
+      return GetValidateSummaries() ?? new List<ValidationSummary>();
     }
 
     protected virtual List<ValidationSummary> GetValidateSummaries()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using Devart.Shell;
 using Devart.SytaTor.DataGeneration.Enums;
 using Devart.SytaTor.DataGeneration.Interfaces;
@@ -49,6 +50,18 @@ namespace Devart.SytaTor.DataGeneration.Options
     public virtual int MaxAllowedValue
     {
       get { return int.MaxValue; }
+    }
+
+    [XmlIgnore]
+    public long MinAllowedRange
+    {
+      get { return MinAllowedRangeValue; }
+    }
+
+    [XmlIgnore]
+    public long MaxAllowedRange
+    {
+      get { return MaxAllowedRangeValue; }
     }
 
     protected virtual long DefaultMinRangeValue

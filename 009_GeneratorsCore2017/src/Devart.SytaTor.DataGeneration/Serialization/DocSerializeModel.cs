@@ -84,6 +84,7 @@ namespace Devart.SytaTor.DataGeneration.Serialization
         new XAttribute("IsTimestamp", column.IsTimestamp),
         new XAttribute("IsComputed", column.IsComputed),
         new XAttribute("IsReadOnly", column.IsReadOnly),
+        new XAttribute("Included", column.Included),
         column.DefaultValue != null ? new XElement("DefaultValue", column.DefaultValue) : null,
         dataType);
       if (column.GeneratorInfo != null)
@@ -126,6 +127,7 @@ namespace Devart.SytaTor.DataGeneration.Serialization
         DgColumn column = new DgColumn(table, dbColumn, (bool?)columnElement.Attribute("Supported") ?? true, (bool?)columnElement.Attribute("IsTimestamp"),
           (bool?)columnElement.Attribute("IsComputed"), (bool?)columnElement.Attribute("IsReadOnly"), null);
         column.IsUnique = (bool?)columnElement.Attribute("IsUnique") ?? false;
+        column.Included = (bool?)columnElement.Attribute("Included") ?? true;
         columns.Add(column);
       }
       table.Initialize(columns, (bool?)element.Attribute("HasInsertTrigger") ?? false, new IDbColumnCollection[0]);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Devart.Shell;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Options;
@@ -6,13 +7,29 @@ using DevExpress.XtraEditors;
 
 namespace Devart.SytaTor.DataGeneration.Views
 {
-  public class ConstantGeneratorViewModel
+  public class ConstantGeneratorViewModel : ObservableGeneratorOptions
   {
     protected IGeneratorOptions options;
 
     public ConstantGeneratorViewModel(IGeneratorOptions options)
+      : base(options)
     {
       this.options = options;
+    }
+
+    public object UserDefinedConstant
+    {
+      get { return ((ConstantGeneratorOptions)options).UserDefinedConstant; }
+      set
+      {
+        object constant = UserDefinedConstant;
+        if (constant is TimeSpan && value is DateTime)
+          value = ((DateTime)value).TimeOfDay;
+        else if (constant is IConvertible && value is IConvertible && !(constant is string && value is string))
+          value = Convert.ChangeType(value, constant.GetType(), CultureInfo.InvariantCulture);
+        ((ConstantGeneratorOptions)options).UserDefinedConstant = value;
+        OnPropertyChanged("UserDefinedConstant");
+      }
     }
 
     public virtual BaseEdit GetUserDefinedConstantControl()

@@ -1,10 +1,13 @@
+using System.Collections.Generic;
 using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Options;
 
 namespace Devart.SytaTor.DataGeneration.Views
 {
-  public class WeightedListOptionsViewModel
+  public class WeightedListOptionsViewModel : ObservableGeneratorOptions
   {
     public WeightedListOptionsViewModel(IGeneratorOptions options, DgSettings settings)
+      : base(options)
     {
       Options = options;
       Settings = settings;
@@ -18,6 +21,16 @@ namespace Devart.SytaTor.DataGeneration.Views
     public IGeneratorOptions Options { get; private set; }
 
     public DgSettings Settings { get; private set; }
+
+    public List<WeightedListItem> Values
+    {
+      get { return ((WeightedListGeneratorOptions)Options).Values; }
+      set
+      {
+        ((WeightedListGeneratorOptions)Options).Values = value;
+        OnPropertyChanged("Values");
+      }
+    }
 
     public virtual object GetNewWeightedListValue(DgColumnType type)
     {
