@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Devart.Shell;
 using Devart.Shell.Common.Document;
+using Devart.SytaTor;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Views;
@@ -25,14 +26,27 @@ namespace Tests.DataGeneration
 
     private readonly string file = Path.Combine(Path.GetTempPath(), "sytator_i21_" + Guid.NewGuid().ToString("N") + ".dgen");
 
+    private const string Database = "sytator_i21_view";
+
     public DgDocumentViewTests()
     {
-      File.WriteAllText(file, string.Format(Dgen, "sytator_i21_view", "Host=127.0.0.1"));
+      File.WriteAllText(file, string.Format(Dgen, Database, TestMySql.ConnectionString));
     }
 
     public void Dispose()
     {
       File.Delete(file);
+      TestMySql.Execute("DROP DATABASE IF EXISTS " + Database);
+    }
+
+    private static void Populate(DgDocument document)
+    {
+      TestMySql.Execute("DROP DATABASE IF EXISTS " + Database, "CREATE DATABASE " + Database,
+        "CREATE TABLE " + Database + ".items (id INT NOT NULL, name VARCHAR(50) NULL, made DATETIME NOT NULL)");
+      document.Settings.ConnectionSupport = new DataConnectionSupport(document.Provider, document.ConnectionString);
+      DgDataSynchronizationOptions options = document.Container.Resolve<DgDataSynchronizationOptions>();
+      options.SynchronizeType = SynchronizeType.Direct;
+      new DataPopulationEngine(document.Container).Populate(document.Tables, 20, document.Settings, options);
     }
 
     private static T Find<T>(Control parent, string name) where T : Control
@@ -113,6 +127,39 @@ namespace Tests.DataGeneration
         Assert.Equal("The minimum value must be less than or equal to the maximum value.", Find<Label>(view, "validationLabel").Text);
         Assert.Equal(60, Find<NumericUpDown>(view, "maxValueEdit").Value);
       });
+    }
+
+    [Fact]
+    public void TheDateRangeSetInTheDateTimeViewIsTheRangeThePopulationWrites()
+    {
+      InOpenedDgen(file, (document, view) =>
+      {
+        Select(view, "made");
+        Find<DateTimePicker>(view, "minDateEdit").Value = new DateTime(2021, 3, 1);
+        Find<DateTimePicker>(view, "maxDateEdit").Value = new DateTime(2021, 3, 31);
+        Assert.Equal("", Find<Label>(view, "validationLabel").Text);
+        Populate(document);
+      });
+
+      object[] range = TestMySql.Query("SELECT MIN(made), MAX(made), COUNT(*) FROM " + Database + ".items").Single();
+      Assert.Equal(20L, Convert.ToInt64(range[2]));
+      Assert.InRange((DateTime)range[0], new DateTime(2021, 3, 1), new DateTime(2021, 3, 31));
+      Assert.InRange((DateTime)range[1], new DateTime(2021, 3, 1), new DateTime(2021, 3, 31));
+    }
+
+    [Fact]
+    public void AColumnLeftOutOfGenerationIsNotWritten()
+    {
+      bool modified = false;
+      InOpenedDgen(file, (document, view) =>
+      {
+        view.Columns.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "name").Checked = false;
+        modified = document.Modified;
+        Populate(document);
+      });
+
+      Assert.True(modified);
+      Assert.Equal(new object[] { 20L, 0L }, TestMySql.Query("SELECT COUNT(*), COUNT(name) FROM " + Database + ".items").Single().Select(v => (object)Convert.ToInt64(v)));
     }
   }
 }
