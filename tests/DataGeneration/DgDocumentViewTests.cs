@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +8,7 @@ using Devart.Shell;
 using Devart.Shell.Common.Document;
 using Devart.SytaTor;
 using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Generators;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Views;
 using Xunit;
@@ -160,6 +162,40 @@ namespace Tests.DataGeneration
 
       Assert.True(modified);
       Assert.Equal(new object[] { 20L, 0L }, TestMySql.Query("SELECT COUNT(*), COUNT(name) FROM " + Database + ".items").Single().Select(v => (object)Convert.ToInt64(v)));
+    }
+
+    [Fact]
+    public void EveryOptionViewOfTheBuiltGeneratorsOpensWithItsControls()
+    {
+      List<Type> viewed = Devart.Shell.Common.Utils.MiscUtils.GetLoadableTypes(typeof(DgDocument).Assembly).Where(t => !t.IsAbstract && t.IsDefined(typeof(DgOptionViewAttribute), false) && t.IsDefined(typeof(DgGeneratedTypeAttribute), false)).ToList();
+      string columns = string.Concat(viewed.Select(t => t.GetCustomAttributes<DgGeneratedTypeAttribute>(false).First().TypeName).Distinct().Select((type, i) =>
+        "<Column Name=\"c" + i + "\"><DataType Name=\"" + type + "\" Length=\"20\"><Value>a</Value><Value>b</Value></DataType></Column>"));
+      File.WriteAllText(file, "<DocSerializeModel Version=\"7\"><Tables><Table Name=\"t\" FullName=\"d.t\">" + columns + "</Table></Tables></DocSerializeModel>");
+      HashSet<Type> opened = new HashSet<Type>();
+      InOpenedDgen(file, (document, view) =>
+      {
+        foreach (ListViewItem column in view.Columns.Items)
+        {
+          column.Selected = true;
+          Application.DoEvents();
+          ListView generators = Find<ListView>(view, "generatorList");
+          foreach (ListViewItem generator in generators.Items)
+          {
+            Type generatorType = ((GeneratorInfo)generator.Tag).GeneratorType;
+            DgOptionViewAttribute attribute = generatorType.GetCustomAttribute<DgOptionViewAttribute>(false);
+            if (attribute == null || opened.Contains(generatorType))
+              continue;
+            generator.Selected = true;
+            Application.DoEvents();
+            Control optionsView = Find<Control>(view, "optionsView");
+            Assert.IsType(attribute.ViewType, optionsView);
+            Assert.NotEmpty(optionsView.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()));
+            opened.Add(generatorType);
+          }
+        }
+      });
+
+      Assert.Empty(viewed.Except(opened).Select(t => t.Name));
     }
   }
 }
