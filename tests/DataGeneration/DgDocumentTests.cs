@@ -66,6 +66,15 @@ namespace Tests.DataGeneration
         .ToDictionary(p => p.Name, p => { object v = p.GetValue(options, null); return v is System.Collections.IEnumerable && !(v is string) ? string.Join("|", ((System.Collections.IEnumerable)v).Cast<object>()) : v; });
     }
 
+    private static string Describe(object value)
+    {
+      if (value is WeightedListRangeItem)
+        return Describe(((WeightedListRangeItem)value).From) + "-" + Describe(((WeightedListRangeItem)value).To);
+      if (value is IEnumerable<WeightedListItem>)
+        return string.Join(",", ((IEnumerable<WeightedListItem>)value).Select(i => (i.Value is IEnumerable<WeightedListItem> ? "[" + Describe(i.Value) + "]" : Describe(i.Value)) + "*" + i.Weight));
+      return value + ":" + value.GetType().Name;
+    }
+
     [Fact]
     public void SavedDgenOpensAgainWithTheSameSettingsTablesGeneratorsAndOptionValues()
     {
@@ -92,6 +101,14 @@ namespace Tests.DataGeneration
       code.GeneratorInfo = document.Registrator.GetGeneratorInfo(code, "MySqlConstantGenerator");
       code.Options = document.Registrator.CreateOptions(code.GeneratorInfo, code, document.Settings);
       ((ConstantGeneratorOptions)code.Options).UserDefinedConstant = "fixed";
+      DgColumn name = document.Tables[0].Columns[4];
+      name.GeneratorInfo = document.Registrator.GetGeneratorInfo(name, "MySqlWeightedListGeneratorNestedValues");
+      name.Options = document.Registrator.CreateOptions(name.GeneratorInfo, name, document.Settings);
+      ((WeightedListGeneratorOptions)name.Options).Values = new List<WeightedListItem>
+      {
+        new WeightedListItem("x", 3), new WeightedListItem(new WeightedListRangeItem(1, 5), 2),
+        new WeightedListItem(new List<WeightedListItem> { new WeightedListItem(7L, 1) }, 4)
+      };
       string file = Path.Combine(folder, "shop.dgen");
       document.Save(file);
 
@@ -118,6 +135,7 @@ namespace Tests.DataGeneration
       Assert.Equal(10, ((MySqlIntegerGeneratorOptions)opened.Tables[0].Columns[0].Options).MinValue);
       Assert.Equal(500, ((MySqlIntegerGeneratorOptions)opened.Tables[0].Columns[0].Options).MaxValue);
       Assert.Equal(1.25f, ((MySqlFloatGeneratorOptions)opened.Tables[0].Columns[6].Options).MinValue);
+      Assert.Equal("x:String*3,1:Int32-5:Int32*2,[7:Int64*1]*4", Describe(((WeightedListGeneratorOptions)opened.Tables[0].Columns[4].Options).Values));
       Assert.True(opened.Tables[0].Columns[0].IsAutoIncrement);
       Assert.True(opened.Tables[0].Columns[6].Nullable);
       Assert.All(new DgDocumentView(opened).GetPreviewValues(opened.Tables[0].Columns[0]), v => Assert.InRange(int.Parse(v), 10, 500));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Xml.Serialization;
 using Devart.Shell;
 using Devart.SytaTor.DataGeneration.Enums;
 using Devart.SytaTor.DataGeneration.Interfaces;
@@ -35,7 +34,6 @@ namespace Devart.SytaTor.DataGeneration.Options
 
     public int SeedValue { get; set; }
 
-    [XmlIgnore]
     public List<WeightedListItem> Values { get; set; } = new List<WeightedListItem>();
 
     public override void Assign(DgColumn column, DgSettings settings)

@@ -184,8 +184,10 @@ namespace Devart.SytaTor.DataGeneration.Serialization
           element.Add(new XElement(property.Name, ((IEnumerable)propertyValue).Cast<object>().Select(i => new XElement("Item", ToText(i)))));
         else if (IsSimpleType(property.PropertyType))
           element.Add(new XElement(property.Name, ToText(propertyValue)));
+        else if (itemType == typeof(WeightedListItem))
+          element.Add(WriteValue(property.Name, propertyValue));
         else if (property.PropertyType == typeof(object) && IsSimpleType(propertyValue.GetType()))
-          element.Add(new XElement(property.Name, new XAttribute("Type", propertyValue.GetType().FullName), ToText(propertyValue)));
+          element.Add(WriteValue(property.Name, propertyValue));
       }
     }
 
@@ -206,9 +208,32 @@ namespace Devart.SytaTor.DataGeneration.Serialization
         }
         else if (IsSimpleType(property.PropertyType))
           property.SetValue(value, FromText(propertyElement.Value, property.PropertyType), null);
+        else if (itemType == typeof(WeightedListItem))
+          property.SetValue(value, ReadValue(propertyElement) ?? new List<WeightedListItem>(), null);
         else if (property.PropertyType == typeof(object) && propertyElement.Attribute("Type") != null)
-          property.SetValue(value, FromText(propertyElement.Value, Type.GetType((string)propertyElement.Attribute("Type"))), null);
+          property.SetValue(value, ReadValue(propertyElement), null);
       }
+    }
+
+    private static XElement WriteValue(string name, object value)
+    {
+      WeightedListRangeItem range = value as WeightedListRangeItem;
+      if (range != null)
+        return new XElement(name, WriteValue("From", range.From), WriteValue("To", range.To));
+      IEnumerable<WeightedListItem> items = value as IEnumerable<WeightedListItem>;
+      if (items != null)
+        return new XElement(name, items.Select(i => new XElement("Item", new XAttribute("Weight", i.Weight), WriteValue("Value", i.Value))));
+      return value != null && IsSimpleType(value.GetType()) ? new XElement(name, new XAttribute("Type", value.GetType().FullName), ToText(value)) : new XElement(name);
+    }
+
+    private static object ReadValue(XElement element)
+    {
+      if (element.Element("From") != null)
+        return new WeightedListRangeItem(ReadValue(element.Element("From")), ReadValue(element.Element("To")));
+      if (element.Element("Item") != null)
+        return element.Elements("Item").Select(i => new WeightedListItem(ReadValue(i.Element("Value")), (int)i.Attribute("Weight"))).ToList();
+      XAttribute type = element.Attribute("Type");
+      return type != null ? FromText(element.Value, Type.GetType((string)type)) : null;
     }
 
     private static Type GetListItemType(Type type)

@@ -33,25 +33,5 @@ namespace Devart.SytaTor.DataGeneration.Views
         OnPropertyChanged("MultipleValues");
       }
     }
-
-    public bool AllowNulls
-    {
-      get { return options.AllowNulls; }
-      set
-      {
-        options.AllowNulls = value;
-        OnPropertyChanged("AllowNulls");
-      }
-    }
-
-    public int NullProportion
-    {
-      get { return options.NullProportion; }
-      set
-      {
-        options.NullProportion = value;
-        OnPropertyChanged("NullProportion");
-      }
-    }
   }
 }

@@ -29,13 +29,6 @@ namespace Devart.SytaTor.DataGeneration.Views
         var multiple = new CheckBox { Name = "multipleValuesEdit", Text = "Several items in a value", AutoSize = true, Checked = viewModel.MultipleValues };
         multiple.CheckedChanged += (sender, e) => viewModel.MultipleValues = multiple.Checked;
         tlpLayoutPanel.Controls.Add(multiple);
-        tlpLayoutPanel.Controls.Add(new Label());
-        var nulls = new CheckBox { Name = "allowNullsEdit", Text = "Nulls, %:", AutoSize = true, Checked = viewModel.AllowNulls };
-        nulls.CheckedChanged += (sender, e) => viewModel.AllowNulls = nulls.Checked;
-        var proportion = new NumericUpDown { Name = "nullProportionEdit", Value = Math.Max(0, Math.Min(100, viewModel.NullProportion)) };
-        proportion.ValueChanged += (sender, e) => viewModel.NullProportion = (int)proportion.Value;
-        tlpLayoutPanel.Controls.Add(nulls);
-        tlpLayoutPanel.Controls.Add(proportion);
       }
     }
   }
