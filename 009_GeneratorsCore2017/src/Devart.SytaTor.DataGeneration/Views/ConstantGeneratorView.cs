@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
@@ -27,7 +26,7 @@ namespace Devart.SytaTor.DataGeneration.Views
         control.Name = "constantEdit";
         control.Width = 200;
         if (viewModel.UserDefinedConstant != null && !(viewModel.UserDefinedConstant is byte[]))
-          editor.EditValue = viewModel.UserDefinedConstant is TimeSpan ? DateTime.Today + (TimeSpan)viewModel.UserDefinedConstant : viewModel.UserDefinedConstant;
+          editor.EditValue = viewModel.UserDefinedConstant;
         control.Validated += (sender, e) => SetConstant(editor);
         if (control is NumericUpDown)
           ((NumericUpDown)control).ValueChanged += (sender, e) => SetConstant(editor);
