@@ -2,11 +2,11 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using bs;
 using Devart.Shell;
 using Devart.Shell.Studio;
 using Devart.SytaTor.Trial;
+using DevartLicensingServer;
 using LicenseFiles;
 using Xunit;
 
@@ -34,58 +34,13 @@ namespace Tests.Licensing
       }
     }
 
-    private static int FreePort()
+    internal static int FreePort()
     {
       TcpListener listener = TcpListener.Create(0);
       listener.Start();
       int port = ((IPEndPoint)listener.LocalEndpoint).Port;
       listener.Stop();
       return port;
-    }
-
-    private sealed class RefusingLicensingServer : IDisposable
-    {
-      private const string Fault = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><s:Fault>"
-        + "<faultcode>InvalidActivationKey</faultcode><faultstring>Refused.</faultstring></s:Fault></s:Body></s:Envelope>";
-
-      private readonly HttpListener listener = new HttpListener();
-
-      public RefusingLicensingServer()
-      {
-        Address = "http://localhost:" + FreePort() + "/DevartLicensing/";
-        listener.Prefixes.Add(Address);
-        listener.Start();
-        listener.BeginGetContext(Refuse, null);
-      }
-
-      public string Address { get; private set; }
-
-      public int Requests { get; private set; }
-
-      private void Refuse(IAsyncResult result)
-      {
-        HttpListenerContext context;
-        try
-        {
-          context = listener.EndGetContext(result);
-          listener.BeginGetContext(Refuse, null);
-        }
-        catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
-        {
-          return;
-        }
-        Requests++;
-        byte[] body = Encoding.UTF8.GetBytes(Fault);
-        context.Response.StatusCode = 500;
-        context.Response.ContentType = "text/xml; charset=utf-8";
-        context.Response.OutputStream.Write(body, 0, body.Length);
-        context.Response.Close();
-      }
-
-      public void Dispose()
-      {
-        listener.Close();
-      }
     }
 
     private static int LicenceFileCount()
@@ -127,9 +82,9 @@ namespace Tests.Licensing
     public void ActivateFailsWhenTheLicensingServerRefuses()
     {
       string previous = Environment.GetEnvironmentVariable(AddressVariable);
-      using (RefusingLicensingServer server = new RefusingLicensingServer())
+      using (RefusingLicensingServer server = new RefusingLicensingServer("http://localhost:" + FreePort() + "/DevartLicensing/", null))
       {
-        Environment.SetEnvironmentVariable(AddressVariable, server.Address);
+        Environment.SetEnvironmentVariable(AddressVariable, server.Url);
         try
         {
           StringWriter errors = new StringWriter();

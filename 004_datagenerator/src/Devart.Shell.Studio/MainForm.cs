@@ -22,8 +22,23 @@ namespace Devart.Shell.Studio
       IsMdiContainer = true;
       MainMenu = new MenuStrip();
       StatusBar = new StatusStrip();
-      StatusBar.Items.Add(new ToolStripStatusLabel());
+      ToolStripStatusLabel statusText = new ToolStripStatusLabel { Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+      ToolStripStatusLabel statusPosition = new ToolStripStatusLabel();
+      StatusBar.Items.Add(statusText);
+      StatusBar.Items.Add(statusPosition);
       Controls.Add(StatusBar);
+      StatusBarService status = ServiceManager.StatusBar as StatusBarService;
+      if (status != null)
+      {
+        EventHandler show = (s, e) =>
+        {
+          statusText.Text = status.Text;
+          statusPosition.Text = status.Line > 0 ? string.Format("Ln {0}  Col {1}  Ch {2}", status.Line, status.Column, status.Character) : string.Empty;
+        };
+        status.Changed += show;
+        Disposed += (s, e) => status.Changed -= show;
+        show(status, EventArgs.Empty);
+      }
       foreach (CommandBarService.CommandBar bar in commandBars.Toolbars.Where(b => b.Visible))
         Controls.Add(BuildToolbar(bar));
       foreach (CommandBarService.CommandBar bar in commandBars.GetChildBars(MainMenuBar))

@@ -63,6 +63,8 @@ namespace Devart.Shell.Studio
 
     public int ExitCode { get; private set; }
 
+    public SplashForm Splash { get; private set; }
+
     public void Start()
     {
       ServiceManager.SyncInvoke = new WinFormsDispatcher();
@@ -91,6 +93,12 @@ namespace Devart.Shell.Studio
       StudioCommandLine commandLine = new StudioCommandLine(args);
       if (commandLine.Argument != null)
         return RunCommandLine(commandLine);
+      if (ServiceManager.Options.GetOptionGroup("Shell") != null && (bool)ServiceManager.Options.GetValue("Shell", "ShowSplash"))
+      {
+        Splash = new SplashForm(parameters);
+        Splash.Show();
+        Splash.Update();
+      }
       MainForm = new MainForm(parameters.MainFormCaption, commands, commandBars);
       windows.MainForm = MainForm;
       OnStarted();
@@ -113,6 +121,7 @@ namespace Devart.Shell.Studio
       if (firstIdle)
         return;
       firstIdle = true;
+      Splash?.Close();
       OnFirstIdle();
     }
 

@@ -32,7 +32,7 @@ namespace Startup2
 				hash = sha.ComputeHash(Encoding.UTF8.GetBytes(machine));
 			}
 			StringBuilder builder = new StringBuilder();
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < 12; i++)
 			{
 				if (i > 0 && i % 2 == 0)
 				{

@@ -13,7 +13,7 @@ namespace Licensing.Status
         public LisenseStatus GetLicenseStatus(LicenseContext context, IProductInfo product, string activationKey, string hardwareId)
         {
             LicenseActivationService wcf = new LicenseActivationService();
-            LisenseStatus result = LisenseStatus.Valid;
+            LisenseStatus result = LisenseStatus.None;
             try
             {
                 result = wcf.GetLicenseStatus(context, product, activationKey, hardwareId);

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.Shell.Studio;
+using ed;
+using Xunit;
+
+namespace Tests.Studio
+{
+  public class SplashAndStatusBarTests
+  {
+    private static bool RunShowingSplash(string applicationName, bool turnSplashOff)
+    {
+      bool shown = false;
+      EventHandler handler = (s, e) =>
+      {
+        shown = StudioShell.Current.Splash != null;
+        Assert.True(!shown || StudioShell.Current.Splash.IsDisposed);
+        if (turnSplashOff)
+          ServiceManager.Options.SetValue("Shell", "ShowSplash", false);
+        StudioShell.Current.MainForm.Close();
+      };
+      Devart.SytaTor.Events.Shell.FirstIdle += handler;
+      try
+      {
+        using (DataGeneratorShell shell = new DataGeneratorShell(TestHost.CreateParameters(applicationName)))
+          Assert.Equal(0, shell.Run(new string[0]));
+      }
+      finally
+      {
+        Devart.SytaTor.Events.Shell.FirstIdle -= handler;
+        ServiceManager.SyncInvoke = null;
+      }
+      return shown;
+    }
+
+    [Fact]
+    public void SplashShowsAtStartWhileItsOptionIsOn()
+    {
+      string name = "SytaTorTest" + Guid.NewGuid().ToString("N");
+      string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Devart", name);
+      try
+      {
+        Assert.True(RunShowingSplash(name, true));
+        Assert.False(RunShowingSplash(name, false));
+      }
+      finally
+      {
+        if (Directory.Exists(folder))
+          Directory.Delete(folder, true);
+      }
+    }
+
+    [Fact]
+    public void StatusBarShowsTheStatusText()
+    {
+      string text = null, position = null;
+      TestHost.Run(() =>
+      {
+        ServiceManager.StatusBar.SetText("Populating table t1");
+        ServiceManager.StatusBar.SetLineColumnChar(3, 7, 7);
+        StatusStrip bar = StudioShell.Current.MainForm.StatusBar;
+        text = bar.Items[0].Text;
+        position = bar.Items[1].Text;
+      });
+
+      Assert.Equal("Populating table t1", text);
+      Assert.Equal("Ln 3  Col 7  Ch 7", position);
+    }
+  }
+}
