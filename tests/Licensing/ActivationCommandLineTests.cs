@@ -102,6 +102,25 @@ namespace Tests.Licensing
     }
 
     [Fact]
+    public void LicenceStatusIsNotValidWhenNoLicensingServerAnswers()
+    {
+      ProductInfoProvider product = new ProductInfoProvider();
+      Assert.Throws<OperationCanceledException>(() => ProductLicense.ValidateLicense(product));
+      string previous = Environment.GetEnvironmentVariable(AddressVariable);
+      Environment.SetEnvironmentVariable(AddressVariable, "http://localhost:" + FreePort() + "/DevartLicensing");
+      try
+      {
+        Devart.LicensingService.LisenseStatus status = new global::Licensing.Status.LicenseStatusChecker().GetLicenseStatus(ProductLicense.LicenseContext(), product, "SOMEKEY", ProductLicense.HardwareId);
+
+        Assert.NotEqual(Devart.LicensingService.LisenseStatus.Valid, status);
+      }
+      finally
+      {
+        Environment.SetEnvironmentVariable(AddressVariable, previous);
+      }
+    }
+
+    [Fact]
     public void DeactivateWithoutLicenceFindsNothingToDeactivate()
     {
       StringWriter errors = new StringWriter();

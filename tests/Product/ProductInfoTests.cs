@@ -134,6 +134,8 @@ namespace Tests.Product
       Assert.False(licence.Licensed);
       Assert.Null(licence.Owner);
       Assert.Equal(0, licence.EvaluationDaysLeft);
+      Assert.True(ProductLicense.EvaluationEnabled);
+      Assert.Equal("The trial period has expired.", ProductLicense.EvaluationText);
     }
 
     [Fact]

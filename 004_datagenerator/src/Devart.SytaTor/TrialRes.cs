@@ -177,6 +177,46 @@ namespace Devart.SytaTor
 			get { return "Deactivating the product..."; }
 		}
 
+		public static string ManualActivationControl_btCopy_Text
+		{
+			get { return "Copy &To Clipboard"; }
+		}
+
+		public static string ManualActivationControl_btCopy_ToolTip
+		{
+			get { return "Copy activation request to clipboard"; }
+		}
+
+		public static string ManualActivationControl_btLoad_Text
+		{
+			get { return "&Load License..."; }
+		}
+
+		public static string ManualActivationControl_btLoad_ToolTip
+		{
+			get { return "Load license from file"; }
+		}
+
+		public static string ManualActivationControl_btSave_Text
+		{
+			get { return "&Save To File..."; }
+		}
+
+		public static string ManualActivationControl_btSave_ToolTip
+		{
+			get { return "Save activation request to file"; }
+		}
+
+		public static string ManualActivationControl_lbStep1_Text
+		{
+			get { return "Copy the text in the box below and paste it into the <href=http://activation.example/activate-product.html>Manual Activation Page</href>."; }
+		}
+
+		public static string ManualActivationControl_lbStep2_Text
+		{
+			get { return "Upload the license file that you got on the Manual Activation Page."; }
+		}
+
 		public static string ProductDeactivationSuccess
 		{
 			get { return "The product was deactivated."; }

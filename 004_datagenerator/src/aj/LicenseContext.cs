@@ -16,6 +16,31 @@ namespace aj
 
 		public ProductStates.IProductStore Store { get; private set; }
 
+		public static LicenseContext Current
+		{
+			get { return Devart.SytaTor.Trial.ProductLicense.LicenseContext(); }
+		}
+
+		public bool Licensed
+		{
+			get { return LicenseManagement.LicenseManager2.Licensed; }
+		}
+
+		public bool I7nutnmddl()
+		{
+			return LicenseManagement.LicenseManager2.LicenseOwner() != null;
+		}
+
+		public ILicenseOwner IWNu0EBpVZ()
+		{
+			return LicenseManagement.LicenseManager2.LicenseOwner();
+		}
+
+		public string yTwuKWiOZd()
+		{
+			return LicenseManagement.LicenseManager2.LicenseEdition();
+		}
+
 		public Devart.LicensingService.LockFlags LockFlags
 		{
 			get { return Devart.LicensingService.LockFlags.CPU | Devart.LicensingService.LockFlags.OS; }

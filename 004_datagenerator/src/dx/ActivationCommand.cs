@@ -1,7 +1,6 @@
 using System;
 using AppServices;
 using Devart.Shell;
-using LicenseHelpers;
 
 namespace dx
 {
@@ -11,7 +10,7 @@ namespace dx
 
 		private readonly g.ActivationManager manager;
 
-		private readonly RefusedCommand command;
+		private readonly DialogCommand command;
 
 		private bool confirmed;
 
@@ -19,7 +18,7 @@ namespace dx
 		{
 			this.product = product;
 			this.manager = manager;
-			command = new RefusedCommand(this);
+			command = new DialogCommand(this);
 		}
 
 		public string ActivationKey { get; set; }
@@ -36,19 +35,26 @@ namespace dx
 
 		private void Execute()
 		{
-			if (string.IsNullOrEmpty(ActivationKey) && !confirmed)
+			xDxPa1ffKe1HFR5lDxs.ActivationViewModel viewModel = new xDxPa1ffKe1HFR5lDxs.ActivationViewModel(product, manager);
+			if (!string.IsNullOrEmpty(ActivationKey))
 			{
-				return;
+				viewModel.ActivationKey = ActivationKey;
 			}
-			ServiceHub.MessageService()?.ShowError(ServiceHub.MainWindow(), LicenseHelper.GetResourceString("ProductActivationCannotFindServer"));
-			manager.aqy(product);
+			using (Views.ActivationForm form = new Views.ActivationForm(viewModel, product))
+			{
+				if (confirmed)
+				{
+					form.Shown += (s, e) => viewModel.TryActivate();
+				}
+				form.ShowDialog(ServiceHub.MainWindow());
+			}
 		}
 
-		private sealed class RefusedCommand : System.Windows.Input.ICommand
+		private sealed class DialogCommand : System.Windows.Input.ICommand
 		{
 			private readonly ActivationCommand owner;
 
-			public RefusedCommand(ActivationCommand owner)
+			public DialogCommand(ActivationCommand owner)
 			{
 				this.owner = owner;
 			}

@@ -28,6 +28,8 @@ namespace g
 
 		public event EventHandler<bu.ActivationInfo> NextStageEvent;
 
+		private event EventHandler LicenseLoaded;
+
 		public aj.LicenseContext Parameters { get; set; }
 
 		public void aqw(bool value)
@@ -42,6 +44,31 @@ namespace g
 			if (LicenseManager2.License != null && !string.IsNullOrEmpty(edition))
 			{
 				cir?.Invoke(this, new bu.ActivationInfo(product, edition));
+			}
+			LicenseLoaded?.Invoke(this, EventArgs.Empty);
+		}
+
+		public void dDZQViw8HA(EventHandler handler)
+		{
+			LicenseLoaded += handler;
+		}
+
+		public void wKBQmWSM9V(EventHandler handler)
+		{
+			LicenseLoaded -= handler;
+		}
+
+		public Task<Licensing.Results.ActivationResult> NwBQ97tYjG(IProductInfo product, string activationKey, CancellationToken cancellationToken, bool useLicenseFile)
+		{
+			return Task.Run(() => (Licensing.Results.ActivationResult)ActivateRemote(product, activationKey, cancellationToken, useLicenseFile), cancellationToken);
+		}
+
+		public void JNrQcBu2RT(string fileName, string activationKey, IProductInfo product)
+		{
+			Notifications.IActivationNotifier notifier = eo.ServiceFactory.Resolve<Notifications.IActivationNotifier>(Array.Empty<object>());
+			if (notifier.GetActivationOptions(product, fileName, LicenseManager2.HardwareID).ErrorCode == Activation.ActivationState.ActivationSuccess)
+			{
+				aqy(product);
 			}
 		}
 

@@ -31,6 +31,8 @@ namespace DevExpress.XtraEditors
       get { return dxAccessible ?? (dxAccessible = CreateAccessibleInstance()); }
     }
 
+    public string ToolTip { get; set; }
+
     public virtual Size CalcBestSize()
     {
       return Size;

@@ -48,6 +48,18 @@ namespace DevExpress.XtraEditors
 
     public bool AutoEllipsis { get; set; }
 
+    public bool AllowHtmlString { get; set; }
+
+    public event HyperlinkClickEventHandler HyperlinkClick;
+
+    protected override void OnClick(EventArgs e)
+    {
+      base.OnClick(e);
+      System.Text.RegularExpressions.Match link = System.Text.RegularExpressions.Regex.Match(Text ?? string.Empty, "<href=([^>]*)>(.*?)</href>");
+      if (AllowHtmlString && link.Success && HyperlinkClick != null)
+        HyperlinkClick(this, new HyperlinkClickEventArgs { Link = link.Groups[1].Value, Text = link.Groups[2].Value });
+    }
+
     public DashStyle LineStyle { get; set; }
 
     public LabelAutoSizeMode AutoSizeMode

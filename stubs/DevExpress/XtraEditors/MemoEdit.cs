@@ -12,6 +12,8 @@ namespace DevExpress.XtraEditors
       ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
     }
 
+    public bool UseOptimizedRendering { get; set; }
+
     public override string EditorTypeName
     {
       get { return "MemoEdit"; }

@@ -5,13 +5,17 @@ using System.Windows.Input;
 using Devart.Shell;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Utils;
-using Devart.Shell.ServiceManager;
+using ServiceManager = Devart.Shell.ServiceManager;
 using Activation;
 using LicenseModels;
 using Licensing2;
 using Requests;
 using Resources2;
 using Views;
+using LicenseManager = g.ActivationManager;
+using LicenseContext = aj.LicenseContext;
+using ActivationResult = Licensing.Results.ActivationResult;
+using ICommand = System.Windows.Input.ICommand;
 
 namespace xDxPa1ffKe1HFR5lDxs
 {

@@ -33,6 +33,21 @@ namespace Licensing.Results
             set { this.errorCode = value; }
         }
 
+        public string Message
+        {
+            get { return this.errorMessage; }
+        }
+
+        public bool Pc8qodKOQl
+        {
+            get { return this.canActivateManually; }
+        }
+
+        public bool YHtqMLlBhB()
+        {
+            return this.errorCode == ActivationState.ActivationSuccess;
+        }
+
         public ActivationResult()
         {
             this.canActivateManually = true;

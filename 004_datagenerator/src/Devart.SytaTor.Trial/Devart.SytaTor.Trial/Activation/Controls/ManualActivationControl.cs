@@ -7,6 +7,7 @@ using Devart.Shell;
 using Devart.Shell.Common.Utils;
 using Devart.Shell.Controls;
 using DevExpress.Utils;
+using ActivationViewModel = LicenseModels.LicenseInfoViewModel;
 namespace ManualActivation
 {
 	internal class ManualActivationControl : ScalableControl
