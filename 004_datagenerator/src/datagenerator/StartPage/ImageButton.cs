@@ -10,7 +10,7 @@ namespace Devart.SytaTor.StartPage
 
 		public static readonly DependencyProperty ImageHotProperty = DependencyProperty.Register("ImageHot", typeof(ImageSource), typeof(ImageButton), new UIPropertyMetadata(null));
 
-		public static readonly DependencyProperty ImageStretchProperty = DependencyProperty.Register("ImageStretch", typeof(Stretch), typeof(ImageButton), new UIPropertyMetadata(null));
+		public static readonly DependencyProperty ImageStretchProperty = DependencyProperty.Register("ImageStretch", typeof(Stretch), typeof(ImageButton), new UIPropertyMetadata(Stretch.Uniform));
 
 		public ImageSource ImageNormal
 		{

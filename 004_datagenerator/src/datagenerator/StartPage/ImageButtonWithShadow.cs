@@ -8,11 +8,11 @@ namespace Devart.SytaTor.StartPage
 	{
 		public static readonly DependencyProperty ImageNormalProperty = DependencyProperty.Register("ImageNormal", typeof(ImageSource), typeof(ImageButtonWithShadow), new UIPropertyMetadata(null));
 
-		public static readonly DependencyProperty ShadowColorProperty = DependencyProperty.Register("ShadowColor", typeof(Color), typeof(ImageButtonWithShadow), new UIPropertyMetadata(null));
+		public static readonly DependencyProperty ShadowColorProperty = DependencyProperty.Register("ShadowColor", typeof(Color), typeof(ImageButtonWithShadow), new UIPropertyMetadata(Colors.Black));
 
-		public static readonly DependencyProperty ImageStretchProperty = DependencyProperty.Register("ImageStretch", typeof(Stretch), typeof(ImageButtonWithShadow), new UIPropertyMetadata(null));
+		public static readonly DependencyProperty ImageStretchProperty = DependencyProperty.Register("ImageStretch", typeof(Stretch), typeof(ImageButtonWithShadow), new UIPropertyMetadata(Stretch.Uniform));
 
-		public static readonly DependencyProperty ShadowBlurRadiusProperty = DependencyProperty.Register("ShadowBlurRadius", typeof(int), typeof(ImageButtonWithShadow), new UIPropertyMetadata(null));
+		public static readonly DependencyProperty ShadowBlurRadiusProperty = DependencyProperty.Register("ShadowBlurRadius", typeof(int), typeof(ImageButtonWithShadow), new UIPropertyMetadata(0));
 
 		public ImageButtonWithShadow()
 		{

@@ -19,7 +19,7 @@ namespace Devart.SytaTor.StartPage
 			DependencyProperty.Register("Caption", typeof(string), typeof(TabHeaderButton), new UIPropertyMetadata(null));
 
 		public static readonly DependencyProperty CheckedProperty =
-			DependencyProperty.Register("Checked", typeof(bool), typeof(TabHeaderButton), new UIPropertyMetadata(null));
+			DependencyProperty.Register("Checked", typeof(bool), typeof(TabHeaderButton), new UIPropertyMetadata(false));
 
 		public TabHeaderButton()
 		{ }

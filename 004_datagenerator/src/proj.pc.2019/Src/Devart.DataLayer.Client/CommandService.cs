@@ -3,6 +3,7 @@ namespace App.Commands
     using System;
     using System.Collections.Generic;
     using Devart.Shell;
+    using Devart.Shell.Core.Interfaces.Services.Command;
 
     internal class CommandRouter
         : ICommandTarget
