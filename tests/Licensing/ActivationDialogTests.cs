@@ -74,6 +74,40 @@ namespace Tests.Licensing
     }
 
     [Fact]
+    public void TrialExpiresNoticeOffersBuyingAndActivationThroughTheDialog()
+    {
+      Assert.Throws<OperationCanceledException>(() => ProductLicense.ValidateLicense(new ProductInfoProvider()));
+      string text = null;
+      object[] commands = null;
+      bool dialogShown = false;
+      TestHost.Run(() =>
+      {
+        TrialNotices.TrialNotifier.Instance().ShowTrialExpiresNotice(3);
+        NotificationForm notice = Application.OpenForms.OfType<NotificationForm>().Single();
+        text = notice.NotificationText;
+        commands = notice.Links.Cast<LinkLabel.Link>().Select(l => l.LinkData).ToArray();
+        Timer timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+          Views.ActivationForm form = Application.OpenForms.OfType<Views.ActivationForm>().FirstOrDefault();
+          if (form == null || !form.Visible)
+            return;
+          timer.Stop();
+          dialogShown = true;
+          form.Close();
+        };
+        timer.Start();
+        notice.RunCommand("activate");
+        timer.Dispose();
+        Assert.True(notice.IsDisposed);
+      });
+
+      Assert.Equal("The trial period expires in 3 days. Buy a license or activate the product.", text);
+      Assert.Equal(new object[] { "buy", "activate" }, commands);
+      Assert.True(dialogShown);
+    }
+
+    [Fact]
     public void ManualActivationWithAMadeUpLicenceFileIsRefused()
     {
       ProductInfoProvider product = new ProductInfoProvider();

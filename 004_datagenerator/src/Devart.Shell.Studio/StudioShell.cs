@@ -147,6 +147,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<IWaitService>(new WaitService());
       ServiceManager.RegisterService<IOutputService>(new OutputService());
       ServiceManager.RegisterService<IStatusBarService>(new StatusBarService());
+      ServiceManager.RegisterService<INotificationService>(new NotificationService());
       ServiceManager.RegisterService<IRecentFilesService>(new RecentFilesService(Path.Combine(ConfigFolder, "RecentFiles.xml")));
       ServiceManager.RegisterService<IModuleManager>(moduleManager);
       ServiceManager.RegisterService<IVisualStyleService>(new VisualStyleService());

@@ -54,22 +54,22 @@ namespace Devart.SytaTor
 
 		public static string NotificationLicenseExpiresIn
 		{
-			get { return "The trial period expires in {0} days. Buy a license or activate the product."; }
+			get { return "The trial period expires in {0} days. <href=buy>Buy a license</href> or <href=activate>activate the product</href>."; }
 		}
 
 		public static string NotificationLicenseExpiresInExpressAllowed
 		{
-			get { return "The trial period expires in {0} days. After that, the product turns into the free Express edition."; }
+			get { return "The trial period expires in {0} days. After that, the product turns into the free Express edition. <href=buy>Buy a license</href> or <href=activate>activate the product</href>."; }
 		}
 
 		public static string NotificationSubscriptionExpired
 		{
-			get { return "Your subscription has expired. Renew it to keep getting updates and support."; }
+			get { return "Your subscription has expired. <href=renew>Renew it</href> to keep getting updates and support."; }
 		}
 
 		public static string NotificationSubscriptionExpires
 		{
-			get { return "Your subscription expires soon. Renew it to keep getting updates and support."; }
+			get { return "Your subscription expires soon. <href=renew>Renew it</href> to keep getting updates and support."; }
 		}
 
 		public static string ProductActivationCannotFindServer
