@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Devart.Shell;
@@ -50,6 +51,30 @@ namespace Tests.Studio
         if (Directory.Exists(folder))
           Directory.Delete(folder, true);
       }
+    }
+
+    [Fact]
+    public void LicenceInfoShowsTheOwnersBadgeInTheStatusBar()
+    {
+      bool hiddenBefore = false;
+      string text = null, toolTip = null;
+      Image image = null;
+      TestHost.Run(() =>
+      {
+        MainForm form = StudioShell.Current.MainForm;
+        hiddenBefore = !form.LicenseBadge.Visible;
+        Badges.BadgeRenderer renderer = new Badges.BadgeRenderer();
+        Lazy<Image> circle = new Lazy<Image>(() => renderer.CircleBadge("Ann", "Lee", Color.SteelBlue, DevExpress.Utils.DPI.ScaleHelper.CreateScaleHelperByDPI(form)));
+        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("Ann Lee", "ann@example.com", "Subscription: 1/1/2030", false, true, null, circle, false, null));
+        text = form.LicenseBadge.Text;
+        toolTip = form.LicenseBadge.ToolTipText;
+        image = form.LicenseBadge.Image;
+      });
+
+      Assert.True(hiddenBefore);
+      Assert.Equal("Ann Lee", text);
+      Assert.Equal("Ann Lee" + Environment.NewLine + "ann@example.com" + Environment.NewLine + "Subscription: 1/1/2030", toolTip);
+      Assert.NotNull(image);
     }
 
     [Fact]

@@ -45,6 +45,20 @@ namespace Devart.Shell.Studio
         MainMenu.Items.Add(BuildMenu(bar.Caption, bar.Name));
       Controls.Add(MainMenu);
       MainMenuStrip = MainMenu;
+      LicenseBadge = new ToolStripStatusLabel { Visible = false };
+      StatusBar.Items.Add(LicenseBadge);
+      ServiceManager.Events?.GetEvent<LicenseInfoEvent>().Subscribe(ShowLicenseInfo);
+      Disposed += (s, e) => ServiceManager.Events?.GetEvent<LicenseInfoEvent>().Unsubscribe(ShowLicenseInfo);
+    }
+
+    public ToolStripStatusLabel LicenseBadge { get; private set; }
+
+    private void ShowLicenseInfo(LicenseInfoEventArgs info)
+    {
+      LicenseBadge.Text = info.User;
+      LicenseBadge.Image = info.ImageCircle?.Value;
+      LicenseBadge.ToolTipText = string.Join(Environment.NewLine, new[] { info.User, info.Email, info.SubscriptionText }.Where(t => !string.IsNullOrEmpty(t)));
+      LicenseBadge.Visible = true;
     }
 
     public MenuStrip MainMenu { get; private set; }
