@@ -78,18 +78,24 @@ namespace Tests.Studio
     }
 
     [Fact]
-    public void StatusBarShowsTheStatusText()
+    public void StatusBarShowsTheStatusTextWhileItsOptionIsOn()
     {
       string text = null, position = null;
+      bool shownByOption = false, hiddenByOption = false;
       TestHost.Run(() =>
       {
+        shownByOption = StudioShell.Current.MainForm.StatusBar.Visible;
+        ServiceManager.Options.SetValue("Shell", "ShowStatusBar", false);
+        hiddenByOption = !StudioShell.Current.MainForm.StatusBar.Visible;
         ServiceManager.StatusBar.SetText("Populating table t1");
         ServiceManager.StatusBar.SetLineColumnChar(3, 7, 7);
         StatusStrip bar = StudioShell.Current.MainForm.StatusBar;
         text = bar.Items[0].Text;
         position = bar.Items[1].Text;
-      });
+      }, folder => { });
 
+      Assert.True(shownByOption);
+      Assert.True(hiddenByOption);
       Assert.Equal("Populating table t1", text);
       Assert.Equal("Ln 3  Col 7  Ch 7", position);
     }

@@ -45,6 +45,14 @@ namespace Devart.Shell.Studio
         MainMenu.Items.Add(BuildMenu(bar.Caption, bar.Name));
       Controls.Add(MainMenu);
       MainMenuStrip = MainMenu;
+      IOptionService options = ServiceManager.Options;
+      if (options?.GetOptionGroup("Shell") != null)
+      {
+        EventHandler<OptionsChangedEventArgs> showStatusBar = (s, e) => StatusBar.Visible = (bool)options.GetValue("Shell", "ShowStatusBar");
+        options.OptionsChanged += showStatusBar;
+        Disposed += (s, e) => options.OptionsChanged -= showStatusBar;
+        showStatusBar(options, null);
+      }
       LicenseBadge = new ToolStripStatusLabel { Visible = false };
       StatusBar.Items.Add(LicenseBadge);
       ServiceManager.Events?.GetEvent<LicenseInfoEvent>().Subscribe(ShowLicenseInfo);
