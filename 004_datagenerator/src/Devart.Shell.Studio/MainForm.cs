@@ -23,14 +23,51 @@ namespace Devart.Shell.Studio
       IsMdiContainer = true;
       MainMenu = new MenuStrip();
       StatusBar = new StatusStrip();
-      StatusBar.Items.Add(new ToolStripStatusLabel());
+      ToolStripStatusLabel statusText = new ToolStripStatusLabel { Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
+      ToolStripStatusLabel statusPosition = new ToolStripStatusLabel();
+      StatusBar.Items.Add(statusText);
+      StatusBar.Items.Add(statusPosition);
       Controls.Add(StatusBar);
+      StatusBarService status = ServiceManager.StatusBar as StatusBarService;
+      if (status != null)
+      {
+        EventHandler show = (s, e) =>
+        {
+          statusText.Text = status.Text;
+          statusPosition.Text = status.Line > 0 ? string.Format("Ln {0}  Col {1}  Ch {2}", status.Line, status.Column, status.Character) : string.Empty;
+        };
+        status.Changed += show;
+        Disposed += (s, e) => status.Changed -= show;
+        show(status, EventArgs.Empty);
+      }
       foreach (CommandBarService.CommandBar bar in commandBars.Toolbars.Where(b => b.Visible))
         Controls.Add(BuildToolbar(bar));
       foreach (CommandBarService.CommandBar bar in commandBars.GetChildBars(MainMenuBar))
         MainMenu.Items.Add(BuildMenu(bar.Caption, bar.Name));
       Controls.Add(MainMenu);
       MainMenuStrip = MainMenu;
+      IOptionService options = ServiceManager.Options;
+      if (options?.GetOptionGroup("Shell") != null)
+      {
+        EventHandler<OptionsChangedEventArgs> showStatusBar = (s, e) => StatusBar.Visible = (bool)options.GetValue("Shell", "ShowStatusBar");
+        options.OptionsChanged += showStatusBar;
+        Disposed += (s, e) => options.OptionsChanged -= showStatusBar;
+        showStatusBar(options, null);
+      }
+      LicenseBadge = new ToolStripStatusLabel { Visible = false };
+      StatusBar.Items.Add(LicenseBadge);
+      ServiceManager.Events?.GetEvent<LicenseInfoEvent>().Subscribe(ShowLicenseInfo);
+      Disposed += (s, e) => ServiceManager.Events?.GetEvent<LicenseInfoEvent>().Unsubscribe(ShowLicenseInfo);
+    }
+
+    public ToolStripStatusLabel LicenseBadge { get; private set; }
+
+    private void ShowLicenseInfo(LicenseInfoEventArgs info)
+    {
+      LicenseBadge.Text = info.User;
+      LicenseBadge.Image = info.ImageCircle?.Value;
+      LicenseBadge.ToolTipText = string.Join(Environment.NewLine, new[] { info.User, info.Email, info.SubscriptionText }.Where(t => !string.IsNullOrEmpty(t)));
+      LicenseBadge.Visible = true;
     }
 
     public MenuStrip MainMenu { get; private set; }

@@ -63,6 +63,8 @@ namespace Devart.Shell.Studio
 
     public int ExitCode { get; private set; }
 
+    public SplashForm Splash { get; private set; }
+
     public void Start()
     {
       ServiceManager.SyncInvoke = new WinFormsDispatcher();
@@ -92,6 +94,12 @@ namespace Devart.Shell.Studio
       StudioCommandLine commandLine = new StudioCommandLine(args.Where(a => !FilesToOpen.Contains(a)));
       if (commandLine.Argument != null)
         return RunCommandLine(commandLine);
+      if (ServiceManager.Options.GetOptionGroup("Shell") != null && (bool)ServiceManager.Options.GetValue("Shell", "ShowSplash"))
+      {
+        Splash = new SplashForm(parameters);
+        Splash.Show();
+        Splash.Update();
+      }
       MainForm = new MainForm(parameters.MainFormCaption, commands, commandBars);
       windows.MainForm = MainForm;
       OnStarted();
@@ -114,6 +122,7 @@ namespace Devart.Shell.Studio
       if (firstIdle)
         return;
       firstIdle = true;
+      Splash?.Close();
       OnFirstIdle();
       if ((bool)options.GetValue("Shell", "CheckUpdatesOnStartup"))
         StudioCommands.CheckUpdates(true);
@@ -142,6 +151,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<IWaitService>(new WaitService());
       ServiceManager.RegisterService<IOutputService>(new OutputService());
       ServiceManager.RegisterService<IStatusBarService>(new StatusBarService());
+      ServiceManager.RegisterService<INotificationService>(new NotificationService());
       ServiceManager.RegisterService<IRecentFilesService>(new RecentFilesService(Path.Combine(ConfigFolder, "RecentFiles.xml")));
       ServiceManager.RegisterService<IModuleManager>(moduleManager);
       ServiceManager.RegisterService<IVisualStyleService>(new VisualStyleService());

@@ -54,22 +54,22 @@ namespace Devart.SytaTor
 
 		public static string NotificationLicenseExpiresIn
 		{
-			get { return "The trial period expires in {0} days. Buy a license or activate the product."; }
+			get { return "The trial period expires in {0} days. <href=buy>Buy a license</href> or <href=activate>activate the product</href>."; }
 		}
 
 		public static string NotificationLicenseExpiresInExpressAllowed
 		{
-			get { return "The trial period expires in {0} days. After that, the product turns into the free Express edition."; }
+			get { return "The trial period expires in {0} days. After that, the product turns into the free Express edition. <href=buy>Buy a license</href> or <href=activate>activate the product</href>."; }
 		}
 
 		public static string NotificationSubscriptionExpired
 		{
-			get { return "Your subscription has expired. Renew it to keep getting updates and support."; }
+			get { return "Your subscription has expired. <href=renew>Renew it</href> to keep getting updates and support."; }
 		}
 
 		public static string NotificationSubscriptionExpires
 		{
-			get { return "Your subscription expires soon. Renew it to keep getting updates and support."; }
+			get { return "Your subscription expires soon. <href=renew>Renew it</href> to keep getting updates and support."; }
 		}
 
 		public static string ProductActivationCannotFindServer
@@ -175,6 +175,46 @@ namespace Devart.SytaTor
 		public static string ProductDeactivationStart
 		{
 			get { return "Deactivating the product..."; }
+		}
+
+		public static string ManualActivationControl_btCopy_Text
+		{
+			get { return "Copy &To Clipboard"; }
+		}
+
+		public static string ManualActivationControl_btCopy_ToolTip
+		{
+			get { return "Copy activation request to clipboard"; }
+		}
+
+		public static string ManualActivationControl_btLoad_Text
+		{
+			get { return "&Load License..."; }
+		}
+
+		public static string ManualActivationControl_btLoad_ToolTip
+		{
+			get { return "Load license from file"; }
+		}
+
+		public static string ManualActivationControl_btSave_Text
+		{
+			get { return "&Save To File..."; }
+		}
+
+		public static string ManualActivationControl_btSave_ToolTip
+		{
+			get { return "Save activation request to file"; }
+		}
+
+		public static string ManualActivationControl_lbStep1_Text
+		{
+			get { return "Copy the text in the box below and paste it into the <href=http://activation.example/activate-product.html>Manual Activation Page</href>."; }
+		}
+
+		public static string ManualActivationControl_lbStep2_Text
+		{
+			get { return "Upload the license file that you got on the Manual Activation Page."; }
 		}
 
 		public static string ProductDeactivationSuccess
