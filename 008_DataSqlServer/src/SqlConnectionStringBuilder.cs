@@ -284,6 +284,8 @@ namespace Devart.Data.SqlServer
           InitializationCommand,
           ApplicationIntent,
           MultiSubnetFailover,
+          connectRetryCount,
+          connectRetryInterval,
           ColumnEncryptionSetting,
           Authentication
         };
@@ -642,9 +644,11 @@ namespace Devart.Data.SqlServer
           break;
         case Keywords.ConnectRetryCount:
           connectRetryCount = ValueConverter.ToInt32(value);
+          SetValue("ConnectRetryCount", connectRetryCount);
           break;
         case Keywords.ConnectRetryInterval:
           connectRetryInterval = ValueConverter.ToInt32(value);
+          SetValue("ConnectRetryInterval", connectRetryInterval);
           break;
         case Keywords.ColumnEncryptionSetting:
           ColumnEncryptionSetting = SqlServerConnectionStringBuilder.ParseColumnEncryptionSetting(value);

@@ -535,7 +535,7 @@ namespace Devart.Data.SqlServer
     {
       get
       {
-        return ConnectionOptions == null ? 15 : ConnectionOptions.GetInt("Connection Timeout", 15);
+        return ConnectionOptions == null ? 15 : ConnectionOptions.GetConnectionTimeout();
       }
     }
 

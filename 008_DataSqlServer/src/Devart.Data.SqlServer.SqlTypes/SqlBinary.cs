@@ -376,7 +376,7 @@ namespace Devart.Data.SqlServer.SqlTypes
 		/// <returns></returns>
 		public SqlGuid ToSqlGuid()
 		{
-			return (SqlGuid)this;
+			return IsNull ? SqlGuid.Null : new SqlGuid(Value);
 		}
 
 		/// <summary>

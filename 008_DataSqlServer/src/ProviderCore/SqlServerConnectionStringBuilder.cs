@@ -350,7 +350,7 @@ namespace ProviderCore {
 
 		internal bool IsPasswordPersisted()
 		{
-			return ContainsKey("Password") && GetBoolValue("PersistSecurityInfo", false);
+			return ContainsKey("Password") && GetBoolValue("Persist Security Info", false);
 		}
 
 		/// <summary>

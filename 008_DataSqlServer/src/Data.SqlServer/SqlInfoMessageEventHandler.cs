@@ -1,0 +1,4 @@
+namespace Devart.Data.SqlServer
+{
+  public delegate void SqlInfoMessageEventHandler(object sender, SqlInfoMessageEventArgs e);
+}
