@@ -1,6 +1,6 @@
 namespace Devart.SytaTor.SqlServer
 {
-  public static class MsSqlSR
+  public static partial class MsSqlSR
   {
     public static string SqlGenerateScriptOptionPage
     {

@@ -11,7 +11,7 @@ namespace App.SqlServer.Export {
         bool createDatabase;
 
         public SqlExecuteCommandLineProvider()
-            : base(Constants.SqlProviderId) {
+            : base(Devart.SytaTor.Constants.SqlProviderId) {
             executeToDatabase = MsSqlSR.WarningExecuteToSchema;
         }
 

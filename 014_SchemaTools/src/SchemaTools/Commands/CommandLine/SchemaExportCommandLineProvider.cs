@@ -13,7 +13,7 @@ namespace App.SqlServer.Export {
     [CommandLineProvider("script", Feature = "SchemaExportCmd")]
     internal class SchemaExportScriptCommandLineProvider : SchemaExportCommandLineProvider {
         public SchemaExportScriptCommandLineProvider()
-            : base(Constants.SqlProviderId) {
+            : base(Devart.SytaTor.Constants.SqlProviderId) {
             schemaExportProgress = MsSqlSR.DatabaseExportWizardDdlExportingDatabase;
             schemaExportArgument = "script";
         }

@@ -1,0 +1,8 @@
+namespace Devart.SytaTor.SchemaTools
+{
+  public enum ErrorHandlingMode
+  {
+    Stop,
+    Ignore
+  }
+}

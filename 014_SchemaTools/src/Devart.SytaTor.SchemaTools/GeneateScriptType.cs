@@ -1,0 +1,13 @@
+namespace Devart.SytaTor.SchemaTools
+{
+  public enum GeneateScriptType
+  {
+    Create,
+    CreateTo,
+    Drop,
+    DropAndCreate,
+    OnlySchema,
+    OnlyData,
+    SingleFile
+  }
+}

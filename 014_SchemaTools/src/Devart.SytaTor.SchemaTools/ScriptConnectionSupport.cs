@@ -1,0 +1,82 @@
+using System;
+using System.Data.Common;
+using Devart.Shell;
+
+namespace Devart.SytaTor.SchemaTools
+{
+  public class ScriptConnectionSupport : IDataConnectionSupport, IDisposable
+  {
+    private readonly Restore restore;
+    private DbConnection connection;
+
+    public ScriptConnectionSupport(Guid provider, string connectionString, Restore restore)
+    {
+      Provider = provider;
+      ConnectionString = connectionString;
+      this.restore = restore;
+    }
+
+    public IDataConnection DataConnection
+    {
+      get { return null; }
+    }
+
+    public Guid Provider { get; private set; }
+
+    public string ConnectionString { get; private set; }
+
+    public IServerInformation ServerInformation { get; private set; }
+
+    public bool IsOpen
+    {
+      get { return connection != null && connection.State == System.Data.ConnectionState.Open; }
+    }
+
+    public DbConnection Connection
+    {
+      get { return connection; }
+    }
+
+    public void Open()
+    {
+      connection = restore.CreateConnection(ConnectionString);
+      connection.Open();
+      ServerInformation = new ScriptServerInformation(connection.ServerVersion, restore.IsAzure(connection));
+    }
+
+    public void Dispose()
+    {
+      connection?.Dispose();
+    }
+
+    private class ScriptServerInformation : IServerInformation
+    {
+      private readonly bool isAzure;
+
+      public ScriptServerInformation(string version, bool isAzure)
+      {
+        this.isAzure = isAzure;
+        Version parsed;
+        if (Version.TryParse(version, out parsed))
+          ServerVersionNumber = parsed.Major * 1000000 + parsed.Minor * 10000 + Math.Max(parsed.Build, 0);
+      }
+
+      public int ServerVersionNumber { get; private set; }
+
+      public bool IsPropertySupported(string propertyName)
+      {
+        return propertyName == "IsSqlAzure";
+      }
+
+      public object GetProperty(string propertyName)
+      {
+        return propertyName == "IsSqlAzure" ? (object)isAzure : null;
+      }
+
+      public void SetProperty(string propertyName, object value)
+      {
+        throw new NotSupportedException();
+      }
+    }
+  }
+}

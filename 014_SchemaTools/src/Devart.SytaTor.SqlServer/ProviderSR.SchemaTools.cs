@@ -1,0 +1,20 @@
+namespace Devart.SytaTor.SqlServer
+{
+  public static partial class ProviderSR
+  {
+    public static string ZipPassword_Text
+    {
+      get { return "The file '{0}' is protected with a password. Enter the password:"; }
+    }
+
+    public static string ZipPassword_Caption
+    {
+      get { return "Password"; }
+    }
+
+    public static string ZipPassword_Warning
+    {
+      get { return "The password is wrong."; }
+    }
+  }
+}

@@ -1,0 +1,95 @@
+namespace Devart.SytaTor
+{
+	internal static partial class SR
+	{
+		public static string CommandLineUnknownSwitch
+		{
+			get { return "The switch '/{0}' is unknown."; }
+		}
+
+		public static string CommandLineUnknownArgument
+		{
+			get { return "The argument '/{0}' is unknown."; }
+		}
+
+		public static string CommandLineOptionConnection
+		{
+			get { return "The connection string of the server."; }
+		}
+
+		public static string CommandLineOptionDatabase
+		{
+			get { return "The database to work with."; }
+		}
+
+		public static string CommandLineOptionInputFile
+		{
+			get { return "The script file (.sql, or a .zip holding one .sql file) to execute."; }
+		}
+
+		public static string CommandLineOptionEncoding
+		{
+			get { return "The encoding of the script file (name or code page); by default it is taken from the file's byte order mark."; }
+		}
+
+		public static string ExecutingScriptPassword
+		{
+			get { return "The password of the .zip archive."; }
+		}
+
+		public static string CommandLineOptionErrorMode
+		{
+			get { return "What to do after an error: stop (default) or ignore."; }
+		}
+
+		public static string CommandLineProvider_ExecuteOperationDescription
+		{
+			get { return "Executes a SQL script."; }
+		}
+
+		public static string ExecuteScriptProgressText
+		{
+			get { return "Executing the script..."; }
+		}
+
+		public static string ExecuteScriptDatabaseProgressText
+		{
+			get { return "Executing the script on the database '{0}'..."; }
+		}
+
+		public static string ExecuteScriptCompletedText
+		{
+			get { return "The script has been executed successfully."; }
+		}
+
+		public static string ExecuteScriptFailedText
+		{
+			get { return "The script has been executed with errors."; }
+		}
+
+		public static string ExitCodeSuccess
+		{
+			get { return "Success"; }
+		}
+
+		public static string ExitCodeInvalidArgumentValue
+		{
+			get { return "Invalid argument value"; }
+		}
+
+		public static string ExitCodeServerConnectionFail
+		{
+			get { return "Server connection failed"; }
+		}
+
+		public static string ExitCodeExecutionError
+		{
+			get { return "Execution error"; }
+		}
+
+		public static string ExitCodeIOError
+		{
+			get { return "Input/output error"; }
+		}
+	}
+}
