@@ -89,6 +89,11 @@ namespace Devart.SytaTor.SchemaTools
 
     protected virtual void BeforeDoWork(ICommandLine commandLine)
     {
+      PrepareConnections();
+    }
+
+    protected virtual void PrepareConnections()
+    {
       ConnectionSupport = new ScriptConnectionSupport(providerId, ConnectionString, Container.Resolve<Restore>());
     }
 

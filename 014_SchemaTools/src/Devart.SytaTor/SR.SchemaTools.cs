@@ -67,6 +67,31 @@ namespace Devart.SytaTor
 			get { return "The script has been executed with errors."; }
 		}
 
+		public static string SchemaExportCompletedText
+		{
+			get { return "The schema has been exported to '{0}'."; }
+		}
+
+		public static string ExecuteScriptWizardCaption
+		{
+			get { return "Execute Script"; }
+		}
+
+		public static string ExecuteScriptWizard_DatabaseCaption
+		{
+			get { return "Database:"; }
+		}
+
+		public static string ExecuteScriptFilePage_Description
+		{
+			get { return "Choose the connection, the database and the script file to execute."; }
+		}
+
+		public static string ExecuteScriptErrorsText
+		{
+			get { return "The script has been executed with {0} error(s)."; }
+		}
+
 		public static string ExitCodeSuccess
 		{
 			get { return "Success"; }

@@ -14,6 +14,8 @@ namespace DevExpress.XtraEditors
     {
       properties = RepositoryItem.Create(this, EditorTypeName, CreateProperties);
       properties.PropertiesChanged += (s, e) => OnPropertiesChanged();
+      FormattingEnabled = true;
+      Format += (s, e) => e.Value = properties.GetDisplayText(e.ListItem, e.Value as string ?? (e.ListItem == null ? null : e.ListItem.ToString()));
       OnPropertiesChanged();
     }
 
@@ -53,7 +55,7 @@ namespace DevExpress.XtraEditors
 
     protected virtual void OnPropertiesChanged()
     {
-      DropDownStyle = properties.TextEditStyle == TextEditStyles.DisableTextEditor ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
+      DropDownStyle = properties.TextEditStyle == TextEditStyles.DisableTextEditor || properties.TextEditStyle == TextEditStyles.HideTextEditor ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
     }
   }
 }

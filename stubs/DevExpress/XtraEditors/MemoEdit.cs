@@ -26,5 +26,15 @@ namespace DevExpress.XtraEditors
     {
       return new RepositoryItemMemoEdit();
     }
+
+    protected override void OnPropertiesChanged()
+    {
+      base.OnPropertiesChanged();
+      if (base.Properties is RepositoryItemMemoEdit memo)
+      {
+        ScrollBars = memo.ScrollBars;
+        WordWrap = memo.WordWrap;
+      }
+    }
   }
 }

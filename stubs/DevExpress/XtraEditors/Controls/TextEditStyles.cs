@@ -4,6 +4,7 @@ namespace DevExpress.XtraEditors.Controls
   public enum TextEditStyles
   {
     Standard,
-    DisableTextEditor
+    DisableTextEditor,
+    HideTextEditor
   }
 }

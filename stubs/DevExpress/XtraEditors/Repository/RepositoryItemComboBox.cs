@@ -1,11 +1,25 @@
 // Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemComboBox (DevExpress is not served): the items of a combo box editor (its own when the item stands alone).
 using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
 {
   public class RepositoryItemComboBox : RepositoryItemButtonEdit
   {
     private ComboBox standalone;
+
+    public event CustomItemDisplayTextEventHandler CustomItemDisplayText;
+
+    public event CustomDisplayTextEventHandler CustomDisplayText;
+
+    internal string GetDisplayText(object item, string text)
+    {
+      CustomItemDisplayTextEventArgs itemArgs = new CustomItemDisplayTextEventArgs(item, text);
+      CustomItemDisplayText?.Invoke(this, itemArgs);
+      CustomDisplayTextEventArgs args = new CustomDisplayTextEventArgs(item, itemArgs.DisplayText);
+      CustomDisplayText?.Invoke(this, args);
+      return args.DisplayText;
+    }
 
     public ComboBox.ObjectCollection Items
     {

@@ -2,7 +2,6 @@ using Devart.SytaTor.ScriptExecution.SqlServer;
 using Devart.SytaTor.SchemaTools;
 using Devart.SytaTor.SchemaTools.SqlServer;
 using Devart.SytaTor.SchemaTools.SqlServer.Wizards;
-using Devart.SytaTor.SchemaTools.Views;
 using Devart.Shell;
 using App.SqlServer.Export;
 
@@ -17,9 +16,6 @@ namespace Devart.SytaTor.ScriptExecution.SqlServer {
             builder.Register<SqlExecuteScriptWizard, ExecuteScriptWizard>();
             builder.Register<ExecuteCommandLineGenerator, BaseCommandLineGenerator>("ExecuteCommandLineGenerator");
             builder.Register<ExecuteCommandLineParameters, BaseCommandLineParameters>("ExecuteCommandLineParameters");
-            builder.Register<RunScriptOnMultipleTargetView, IRunScriptView>();
-            builder.Register<RunScriptViewPresenter, IRunScriptViewPresenter>();
-            builder.Register<RunScriptViewModel, IRunScriptViewModel>();
             builder.Register<SqlSchemaExportCmdEditorBuilder, SchemaExportCmdEditorBuilder>();
             builder.Register<SchemaImportCommandLineGenerator, SchemaImportCommandLineGenerator>();
             builder.Register<SchemaImportCmdEditorBuilder, SchemaImportCmdEditorBuilder>();

@@ -116,7 +116,7 @@ namespace App.SqlServer.Export
 
       m_edComment.Name = "edComment";
       m_edComment.Properties.ReadOnly = true;
-      m_edComment.Properties.ScrollBars = ScrollBars.None;
+      m_edComment.Properties.ScrollBars = System.Windows.Forms.ScrollBars.None;
       m_edComment.Properties.WordWrap = false;
       m_edComment.Visible = false;
 

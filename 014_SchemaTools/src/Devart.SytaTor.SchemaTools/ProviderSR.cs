@@ -1,6 +1,6 @@
-namespace Devart.SytaTor.SqlServer
+namespace Devart.SytaTor.SchemaTools
 {
-  public static partial class ProviderSR
+  public static class ProviderSR
   {
     public static string ZipPassword_Text
     {

@@ -1,0 +1,9 @@
+namespace Devart.Shell.Wizards
+{
+  public interface IWizard
+  {
+    WizardPage CurrentPage { get; }
+
+    void UpdateButtons();
+  }
+}

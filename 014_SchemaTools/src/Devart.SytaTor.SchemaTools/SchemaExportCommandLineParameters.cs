@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.SchemaTools
+{
+  public class SchemaExportCommandLineParameters : ConnectableCommandLineParameters
+  {
+    public string OutputFile { get; set; }
+
+    public string ProjectFile { get; set; }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.SchemaTools
+{
+  public static partial class SchemaToolsSR
+  {
+    public static string AsInScript
+    {
+      get { return "<as in script>"; }
+    }
+  }
+}

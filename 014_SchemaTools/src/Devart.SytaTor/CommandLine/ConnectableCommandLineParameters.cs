@@ -1,0 +1,9 @@
+namespace Devart.SytaTor
+{
+  public class ConnectableCommandLineParameters : BaseCommandLineParameters
+  {
+    public IDataConnectionSupport Connection { get; set; }
+
+    public string DatabaseName { get; set; }
+  }
+}
