@@ -1,6 +1,6 @@
 namespace Devart.SytaTor
 {
-  public static class CompareSR
+  public static partial class CompareSR
   {
     public static string TooltipProviderDatabase
     {

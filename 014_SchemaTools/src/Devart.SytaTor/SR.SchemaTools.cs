@@ -92,6 +92,16 @@ namespace Devart.SytaTor
 			get { return "The script has been executed with {0} error(s)."; }
 		}
 
+		public static string DdlOption_GenerateComments
+		{
+			get { return "Generate comments"; }
+		}
+
+		public static string DdlOptionDescription_GenerateComments
+		{
+			get { return "Adds comments with the object names to the generated script."; }
+		}
+
 		public static string ExitCodeSuccess
 		{
 			get { return "Success"; }

@@ -5,6 +5,7 @@ using System.ComponentModel;
 
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
+using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.SqlServer;
 using Devart.Shell;
 using Devart.Shell.Common;
@@ -76,8 +77,8 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 			if (this.optionGroup == "SqlServerGenerateScriptAs")
 			{
 				optionGroup.AddOption("ScriptCreateDatabase", ScriptCreateDatabase);
-				optionGroup.AddOption("DropKeys", ScriptForeignKeys);
-				optionGroup.AddOption("DisableForeignKeys", ScriptUniqueKeys);
+				optionGroup.AddOption("DropKeys", DropKeys);
+				optionGroup.AddOption("DisableForeignKeys", DisableForeignKeys);
 			}
 			else
 			{

@@ -7,6 +7,10 @@ namespace Devart.SytaTor.SchemaTools.SqlServer {
     [OptionGroup(Name = "SqlServerGenerateScriptAs", Feature = "SchemaTools")]
     [OptionGroupController(typeof(SqlSchemaExportGenerateScriptsAsOptionGroupController))]
     internal class SqlGenerateScriptsAsOptionsGroup : SqlSchemaExportOptionGroup {
+        public SqlGenerateScriptsAsOptionsGroup() {
+            optionGroup = "SqlServerGenerateScriptAs";
+        }
+
         [Persistent]
         [Browsable(false)]
         [DefaultValue(false)]
