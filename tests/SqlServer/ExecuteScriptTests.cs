@@ -4,6 +4,10 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
+using Devart.Shell.UI.XtraEditors;
+using Devart.Shell.Wizards;
+using Devart.SytaTor.SchemaTools.SqlServer.Wizards;
 using bs;
 using Devart.Data.MySql;
 using Devart.Shell;
@@ -162,6 +166,72 @@ namespace Tests.SqlServer
       StudioCommandLine commandLine = new StudioCommandLine(new[] { "/script", "/connection:Data Source=srv;Initial Catalog=shop", "/database:shop", "/outputfile:" + parameters.OutputFile });
       Assert.Equal("script", commandLine.Argument);
       Assert.Equal(new[] { "Data Source=srv;Initial Catalog=shop", "shop", parameters.OutputFile }, commandLine.Options.Select(o => o.Value));
+    }
+
+    [Fact]
+    public void ExecuteScriptCommandOpensTheWizardWhosePageReadsTheZippedScriptWithItsPasswordAndEncoding()
+    {
+      string zip = Zip("shop.zip", "secret", "shop.sql", "N'Grüße'");
+      string[] databaseMenu = null;
+      string[] toolbar = null;
+      bool finishBefore = true;
+      Encoding encoding = null;
+      string password = null;
+      string sqlFileName = null;
+      bool finished = true;
+      string error = null;
+      TestHost.Run(() =>
+      {
+        MainForm form = StudioShell.Current.MainForm;
+        databaseMenu = ((ToolStripMenuItem)form.MainMenu.Items.Cast<ToolStripItem>().First(i => i.Text == "&Database")).DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+        toolbar = form.Controls.OfType<ToolStrip>().First(t => t.Name == "ToolbarStandard").Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+        ((IFeaturesContainer)ServiceManager.Features).AddFeature("ZipSupport");
+        EventHandler fillPassword = null;
+        fillPassword = (s, e) =>
+        {
+          Form editor = Application.OpenForms.OfType<Devart.Shell.Controls.CustomValueEditor>().FirstOrDefault();
+          if (editor == null || !editor.Visible)
+            return;
+          Application.Idle -= fillPassword;
+          editor.Controls.Find("edStringValue", true).Single().Text = "secret";
+          ((DevExpress.XtraEditors.SimpleButton)editor.Controls.Find("btOk", true).Single()).PerformClick();
+        };
+        EventHandler drive = null;
+        drive = (s, e) =>
+        {
+          SqlExecuteScriptWizard wizard = Application.OpenForms.OfType<SqlExecuteScriptWizard>().FirstOrDefault();
+          if (wizard == null || !wizard.Visible)
+            return;
+          Application.Idle -= drive;
+          WizardPage page = wizard.CurrentPage;
+          finishBefore = wizard.Controls.Find("finishButton", true).Single().Enabled;
+          Application.Idle += fillPassword;
+          DButtonEdit file = (DButtonEdit)page.Controls.Find("edFileName", true).Single();
+          file.EditValue = zip;
+          file.DataBindings["EditValue"].WriteValue();
+          encoding = wizard.FileEncoding;
+          password = wizard.Password;
+          sqlFileName = page.Controls.Find("lbSqlFileName", true).Single().Text;
+          Control connection = page.Controls.Find("cbConnection", true).Single();
+          connection.Text = "Data Source=127.0.0.1,1;Connect Timeout=2";
+          connection.DataBindings["Text"].WriteValue();
+          finished = wizard.Finish();
+          error = wizard.Controls.Find("errorLabel", true).Single().Text;
+          wizard.Close();
+        };
+        Application.Idle += drive;
+        ServiceManager.Commands.InvokeCommand("ExecuteScript", "ScriptExecution");
+      });
+
+      Assert.Contains("E&xecute Script...", databaseMenu);
+      Assert.Contains("E&xecute Script...", toolbar);
+      Assert.False(finishBefore);
+      Assert.Equal(Encoding.Unicode.CodePage, encoding.CodePage);
+      Assert.Equal("secret", password);
+      Assert.Equal("shop.sql", sqlFileName);
+      Assert.False(finished);
+      Assert.NotEqual(string.Empty, error);
     }
   }
 }
