@@ -1,6 +1,6 @@
 namespace Devart.SytaTor.SqlServer
 {
-  public static partial class ProviderSR
+  public static class ProviderSR
   {
     public static string QueryExecutionNodeName
     {
