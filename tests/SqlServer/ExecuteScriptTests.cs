@@ -233,5 +233,37 @@ namespace Tests.SqlServer
       Assert.False(finished);
       Assert.NotEqual(string.Empty, error);
     }
+
+    [Fact]
+    public void ScriptCommandLineEndsWithItsExitCodesForABadConnectionStringAndAnUnreachableServer()
+    {
+      IocContainer root = new IocContainer();
+      root.SetDefaultNativeContainer();
+      new IocModuleRegistration().Register(root);
+      ServiceManager.RegisterService<IIocContainer>(root);
+      TextWriter console = Console.Error;
+      Console.SetError(new StringWriter());
+      try
+      {
+        string output = "/outputfile:" + Path.Combine(folder, "shop.sql");
+        Assert.Equal(15, RunScriptProvider("/script", "/connection:Server=srv;Colour=red", "/database:shop", output));
+        Assert.Equal(40, RunScriptProvider("/script", Unreachable, "/database:shop", output));
+        Assert.Throws<Devart.Shell.Core.CommandLine.CommandLineUsageException>(() => RunScriptProvider("/script", Unreachable, "/database:shop"));
+      }
+      finally
+      {
+        Console.SetError(console);
+        ServiceManager.UnloadAllServices(true);
+      }
+    }
+
+    private static int RunScriptProvider(params string[] args)
+    {
+      StudioCommandLine commandLine = new StudioCommandLine(args);
+      ICommandLineProvider provider = new App.SqlServer.Export.SchemaExportScriptCommandLineProvider();
+      provider.Initialize(commandLine);
+      provider.ValidateCommamdLine(commandLine);
+      return provider.DoWork(commandLine);
+    }
   }
 }
