@@ -85,6 +85,10 @@ namespace Devart.SytaTor.SchemaTools
         output.WriteError(e.Message);
         return CommandLineExitCodes.ExecutionError;
       }
+      finally
+      {
+        ConnectionSupport?.Dispose();
+      }
     }
 
     protected virtual void BeforeDoWork(ICommandLine commandLine)

@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Text;
 using Devart.Shell;
@@ -29,8 +30,16 @@ namespace Devart.SytaTor.SchemaTools
       set
       {
         connectionName = value;
+        (ConnectionSupport as IDisposable)?.Dispose();
         ConnectionSupport = string.IsNullOrEmpty(value) ? null : new ScriptConnectionSupport(Provider, value, Container.Resolve<Restore>());
       }
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+        (ConnectionSupport as IDisposable)?.Dispose();
+      base.Dispose(disposing);
     }
 
     public string DatabaseName { get; set; }
