@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Globalization;
+using System.Linq;
+using Devart.SytaTor.DbObjects;
+using DbColumn = Devart.SytaTor.DbObjects.DbColumn;
+
+namespace Devart.SytaTor.Compare
+{
+  public class DataComparison : DatabaseComparison<DataComparisonObject>
+  {
+    protected override DataComparisonObject CompareTables(DbTable source, DbTable target)
+    {
+      DataComparisonObject result = new DataComparisonObject(source, target);
+      if (result.Unmapped)
+        return result;
+      List<string> targetColumns = target.Columns.Cast<DbColumn>().Select(c => c.Name).ToList();
+      result.KeyColumns.AddRange(SchemaComparison.GetPrimaryKey(source));
+      if (result.KeyColumns.Count == 0 || !result.KeyColumns.All(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)))
+      {
+        result.ValidityDescription = "The table has no comparison key.";
+        return result;
+      }
+      result.CompareColumns.AddRange(source.Columns.Cast<DbColumn>().Select(c => c.Name)
+        .Where(c => !result.KeyColumns.Contains(c, StringComparer.OrdinalIgnoreCase) && targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)));
+
+      DataComparisonResult comparisonResult = new DataComparisonResult();
+      Dictionary<string, object[]> targetRows = new Dictionary<string, object[]>();
+      foreach (object[] row in ReadRows((DatabaseMetadataProvider)TargetProvider, target.Name, result.ColumnNames))
+        targetRows[GetKey(row, result.KeyColumns.Count)] = row;
+      foreach (object[] row in ReadRows((DatabaseMetadataProvider)SourceProvider, source.Name, result.ColumnNames))
+      {
+        string key = GetKey(row, result.KeyColumns.Count);
+        object[] targetRow;
+        if (!targetRows.TryGetValue(key, out targetRow))
+          comparisonResult.Records.Add(new DataComparisonRecord(ComparisonState.Source, row, null));
+        else
+        {
+          targetRows.Remove(key);
+          bool equal = Enumerable.Range(0, row.Length).All(i => ToText(row[i]) == ToText(targetRow[i]));
+          comparisonResult.Records.Add(new DataComparisonRecord(equal ? ComparisonState.Identical : ComparisonState.Different, row, targetRow));
+        }
+      }
+      comparisonResult.Records.AddRange(targetRows.Values.Select(row => new DataComparisonRecord(ComparisonState.Target, null, row)));
+      result.ComparisonResult = comparisonResult;
+      return result;
+    }
+
+    private static IEnumerable<object[]> ReadRows(DatabaseMetadataProvider provider, string table, IList<string> columns)
+    {
+      using (DbConnection connection = provider.CreateConnection())
+      using (DbCommand command = connection.CreateCommand())
+      {
+        command.CommandText = "SELECT " + string.Join(", ", columns.Select(provider.QuoteName)) + " FROM " + provider.QuoteName(table);
+        using (DbDataReader reader = command.ExecuteReader())
+        {
+          while (reader.Read())
+          {
+            object[] row = new object[reader.FieldCount];
+            reader.GetValues(row);
+            yield return row;
+          }
+        }
+      }
+    }
+
+    private static string GetKey(object[] row, int keyCount)
+    {
+      return string.Join("\u0001", row.Take(keyCount).Select(ToText));
+    }
+
+    public static string ToText(object value)
+    {
+      if (value == null || value is DBNull)
+        return "\u0000";
+      byte[] bytes = value as byte[];
+      if (bytes != null)
+        return BitConverter.ToString(bytes);
+      IConvertible convertible = value as IConvertible;
+      return convertible != null ? convertible.ToString(CultureInfo.InvariantCulture) : value.ToString();
+    }
+  }
+}

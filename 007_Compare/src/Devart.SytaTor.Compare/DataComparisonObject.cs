@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.Linq;
+using Devart.SytaTor.DbObjects;
+
+namespace Devart.SytaTor.Compare
+{
+  public class DataComparisonObject : IComparisonObject
+  {
+    public DataComparisonObject(DbTable source, DbTable target)
+    {
+      Source = source;
+      Target = target;
+      KeyColumns = new List<string>();
+      CompareColumns = new List<string>();
+      IncludeInComparison = true;
+      IncludeSourceRecords = IncludeDifferentRecords = IncludeTargetRecords = true;
+    }
+
+    public DbTable Source { get; private set; }
+
+    public DbTable Target { get; private set; }
+
+    public string Name
+    {
+      get { return (Source ?? Target).Name; }
+    }
+
+    public string TargetName
+    {
+      get { return Target != null ? Target.Name : Source.Name; }
+    }
+
+    public bool Unmapped
+    {
+      get { return Source == null || Target == null; }
+    }
+
+    public List<string> KeyColumns { get; private set; }
+
+    public List<string> CompareColumns { get; private set; }
+
+    public IList<string> ColumnNames
+    {
+      get { return KeyColumns.Concat(CompareColumns).ToList(); }
+    }
+
+    public bool IncludeInComparison { get; set; }
+
+    public bool IncludeSourceRecords { get; set; }
+
+    public bool IncludeDifferentRecords { get; set; }
+
+    public bool IncludeTargetRecords { get; set; }
+
+    public string ValidityDescription { get; set; }
+
+    public string ErrorMessage { get; set; }
+
+    public DataComparisonResult ComparisonResult { get; set; }
+
+    public int IncludedDifferentRecordCount
+    {
+      get { return IncludeDifferentRecords && ComparisonResult != null ? ComparisonResult.GetRecords(ComparisonState.Different).Count(r => r.Included) : 0; }
+    }
+
+    public bool IsIncluded(DataComparisonRecord record)
+    {
+      if (!record.Included)
+        return false;
+      switch (record.State)
+      {
+        case ComparisonState.Source:
+          return IncludeSourceRecords;
+        case ComparisonState.Different:
+          return IncludeDifferentRecords;
+        case ComparisonState.Target:
+          return IncludeTargetRecords;
+        default:
+          return false;
+      }
+    }
+  }
+}

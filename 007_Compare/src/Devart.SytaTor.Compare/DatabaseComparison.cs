@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Devart.SytaTor.DbObjects;
+
+namespace Devart.SytaTor.Compare
+{
+  public abstract class DatabaseComparison<TObject> : IStorageComparison
+  {
+    private volatile bool isRunning;
+    private volatile bool cancelRequested;
+
+    protected DatabaseComparison()
+    {
+      SourceToTargetDirection = true;
+      Result = new ComparisonResult<TObject>();
+    }
+
+    public event EventHandler Done;
+
+    public event EventHandler<ComparisonErrorEventArgs> Failed;
+
+    public event EventHandler<ProgressEventArgs> Progress;
+
+    public event EventHandler<OutputMessageEventArgs> Output;
+
+    public IMetadataProvider SourceProvider { get; set; }
+
+    public IMetadataProvider TargetProvider { get; set; }
+
+    public bool SourceToTargetDirection { get; set; }
+
+    public IDictionary<IDbObject, IList<DependencyInfo>> TargetDependencies { get; set; }
+
+    public ComparisonResult<TObject> Result { get; private set; }
+
+    public bool IsRunning
+    {
+      get { return isRunning; }
+    }
+
+    public bool IsCancelRequested
+    {
+      get { return cancelRequested; }
+    }
+
+    public bool IsMetadataProvidersValid
+    {
+      get { return IsValid(SourceProvider) && IsValid(TargetProvider); }
+    }
+
+    private static bool IsValid(IMetadataProvider provider)
+    {
+      DatabaseMetadataProvider database = provider as DatabaseMetadataProvider;
+      return database != null ? database.IsValid : provider != null;
+    }
+
+    public void Start()
+    {
+      isRunning = true;
+      new Thread(() => Compare()) { IsBackground = true }.Start();
+    }
+
+    public void Compare()
+    {
+      isRunning = true;
+      cancelRequested = false;
+      try
+      {
+        ComparisonResult<TObject> result = new ComparisonResult<TObject>();
+        DatabaseMetadataProvider source = (DatabaseMetadataProvider)SourceProvider;
+        DatabaseMetadataProvider target = (DatabaseMetadataProvider)TargetProvider;
+        OnOutput(string.Format("Comparing {0} with {1}", source.SchemaName, target.SchemaName));
+        source.Open();
+        target.Open();
+        Dictionary<string, DbTable> targetTables = new Dictionary<string, DbTable>(StringComparer.OrdinalIgnoreCase);
+        foreach (DbTable table in target.Tables)
+          targetTables[table.Name] = table;
+        List<KeyValuePair<DbTable, DbTable>> pairs = new List<KeyValuePair<DbTable, DbTable>>();
+        foreach (DbTable table in source.Tables)
+        {
+          DbTable targetTable;
+          targetTables.TryGetValue(table.Name, out targetTable);
+          targetTables.Remove(table.Name);
+          pairs.Add(new KeyValuePair<DbTable, DbTable>(table, targetTable));
+        }
+        foreach (DbTable table in target.Tables)
+        {
+          if (targetTables.ContainsKey(table.Name))
+            pairs.Add(new KeyValuePair<DbTable, DbTable>(null, table));
+        }
+        pairs.Sort((x, y) => string.Compare((x.Key ?? x.Value).Name, (y.Key ?? y.Value).Name, StringComparison.OrdinalIgnoreCase));
+        for (int index = 0; index < pairs.Count && !cancelRequested; index++)
+        {
+          result.ComparisonObjects.Add(CompareTables(pairs[index].Key, pairs[index].Value));
+          result.SuccessfulObjectsCount++;
+          if (Progress != null)
+            Progress(this, new ProgressEventArgs(index + 1, pairs.Count));
+        }
+        Result = result;
+        isRunning = false;
+        if (Done != null)
+          Done(this, EventArgs.Empty);
+      }
+      catch (Exception ex)
+      {
+        isRunning = false;
+        if (Failed == null)
+          throw;
+        Failed(this, new ComparisonErrorEventArgs(ex, null));
+      }
+    }
+
+    protected abstract TObject CompareTables(DbTable source, DbTable target);
+
+    protected void OnOutput(string message)
+    {
+      if (Output != null)
+        Output(this, new OutputMessageEventArgs(message));
+    }
+
+    public void Cancel()
+    {
+      cancelRequested = true;
+    }
+  }
+}

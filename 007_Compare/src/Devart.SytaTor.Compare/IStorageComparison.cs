@@ -1,0 +1,15 @@
+namespace Devart.SytaTor.Compare
+{
+  public interface IStorageComparison
+  {
+    IMetadataProvider SourceProvider { get; set; }
+
+    IMetadataProvider TargetProvider { get; set; }
+
+    bool SourceToTargetDirection { get; set; }
+
+    bool IsRunning { get; }
+
+    void Cancel();
+  }
+}

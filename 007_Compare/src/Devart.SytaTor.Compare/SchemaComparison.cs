@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Devart.SytaTor.DbObjects;
+
+namespace Devart.SytaTor.Compare
+{
+  public class SchemaComparison : DatabaseComparison<SchemaComparisonObject>
+  {
+    private static readonly string[] LengthTypes = { "char", "varchar", "binary", "varbinary", "bit" };
+    private static readonly string[] PrecisionTypes = { "decimal", "numeric" };
+
+    protected override SchemaComparisonObject CompareTables(DbTable source, DbTable target)
+    {
+      if (source == null || target == null)
+        return new SchemaComparisonObject("Table", source, target, source != null ? ComparisonState.Source : ComparisonState.Target);
+
+      List<SchemaComparisonObject> columns = new List<SchemaComparisonObject>();
+      List<DbColumn> targetColumns = target.Columns.Cast<DbColumn>().ToList();
+      foreach (DbColumn column in source.Columns)
+      {
+        DbColumn targetColumn = targetColumns.FirstOrDefault(c => string.Equals(c.Name, column.Name, StringComparison.OrdinalIgnoreCase));
+        if (targetColumn == null)
+          columns.Add(new SchemaComparisonObject("Column", column, null, ComparisonState.Source));
+        else
+        {
+          targetColumns.Remove(targetColumn);
+          columns.Add(new SchemaComparisonObject("Column", column, targetColumn, GetColumnDefinition(column) == GetColumnDefinition(targetColumn) ? ComparisonState.Identical : ComparisonState.Different));
+        }
+      }
+      columns.AddRange(targetColumns.Select(c => new SchemaComparisonObject("Column", null, c, ComparisonState.Target)));
+      bool keysEqual = GetPrimaryKey(source).SequenceEqual(GetPrimaryKey(target), StringComparer.OrdinalIgnoreCase);
+      SchemaComparisonObject result = new SchemaComparisonObject("Table", source, target, keysEqual && columns.All(c => c.State == ComparisonState.Identical) ? ComparisonState.Identical : ComparisonState.Different);
+      result.Children.AddRange(columns);
+      return result;
+    }
+
+    public static IList<string> GetPrimaryKey(DbTable table)
+    {
+      DbIndex key = table.Constraints.OfType<DbIndex>().FirstOrDefault(c => c.Name == "PRIMARY");
+      return key != null ? key.Columns.Cast<DbColumn>().Select(c => c.Name).ToList() : new List<string>();
+    }
+
+    public static string GetTypeText(DbDataType type)
+    {
+      string name = type.Name.ToLowerInvariant();
+      if (type.Values != null && type.Values.Count > 0)
+        name += "(" + string.Join(",", type.Values.Select(v => "'" + v.Replace("'", "''") + "'")) + ")";
+      else if (PrecisionTypes.Contains(name) && type.Precision.HasValue)
+        name += string.Format(CultureInfo.InvariantCulture, "({0},{1})", type.Precision, type.Scale ?? 0);
+      else if (LengthTypes.Contains(name) && type.Length > 0)
+        name += string.Format(CultureInfo.InvariantCulture, "({0})", type.Length);
+      return type.IsUnsigned ? name + " unsigned" : name;
+    }
+
+    public static string GetColumnDefinition(DbColumn column)
+    {
+      string definition = GetTypeText(column.DataType) + (column.Nullable ? " NULL" : " NOT NULL");
+      if (column.DefaultValue != null && !column.IsAutoIncrement)
+        definition += " DEFAULT " + column.DefaultValue;
+      return column.IsAutoIncrement ? definition + " AUTO_INCREMENT" : definition;
+    }
+  }
+}

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.Linq;
+using Devart.SytaTor.DbObjects;
+
+namespace Devart.SytaTor.Compare
+{
+  public class SchemaSynchronization : DatabaseSynchronization<SchemaComparisonObject>
+  {
+    protected override IEnumerable<string> GetStatements()
+    {
+      foreach (SchemaComparisonObject item in ComparisonObjects.Where(o => o.Include))
+      {
+        DbTable source = (DbTable)(SourceToTargetDirection ? item.Source : item.Target);
+        DbTable target = (DbTable)(SourceToTargetDirection ? item.Target : item.Source);
+        if (target == null)
+          yield return GetCreateTable(source);
+        else if (source == null)
+          yield return "DROP TABLE " + QualifiedName(target.Name);
+        else
+        {
+          foreach (string statement in GetAlterTable(item, source, target))
+            yield return statement;
+        }
+      }
+    }
+
+    private string GetColumn(DbColumn column)
+    {
+      return TargetProvider.QuoteName(column.Name) + " " + SchemaComparison.GetColumnDefinition(column);
+    }
+
+    private string GetKey(DbTable table)
+    {
+      return string.Join(", ", SchemaComparison.GetPrimaryKey(table).Select(TargetProvider.QuoteName));
+    }
+
+    private string GetCreateTable(DbTable table)
+    {
+      List<string> lines = table.Columns.Cast<DbColumn>().Select(GetColumn).ToList();
+      if (SchemaComparison.GetPrimaryKey(table).Count > 0)
+        lines.Add("PRIMARY KEY (" + GetKey(table) + ")");
+      return "CREATE TABLE " + QualifiedName(table.Name) + " (\n  " + string.Join(",\n  ", lines) + "\n)";
+    }
+
+    private IEnumerable<string> GetAlterTable(SchemaComparisonObject item, DbTable source, DbTable target)
+    {
+      string table = QualifiedName(target.Name);
+      bool keyChanged = !SchemaComparison.GetPrimaryKey(source).SequenceEqual(SchemaComparison.GetPrimaryKey(target));
+      if (keyChanged && SchemaComparison.GetPrimaryKey(target).Count > 0)
+        yield return "ALTER TABLE " + table + " DROP PRIMARY KEY";
+      foreach (SchemaComparisonObject column in item.Children.Where(c => c.Include))
+      {
+        DbColumn sourceColumn = (DbColumn)(SourceToTargetDirection ? column.Source : column.Target);
+        DbColumn targetColumn = (DbColumn)(SourceToTargetDirection ? column.Target : column.Source);
+        if (targetColumn == null)
+          yield return "ALTER TABLE " + table + " ADD COLUMN " + GetColumn(sourceColumn);
+        else if (sourceColumn == null)
+          yield return "ALTER TABLE " + table + " DROP COLUMN " + TargetProvider.QuoteName(targetColumn.Name);
+        else
+          yield return "ALTER TABLE " + table + " MODIFY COLUMN " + GetColumn(sourceColumn);
+      }
+      if (keyChanged && SchemaComparison.GetPrimaryKey(source).Count > 0)
+        yield return "ALTER TABLE " + table + " ADD PRIMARY KEY (" + GetKey(source) + ")";
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum SyncActions
+  {
+    None,
+    Create,
+    Update,
+    Delete
+  }
+}

@@ -1,0 +1,11 @@
+namespace Devart.SytaTor
+{
+  public enum ComparisonState
+  {
+    Unknown,
+    Identical,
+    Different,
+    Source,
+    Target
+  }
+}

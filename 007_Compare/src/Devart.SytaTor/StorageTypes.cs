@@ -1,0 +1,10 @@
+namespace Devart.SytaTor
+{
+  public enum StorageTypes
+  {
+    None,
+    Database,
+    Snapshot,
+    ScriptsFolder
+  }
+}

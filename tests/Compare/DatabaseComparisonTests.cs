@@ -1,0 +1,126 @@
+using System;
+using System.Linq;
+using Devart.SytaTor;
+using Devart.SytaTor.Compare;
+using Tests.DataGeneration;
+using Xunit;
+using static Tests.DataGeneration.TestMySql;
+
+namespace Tests.Compare
+{
+  public class DatabaseComparisonTests : IDisposable
+  {
+    private const string Source = "sytator_i17_source";
+    private const string Target = "sytator_i17_target";
+
+    public DatabaseComparisonTests()
+    {
+      Execute(
+        "DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target,
+        "CREATE DATABASE " + Source, "CREATE DATABASE " + Target,
+        "CREATE TABLE " + Source + ".customers (id INT NOT NULL PRIMARY KEY, name VARCHAR(50) NOT NULL, email VARCHAR(100) NULL, balance DECIMAL(10,2) NOT NULL DEFAULT 0)",
+        "CREATE TABLE " + Target + ".customers (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NOT NULL, phone VARCHAR(20) NULL, balance DECIMAL(10,2) NOT NULL DEFAULT 0)",
+        "CREATE TABLE " + Source + ".orders (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, amount INT UNSIGNED NOT NULL, status ENUM('new','done') NOT NULL)",
+        "CREATE TABLE " + Target + ".legacy (code CHAR(3) NOT NULL PRIMARY KEY)",
+        "CREATE TABLE " + Source + ".items (id INT NOT NULL PRIMARY KEY, title VARCHAR(30) NULL, price INT NOT NULL)",
+        "CREATE TABLE " + Target + ".items (id INT NOT NULL PRIMARY KEY, title VARCHAR(30) NULL, price INT NOT NULL)",
+        "INSERT INTO " + Source + ".items VALUES (1, 'same', 10), (2, 'new title', 20), (3, 'only source', 30), (5, NULL, 50)",
+        "INSERT INTO " + Target + ".items VALUES (1, 'same', 10), (2, 'old title', 20), (4, 'only target', 40), (5, 'x''y', 50)");
+    }
+
+    public void Dispose()
+    {
+      Execute("DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target);
+    }
+
+    private static T Compare<T>(T comparison) where T : IStorageComparison
+    {
+      TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
+      comparison.SourceProvider = new DatabaseMetadataProvider(connection, Source);
+      comparison.TargetProvider = new DatabaseMetadataProvider(connection, Target);
+      return comparison;
+    }
+
+    [Fact]
+    public void ASchemaComparisonListsTheDifferingTablesAndColumnsAndItsScriptLeavesNoDifference()
+    {
+      TestHost.Run(() =>
+      {
+        SchemaComparison comparison = Compare(new SchemaComparison());
+        comparison.Compare();
+        var states = comparison.Result.ComparisonObjects.ToDictionary(o => o.Name, o => o.State);
+        Assert.Equal(ComparisonState.Different, states["customers"]);
+        Assert.Equal(ComparisonState.Identical, states["items"]);
+        Assert.Equal(ComparisonState.Target, states["legacy"]);
+        Assert.Equal(ComparisonState.Source, states["orders"]);
+        SchemaComparisonObject customers = comparison.Result.ComparisonObjects.Single(o => o.Name == "customers");
+        Assert.Equal(new[] { "balance:Identical", "email:Source", "id:Identical", "name:Different", "phone:Target" }, customers.Children.Select(c => c.Name + ":" + c.State).OrderBy(c => c));
+
+        SchemaSynchronization synchronization = new SchemaSynchronization();
+        synchronization.Initialize(comparison);
+        string script = synchronization.GetScript();
+        Assert.Contains("CREATE TABLE `" + Target + "`.`orders`", script);
+        Assert.Contains("DROP TABLE `" + Target + "`.`legacy`", script);
+        Assert.Contains("ADD COLUMN `email` varchar(100) NULL", script);
+        Assert.DoesNotContain("items", script);
+
+        synchronization.Synchronize(SynchronizeType.Direct, null);
+        comparison.Compare();
+        Assert.All(comparison.Result.ComparisonObjects, o => Assert.Equal(ComparisonState.Identical, o.State));
+      });
+    }
+
+    [Fact]
+    public void ADataComparisonListsRowsByStatusAndItsSynchronizationMakesTheTargetRowsEqual()
+    {
+      TestHost.Run(() =>
+      {
+        DataComparison comparison = Compare(new DataComparison());
+        comparison.Compare();
+        DataComparisonObject items = comparison.Result.ComparisonObjects.Single(o => o.Name == "items");
+        Assert.Equal(new[] { "id" }, items.KeyColumns);
+        Assert.Equal(1, items.ComparisonResult.SourceRecordCount);
+        Assert.Equal(2, items.ComparisonResult.DifferentRecordCount);
+        Assert.Equal(1, items.ComparisonResult.TargetRecordCount);
+        Assert.Equal(1, items.ComparisonResult.EqualRecordCount);
+        Assert.True(comparison.Result.ComparisonObjects.Single(o => o.Name == "orders").Unmapped);
+
+        DataSynchronization synchronization = new DataSynchronization();
+        synchronization.Initialize(comparison);
+        string script = synchronization.GetScript();
+        Assert.Contains("UPDATE `" + Target + "`.`items` SET `price` = 20, `title` = 'new title' WHERE `id` = 2", script);
+        Assert.Contains("DELETE FROM `" + Target + "`.`items` WHERE `id` = 4", script);
+
+        synchronization.Synchronize(SynchronizeType.Direct, null);
+        Assert.Equal(Query("SELECT id, title, price FROM " + Source + ".items ORDER BY id").Select(r => string.Join("|", r)),
+          Query("SELECT id, title, price FROM " + Target + ".items ORDER BY id").Select(r => string.Join("|", r)));
+      });
+    }
+
+    [Fact]
+    public void ExcludedObjectsAndRecordsAreNotSynchronized()
+    {
+      TestHost.Run(() =>
+      {
+        DataComparison comparison = Compare(new DataComparison());
+        comparison.Compare();
+        DataComparisonObject items = comparison.Result.ComparisonObjects.Single(o => o.Name == "items");
+        items.IncludeTargetRecords = false;
+        items.ComparisonResult.GetRecords(ComparisonState.Different).First(r => DataComparison.ToText(r.Source[0]) == "2").Included = false;
+        Assert.Equal(1, items.IncludedDifferentRecordCount);
+        DataSynchronization synchronization = new DataSynchronization();
+        synchronization.Initialize(comparison);
+        synchronization.Synchronize(SynchronizeType.Direct, null);
+        Assert.Equal(new[] { "1|same", "2|old title", "3|only source", "4|only target", "5|" },
+          Query("SELECT id, title FROM " + Target + ".items ORDER BY id").Select(r => string.Join("|", r)));
+
+        SchemaComparison schema = Compare(new SchemaComparison());
+        schema.Compare();
+        schema.Result.ComparisonObjects.Single(o => o.Name == "legacy").Include = false;
+        SchemaSynchronization schemaSynchronization = new SchemaSynchronization();
+        schemaSynchronization.Initialize(schema);
+        Assert.DoesNotContain("legacy", schemaSynchronization.GetScript());
+      });
+    }
+  }
+}
