@@ -1,6 +1,6 @@
 namespace Devart.Shell
 {
-	public static class GlossaryRes
+	public static partial class GlossaryRes
 	{
 		public static string Alpha
 		{

@@ -1,6 +1,6 @@
 namespace Devart.SytaTor
 {
-	internal static class SR
+	internal static partial class SR
 	{
 		public static string ActivateProductCommandText
 		{

@@ -1,6 +1,6 @@
 namespace Devart.SytaTor.Compare
 {
-  public interface IStorageComparison
+  public interface IStorageComparison : IStorageRoutine
   {
     IMetadataProvider SourceProvider { get; set; }
 

@@ -71,5 +71,364 @@ namespace Devart.SytaTor
     {
       get { return "Exclude comments"; }
     }
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterInRange_Caption_Desc
+    {
+      get { return "Any character in range."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterInRange_Caption_Exp
+    {
+      get { return "[a-f]"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterInSet_Caption_Desc
+    {
+      get { return "Any character in set."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterInSet_Caption_Exp
+    {
+      get { return "[abc]"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterNotInSet_Caption_Desc
+    {
+      get { return "Any character not in set."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterNotInSet_Caption_Exp
+    {
+      get { return "[^abc]"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterOneOrMoreTime_Caption_Desc
+    {
+      get { return "Any character one or more time."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterOneOrMoreTime_Caption_Exp
+    {
+      get { return ".+"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterOneTime_Cation_Desc
+    {
+      get { return "Any single character."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterOneTime_Cation_Exp
+    {
+      get { return "."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterZeroOrMoreTime_Caption_Desc
+    {
+      get { return "Any character zero or more time."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyCharacterZeroOrMoreTime_Caption_Exp
+    {
+      get { return ".*"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyDecimalDigit_Caption_Desc
+    {
+      get { return "Any decimal digit."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyDecimalDigit_Caption_Exp
+    {
+      get { return "\\d"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyWhitespace_Caption_Desc
+    {
+      get { return "Any whitespace."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyWhitespace_Caption_Exp
+    {
+      get { return "(?([^\\r\\n])\\s)"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyWordCharacter_Caption_Desc
+    {
+      get { return "Any word character."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_AnyWordCharacter_Caption_Exp
+    {
+      get { return "\\w"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_BackreferenceSubexpression_Caption_Desc
+    {
+      get { return "Backreference subexpression."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_BackreferenceSubexpression_Caption_Exp
+    {
+      get { return "\\k<pet>"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_Backreference_Caption_Desc
+    {
+      get { return "Backreference."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_Backreference_Caption_Exp
+    {
+      get { return "\\1"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_BeginOfLine_Caption_Desc
+    {
+      get { return "Begin of line."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_BeginOfLine_Caption_Exp
+    {
+      get { return "^"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_BeginOrEndOfWord_Caption_Desc
+    {
+      get { return "Begin or end of word."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_BeginOrEndOfWord_Caption_Exp
+    {
+      get { return "\\b"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_CaptureSubexpression_Caption_Desc
+    {
+      get { return "Capture subexpression."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_CaptureSubexpression_Caption_Exp
+    {
+      get { return "(?<pet>dog|cat)"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_Hexadecimal_Caption_Desc
+    {
+      get { return "Hexadecimal."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_Hexadecimal_Caption_Exp
+    {
+      get { return "0[xX][0-9a-fA-F]+"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_ImplicitlyNumber_Caption_Desc
+    {
+      get { return "Implicitly number."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_ImplicitlyNumber_Caption_Exp
+    {
+      get { return "(dog|cat)"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_IntegersAndDecimals_Caption_Desc
+    {
+      get { return "Integers and decimals."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_IntegersAndDecimals_Caption_Exp
+    {
+      get { return "\\b[0-9]*\\.*[0-9]+\\b"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_LineBreak_Caption_Desc
+    {
+      get { return "Line break."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_LineBreak_Caption_Exp
+    {
+      get { return ".$"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_LineEnd_Caption_Desc
+    {
+      get { return "Line end."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_LineEnd_Caption_Exp
+    {
+      get { return "\\w\\r?\\n"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_PrecidingCharOneOrMoreTime_Desc
+    {
+      get { return "Preciding char one or more time."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_PrecidingCharOneOrMoreTime_Exp
+    {
+      get { return "+"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_PrecidingCharZeroOrMoreTime_Desc
+    {
+      get { return "Preciding char zero or more time."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_PrecidingCharZeroOrMoreTime_Exp
+    {
+      get { return "*"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_PrecidingCharZeroOrOneTime_Desc
+    {
+      get { return "Preciding char zero or one time."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_PrecidingCharZeroOrOneTime_Exp
+    {
+      get { return "?"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_RegexHelp_Caption
+    {
+      get { return "Regex help"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_StringInsideQuotes_Caption_Desc
+    {
+      get { return "String inside quotes."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_StringInsideQuotes_Caption_Exp
+    {
+      get { return "((\\\".+?\\\")|('.+?'))"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_ThreeDigits_Caption_Desc
+    {
+      get { return "Three digits."; }
+    }
+
+    public static string CustomWildCardsValueEditor_biRegex_ThreeDigits_Caption_Exp
+    {
+      get { return "\\d{3}"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biWCAnyCharacter_Caption
+    {
+      get { return "*  Any characters"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biWCAnyOneCharacterInTheSet_Caption
+    {
+      get { return "[ ]  Any one character in the set"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biWCAnyOneCharacterNotInTheSet_Caption
+    {
+      get { return "[^ ]  Any one character not in the set"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biWCAnySingleCharacter_Caption
+    {
+      get { return "?  Any single character"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biWCAnySingleDigit_Caption
+    {
+      get { return "#  Any single digit"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biWCESC_Caption
+    {
+      get { return "\\  Escape the next character"; }
+    }
+
+    public static string CustomWildCardsValueEditor_biWCExpessionDelimiter_Caption
+    {
+      get { return ",  Expression delimiter"; }
+    }
+
+    public static string DataComparisonOptionDesc_IsEmptyStringEqualsNull
+    {
+      get { return "Is empty string equals null"; }
+    }
+
+    public static string DataComparisonOption_ColumnsMask
+    {
+      get { return "Columns mask"; }
+    }
+
+    public static string DataComparisonOption_ExcludeObjectsByMask
+    {
+      get { return "Exclude objects by mask"; }
+    }
+
+    public static string DataComparisonOption_ExcludeObjectsByMaskExpression
+    {
+      get { return "Exclude objects by mask expression"; }
+    }
+
+    public static string DataComparisonOption_ExcludeObjectsMask
+    {
+      get { return "Exclude objects mask"; }
+    }
+
+    public static string DataComparisonOption_IgnoreColumnsByMask
+    {
+      get { return "Ignore columns by mask"; }
+    }
+
+    public static string DataComparisonOption_IgnoreColumnsByMaskExpression
+    {
+      get { return "Ignore columns by mask expression"; }
+    }
+
+    public static string DataComparisonOption_IncludeObjectsByMask
+    {
+      get { return "Include objects by mask"; }
+    }
+
+    public static string DataComparisonOption_IncludeObjectsByMaskExpression
+    {
+      get { return "Include objects by mask expression"; }
+    }
+
+    public static string DataComparisonOption_IncludeObjectsMask
+    {
+      get { return "Include objects mask"; }
+    }
+
+    public static string DataComparisonOption_RoundFloatTypes
+    {
+      get { return "Round float types"; }
+    }
+
+    public static string DataComparisonOption_RoundFloatTypesUpTo
+    {
+      get { return "Round float types up to"; }
+    }
+
+    public static string DataComparisonOption_ToleranceInterval
+    {
+      get { return "Tolerance interval"; }
+    }
+
+    public static string DataComparisonOption_ToleranceIntervalValue
+    {
+      get { return "Tolerance interval value"; }
+    }
+
+    public static string SchemaComparison_MappingSimilar
+    {
+      get { return "Mapping similar"; }
+    }
+
+    public static string SchemaComparison_MappingSimilarPercent
+    {
+      get { return "Mapping similar percent"; }
+    }
   }
 }

@@ -5,6 +5,8 @@ namespace Devart.SytaTor
     None,
     Database,
     Snapshot,
-    ScriptsFolder
+    ScriptsFolder,
+    MySql,
+    PostgreSql
   }
 }

@@ -21,7 +21,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace Devart.SytaTor.Compare.UI
 {
-	internal class CustomWildCardsValueEditor : SizeableDialog
+	internal class ShowMaskForm : SizeableDialog
 	{
 		private Panel panel;
 		
@@ -62,7 +62,7 @@ namespace Devart.SytaTor.Compare.UI
 			public bool BeginGroup;
 		}
 		
-		public CustomWildCardsValueEditor(string value, string caption, string defaultValue, bool useRegularExpression)
+		public ShowMaskForm(string value, string caption, string defaultValue, bool useRegularExpression)
 		{
 			InitializeComponent();
 			LocalizeComponent();
@@ -102,6 +102,14 @@ namespace Devart.SytaTor.Compare.UI
 			set
 			{
 				editedValue = value;
+			}
+		}
+		
+		public string Mask
+		{
+			get
+			{
+				return (string)editedValue;
 			}
 		}
 		

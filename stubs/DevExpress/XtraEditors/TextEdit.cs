@@ -7,7 +7,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-  public class TextEdit : TextBox, BaseEdit
+  public partial class TextEdit : TextBox, BaseEdit
   {
     private readonly RepositoryItemTextEdit properties;
 

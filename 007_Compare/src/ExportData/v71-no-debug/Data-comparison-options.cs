@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Devart.SytaTor;
 using Devart.Shell;
 using Devart.Shell.Controls;
+using Devart.SytaTor.Compare.UI;
 
 namespace Devart.SytaTor.Compare
 {

@@ -1,0 +1,18 @@
+using System;
+using System.Linq;
+
+namespace Devart.SytaTor.Compare
+{
+  public static class CompareUtils
+  {
+    public static string MergeRegularExpression(string value)
+    {
+      return string.Join("|", value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0));
+    }
+
+    public static bool HasWildCard(string value)
+    {
+      return value.IndexOfAny(new[] { '*', '?', '[' }) >= 0;
+    }
+  }
+}

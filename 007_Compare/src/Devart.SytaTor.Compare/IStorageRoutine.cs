@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Compare
+{
+  public interface IStorageRoutine
+  {
+    IMetadataProvider SourceProvider { get; }
+
+    IMetadataProvider TargetProvider { get; }
+  }
+}

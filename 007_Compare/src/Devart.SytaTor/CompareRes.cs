@@ -1,0 +1,30 @@
+namespace Devart.SytaTor
+{
+  public static class CompareRes
+  {
+    public static string CustomWildCardsValueEditor_chRegexValue_Text
+    {
+      get { return "Use regular expressions"; }
+    }
+
+    public static string CustomWildCardsValueEditor_this_Text
+    {
+      get { return "Edit Mask"; }
+    }
+
+    public static string DefaultButtonsControl_btFactoryDefaults_Text
+    {
+      get { return "Factory Defaults"; }
+    }
+
+    public static string DefaultButtonsControl_btMyDefaults_Text
+    {
+      get { return "My Defaults"; }
+    }
+
+    public static string DefaultButtonsControl_btSaveMyDefaults_Text
+    {
+      get { return "Save My Defaults"; }
+    }
+  }
+}

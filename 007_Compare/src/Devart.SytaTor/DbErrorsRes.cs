@@ -1,0 +1,10 @@
+namespace Devart.SytaTor
+{
+  public static class DbErrorsRes
+  {
+    public static string CustomWildCardsValueEditor_NoValue
+    {
+      get { return "Enter a value."; }
+    }
+  }
+}

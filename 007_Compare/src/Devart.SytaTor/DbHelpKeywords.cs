@@ -1,0 +1,10 @@
+namespace Devart.SytaTor
+{
+  public static class DbHelpKeywords
+  {
+    public static string CustomWildCardsValueEditor
+    {
+      get { return "CustomWildCardsValueEditor"; }
+    }
+  }
+}
