@@ -122,5 +122,20 @@ namespace Tests.Compare
         Assert.DoesNotContain("legacy", schemaSynchronization.GetScript());
       });
     }
+
+    [Fact]
+    public void ATableMappedToAnotherNameIsComparedWithIt()
+    {
+      TestHost.Run(() =>
+      {
+        SchemaComparison comparison = Compare(new SchemaComparison());
+        comparison.Mapper.MapComparisonObject("orders", "legacy");
+        comparison.Compare();
+        SchemaComparisonObject orders = comparison.Result.ComparisonObjects.Single(o => o.Name == "orders");
+        Assert.Equal("legacy", orders.Target.Name);
+        Assert.Equal(ComparisonState.Different, orders.State);
+        Assert.DoesNotContain(comparison.Result.ComparisonObjects, o => o.Name == "legacy");
+      });
+    }
   }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
@@ -13,6 +14,7 @@ namespace Devart.SytaTor.Compare
     protected DatabaseComparison()
     {
       SourceToTargetDirection = true;
+      Mapper = new ComparisonObjectMapper();
       Result = new ComparisonResult<TObject>();
     }
 
@@ -29,6 +31,10 @@ namespace Devart.SytaTor.Compare
     public IMetadataProvider TargetProvider { get; set; }
 
     public bool SourceToTargetDirection { get; set; }
+
+    public IOptionGroup Options { get; set; }
+
+    public IComparisonObjectMapper Mapper { get; set; }
 
     public IDictionary<IDbObject, IList<DependencyInfo>> TargetDependencies { get; set; }
 
@@ -80,8 +86,9 @@ namespace Devart.SytaTor.Compare
         foreach (DbTable table in source.Tables)
         {
           DbTable targetTable;
-          targetTables.TryGetValue(table.Name, out targetTable);
-          targetTables.Remove(table.Name);
+          string targetName = Mapper.GetTargetName(table.Name);
+          targetTables.TryGetValue(targetName, out targetTable);
+          targetTables.Remove(targetName);
           pairs.Add(new KeyValuePair<DbTable, DbTable>(table, targetTable));
         }
         foreach (DbTable table in target.Tables)

@@ -1,0 +1,13 @@
+namespace Devart.SytaTor.Compare
+{
+  public interface IComparisonObjectMapper
+  {
+    void MapComparisonObject(string sourceName, string targetName);
+
+    void UnMapComparisonObject(string sourceName);
+
+    string GetTargetName(string sourceName);
+
+    void CopyTo(IComparisonObjectMapper mapper);
+  }
+}
