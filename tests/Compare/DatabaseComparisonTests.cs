@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
@@ -135,6 +136,36 @@ namespace Tests.Compare
         Assert.Equal("legacy", orders.Target.Name);
         Assert.Equal(ComparisonState.Different, orders.State);
         Assert.DoesNotContain(comparison.Result.ComparisonObjects, o => o.Name == "legacy");
+      });
+    }
+
+    [Fact]
+    public void ADatabaseExportedToAScriptsFolderIsRebuiltFromItsScripts()
+    {
+      TestHost.Run(() =>
+      {
+        string folder = Path.Combine(Path.GetTempPath(), "sytator_i17_scripts");
+        if (Directory.Exists(folder))
+          Directory.Delete(folder, true);
+        DataSourceExport export = new DataSourceExport(new DataSourceExportModel
+        {
+          Connection = new TestConnectionSupport(TestMySql.ConnectionString), Database = Source, IncludeData = true,
+          SourceType = StorageTypes.Database, DestinationType = StorageTypes.ScriptsFolder, DestinationPath = folder
+        });
+        export.Options.ScriptsFolderStructureOptions.FolderStructure["Data"].SubfolderName = "$type$";
+        export.Start(true);
+        Assert.True(export.IsDone);
+        Assert.Equal(new[] { "customers.sql", "items.sql", "orders.sql" }, Directory.GetFiles(Path.Combine(folder, "Tables")).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.Equal(new[] { "items.sql" }, Directory.GetFiles(Path.Combine(folder, "Data")).Select(Path.GetFileName));
+
+        Execute("DROP DATABASE " + Target, "CREATE DATABASE " + Target);
+        foreach (string file in Directory.GetFiles(Path.Combine(folder, "Tables")).Concat(Directory.GetFiles(Path.Combine(folder, "Data"))))
+          Execute("USE " + Target, File.ReadAllText(file));
+        SchemaComparison comparison = Compare(new SchemaComparison());
+        comparison.Compare();
+        Assert.All(comparison.Result.ComparisonObjects, o => Assert.Equal(ComparisonState.Identical, o.State));
+        Assert.Equal(4, Query("SELECT * FROM " + Target + ".items").Count);
+        Directory.Delete(folder, true);
       });
     }
   }

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.Globalization;
 using System.Linq;
 using Devart.SytaTor.DbObjects;
-using DbColumn = Devart.SytaTor.DbObjects.DbColumn;
 
 namespace Devart.SytaTor.Compare
 {
@@ -27,9 +25,9 @@ namespace Devart.SytaTor.Compare
 
       DataComparisonResult comparisonResult = new DataComparisonResult();
       Dictionary<string, object[]> targetRows = new Dictionary<string, object[]>();
-      foreach (object[] row in ReadRows((DatabaseMetadataProvider)TargetProvider, target.Name, result.ColumnNames))
+      foreach (object[] row in ((DatabaseMetadataProvider)TargetProvider).ReadRows(target.Name, result.ColumnNames))
         targetRows[GetKey(row, result.KeyColumns.Count)] = row;
-      foreach (object[] row in ReadRows((DatabaseMetadataProvider)SourceProvider, source.Name, result.ColumnNames))
+      foreach (object[] row in ((DatabaseMetadataProvider)SourceProvider).ReadRows(source.Name, result.ColumnNames))
       {
         string key = GetKey(row, result.KeyColumns.Count);
         object[] targetRow;
@@ -45,24 +43,6 @@ namespace Devart.SytaTor.Compare
       comparisonResult.Records.AddRange(targetRows.Values.Select(row => new DataComparisonRecord(ComparisonState.Target, null, row)));
       result.ComparisonResult = comparisonResult;
       return result;
-    }
-
-    private static IEnumerable<object[]> ReadRows(DatabaseMetadataProvider provider, string table, IList<string> columns)
-    {
-      using (DbConnection connection = provider.CreateConnection())
-      using (DbCommand command = connection.CreateCommand())
-      {
-        command.CommandText = "SELECT " + string.Join(", ", columns.Select(provider.QuoteName)) + " FROM " + provider.QuoteName(table);
-        using (DbDataReader reader = command.ExecuteReader())
-        {
-          while (reader.Read())
-          {
-            object[] row = new object[reader.FieldCount];
-            reader.GetValues(row);
-            yield return row;
-          }
-        }
-      }
     }
 
     private static string GetKey(object[] row, int keyCount)

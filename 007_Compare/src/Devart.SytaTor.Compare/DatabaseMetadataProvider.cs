@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Linq;
 using Devart.Shell;
 using Devart.SytaTor.DbObjects;
+using DbColumn = Devart.SytaTor.DbObjects.DbColumn;
 
 namespace Devart.SytaTor.Compare
 {
@@ -56,6 +58,38 @@ namespace Devart.SytaTor.Compare
     public string QuoteName(string name)
     {
       return Container.Resolve<ISchemaObjectNameConverter>().QuoteName(name);
+    }
+
+    public IEnumerable<object[]> ReadRows(string table, IList<string> columns)
+    {
+      using (DbConnection connection = CreateConnection())
+      using (DbCommand command = connection.CreateCommand())
+      {
+        command.CommandText = "SELECT " + string.Join(", ", columns.Select(QuoteName)) + " FROM " + QuoteName(table);
+        using (DbDataReader reader = command.ExecuteReader())
+        {
+          while (reader.Read())
+          {
+            object[] row = new object[reader.FieldCount];
+            reader.GetValues(row);
+            yield return row;
+          }
+        }
+      }
+    }
+
+    public string GetColumnScript(DbColumn column)
+    {
+      return QuoteName(column.Name) + " " + SchemaComparison.GetColumnDefinition(column);
+    }
+
+    public string GetCreateTableScript(DbTable table, string name)
+    {
+      List<string> lines = table.Columns.Cast<DbColumn>().Select(GetColumnScript).ToList();
+      IList<string> key = SchemaComparison.GetPrimaryKey(table);
+      if (key.Count > 0)
+        lines.Add("PRIMARY KEY (" + string.Join(", ", key.Select(QuoteName)) + ")");
+      return "CREATE TABLE " + name + " (\n  " + string.Join(",\n  ", lines) + "\n)";
     }
   }
 }

@@ -13,7 +13,7 @@ namespace Devart.SytaTor.Compare
         DbTable source = (DbTable)(SourceToTargetDirection ? item.Source : item.Target);
         DbTable target = (DbTable)(SourceToTargetDirection ? item.Target : item.Source);
         if (target == null)
-          yield return GetCreateTable(source);
+          yield return TargetProvider.GetCreateTableScript(source, QualifiedName(source.Name));
         else if (source == null)
           yield return "DROP TABLE " + QualifiedName(target.Name);
         else
@@ -24,22 +24,9 @@ namespace Devart.SytaTor.Compare
       }
     }
 
-    private string GetColumn(DbColumn column)
-    {
-      return TargetProvider.QuoteName(column.Name) + " " + SchemaComparison.GetColumnDefinition(column);
-    }
-
     private string GetKey(DbTable table)
     {
       return string.Join(", ", SchemaComparison.GetPrimaryKey(table).Select(TargetProvider.QuoteName));
-    }
-
-    private string GetCreateTable(DbTable table)
-    {
-      List<string> lines = table.Columns.Cast<DbColumn>().Select(GetColumn).ToList();
-      if (SchemaComparison.GetPrimaryKey(table).Count > 0)
-        lines.Add("PRIMARY KEY (" + GetKey(table) + ")");
-      return "CREATE TABLE " + QualifiedName(table.Name) + " (\n  " + string.Join(",\n  ", lines) + "\n)";
     }
 
     private IEnumerable<string> GetAlterTable(SchemaComparisonObject item, DbTable source, DbTable target)
@@ -53,11 +40,11 @@ namespace Devart.SytaTor.Compare
         DbColumn sourceColumn = (DbColumn)(SourceToTargetDirection ? column.Source : column.Target);
         DbColumn targetColumn = (DbColumn)(SourceToTargetDirection ? column.Target : column.Source);
         if (targetColumn == null)
-          yield return "ALTER TABLE " + table + " ADD COLUMN " + GetColumn(sourceColumn);
+          yield return "ALTER TABLE " + table + " ADD COLUMN " + TargetProvider.GetColumnScript(sourceColumn);
         else if (sourceColumn == null)
           yield return "ALTER TABLE " + table + " DROP COLUMN " + TargetProvider.QuoteName(targetColumn.Name);
         else
-          yield return "ALTER TABLE " + table + " MODIFY COLUMN " + GetColumn(sourceColumn);
+          yield return "ALTER TABLE " + table + " MODIFY COLUMN " + TargetProvider.GetColumnScript(sourceColumn);
       }
       if (keyChanged && SchemaComparison.GetPrimaryKey(source).Count > 0)
         yield return "ALTER TABLE " + table + " ADD PRIMARY KEY (" + GetKey(source) + ")";

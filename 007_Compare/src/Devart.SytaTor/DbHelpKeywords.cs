@@ -6,5 +6,10 @@ namespace Devart.SytaTor
     {
       get { return "CustomWildCardsValueEditor"; }
     }
+
+    public static string OptionsScriptsFolderStructure
+    {
+      get { return "OptionsScriptsFolderStructure"; }
+    }
   }
 }

@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum ProcessType
+  {
+    Connect,
+    Describe,
+    Store
+  }
+}
