@@ -1,8 +1,9 @@
 using Devart.Shell;
+using Devart.Shell.Common;
 
 namespace gVDj
 {
-	internal class SchemaComparisonCommandInfoProvider : cVJW
+	internal class SchemaComparisonCommandInfoProvider : PopupProvider
 	{
 		protected override void Initialize(string commandGroup, string extensionID)
 		{

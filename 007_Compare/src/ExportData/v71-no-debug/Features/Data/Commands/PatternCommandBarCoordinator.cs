@@ -1,8 +1,9 @@
 using Devart.Shell;
+using Devart.Shell.Common;
 
 namespace Devart.SytaTor.Compare
 {
-	internal class PatternCommandBarCoordinator : BaseCommandBarCoordinator
+	internal class PatternCommandBarCoordinator : PopupProvider
 	{
 		protected override void Initialize(string resourceNamespace, string applicationName)
 		{
