@@ -117,7 +117,7 @@ namespace Tests.Compare
 
         SchemaComparison schema = Compare(new SchemaComparison());
         schema.Compare();
-        schema.Result.ComparisonObjects.Single(o => o.Name == "legacy").Include = false;
+        schema.Result.ComparisonObjects.Single(o => o.Name == "legacy").IncludeInScript = false;
         SchemaSynchronization schemaSynchronization = new SchemaSynchronization();
         schemaSynchronization.Initialize(schema);
         Assert.DoesNotContain("legacy", schemaSynchronization.GetScript());

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class SchemaComparisonObject
+  public class SchemaComparisonObject : IComparisonObject
   {
     public SchemaComparisonObject(string objectType, DbObject source, DbObject target, ComparisonState state)
     {
@@ -11,7 +12,7 @@ namespace Devart.SytaTor.Compare
       Source = source;
       Target = target;
       State = state;
-      Include = state != ComparisonState.Identical;
+      IncludeInScript = state != ComparisonState.Identical;
       Children = new List<SchemaComparisonObject>();
     }
 
@@ -26,9 +27,24 @@ namespace Devart.SytaTor.Compare
       get { return (Source ?? Target).Name; }
     }
 
+    public string Moniker
+    {
+      get { return Name; }
+    }
+
+    public string TargetName
+    {
+      get { return Target != null ? Target.Name : Source.Name; }
+    }
+
+    public IList<string> ColumnNames
+    {
+      get { return Children.Select(c => c.Name).ToList(); }
+    }
+
     public ComparisonState State { get; private set; }
 
-    public bool Include { get; set; }
+    public bool IncludeInScript { get; set; }
 
     public List<SchemaComparisonObject> Children { get; private set; }
 

@@ -8,7 +8,7 @@ namespace Devart.SytaTor.Compare
   {
     protected override IEnumerable<string> GetStatements()
     {
-      foreach (SchemaComparisonObject item in ComparisonObjects.Where(o => o.Include))
+      foreach (SchemaComparisonObject item in ComparisonObjects.Where(o => o.IncludeInScript))
       {
         DbTable source = (DbTable)(SourceToTargetDirection ? item.Source : item.Target);
         DbTable target = (DbTable)(SourceToTargetDirection ? item.Target : item.Source);
@@ -35,7 +35,7 @@ namespace Devart.SytaTor.Compare
       bool keyChanged = !SchemaComparison.GetPrimaryKey(source).SequenceEqual(SchemaComparison.GetPrimaryKey(target));
       if (keyChanged && SchemaComparison.GetPrimaryKey(target).Count > 0)
         yield return "ALTER TABLE " + table + " DROP PRIMARY KEY";
-      foreach (SchemaComparisonObject column in item.Children.Where(c => c.Include))
+      foreach (SchemaComparisonObject column in item.Children.Where(c => c.IncludeInScript))
       {
         DbColumn sourceColumn = (DbColumn)(SourceToTargetDirection ? column.Source : column.Target);
         DbColumn targetColumn = (DbColumn)(SourceToTargetDirection ? column.Target : column.Source);
