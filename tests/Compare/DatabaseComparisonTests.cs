@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
+using Devart.SytaTor.Compare.UI.Presenters;
+using Devart.SytaTor.Controls;
+using Devart.SytaTor.UI;
 using Tests.DataGeneration;
 using Xunit;
 using static Tests.DataGeneration.TestMySql;
@@ -166,6 +169,31 @@ namespace Tests.Compare
         Assert.All(comparison.Result.ComparisonObjects, o => Assert.Equal(ComparisonState.Identical, o.State));
         Assert.Equal(4, Query("SELECT * FROM " + Target + ".items").Count);
         Directory.Delete(folder, true);
+      });
+    }
+
+    [Fact]
+    public void TheProgressPresentersFollowTheStagesOfAComparison()
+    {
+      TestHost.Run(() =>
+      {
+        SchemaComparison schema = Compare(new SchemaComparison());
+        ComparisonProgressPresenter schemaPresenter = new ComparisonProgressPresenter(ComparisonOperationType.Comparison, schema);
+        ProgressControl control = new ProgressControl();
+        schemaPresenter.OnReady(control);
+        schema.OperationProgress += (s, e) => schemaPresenter.Progress(e);
+        schema.Compare();
+        Assert.Equal(new[] { TaskState.Complete, TaskState.Complete, TaskState.Complete, TaskState.Complete, TaskState.Running }, schemaPresenter.DataSource.Select(t => t.Status).ToArray());
+        Assert.Equal("orders", schemaPresenter.DataSource[4].ProgressDescription);
+        Assert.Equal(80, control.OverallProgress);
+
+        DataComparison data = Compare(new DataComparison());
+        DataComparisonProgressViewPresenter dataPresenter = new DataComparisonProgressViewPresenter(ComparisonOperationType.DataComparison, data);
+        dataPresenter.OnReady(control);
+        data.OperationProgress += (s, e) => dataPresenter.Progress(e);
+        data.Compare();
+        Assert.Equal(new[] { TaskState.Complete, TaskState.Active }, dataPresenter.DataSource.Select(t => t.Status).ToArray());
+        Assert.Equal("3 of 4 objects processedorders", dataPresenter.DataSource[1].ProgressDescription);
       });
     }
   }

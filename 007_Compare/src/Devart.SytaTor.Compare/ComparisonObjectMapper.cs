@@ -7,6 +7,8 @@ namespace Devart.SytaTor.Compare
   {
     private readonly Dictionary<string, string> mappings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
+    public ResetMapType ResetMapType { get; set; }
+
     public void MapComparisonObject(string sourceName, string targetName)
     {
       mappings[sourceName] = targetName;

@@ -8,6 +8,21 @@ namespace Devart.SytaTor.Compare
 {
   public class DataComparison : DatabaseComparison<DataComparisonObject>
   {
+    protected override int DescribeTaskIndex
+    {
+      get { return -1; }
+    }
+
+    protected override int MappingTaskIndex
+    {
+      get { return Mapper.ResetMapType == ResetMapType.ReCreate ? 0 : -1; }
+    }
+
+    protected override int CompareTaskIndex
+    {
+      get { return Mapper.ResetMapType == ResetMapType.ReCreate ? 1 : 0; }
+    }
+
     protected override DataComparisonObject CompareTables(DbTable source, DbTable target)
     {
       DataComparisonObject result = new DataComparisonObject(source, target);

@@ -10,6 +10,7 @@ namespace Devart.SytaTor.Compare
   {
     private volatile bool isRunning;
     private volatile bool cancelRequested;
+    private volatile bool skipRequested;
 
     protected DatabaseComparison()
     {
@@ -25,6 +26,8 @@ namespace Devart.SytaTor.Compare
     public event EventHandler<ProgressEventArgs> Progress;
 
     public event EventHandler<OutputMessageEventArgs> Output;
+
+    public event EventHandler<ComparisonProgressEventArgs> OperationProgress;
 
     public IMetadataProvider SourceProvider { get; set; }
 
@@ -77,8 +80,17 @@ namespace Devart.SytaTor.Compare
         DatabaseMetadataProvider source = (DatabaseMetadataProvider)SourceProvider;
         DatabaseMetadataProvider target = (DatabaseMetadataProvider)TargetProvider;
         OnOutput(string.Format("Comparing {0} with {1}", source.SchemaName, target.SchemaName));
+        OnOperationProgress(new ComparisonProgressEventArgs(-1) { ProcessingObject = source.SchemaName });
         source.Open();
         target.Open();
+        if (DescribeTaskIndex >= 0)
+          OnOperationProgress(new ComparisonProgressEventArgs(DescribeTaskIndex)
+          {
+            SourceDescribeInfo = new DescribeProgressEventArgs { Position = 100, ObjectName = source.SchemaName },
+            TargetDescribeInfo = new DescribeProgressEventArgs { Position = 100, ObjectName = target.SchemaName }
+          });
+        if (MappingTaskIndex >= 0)
+          OnOperationProgress(new ComparisonProgressEventArgs(MappingTaskIndex));
         Dictionary<string, DbTable> targetTables = new Dictionary<string, DbTable>(StringComparer.OrdinalIgnoreCase);
         foreach (DbTable table in target.Tables)
           targetTables[table.Name] = table;
@@ -97,8 +109,11 @@ namespace Devart.SytaTor.Compare
             pairs.Add(new KeyValuePair<DbTable, DbTable>(null, table));
         }
         pairs.Sort((x, y) => string.Compare((x.Key ?? x.Value).Name, (y.Key ?? y.Value).Name, StringComparison.OrdinalIgnoreCase));
-        for (int index = 0; index < pairs.Count && !cancelRequested; index++)
+        skipRequested = false;
+        for (int index = 0; index < pairs.Count && !cancelRequested && !skipRequested; index++)
         {
+          KeyValuePair<DbTable, DbTable> pair = pairs[index];
+          OnOperationProgress(new ComparisonProgressEventArgs(CompareTaskIndex) { ProcessingObject = (pair.Key ?? pair.Value).Name, ObjectsCount = pairs.Count, ObjectsProcessed = index });
           result.ComparisonObjects.Add(CompareTables(pairs[index].Key, pairs[index].Value));
           result.SuccessfulObjectsCount++;
           if (Progress != null)
@@ -119,6 +134,37 @@ namespace Devart.SytaTor.Compare
     }
 
     protected abstract TObject CompareTables(DbTable source, DbTable target);
+
+    protected virtual int DescribeTaskIndex
+    {
+      get { return 0; }
+    }
+
+    protected virtual int MappingTaskIndex
+    {
+      get { return 2; }
+    }
+
+    protected virtual int CompareTaskIndex
+    {
+      get { return 3; }
+    }
+
+    public bool CanSkip
+    {
+      get { return isRunning; }
+    }
+
+    public void Skip()
+    {
+      skipRequested = true;
+    }
+
+    private void OnOperationProgress(ComparisonProgressEventArgs args)
+    {
+      if (OperationProgress != null)
+        OperationProgress(this, args);
+    }
 
     protected void OnOutput(string message)
     {

@@ -8,6 +8,7 @@ namespace Devart.SytaTor.Compare
   public abstract class DatabaseSynchronization<TObject>
   {
     private DbConnection connection;
+    private volatile bool cancelRequested;
 
     public event EventHandler<OutputMessageEventArgs> Output;
 
@@ -22,6 +23,18 @@ namespace Devart.SytaTor.Compare
     public string TargetSchema { get; set; }
 
     public bool IgnoreAllErrors { get; set; }
+
+    public bool IsDone { get; private set; }
+
+    public bool CancelRequested
+    {
+      get { return cancelRequested; }
+    }
+
+    public void Cancel()
+    {
+      cancelRequested = true;
+    }
 
     public DatabaseMetadataProvider SourceProvider
     {
@@ -55,6 +68,8 @@ namespace Devart.SytaTor.Compare
     public void Synchronize(SynchronizeType synchronizeType, TextWriter scriptWriter)
     {
       bool direct = synchronizeType == SynchronizeType.Direct;
+      IsDone = false;
+      cancelRequested = false;
       ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter };
       if (direct)
         connection = TargetProvider.CreateConnection();
@@ -62,10 +77,15 @@ namespace Devart.SytaTor.Compare
       {
         builder.ProcessComment(string.Format("Synchronization of {0} with {1}", TargetSchema, SourceProvider.SchemaName), true);
         foreach (string statement in GetStatements())
+        {
+          if (cancelRequested)
+            break;
           builder.ProcessCustomStatement(statement, null);
+        }
       }
       finally
       {
+        IsDone = true;
         if (connection != null)
           connection.Dispose();
         connection = null;

@@ -430,5 +430,55 @@ namespace Devart.SytaTor
     {
       get { return "Mapping similar percent"; }
     }
+
+    public static string ComparisonOperation_Comparing
+    {
+      get { return "Comparing"; }
+    }
+
+    public static string ComparisonOperation_ComparingSchemas
+    {
+      get { return "Comparing schemas"; }
+    }
+
+    public static string ComparisonOperation_Mapping
+    {
+      get { return "Mapping"; }
+    }
+
+    public static string ComparisonOperation_SourceDescribing
+    {
+      get { return "Describing source"; }
+    }
+
+    public static string ComparisonOperation_TargetDescribing
+    {
+      get { return "Describing target"; }
+    }
+
+    public static string GeneratingScript
+    {
+      get { return "Generating script"; }
+    }
+
+    public static string OpeningConnections
+    {
+      get { return "Opening connections"; }
+    }
+
+    public static string Progress_ObjectsProcessed
+    {
+      get { return "{0} of {1} objects processed"; }
+    }
+
+    public static string SchemaSynchronization
+    {
+      get { return "Schema synchronization"; }
+    }
+
+    public static string Synchronizing
+    {
+      get { return "Synchronizing"; }
+    }
   }
 }

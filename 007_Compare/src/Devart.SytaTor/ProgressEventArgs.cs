@@ -13,5 +13,10 @@ namespace Devart.SytaTor
     public int Position { get; private set; }
 
     public int Total { get; private set; }
+
+    public double Progress
+    {
+      get { return Total > 0 ? Position * 100.0 / Total : 0; }
+    }
   }
 }

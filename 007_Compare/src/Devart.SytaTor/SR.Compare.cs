@@ -31,5 +31,10 @@ namespace Devart.SytaTor
     {
       get { return "Creates a new schema comparison"; }
     }
+
+    public static string CancelOperationQuestion
+    {
+      get { return "Do you want to cancel the operation?"; }
+    }
   }
 }

@@ -4,6 +4,11 @@ namespace Devart.SytaTor
   {
     Direct,
     Editor,
-    File
+    File,
+    Synchronization,
+    SynchronizationScript,
+    ScriptToDatabase,
+    DatabaseToScript,
+    MigrationScript
   }
 }

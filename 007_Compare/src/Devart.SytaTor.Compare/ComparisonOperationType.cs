@@ -1,0 +1,14 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum ComparisonOperationType
+  {
+    Comparison,
+    OpenScriptComparison,
+    ScriptComparison,
+    CloudComparison,
+    SchemaComparison,
+    DataComparison,
+    Synchronization,
+    MergeOperation
+  }
+}

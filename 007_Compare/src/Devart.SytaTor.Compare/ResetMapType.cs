@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum ResetMapType
+  {
+    None,
+    Common,
+    BestMatches,
+    LikeDBMS,
+    Refresh,
+    ReCreate
+  }
+}

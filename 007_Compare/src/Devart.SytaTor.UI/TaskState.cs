@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.UI
+{
+  public enum TaskState
+  {
+    Waiting,
+    Active,
+    Running,
+    Complete
+  }
+}

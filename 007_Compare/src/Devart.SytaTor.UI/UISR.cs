@@ -1,0 +1,15 @@
+namespace Devart.SytaTor.UI
+{
+  public static class UISR
+  {
+    public static string DataComparison
+    {
+      get { return "Data comparison"; }
+    }
+
+    public static string SchemaComparison
+    {
+      get { return "Schema comparison"; }
+    }
+  }
+}

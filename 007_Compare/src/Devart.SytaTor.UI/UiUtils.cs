@@ -1,0 +1,14 @@
+using System.Drawing;
+
+namespace Devart.SytaTor.UI
+{
+  public static class UiUtils
+  {
+    private static Image loadingCircle;
+
+    public static Image LoadingCircle
+    {
+      get { return loadingCircle ?? (loadingCircle = new Bitmap(16, 16)); }
+    }
+  }
+}

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+
+namespace Devart.SytaTor
+{
+  public static class SytaTorUtils
+  {
+    private static readonly Dictionary<string, string[]> TypeNames = new Dictionary<string, string[]>
+    {
+      { "Table", new[] { "Table", "Tables" } },
+      { "View", new[] { "View", "Views" } },
+      { "Column", new[] { "Column", "Columns" } },
+      { "Index", new[] { "Index", "Indexes" } },
+      { "Trigger", new[] { "Trigger", "Triggers" } },
+      { "Procedure", new[] { "Procedure", "Procedures" } },
+      { "Function", new[] { "Function", "Functions" } },
+      { "Data", new[] { "Data", "Data" } }
+    };
+
+    public static string GetStringResourceByType(string typeName)
+    {
+      return GetStringResourceByType(typeName, false);
+    }
+
+    public static string GetStringResourceByType(string typeName, bool plural)
+    {
+      string[] names;
+      return typeName != null && TypeNames.TryGetValue(typeName, out names) ? names[plural ? 1 : 0] : typeName;
+    }
+  }
+}
