@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.UI.Presenters;
@@ -194,6 +195,50 @@ namespace Tests.Compare
         data.Compare();
         Assert.Equal(new[] { TaskState.Complete, TaskState.Active }, dataPresenter.DataSource.Select(t => t.Status).ToArray());
         Assert.Equal("3 of 4 objects processedorders", dataPresenter.DataSource[1].ProgressDescription);
+      });
+    }
+
+    [Fact]
+    public void ComparisonDocumentsSaveAndOpenAgainWithTheirSettings()
+    {
+      TestHost.Run(() =>
+      {
+        string file = Path.Combine(Path.GetTempPath(), "sytator_i17.scomp");
+        SchemaComparison schema = Compare(new SchemaComparison());
+        schema.Mapper.MapComparisonObject("orders", "legacy");
+        schema.Compare();
+        schema.Result.ComparisonObjects.Single(o => o.Name == "customers").IncludeInScript = false;
+        using (XmlTextWriter writer = new XmlTextWriter(file, null))
+          new SchemaCompareSerializer().Serialize(writer, new CompareSerializationSettings(schema, null, w => w.WriteElementString("Filter", "3"), null));
+
+        SchemaComparison loaded = new SchemaComparison();
+        string filter = null;
+        using (XmlTextReader reader = new XmlTextReader(file))
+          new SchemaCompareSerializer().Deserialize(reader, new CompareSerializationSettings(loaded, r => filter = r.Name + "=" + r.ReadString(), null, null));
+        Assert.Equal("Filter=3", filter);
+        Assert.Equal(Target, loaded.TargetProvider.SchemaName);
+        Assert.Equal(TestMySql.ConnectionString, loaded.SourceProvider.ConnectionSupport.ConnectionString);
+        Assert.Equal("legacy", loaded.Mapper.GetTargetName("orders"));
+        loaded.Compare();
+        Assert.False(loaded.Result.ComparisonObjects.Single(o => o.Name == "customers").IncludeInScript);
+        Assert.True(loaded.Result.ComparisonObjects.Single(o => o.Name == "orders").IncludeInScript);
+
+        file = Path.ChangeExtension(file, ".dcomp");
+        DataComparison data = Compare(new DataComparison());
+        data.SourceToTargetDirection = false;
+        data.ExcludedObjects.Add("items");
+        using (XmlTextWriter writer = new XmlTextWriter(file, null))
+          new DataCompareSerializer().Serialize(writer, new CompareSerializationSettings(data, null, null, null));
+        DataComparison loadedData = new DataComparison();
+        using (XmlTextReader reader = new XmlTextReader(file))
+          new DataCompareSerializer().Deserialize(reader, new CompareSerializationSettings(loadedData, null, null, null));
+        Assert.False(loadedData.SourceToTargetDirection);
+        loadedData.Compare();
+        Assert.False(loadedData.Result.ComparisonObjects.Single(o => o.Name == "items").IncludeInComparison);
+        using (XmlTextReader reader = new XmlTextReader(file))
+          Assert.Throws<XmlSerializationException>(() => new SchemaCompareSerializer().Deserialize(reader, new CompareSerializationSettings(new SchemaComparison(), null, null, null)));
+        File.Delete(file);
+        File.Delete(Path.ChangeExtension(file, ".scomp"));
       });
     }
   }

@@ -9,6 +9,11 @@ namespace Devart.SytaTor.Compare
 
     public ResetMapType ResetMapType { get; set; }
 
+    public IDictionary<string, string> Mappings
+    {
+      get { return mappings; }
+    }
+
     public void MapComparisonObject(string sourceName, string targetName)
     {
       mappings[sourceName] = targetName;

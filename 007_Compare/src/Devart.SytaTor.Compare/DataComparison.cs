@@ -60,6 +60,22 @@ namespace Devart.SytaTor.Compare
       return result;
     }
 
+    protected override bool IsIncluded(DataComparisonObject comparisonObject)
+    {
+      return comparisonObject.IncludeInComparison;
+    }
+
+    protected override string GetName(DataComparisonObject comparisonObject)
+    {
+      return comparisonObject.Name;
+    }
+
+    protected override void SetIncluded(DataComparisonObject comparisonObject, bool included)
+    {
+      comparisonObject.IncludeInComparison = included;
+    }
+
+
     private static string GetKey(object[] row, int keyCount)
     {
       return string.Join("\u0001", row.Take(keyCount).Select(ToText));

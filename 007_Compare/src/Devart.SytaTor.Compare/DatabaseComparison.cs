@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Devart.Shell;
 using Devart.SytaTor.DbObjects;
@@ -16,6 +17,7 @@ namespace Devart.SytaTor.Compare
     {
       SourceToTargetDirection = true;
       Mapper = new ComparisonObjectMapper();
+      ExcludedObjects = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
       Result = new ComparisonResult<TObject>();
     }
 
@@ -40,6 +42,8 @@ namespace Devart.SytaTor.Compare
     public IComparisonObjectMapper Mapper { get; set; }
 
     public IDictionary<IDbObject, IList<DependencyInfo>> TargetDependencies { get; set; }
+
+    public ICollection<string> ExcludedObjects { get; private set; }
 
     public ComparisonResult<TObject> Result { get; private set; }
 
@@ -77,6 +81,10 @@ namespace Devart.SytaTor.Compare
       try
       {
         ComparisonResult<TObject> result = new ComparisonResult<TObject>();
+        IList<string> excluded = GetExcludedObjectNames();
+        ExcludedObjects.Clear();
+        foreach (string name in excluded)
+          ExcludedObjects.Add(name);
         DatabaseMetadataProvider source = (DatabaseMetadataProvider)SourceProvider;
         DatabaseMetadataProvider target = (DatabaseMetadataProvider)TargetProvider;
         OnOutput(string.Format("Comparing {0} with {1}", source.SchemaName, target.SchemaName));
@@ -114,7 +122,10 @@ namespace Devart.SytaTor.Compare
         {
           KeyValuePair<DbTable, DbTable> pair = pairs[index];
           OnOperationProgress(new ComparisonProgressEventArgs(CompareTaskIndex) { ProcessingObject = (pair.Key ?? pair.Value).Name, ObjectsCount = pairs.Count, ObjectsProcessed = index });
-          result.ComparisonObjects.Add(CompareTables(pairs[index].Key, pairs[index].Value));
+          TObject comparisonObject = CompareTables(pairs[index].Key, pairs[index].Value);
+          if (ExcludedObjects.Contains((pair.Key ?? pair.Value).Name))
+            SetIncluded(comparisonObject, false);
+          result.ComparisonObjects.Add(comparisonObject);
           result.SuccessfulObjectsCount++;
           if (Progress != null)
             Progress(this, new ProgressEventArgs(index + 1, pairs.Count));
@@ -134,6 +145,17 @@ namespace Devart.SytaTor.Compare
     }
 
     protected abstract TObject CompareTables(DbTable source, DbTable target);
+
+    protected abstract void SetIncluded(TObject comparisonObject, bool included);
+
+    protected abstract bool IsIncluded(TObject comparisonObject);
+
+    protected abstract string GetName(TObject comparisonObject);
+
+    public IList<string> GetExcludedObjectNames()
+    {
+      return Result.ComparisonObjects.Count > 0 ? Result.ComparisonObjects.Where(o => !IsIncluded(o)).Select(GetName).ToList() : ExcludedObjects.ToList();
+    }
 
     protected virtual int DescribeTaskIndex
     {

@@ -1,8 +1,12 @@
+using System.Collections.Generic;
+
 namespace Devart.SytaTor.Compare
 {
   public interface IComparisonObjectMapper
   {
     ResetMapType ResetMapType { get; set; }
+
+    IDictionary<string, string> Mappings { get; }
 
     void MapComparisonObject(string sourceName, string targetName);
 

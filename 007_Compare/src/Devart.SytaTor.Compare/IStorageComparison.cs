@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Devart.SytaTor.Compare
 {
   public interface IStorageComparison : IStorageRoutine
@@ -9,6 +11,12 @@ namespace Devart.SytaTor.Compare
     bool SourceToTargetDirection { get; set; }
 
     bool IsRunning { get; }
+
+    IComparisonObjectMapper Mapper { get; }
+
+    ICollection<string> ExcludedObjects { get; }
+
+    IList<string> GetExcludedObjectNames();
 
     void Cancel();
   }

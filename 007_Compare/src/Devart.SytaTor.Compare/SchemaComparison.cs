@@ -36,6 +36,22 @@ namespace Devart.SytaTor.Compare
       return result;
     }
 
+    protected override bool IsIncluded(SchemaComparisonObject comparisonObject)
+    {
+      return comparisonObject.IncludeInScript || comparisonObject.State == ComparisonState.Identical;
+    }
+
+    protected override string GetName(SchemaComparisonObject comparisonObject)
+    {
+      return comparisonObject.Name;
+    }
+
+    protected override void SetIncluded(SchemaComparisonObject comparisonObject, bool included)
+    {
+      comparisonObject.IncludeInScript = included;
+    }
+
+
     public static IList<string> GetPrimaryKey(DbTable table)
     {
       DbIndex key = table.Constraints.OfType<DbIndex>().FirstOrDefault(c => c.Name == "PRIMARY");
