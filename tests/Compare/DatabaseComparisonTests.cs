@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using Devart.Shell;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.UI.Presenters;
@@ -38,8 +39,14 @@ namespace Tests.Compare
       Execute("DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target);
     }
 
-    private static T Compare<T>(T comparison) where T : IStorageComparison
+    private static IIocContainer Container
     {
+      get { return ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container; }
+    }
+
+    private static T Compare<T>() where T : class, IStorageComparison
+    {
+      T comparison = Container.Resolve<T>();
       TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
       comparison.SourceProvider = new DatabaseMetadataProvider(connection, Source);
       comparison.TargetProvider = new DatabaseMetadataProvider(connection, Target);
@@ -51,7 +58,7 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        SchemaComparison comparison = Compare(new SchemaComparison());
+        SchemaComparison comparison = Compare<SchemaComparison>();
         comparison.Compare();
         var states = comparison.Result.ComparisonObjects.ToDictionary(o => o.Name, o => o.State);
         Assert.Equal(ComparisonState.Different, states["customers"]);
@@ -61,7 +68,7 @@ namespace Tests.Compare
         SchemaComparisonObject customers = comparison.Result.ComparisonObjects.Single(o => o.Name == "customers");
         Assert.Equal(new[] { "balance:Identical", "email:Source", "id:Identical", "name:Different", "phone:Target" }, customers.Children.Select(c => c.Name + ":" + c.State).OrderBy(c => c));
 
-        SchemaSynchronization synchronization = new SchemaSynchronization();
+        SchemaSynchronization synchronization = Container.Resolve<SchemaSynchronization>();
         synchronization.Initialize(comparison);
         string script = synchronization.GetScript();
         Assert.Contains("CREATE TABLE `" + Target + "`.`orders`", script);
@@ -80,7 +87,7 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        DataComparison comparison = Compare(new DataComparison());
+        DataComparison comparison = Compare<DataComparison>();
         comparison.Compare();
         DataComparisonObject items = comparison.Result.ComparisonObjects.Single(o => o.Name == "items");
         Assert.Equal(new[] { "id" }, items.KeyColumns);
@@ -90,7 +97,7 @@ namespace Tests.Compare
         Assert.Equal(1, items.ComparisonResult.EqualRecordCount);
         Assert.True(comparison.Result.ComparisonObjects.Single(o => o.Name == "orders").Unmapped);
 
-        DataSynchronization synchronization = new DataSynchronization();
+        DataSynchronization synchronization = Container.Resolve<DataSynchronization>();
         synchronization.Initialize(comparison);
         string script = synchronization.GetScript();
         Assert.Contains("UPDATE `" + Target + "`.`items` SET `price` = 20, `title` = 'new title' WHERE `id` = 2", script);
@@ -107,22 +114,22 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        DataComparison comparison = Compare(new DataComparison());
+        DataComparison comparison = Compare<DataComparison>();
         comparison.Compare();
         DataComparisonObject items = comparison.Result.ComparisonObjects.Single(o => o.Name == "items");
         items.IncludeTargetRecords = false;
         items.ComparisonResult.GetRecords(ComparisonState.Different).First(r => DataComparison.ToText(r.Source[0]) == "2").Included = false;
         Assert.Equal(1, items.IncludedDifferentRecordCount);
-        DataSynchronization synchronization = new DataSynchronization();
+        DataSynchronization synchronization = Container.Resolve<DataSynchronization>();
         synchronization.Initialize(comparison);
         synchronization.Synchronize(SynchronizeType.Direct, null);
         Assert.Equal(new[] { "1|same", "2|old title", "3|only source", "4|only target", "5|" },
           Query("SELECT id, title FROM " + Target + ".items ORDER BY id").Select(r => string.Join("|", r)));
 
-        SchemaComparison schema = Compare(new SchemaComparison());
+        SchemaComparison schema = Compare<SchemaComparison>();
         schema.Compare();
         schema.Result.ComparisonObjects.Single(o => o.Name == "legacy").IncludeInScript = false;
-        SchemaSynchronization schemaSynchronization = new SchemaSynchronization();
+        SchemaSynchronization schemaSynchronization = Container.Resolve<SchemaSynchronization>();
         schemaSynchronization.Initialize(schema);
         Assert.DoesNotContain("legacy", schemaSynchronization.GetScript());
       });
@@ -133,7 +140,7 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        SchemaComparison comparison = Compare(new SchemaComparison());
+        SchemaComparison comparison = Compare<SchemaComparison>();
         comparison.Mapper.MapComparisonObject("orders", "legacy");
         comparison.Compare();
         SchemaComparisonObject orders = comparison.Result.ComparisonObjects.Single(o => o.Name == "orders");
@@ -151,7 +158,7 @@ namespace Tests.Compare
         string folder = Path.Combine(Path.GetTempPath(), "sytator_i17_scripts");
         if (Directory.Exists(folder))
           Directory.Delete(folder, true);
-        DataSourceExport export = new DataSourceExport(new DataSourceExportModel
+        DataSourceExport export = Container.Resolve<DataSourceExport>(new DataSourceExportModel
         {
           Connection = new TestConnectionSupport(TestMySql.ConnectionString), Database = Source, IncludeData = true,
           SourceType = StorageTypes.Database, DestinationType = StorageTypes.ScriptsFolder, DestinationPath = folder
@@ -165,7 +172,7 @@ namespace Tests.Compare
         Execute("DROP DATABASE " + Target, "CREATE DATABASE " + Target);
         foreach (string file in Directory.GetFiles(Path.Combine(folder, "Tables")).Concat(Directory.GetFiles(Path.Combine(folder, "Data"))))
           Execute("USE " + Target, File.ReadAllText(file));
-        SchemaComparison comparison = Compare(new SchemaComparison());
+        SchemaComparison comparison = Compare<SchemaComparison>();
         comparison.Compare();
         Assert.All(comparison.Result.ComparisonObjects, o => Assert.Equal(ComparisonState.Identical, o.State));
         Assert.Equal(4, Query("SELECT * FROM " + Target + ".items").Count);
@@ -178,7 +185,7 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        SchemaComparison schema = Compare(new SchemaComparison());
+        SchemaComparison schema = Compare<SchemaComparison>();
         ComparisonProgressPresenter schemaPresenter = new ComparisonProgressPresenter(ComparisonOperationType.Comparison, schema);
         ProgressControl control = new ProgressControl();
         schemaPresenter.OnReady(control);
@@ -188,7 +195,7 @@ namespace Tests.Compare
         Assert.Equal("orders", schemaPresenter.DataSource[4].ProgressDescription);
         Assert.Equal(80, control.OverallProgress);
 
-        DataComparison data = Compare(new DataComparison());
+        DataComparison data = Compare<DataComparison>();
         DataComparisonProgressViewPresenter dataPresenter = new DataComparisonProgressViewPresenter(ComparisonOperationType.DataComparison, data);
         dataPresenter.OnReady(control);
         data.OperationProgress += (s, e) => dataPresenter.Progress(e);
@@ -204,17 +211,17 @@ namespace Tests.Compare
       TestHost.Run(() =>
       {
         string file = Path.Combine(Path.GetTempPath(), "sytator_i17.scomp");
-        SchemaComparison schema = Compare(new SchemaComparison());
+        SchemaComparison schema = Compare<SchemaComparison>();
         schema.Mapper.MapComparisonObject("orders", "legacy");
         schema.Compare();
         schema.Result.ComparisonObjects.Single(o => o.Name == "customers").IncludeInScript = false;
         using (XmlTextWriter writer = new XmlTextWriter(file, null))
-          new SchemaCompareSerializer().Serialize(writer, new CompareSerializationSettings(schema, null, w => w.WriteElementString("Filter", "3"), null));
+          Container.Resolve<SchemaCompareSerializer>().Serialize(writer, new CompareSerializationSettings(schema, null, w => w.WriteElementString("Filter", "3"), null));
 
-        SchemaComparison loaded = new SchemaComparison();
+        SchemaComparison loaded = Container.Resolve<SchemaComparison>();
         string filter = null;
         using (XmlTextReader reader = new XmlTextReader(file))
-          new SchemaCompareSerializer().Deserialize(reader, new CompareSerializationSettings(loaded, r => filter = r.Name + "=" + r.ReadString(), null, null));
+          Container.Resolve<SchemaCompareSerializer>().Deserialize(reader, new CompareSerializationSettings(loaded, r => filter = r.Name + "=" + r.ReadString(), null, null));
         Assert.Equal("Filter=3", filter);
         Assert.Equal(Target, loaded.TargetProvider.SchemaName);
         Assert.Equal(TestMySql.ConnectionString, loaded.SourceProvider.ConnectionSupport.ConnectionString);
@@ -224,19 +231,19 @@ namespace Tests.Compare
         Assert.True(loaded.Result.ComparisonObjects.Single(o => o.Name == "orders").IncludeInScript);
 
         file = Path.ChangeExtension(file, ".dcomp");
-        DataComparison data = Compare(new DataComparison());
+        DataComparison data = Compare<DataComparison>();
         data.SourceToTargetDirection = false;
         data.ExcludedObjects.Add("items");
         using (XmlTextWriter writer = new XmlTextWriter(file, null))
-          new DataCompareSerializer().Serialize(writer, new CompareSerializationSettings(data, null, null, null));
-        DataComparison loadedData = new DataComparison();
+          Container.Resolve<DataCompareSerializer>().Serialize(writer, new CompareSerializationSettings(data, null, null, null));
+        DataComparison loadedData = Container.Resolve<DataComparison>();
         using (XmlTextReader reader = new XmlTextReader(file))
-          new DataCompareSerializer().Deserialize(reader, new CompareSerializationSettings(loadedData, null, null, null));
+          Container.Resolve<DataCompareSerializer>().Deserialize(reader, new CompareSerializationSettings(loadedData, null, null, null));
         Assert.False(loadedData.SourceToTargetDirection);
         loadedData.Compare();
         Assert.False(loadedData.Result.ComparisonObjects.Single(o => o.Name == "items").IncludeInComparison);
         using (XmlTextReader reader = new XmlTextReader(file))
-          Assert.Throws<XmlSerializationException>(() => new SchemaCompareSerializer().Deserialize(reader, new CompareSerializationSettings(new SchemaComparison(), null, null, null)));
+          Assert.Throws<XmlSerializationException>(() => Container.Resolve<SchemaCompareSerializer>().Deserialize(reader, new CompareSerializationSettings(new SchemaComparison(), null, null, null)));
         File.Delete(file);
         File.Delete(Path.ChangeExtension(file, ".scomp"));
       });
