@@ -1,6 +1,6 @@
 namespace Devart.SytaTor
 {
-  public static class DbErrorsRes
+  public static partial class DbErrorsRes
   {
     public static string CustomWildCardsValueEditor_NoValue
     {
