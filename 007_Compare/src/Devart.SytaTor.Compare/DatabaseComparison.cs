@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Devart.Shell;
+using Devart.SytaTor.DbObjects;
+
+namespace Devart.SytaTor.Compare
+{
+  public abstract class DatabaseComparison<TObject> : IStorageComparison
+  {
+    private volatile bool isRunning;
+    private volatile bool cancelRequested;
+    private volatile bool skipRequested;
+
+    protected DatabaseComparison()
+    {
+      SourceToTargetDirection = true;
+      Mapper = new ComparisonObjectMapper();
+      ExcludedObjects = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+      Result = new ComparisonResult<TObject>();
+    }
+
+    public event EventHandler Done;
+
+    public event EventHandler<ComparisonErrorEventArgs> Failed;
+
+    public event EventHandler<ProgressEventArgs> Progress;
+
+    public event EventHandler<OutputMessageEventArgs> Output;
+
+    public event EventHandler<ComparisonProgressEventArgs> OperationProgress;
+
+    public IMetadataProvider SourceProvider { get; set; }
+
+    public IMetadataProvider TargetProvider { get; set; }
+
+    public bool SourceToTargetDirection { get; set; }
+
+    public IOptionGroup Options { get; set; }
+
+    public IComparisonObjectMapper Mapper { get; set; }
+
+    public IDictionary<IDbObject, IList<DependencyInfo>> TargetDependencies { get; set; }
+
+    public ICollection<string> ExcludedObjects { get; private set; }
+
+    public ComparisonResult<TObject> Result { get; private set; }
+
+    public bool IsRunning
+    {
+      get { return isRunning; }
+    }
+
+    public bool IsCancelRequested
+    {
+      get { return cancelRequested; }
+    }
+
+    public bool IsMetadataProvidersValid
+    {
+      get { return IsValid(SourceProvider) && IsValid(TargetProvider); }
+    }
+
+    private static bool IsValid(IMetadataProvider provider)
+    {
+      DatabaseMetadataProvider database = provider as DatabaseMetadataProvider;
+      return database != null ? database.IsValid : provider != null;
+    }
+
+    public void Start()
+    {
+      isRunning = true;
+      new Thread(() => Compare()) { IsBackground = true }.Start();
+    }
+
+    public void Compare()
+    {
+      isRunning = true;
+      cancelRequested = false;
+      try
+      {
+        ComparisonResult<TObject> result = new ComparisonResult<TObject>();
+        IList<string> excluded = GetExcludedObjectNames();
+        ExcludedObjects.Clear();
+        foreach (string name in excluded)
+          ExcludedObjects.Add(name);
+        DatabaseMetadataProvider source = (DatabaseMetadataProvider)SourceProvider;
+        DatabaseMetadataProvider target = (DatabaseMetadataProvider)TargetProvider;
+        OnOutput(string.Format("Comparing {0} with {1}", source.SchemaName, target.SchemaName));
+        OnOperationProgress(new ComparisonProgressEventArgs(-1) { ProcessingObject = source.SchemaName });
+        source.Open();
+        target.Open();
+        if (DescribeTaskIndex >= 0)
+          OnOperationProgress(new ComparisonProgressEventArgs(DescribeTaskIndex)
+          {
+            SourceDescribeInfo = new DescribeProgressEventArgs { Position = 100, ObjectName = source.SchemaName },
+            TargetDescribeInfo = new DescribeProgressEventArgs { Position = 100, ObjectName = target.SchemaName }
+          });
+        if (MappingTaskIndex >= 0)
+          OnOperationProgress(new ComparisonProgressEventArgs(MappingTaskIndex));
+        Dictionary<string, DbTable> targetTables = new Dictionary<string, DbTable>(StringComparer.OrdinalIgnoreCase);
+        foreach (DbTable table in target.Tables)
+          targetTables[table.Name] = table;
+        List<KeyValuePair<DbTable, DbTable>> pairs = new List<KeyValuePair<DbTable, DbTable>>();
+        foreach (DbTable table in source.Tables)
+        {
+          DbTable targetTable;
+          string targetName = Mapper.GetTargetName(table.Name);
+          targetTables.TryGetValue(targetName, out targetTable);
+          targetTables.Remove(targetName);
+          pairs.Add(new KeyValuePair<DbTable, DbTable>(table, targetTable));
+        }
+        foreach (DbTable table in target.Tables)
+        {
+          if (targetTables.ContainsKey(table.Name))
+            pairs.Add(new KeyValuePair<DbTable, DbTable>(null, table));
+        }
+        pairs.Sort((x, y) => string.Compare((x.Key ?? x.Value).Name, (y.Key ?? y.Value).Name, StringComparison.OrdinalIgnoreCase));
+        skipRequested = false;
+        for (int index = 0; index < pairs.Count && !cancelRequested && !skipRequested; index++)
+        {
+          KeyValuePair<DbTable, DbTable> pair = pairs[index];
+          OnOperationProgress(new ComparisonProgressEventArgs(CompareTaskIndex) { ProcessingObject = (pair.Key ?? pair.Value).Name, ObjectsCount = pairs.Count, ObjectsProcessed = index });
+          TObject comparisonObject = CompareTables(pairs[index].Key, pairs[index].Value);
+          if (ExcludedObjects.Contains((pair.Key ?? pair.Value).Name))
+            SetIncluded(comparisonObject, false);
+          result.ComparisonObjects.Add(comparisonObject);
+          result.SuccessfulObjectsCount++;
+          if (Progress != null)
+            Progress(this, new ProgressEventArgs(index + 1, pairs.Count));
+        }
+        Result = result;
+        isRunning = false;
+        if (Done != null)
+          Done(this, EventArgs.Empty);
+      }
+      catch (Exception ex)
+      {
+        isRunning = false;
+        if (Failed == null)
+          throw;
+        Failed(this, new ComparisonErrorEventArgs(ex, null));
+      }
+    }
+
+    protected abstract TObject CompareTables(DbTable source, DbTable target);
+
+    protected abstract void SetIncluded(TObject comparisonObject, bool included);
+
+    protected abstract bool IsIncluded(TObject comparisonObject);
+
+    protected abstract string GetName(TObject comparisonObject);
+
+    public IList<string> GetExcludedObjectNames()
+    {
+      return Result.ComparisonObjects.Count > 0 ? Result.ComparisonObjects.Where(o => !IsIncluded(o)).Select(GetName).ToList() : ExcludedObjects.ToList();
+    }
+
+    protected virtual int DescribeTaskIndex
+    {
+      get { return 0; }
+    }
+
+    protected virtual int MappingTaskIndex
+    {
+      get { return 2; }
+    }
+
+    protected virtual int CompareTaskIndex
+    {
+      get { return 3; }
+    }
+
+    public bool CanSkip
+    {
+      get { return isRunning; }
+    }
+
+    public void Skip()
+    {
+      skipRequested = true;
+    }
+
+    private void OnOperationProgress(ComparisonProgressEventArgs args)
+    {
+      if (OperationProgress != null)
+        OperationProgress(this, args);
+    }
+
+    protected void OnOutput(string message)
+    {
+      if (Output != null)
+        Output(this, new OutputMessageEventArgs(message));
+    }
+
+    public void Cancel()
+    {
+      cancelRequested = true;
+    }
+  }
+}

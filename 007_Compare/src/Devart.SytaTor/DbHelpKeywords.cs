@@ -1,0 +1,15 @@
+namespace Devart.SytaTor
+{
+  public static class DbHelpKeywords
+  {
+    public static string CustomWildCardsValueEditor
+    {
+      get { return "CustomWildCardsValueEditor"; }
+    }
+
+    public static string OptionsScriptsFolderStructure
+    {
+      get { return "OptionsScriptsFolderStructure"; }
+    }
+  }
+}

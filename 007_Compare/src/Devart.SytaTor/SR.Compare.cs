@@ -1,0 +1,10 @@
+namespace Devart.SytaTor
+{
+  internal static partial class SR
+  {
+    public static string CancelOperationQuestion
+    {
+      get { return "Do you want to cancel the operation?"; }
+    }
+  }
+}

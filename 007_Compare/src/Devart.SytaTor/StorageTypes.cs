@@ -1,0 +1,12 @@
+namespace Devart.SytaTor
+{
+  public enum StorageTypes
+  {
+    None,
+    Database,
+    Snapshot,
+    ScriptsFolder,
+    MySql,
+    PostgreSql
+  }
+}
