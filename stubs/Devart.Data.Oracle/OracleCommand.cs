@@ -1,0 +1,128 @@
+// Stand-in for Devart.Data.Oracle.OracleCommand (dotConnect for Oracle), handing on to Npgsql.
+// Parameter values of the Oracle value types are handed on as the PostgreSQL values they stand for.
+using System;
+using System.Data;
+using System.Data.Common;
+using Npgsql;
+using NpgsqlTypes;
+
+namespace Devart.Data.Oracle
+{
+  public class OracleCommand : DbCommand
+  {
+    private readonly NpgsqlCommand inner = new NpgsqlCommand();
+    private OracleConnection connection;
+
+    public OracleCommand()
+    {
+    }
+
+    public OracleCommand(string commandText, OracleConnection connection)
+    {
+      CommandText = commandText;
+      Connection = connection;
+    }
+
+    public override string CommandText
+    {
+      get { return inner.CommandText; }
+      set { inner.CommandText = value; }
+    }
+
+    public override int CommandTimeout
+    {
+      get { return inner.CommandTimeout; }
+      set { inner.CommandTimeout = value; }
+    }
+
+    public override CommandType CommandType
+    {
+      get { return inner.CommandType; }
+      set { inner.CommandType = value; }
+    }
+
+    public override bool DesignTimeVisible { get; set; }
+
+    public override UpdateRowSource UpdatedRowSource
+    {
+      get { return inner.UpdatedRowSource; }
+      set { inner.UpdatedRowSource = value; }
+    }
+
+    public new OracleConnection Connection
+    {
+      get { return connection; }
+      set
+      {
+        connection = value;
+        inner.Connection = value?.Inner;
+      }
+    }
+
+    protected override DbConnection DbConnection
+    {
+      get { return Connection; }
+      set { Connection = (OracleConnection)value; }
+    }
+
+    protected override DbParameterCollection DbParameterCollection => inner.Parameters;
+
+    protected override DbTransaction DbTransaction
+    {
+      get { return inner.Transaction; }
+      set { inner.Transaction = (NpgsqlTransaction)value; }
+    }
+
+    public override void Cancel() => inner.Cancel();
+
+    public override int ExecuteNonQuery()
+    {
+      ConvertParameters();
+      return inner.ExecuteNonQuery();
+    }
+
+    public override object ExecuteScalar()
+    {
+      ConvertParameters();
+      return inner.ExecuteScalar();
+    }
+
+    public override void Prepare() => inner.Prepare();
+
+    protected override DbParameter CreateDbParameter() => inner.CreateParameter();
+
+    protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+    {
+      ConvertParameters();
+      return inner.ExecuteReader(behavior);
+    }
+
+    private void ConvertParameters()
+    {
+      foreach (NpgsqlParameter parameter in inner.Parameters)
+      {
+        object value = parameter.Value;
+        if (value is OracleNumber)
+          parameter.Value = ((OracleNumber)value).Value;
+        else if (value is OracleDate)
+          parameter.Value = ((OracleDate)value).Value;
+        else if (value is OracleTimeStamp)
+        {
+          OracleTimeStamp timeStamp = (OracleTimeStamp)value;
+          parameter.Value = timeStamp.TimeZoneOffset == TimeSpan.Zero ? (object)timeStamp.Value : timeStamp.ToDateTimeOffset();
+        }
+        else if (value is OracleIntervalDS)
+          parameter.Value = ((OracleIntervalDS)value).Value;
+        else if (value is OracleIntervalYM)
+          parameter.Value = new NpgsqlTimeSpan(((OracleIntervalYM)value).TotalMonths, 0, 0);
+      }
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+        inner.Dispose();
+      base.Dispose(disposing);
+    }
+  }
+}

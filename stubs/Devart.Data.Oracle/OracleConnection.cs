@@ -1,0 +1,55 @@
+// Stand-in for Devart.Data.Oracle.OracleConnection (dotConnect for Oracle), handing on to Npgsql: a PostgreSQL server stands in for Oracle.
+using System.Data;
+using System.Data.Common;
+using Npgsql;
+
+namespace Devart.Data.Oracle
+{
+  public class OracleConnection : DbConnection
+  {
+    internal readonly NpgsqlConnection Inner;
+
+    public OracleConnection()
+    {
+      Inner = new NpgsqlConnection();
+    }
+
+    public OracleConnection(string connectionString)
+    {
+      Inner = new NpgsqlConnection(connectionString);
+    }
+
+    public override string ConnectionString
+    {
+      get { return Inner.ConnectionString; }
+      set { Inner.ConnectionString = value; }
+    }
+
+    public override string Database => Inner.Database;
+
+    public override string DataSource => Inner.DataSource;
+
+    public override string ServerVersion => Inner.ServerVersion;
+
+    public override ConnectionState State => Inner.State;
+
+    public override void ChangeDatabase(string databaseName) => Inner.ChangeDatabase(databaseName);
+
+    public override void Close() => Inner.Close();
+
+    public override void Open() => Inner.Open();
+
+    public new OracleCommand CreateCommand() => new OracleCommand(null, this);
+
+    protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => Inner.BeginTransaction(isolationLevel);
+
+    protected override DbCommand CreateDbCommand() => CreateCommand();
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+        Inner.Dispose();
+      base.Dispose(disposing);
+    }
+  }
+}
