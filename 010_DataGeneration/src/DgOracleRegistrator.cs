@@ -1,5 +1,6 @@
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Oracle;
 using Devart.Shell;
 
 
@@ -10,7 +11,7 @@ namespace yrJN
 	/// </summary>
 	internal class DgOracleRegistrator : DgRegistrator
 	{
-		private KrN9 columnTypeHelper;
+		private OracleDgColumnTypeHelper columnTypeHelper;
 		#region array for unsupported types
 		private string[] multimediaTypes =
 		{
@@ -47,10 +48,10 @@ namespace yrJN
         public DgOracleRegistrator(IIocContainer c)
 			: base(c)
 		{
-			columnTypeHelper = (KrN9)c.Resolve<IDgColumnTypeHelper>();
+			columnTypeHelper = (OracleDgColumnTypeHelper)c.Resolve<IDgColumnTypeHelper>();
 		}
 
-        public override Generators.GeneratorInfo GetGeneratorInfo(DgColumn c, string s = null)
+        public override Devart.SytaTor.DataGeneration.Generators.GeneratorInfo GetGeneratorInfo(DgColumn c, string s = null)
         {
             if (c.DataType.Name == "BFILE" ||
                 c.DataType.Name == "ROWID" ||
@@ -61,7 +62,7 @@ namespace yrJN
             {
                 return null;
             }
-			if (!columnTypeHelper.krNZ(c.DataType))
+			if (!columnTypeHelper.IsKnownType(c.DataType))
 			{
 				return null;
 			}

@@ -24,6 +24,11 @@ namespace DataGeneration.Support
       return name.EndsWith("BINARY", StringComparison.OrdinalIgnoreCase) || name.EndsWith("BLOB", StringComparison.OrdinalIgnoreCase);
     }
 
+    public bool IsBlob(DgColumnType columnType)
+    {
+      return (columnType.Name ?? string.Empty).EndsWith("BLOB", StringComparison.OrdinalIgnoreCase);
+    }
+
     public IEnumerable<string> GetCustomItems(DgColumnType columnType)
     {
       DbDataType dataType = columnType.NativeType as DbDataType;

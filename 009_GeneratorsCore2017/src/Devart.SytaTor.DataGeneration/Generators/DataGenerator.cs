@@ -13,12 +13,15 @@ namespace Devart.SytaTor.DataGeneration.Generators
 
     private readonly HashSet<T> generatedValues;
     private Queue<T> boundaryValues;
+    private bool hasLastGeneratedValue;
 
     protected DataGenerator(IGeneratorOptions options)
     {
       Options = options;
       var distributionOptions = options as IValueDistributionOptions;
       Random = new Randomizer(distributionOptions != null ? distributionOptions.SeedValue : 0);
+      IncrementOptions = options as IIncrementOptions;
+      IsSequentialMode = options is IValueDistributionSequential && distributionOptions?.ValueDistributionMode == Enums.ValueDistributionMode.Sequential && IncrementOptions != null;
       var uniqueableOptions = options as IUniqueableOptions;
       IsUniqueMode = uniqueableOptions != null && uniqueableOptions.Unique;
       if (IsUniqueMode)
@@ -31,11 +34,26 @@ namespace Devart.SytaTor.DataGeneration.Generators
 
     protected bool IsUniqueMode { get; private set; }
 
+    protected IIncrementOptions IncrementOptions { get; private set; }
+
+    protected bool IsSequentialMode { get; private set; }
+
+    protected T LastGeneratedValue { get; private set; }
+
     public object Generate(IDgContext context)
     {
       var nullableOptions = Options as INullableOptions;
       if (nullableOptions != null && nullableOptions.AllowNulls && Random.Next(1, 100) <= nullableOptions.NullProportion)
         return DBNull.Value;
+
+      if (IsSequentialMode)
+      {
+        T nextValue = hasLastGeneratedValue ? TryGenerateNextSequential() : GetDefaultSequentialValue();
+        if (hasLastGeneratedValue && IsSequentialOverflowed(nextValue))
+          nextValue = GetDefaultSequentialValue();
+        hasLastGeneratedValue = true;
+        return LastGeneratedValue = nextValue;
+      }
 
       if (boundaryValues == null)
         boundaryValues = CreateBoundaryValues();
@@ -59,6 +77,21 @@ namespace Devart.SytaTor.DataGeneration.Generators
     }
 
     protected abstract T GenerateNextRandom(IDgContext context);
+
+    protected virtual T GetDefaultSequentialValue()
+    {
+      throw new NotSupportedException();
+    }
+
+    protected virtual T TryGenerateNextSequential()
+    {
+      throw new NotSupportedException();
+    }
+
+    protected virtual bool IsSequentialOverflowed(T newGeneratedValue)
+    {
+      return false;
+    }
 
     protected virtual List<T> GenerateObligatoryBoundaryValues()
     {

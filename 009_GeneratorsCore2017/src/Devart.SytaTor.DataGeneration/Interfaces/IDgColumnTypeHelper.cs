@@ -8,6 +8,8 @@ namespace Devart.SytaTor.DataGeneration.Interfaces
 
     bool IsBinary(DgColumnType columnType);
 
+    bool IsBlob(DgColumnType columnType);
+
     IEnumerable<string> GetCustomItems(DgColumnType columnType);
 
     bool IsInteger(DgColumnType columnType);

@@ -8,13 +8,15 @@ using Devart.SytaTor.DataGeneration.Validate;
 namespace Devart.SytaTor.DataGeneration.Options
 {
   [Serializable]
-  public class DateGeneratorOptions : GeneratorOptions, INullableOptions, IUniqueableOptions, IValueDistributionOptions
+  public class DateGeneratorOptions : GeneratorOptions, INullableOptions, IUniqueableOptions, IValueDistributionOptions, IDateOptions, IIncrementOptions, IDateTimeRangeOptions
   {
     public DateGeneratorOptions(DgColumn column, DgSettings settings)
       : base(column, settings)
     {
       MinDate = MinAllowedDate > new DateTime(2000, 1, 1) ? MinAllowedDate : new DateTime(2000, 1, 1);
       MaxDate = MaxAllowedDate < new DateTime(2030, 12, 31) ? MaxAllowedDate : new DateTime(2030, 12, 31);
+      IsRandomizeDate = true;
+      Increment = TimeSpan.FromDays(1);
     }
 
     public bool AllowNulls { get; set; }
@@ -30,6 +32,34 @@ namespace Devart.SytaTor.DataGeneration.Options
     public DateTime MinDate { get; set; }
 
     public DateTime MaxDate { get; set; }
+
+    public bool IsRandomizeDate { get; set; }
+
+    public object Increment { get; set; }
+
+    [XmlIgnore]
+    public virtual object MinIncrement
+    {
+      get { return TimeSpan.FromDays(1); }
+    }
+
+    [XmlIgnore]
+    public virtual object MaxIncrement
+    {
+      get { return MaxAllowedDate - MinAllowedDate; }
+    }
+
+    public DateTimeRangeType DateTimeRange { get; set; }
+
+    public int OffsetFromColumnMinDays { get; set; }
+
+    public int OffsetFromColumnMaxDays { get; set; }
+
+    [XmlIgnore]
+    public TimeSpan OffsetFromColumnMinTime { get; set; }
+
+    [XmlIgnore]
+    public TimeSpan OffsetFromColumnMaxTime { get; set; }
 
     [XmlIgnore]
     public virtual DateTime MinAllowedDate

@@ -50,5 +50,22 @@ namespace Devart.SytaTor.DataGeneration.Options
     {
       return new List<ValidationSummary>();
     }
+
+    protected List<ValidationSummary> GetValidateMinMax<T>() where T : IComparable
+    {
+      var summaries = new List<ValidationSummary>();
+      var options = this as IMinMaxValueOptions;
+      if (options == null)
+        return summaries;
+      T minValue = (T)options.MinValue;
+      T maxValue = (T)options.MaxValue;
+      if (minValue.CompareTo(options.MinAllowedValue) < 0)
+        summaries.Add(new ValidationSummary(string.Format(DataGeneratorSR.ValidationMinCannotBeLessThanMinAllowed, options.MinAllowedValue)));
+      else if (maxValue.CompareTo(options.MaxAllowedValue) > 0)
+        summaries.Add(new ValidationSummary(string.Format(DataGeneratorSR.ValidationMaxCannotBeMoreThanMaxAllowed, options.MaxAllowedValue)));
+      else if (minValue.CompareTo(maxValue) > 0)
+        summaries.Add(new ValidationSummary(DataGeneratorSR.ValidationMinLessOrEqualToMax));
+      return summaries;
+    }
   }
 }

@@ -12,7 +12,7 @@ namespace Devart.SytaTor.DataGeneration.Randomizers
     private readonly Dictionary<long, long> swappedIndexes = new Dictionary<long, long>();
     private long generatedCount;
 
-    public UniqueRandom(Randomizer random, T minValue, T maxValue, int digits)
+    public UniqueRandom(Randomizer random, T minValue, T maxValue, int digits = 0)
     {
       this.random = random;
       this.minValue = Convert.ToDecimal(minValue);

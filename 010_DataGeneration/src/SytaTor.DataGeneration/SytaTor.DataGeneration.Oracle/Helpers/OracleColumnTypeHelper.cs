@@ -315,6 +315,11 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 			return false;
 		}
 
+		public System.Collections.Generic.IEnumerable<string> GetCustomItems(DgColumnType c)
+		{
+			return new string[0];
+		}
+
 		public bool IsKnownType(DgColumnType c)
 		{
 			return ((OracleColumnType) c.NativeType).IsKnownType;

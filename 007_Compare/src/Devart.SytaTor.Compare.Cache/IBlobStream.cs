@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.Compare.Cache
+{
+  public interface IBlobStream
+  {
+  }
+}

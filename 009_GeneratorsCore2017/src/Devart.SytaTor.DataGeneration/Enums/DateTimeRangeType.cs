@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.DataGeneration.Enums
+{
+  public enum DateTimeRangeType
+  {
+    EntireRange,
+    Constant,
+    Custom,
+    Column,
+    FromColumn,
+    FromUtc
+  }
+}

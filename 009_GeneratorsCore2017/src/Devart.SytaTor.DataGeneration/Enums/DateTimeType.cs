@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.DataGeneration.Enums
+{
+  public enum DateTimeType
+  {
+    Day,
+    Time,
+    Fraction
+  }
+}

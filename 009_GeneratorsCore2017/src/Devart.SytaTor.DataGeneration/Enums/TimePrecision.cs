@@ -1,0 +1,8 @@
+namespace Devart.SytaTor.DataGeneration.Enums
+{
+  public enum TimePrecision
+  {
+    Second,
+    TimePrecisionSeconds = Second
+  }
+}

@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.DataGeneration.Interfaces
+{
+  public interface IPrecisionScaleOptions
+  {
+    int Precision { get; set; }
+
+    int Scale { get; set; }
+  }
+}
