@@ -51,6 +51,11 @@ namespace yrJN
 			columnTypeHelper = (OracleDgColumnTypeHelper)c.Resolve<IDgColumnTypeHelper>();
 		}
 
+        protected override string ProviderName
+        {
+            get { return "Oracle"; }
+        }
+
         public override Devart.SytaTor.DataGeneration.Generators.GeneratorInfo GetGeneratorInfo(DgColumn c, string s = null)
         {
             if (c.DataType.Name == "BFILE" ||

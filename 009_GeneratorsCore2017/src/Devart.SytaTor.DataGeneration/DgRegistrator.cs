@@ -19,10 +19,15 @@ namespace Devart.SytaTor.DataGeneration
     public DgRegistrator(IIocContainer container)
     {
       Container = container;
-      generatorTypes = new Lazy<List<Type>>(() => MiscUtils.GetLoadableTypes(GetType().Assembly).Where(IsGeneratorType).ToList());
+      generatorTypes = new Lazy<List<Type>>(() => MiscUtils.GetLoadableTypes(GetType().Assembly).Where(t => IsGeneratorType(t) && IsProviderGenerator(t)).ToList());
     }
 
     public IIocContainer Container { get; private set; }
+
+    protected virtual string ProviderName
+    {
+      get { return null; }
+    }
 
     protected virtual string GetDataTypeName(DgColumnType columnType)
     {
@@ -95,6 +100,11 @@ namespace Devart.SytaTor.DataGeneration
     {
       return type.IsClass && !type.IsAbstract && type.IsDefined(typeof(DgGeneratedTypeAttribute), false) && !type.IsDefined(typeof(DgRegisterIgnoreAttribute), false)
         && type.GetConstructors().Any(c => c.GetParameters().Length == 1 && typeof(IGeneratorOptions).IsAssignableFrom(c.GetParameters()[0].ParameterType));
+    }
+
+    private bool IsProviderGenerator(Type type)
+    {
+      return ProviderName == null || (type.Namespace ?? string.Empty).Split('.').Contains(ProviderName);
     }
 
     private static bool IsBaseGenerator(Type type)

@@ -14,6 +14,11 @@ namespace Devart.SytaTor.DataGeneration.MySql
             _columnHelper = (ColumnTypeHelper) container.Resolve<IDgColumnTypeHelper>();
         }
 
+        protected override string ProviderName
+        {
+            get { return "MySql"; }
+        }
+
         protected override string GetDataTypeName(DgColumnType columnType)
         {
             return !_columnHelper.IsUnsigned(columnType) ? columnType.Name : "U" + columnType.Name;
