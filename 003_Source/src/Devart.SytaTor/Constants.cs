@@ -5,5 +5,9 @@ namespace Devart.SytaTor
   public static class Constants
   {
     public static readonly Guid MySqlProviderId = new Guid("6E5C31A4-2B1D-4F0A-9C7E-5D0B8A3F1E27");
+
+    public static readonly Guid OracleProviderId = new Guid("3B7F0C52-9A1E-4D6B-8F24-C05E7A9D1B38");
+
+    public static readonly string[] ExcludeSchemaList = { "SYS", "SYSTEM", "OUTLN", "DBSNMP", "XDB", "CTXSYS", "MDSYS", "ORDSYS", "WMSYS", "APPQOSSYS", "PUBLIC" };
   }
 }

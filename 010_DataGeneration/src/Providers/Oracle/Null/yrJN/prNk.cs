@@ -14,21 +14,21 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 {
 	internal partial class OracleDatabaseValueConverter : IDgDatabaseValueConverter
 	{
-		private static CultureInfo[] parseCultures = new CultureInfo[]
+		private static CultureInfo[] parseCultures = new string[]
 		{
-			new CultureInfo("uk-UA"),
-			new CultureInfo("en"),
-			new CultureInfo("en-CA"),
-			new CultureInfo("en-AU"),
-			new CultureInfo("ar-SA"),
-			new CultureInfo("nl"),
-			new CultureInfo("zh-CN"),
-			new CultureInfo("he-IL"),
-			new CultureInfo("tr-TR"),
-			new CultureInfo("ja"),
-			new CultureInfo("prs"),
-			new CultureInfo("es-AR")
-		};
+			"uk-UA",
+			"en",
+			"en-CA",
+			"en-AU",
+			"ar-SA",
+			"nl",
+			"zh-CN",
+			"he-IL",
+			"tr-TR",
+			"ja",
+			"prs",
+			"es-AR"
+		}.Where(name => CultureInfo.GetCultures(CultureTypes.AllCultures).Any(culture => culture.Name == name)).Select(name => new CultureInfo(name)).ToArray();
 
 		private delegate bool ValueConverter(DgColumnType columnType, object value, out object result);
 
