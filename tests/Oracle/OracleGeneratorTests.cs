@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Devart.Shell;
+using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Enums;
+using Devart.SytaTor.DataGeneration.Generators;
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Oracle;
+using Devart.SytaTor.DataGeneration.Oracle.Options;
+using Devart.SytaTor.DataGeneration.Validate;
+using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.DbObjects.Oracle;
+using Xunit;
+using yrJN;
+
+namespace Tests.Oracle
+{
+  public class OracleGeneratorTests
+  {
+    private class TimestampOptions : OracleTimestampGeneratorOptions
+    {
+      public TimestampOptions(DgColumn column) : base(column, new DgSettings())
+      {
+      }
+
+      public List<ValidationSummary> Validate()
+      {
+        return GetValidateSummaries();
+      }
+    }
+
+    private class IntervalOptions : DSIntervalGeneratorOptions
+    {
+      public IntervalOptions(DgColumn column) : base(null, column)
+      {
+        Assign(column, new DgSettings());
+      }
+
+      public List<ValidationSummary> Validate()
+      {
+        return GetValidateSummaries();
+      }
+    }
+
+    private readonly IDgRegistrator registrator;
+    private readonly DgTable table = new DgTable("T", "\"S\".\"T\"");
+
+    public OracleGeneratorTests()
+    {
+      IocContainer root = new IocContainer();
+      root.SetDefaultNativeContainer();
+      IIocContainerBuilder oracle = root.CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
+      oracle.RegisterSingletone(typeof(OracleDgColumnTypeHelper), typeof(IDgColumnTypeHelper));
+      oracle.RegisterSingletone(typeof(DgOracleRegistrator), typeof(IDgRegistrator));
+      registrator = root[Devart.SytaTor.Constants.OracleProviderId].Resolve<IDgRegistrator>();
+    }
+
+    private DgColumn Column(string typeName, int? scale = null, int? precision = null)
+    {
+      var column = new DbColumn { Name = typeName.Replace(' ', '_'), DataType = new OracleColumnType(typeName) { Scale = scale, Precision = precision } };
+      return new DgColumn(table, column, true, false, false, false, null);
+    }
+
+    private List<object> Generate(DgColumn column, int count, Action<IGeneratorOptions> setUp = null)
+    {
+      GeneratorInfo info = registrator.GetGeneratorInfo(column);
+      IGeneratorOptions options = registrator.CreateOptions(info, column, new DgSettings());
+      setUp?.Invoke(options);
+      var generator = (DataGenerator<object>)registrator.CreateGenerator(info, options);
+      return Enumerable.Range(0, count).Select(i => generator.Generate(null)).ToList();
+    }
+
+    [Fact]
+    public void EachOracleDateTypeGetsItsOwnGeneratorAndUnsupportedTypesNone()
+    {
+      Assert.Equal("OracleDateGenerator", registrator.GetGeneratorInfo(Column("DATE")).GeneratorType.Name);
+      Assert.Equal("OracleTimestampGenerator", registrator.GetGeneratorInfo(Column("TIMESTAMP", 6)).GeneratorType.Name);
+      Assert.Equal("OracleTimestampTZGenerator", registrator.GetGeneratorInfo(Column("TIMESTAMP WITH TIME ZONE", 6)).GeneratorType.Name);
+      Assert.Equal("OracleTimestampLTZGenerator", registrator.GetGeneratorInfo(Column("TIMESTAMP WITH LOCAL TIME ZONE", 6)).GeneratorType.Name);
+      Assert.Null(registrator.GetGeneratorInfo(Column("ROWID")));
+      Assert.Null(registrator.GetGeneratorInfo(Column("SDO_GEOMETRY")));
+      Assert.Null(registrator.GetGeneratorInfo(Column("ANYDATA")));
+    }
+
+    [Fact]
+    public void DatesAndTimestampsStayWithinTheirOptionsAndTimeZones()
+    {
+      var min = new DateTime(2020, 1, 1);
+      var max = new DateTime(2020, 1, 31);
+      List<object> dates = Generate(Column("DATE"), 200, o => { var d = (OracleDateGeneratorOptions)o; d.MinDate = min; d.MaxDate = max; d.MinTime = new TimeSpan(8, 0, 0); d.MaxTime = new TimeSpan(17, 0, 0); });
+      Assert.All(dates.Cast<DateTime>(), d => { Assert.InRange(d, min, max.AddDays(1)); Assert.InRange(d.TimeOfDay, new TimeSpan(8, 0, 0), new TimeSpan(17, 0, 0)); Assert.Equal(0, d.Millisecond); });
+      Assert.True(dates.Distinct().Count() > 100);
+
+      List<object> zoned = Generate(Column("TIMESTAMP WITH TIME ZONE", 3), 200, o => { var t = (OracleTimestampTZGeneratorOptions)o; t.MinDate = min; t.MaxDate = max; t.MinTimeZone = -2; t.MaxTimeZone = 4; });
+      Assert.All(zoned.Cast<DateTimeOffset>(), d => { Assert.InRange(d.Offset, TimeSpan.FromHours(-2), TimeSpan.FromHours(4)); Assert.InRange(d.DateTime, min, max.AddDays(1)); });
+      Assert.True(zoned.Cast<DateTimeOffset>().Select(d => d.Offset).Distinct().Count() > 3);
+      Assert.True(zoned.Cast<DateTimeOffset>().Select(d => d.Millisecond).Distinct().Count() > 10);
+    }
+
+    [Fact]
+    public void SequentialTimestampsStepByTheIncrementAndStartOverPastTheMaximum()
+    {
+      List<object> values = Generate(Column("TIMESTAMP", 0), 5, o =>
+      {
+        var t = (OracleTimestampGeneratorOptions)o;
+        t.ValueDistributionMode = ValueDistributionMode.Sequential;
+        t.MinDate = t.MaxDate = new DateTime(2020, 1, 1);
+        t.MinTime = new TimeSpan(10, 0, 0);
+        t.MaxTime = new TimeSpan(13, 0, 0);
+        t.Increment = TimeSpan.FromHours(1);
+      });
+      Assert.Equal(new[] { 10, 11, 12, 13, 10 }, values.Cast<DateTime>().Select(d => d.Hour));
+    }
+
+    [Fact]
+    public void OptionsOutsideTheirAllowedRangeAreReported()
+    {
+      var timestamp = new TimestampOptions(Column("TIMESTAMP", 3)) { DateTimeRange = DateTimeRangeType.Custom };
+      Assert.Null(timestamp.Validate());
+      timestamp.MinDate = new DateTime(2030, 1, 1);
+      Assert.Equal("The minimum value must be less than or equal to the maximum value.", Assert.Single(timestamp.Validate()).ToString());
+      timestamp.MinDate = new DateTime(2020, 1, 1);
+      timestamp.MinFraction = timestamp.MaxFraction = 1000;
+      timestamp.MinDate = timestamp.MaxDate;
+      Assert.Contains(timestamp.Validate(), s => s.ToString().StartsWith("The maximum value cannot be more than"));
+
+      var interval = new IntervalOptions(Column("INTERVAL DAY TO SECOND", 2, 2));
+      Assert.Empty(interval.Validate());
+      interval.MaxFraction = 120;
+      Assert.Equal("The maximum fraction cannot be more than 99.", Assert.Single(interval.Validate()).ToString());
+      interval.MaxFraction = 10;
+      interval.IsRandomizeDay = true;
+      interval.MinDay = 5;
+      interval.MaxDay = 2;
+      Assert.Equal("The minimum value must be less than or equal to the maximum value.", Assert.Single(interval.Validate()).ToString());
+    }
+  }
+}
