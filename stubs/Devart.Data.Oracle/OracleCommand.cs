@@ -19,7 +19,8 @@ namespace Devart.Data.Oracle
 
     public OracleCommand(string commandText, OracleConnection connection)
     {
-      CommandText = commandText;
+      if (commandText != null)
+        CommandText = commandText;
       Connection = connection;
     }
 

@@ -91,7 +91,7 @@ CREATE OR REPLACE VIEW sys.all_tab_cols AS
       WHEN t.typname = 'interval' AND format_type(a.atttypid, a.atttypmod) LIKE '%year to month%' THEN 0
       WHEN t.typname = 'interval' THEN CASE WHEN a.atttypmod < 0 OR a.atttypmod & 65535 = 65535 THEN 6 ELSE a.atttypmod & 65535 END
     END)::integer AS data_scale,
-    (CASE WHEN t.typname IN ('varchar', 'bpchar') THEN 'C' END)::varchar AS char_used,
+    (CASE WHEN t.typname IN ('varchar', 'bpchar') THEN 'C' ELSE '' END)::varchar AS char_used,
     (CASE WHEN a.attnotnull THEN 'N' ELSE 'Y' END)::varchar AS nullable,
     pg_get_expr(d.adbin, d.adrelid)::varchar AS data_default,
     a.attnum::integer AS column_id

@@ -14,6 +14,17 @@ namespace Devart.SytaTor
     public static readonly DbObjectType Column = new DbObjectType(1L << 4, "Column");
     public static readonly DbObjectType DataType = new DbObjectType(1L << 5, "DataType");
     public static readonly DbObjectType User = new DbObjectType(1L << 6, "User");
+    public static readonly DbObjectType Schema = new DbObjectType(1L << 7, "Schema");
+    public static readonly DbObjectType MaterializedView = new DbObjectType(1L << 8, "MaterializedView");
+    public static readonly DbObjectType Trigger = new DbObjectType(1L << 9, "Trigger");
+    public static readonly DbObjectType Index = new DbObjectType(1L << 10, "Index");
+    public static readonly DbObjectType UniqueKey = new DbObjectType(1L << 11, "UniqueKey");
+    public static readonly DbObjectType Permission = new DbObjectType(1L << 12, "Permission");
+    public static readonly DbObjectType ServerRole = new DbObjectType(1L << 13, "ServerRole");
+    public static readonly DbObjectType DatabaseRole = new DbObjectType(1L << 14, "DatabaseRole");
+    public static readonly DbObjectType Parameter = new DbObjectType(1L << 15, "Parameter");
+    public static readonly DbObjectType Type = DataType;
+    public static readonly DbObjectType TableSourceMembers = Column | Index | UniqueKey | Trigger;
     public static readonly DbObjectType TableSource = Table | View;
     public static readonly DbObjectType DatabaseLevelObjects = Table | View;
 

@@ -7,6 +7,8 @@ namespace Devart.SytaTor.Repository
   {
     private readonly List<IDbObjectModel> members = new List<IDbObjectModel>();
 
+    public DbObjectType LoadUpMask { get; set; }
+
     public void Add(IDbObjectModel model)
     {
       members.Add(model);

@@ -23,7 +23,13 @@ namespace Devart.SytaTor.DbObjectModels
 
     public Guid ParentUID { get; set; }
 
-    public string Name { get; set; }
+    private string name;
+
+    public string Name
+    {
+      get { return name ?? (modelName != null ? modelName.Name : null); }
+      set { name = value; }
+    }
 
     public string FullName
     {

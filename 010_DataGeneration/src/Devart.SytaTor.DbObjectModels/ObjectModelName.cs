@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Devart.SytaTor.Repository;
@@ -15,6 +16,15 @@ namespace Devart.SytaTor.DbObjectModels
     }
 
     public Dictionary<string, string> Parts { get; private set; }
+
+    public Guid RootUID { get; set; }
+
+    public Guid ParentUID { get; set; }
+
+    public string Name
+    {
+      get { return Parts.TryGetValue("Name", out string name) ? name : null; }
+    }
 
     public string FullName
     {

@@ -6,10 +6,12 @@ using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DbObjectModels;
 using Devart.SytaTor.DbObjectModels.Oracle;
 using Devart.SytaTor.Oracle;
+using Devart.SytaTor.DataGeneration.Oracle.Readers;
+using Devart.SytaTor.Repository;
 
 namespace yrJN
 {
-  internal class OracleSchemasLoader : BrlK
+  internal class OracleSchemasLoader : MetadataReaderBase
   {
     public OracleSchemasLoader() : base("Schemas")
     {
@@ -18,7 +20,7 @@ namespace yrJN
     public override string GetQuery(string cond)
     {
       currentSchema = cond;
-      return JrlB("Schema", cond);
+      return BuildQuery("Schema", cond);
     }
 
     public override void BeforeFetch()
@@ -39,7 +41,7 @@ namespace yrJN
         }
       };
       objectModelName.RootUID = objectModelName.ParentUID = serverModel.UID;
-      OracleSchemaModel oracleSchemaModel = new OracleSchemaModel(objectModelName, lr9x());
+      OracleSchemaModel oracleSchemaModel = new OracleSchemaModel(objectModelName, GetLocation());
       oracleSchemaModel.Members.LoadUpMask = DbObjectType.Schema;
       AddSchemaModel(oracleSchemaModel);
     }
@@ -54,7 +56,7 @@ namespace yrJN
       {
         Type = DbObjectType.Server
       };
-      pr9R(node, null);
+      RegisterModel(node, null);
     }
 
     private IDbObjectModel serverModel;
@@ -62,7 +64,7 @@ namespace yrJN
     private string currentSchema;
   }
 
-  internal class OracleServerLoader : BrlK
+  internal class OracleServerLoader : MetadataReaderBase
   {
     public OracleServerLoader()
         : base("Server")
@@ -84,7 +86,7 @@ namespace yrJN
     }
   }
 
-  internal class OracleTablesLoader : BrlK
+  internal class OracleTablesLoader : MetadataReaderBase
   {
     public OracleTablesLoader() : base("Tables")
     {
@@ -98,7 +100,7 @@ namespace yrJN
 
     public override string GetQuery(string cond)
     {
-      return JrlB("Table", cond);
+      return BuildQuery("Table", cond);
     }
 
     public override void Read(IDataReader reader)
@@ -117,16 +119,16 @@ namespace yrJN
         }
       };
       objectModelName.RootUID = objectModelName.ParentUID = schemaModel.UID;
-      OracleTableModel oracleTableModel = new OracleTableModel(objectModelName, lr9x());
-      oracleTableModel.Parent = wr9B(schemaModel.Name, DbObjectType.Database, null);
+      OracleTableModel oracleTableModel = new OracleTableModel(objectModelName, GetLocation());
+      oracleTableModel.Parent = CreateDatabaseObjectReference(schemaModel.Name, DbObjectType.Database, null);
       oracleTableModel.Parent.Object = schemaModel;
-      pr9R(oracleTableModel, null);
+      RegisterModel(oracleTableModel, null);
     }
 
     private IDbObjectModel schemaModel;
   }
 
-  internal class OracleViewsLoader : BrlK
+  internal class OracleViewsLoader : MetadataReaderBase
   {
     public OracleViewsLoader() : base(LoaderName)
     {
@@ -134,7 +136,7 @@ namespace yrJN
 
     public override string GetQuery(string cond)
     {
-      return JrlB("View", cond);
+      return BuildQuery("View", cond);
     }
 
     public override void BeforeFetch()
@@ -159,10 +161,10 @@ namespace yrJN
         }
       };
       objectModelName.RootUID = objectModelName.ParentUID = schemaModel.UID;
-      OracleViewModel oracleViewModel = new OracleViewModel(objectModelName, lr9x());
-      oracleViewModel.Parent = wr9B(schemaModel.Name, DbObjectType.Database, null);
+      OracleViewModel oracleViewModel = new OracleViewModel(objectModelName, GetLocation());
+      oracleViewModel.Parent = CreateDatabaseObjectReference(schemaModel.Name, DbObjectType.Database, null);
       oracleViewModel.Parent.Object = schemaModel;
-      pr9R(oracleViewModel, null);
+      RegisterModel(oracleViewModel, null);
     }
 
     private IDbObjectModel schemaModel;

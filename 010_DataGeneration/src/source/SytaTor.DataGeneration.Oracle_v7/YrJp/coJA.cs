@@ -34,10 +34,10 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Readers
             objectModelName.Parts.Add("Schema", databaseModel.Name);
             objectModelName.Parts.Add("Name", reader.GetString(reader.GetOrdinal("object_name")));
             objectModelName.RootUID = (objectModelName.ParentUID = databaseModel.UID);
-            OracleMaterializedViewModel oracleMaterializedViewModel = new OracleMaterializedViewModel(objectModelName, lr9x());
-            oracleMaterializedViewModel.Parent = wr9B(databaseModel.Name, DbObjectType.Database, null);
+            OracleMaterializedViewModel oracleMaterializedViewModel = new OracleMaterializedViewModel(objectModelName, GetLocation());
+            oracleMaterializedViewModel.Parent = CreateDatabaseObjectReference(databaseModel.Name, DbObjectType.Database, null);
             oracleMaterializedViewModel.Parent.Object = databaseModel;
-            pr9R(oracleMaterializedViewModel, null);
+            RegisterModel(oracleMaterializedViewModel, null);
         }
     }
 }

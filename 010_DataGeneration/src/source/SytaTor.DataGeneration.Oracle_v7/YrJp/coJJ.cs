@@ -5,6 +5,7 @@ using Devart.SytaTor;
 using Devart.SytaTor.DbObjectModels;
 using Devart.Shell;
 using Devart.SytaTor.DbObjectModels.Oracle;
+using Devart.SytaTor.Repository;
 
 namespace Devart.SytaTor.DataGeneration.Oracle.Readers
 {
@@ -19,7 +20,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Readers
         {
             string tableName = reader.GetString(reader.GetOrdinal("TABLE_NAME"));
             OracleColumnModel column = new OracleColumnModel(
-                new ObjectModelName(Context.NameConverter), lr9x());
+                new ObjectModelName(Context.NameConverter), GetLocation());
             column.Name = reader.GetString(reader.GetOrdinal("COLUMN_NAME"));
             string dataTypeName = StripTypeArguments(reader.GetString(reader.GetOrdinal("DATA_TYPE")));
             IDbObjectReference typeReference = Context.TypeHelper.CreateTypeReference(

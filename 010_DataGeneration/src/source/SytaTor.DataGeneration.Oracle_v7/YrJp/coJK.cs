@@ -37,8 +37,8 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Readers
             {
                 model.RootUID = dbObjectModel.RootUID;
                 model.ParentUID = dbObjectModel.UID;
-                model.Parent = wr9B(parentName, dbObjectModel.Type, null);
-                pr9R(model, parentType);
+                model.Parent = CreateDatabaseObjectReference(parentName, dbObjectModel.Type, null);
+                RegisterModel(model, parentType);
             }
         }
     }

@@ -19,7 +19,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Readers
 
         public override void Read(IDataReader reader)
         {
-            OracleColumnModel column = new OracleColumnModel(new ObjectModelName(Context.NameConverter), lr9x());
+            OracleColumnModel column = new OracleColumnModel(new ObjectModelName(Context.NameConverter), GetLocation());
             string viewName = reader.GetString(reader.GetOrdinal("TABLE_NAME"));
             column.Name = reader.GetString(reader.GetOrdinal("COLUMN_NAME"));
             string dataTypeName = StripTypeArguments(reader.GetString(reader.GetOrdinal("DATA_TYPE")));

@@ -22,12 +22,12 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Readers
 
         protected override IDbObjectModel FindParent(string name)
         {
-            return gr9Z.qr9s(parentCursor.Collection, name, ref parentCursor.Position);
+            return FindModelByName(parentCursor.Collection, name, ref parentCursor.Position);
         }
 
         protected IDbObjectModel FindParentInSchema(string schema, string name)
         {
-            return gr9Z.qr9L(parentCursor.Collection, name, schema, ref parentCursor.Position);
+            return FindModelByNameAndParent(parentCursor.Collection, schema, name, ref parentCursor.Position);
         }
 
         protected static string StripTypeArguments(string typeName)

@@ -1,10 +1,10 @@
 using Devart.SytaTor;
 using Devart.SytaTor.DbObjectModels;
-using yrJN;
+using DataGeneration.Support;
 
 namespace Devart.SytaTor.DataGeneration.Oracle.Readers
 {
-    internal abstract class MetadataReaderBase : gr9Z
+    internal abstract class MetadataReaderBase : ServerReaderBase
     {
         public MetadataReaderBase(string name) : base(name)
         {
@@ -12,7 +12,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Readers
 
         protected string BuildQuery(string objectKind, string schemaName)
         {   
-            return OracleMetadataQueries.GetQuery(objectKind, brZb(), ((IServerLocation)lr9x()).Connection.SchemaType, schemaName);
+            return OracleMetadataQueries.GetQuery(objectKind, GetServerInformation(), ((IServerLocation)GetLocation()).SchemaType, schemaName);
         }
     }
 }

@@ -78,7 +78,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Readers
         private bool TryFindInCollection(ModelCursor cursor, string schema, string name, out IDbObjectModel model)
         {
             int position = cursor.Position;
-            model = ((schema == null) ? gr9Z.qr9s(cursor.Collection, name, ref position) : gr9Z.qr9L(cursor.Collection, name, schema, ref position));
+            model = ((schema == null) ? FindModelByName(cursor.Collection, name, ref position) : FindModelByNameAndParent(cursor.Collection, schema, name, ref position));
             if (model != null)
             {
                 cursor.Position = position;

@@ -1,0 +1,25 @@
+using Devart.SytaTor.Repository;
+
+namespace Devart.SytaTor.DbObjectModels.Oracle
+{
+  public class OracleColumnModel : DbObjectModel
+  {
+    public OracleColumnModel(IObjectModelName name, ILocation location)
+      : base(name, location)
+    {
+    }
+
+    public override DbObjectType Type
+    {
+      get { return DbObjectType.Column; }
+    }
+
+    public IDbObjectReference DataType { get; set; }
+
+    public string DataTypeOwner { get; set; }
+
+    public string CharUsed { get; set; }
+
+    public bool Nullable { get; set; }
+  }
+}

@@ -1,0 +1,9 @@
+namespace Devart.SytaTor
+{
+  public enum SchemaType
+  {
+    None,
+    Current,
+    Original
+  }
+}
