@@ -24,16 +24,6 @@ namespace Tests.DataGeneration
       public override DbObjectType Type => type;
     }
 
-    private class TestRepository : IObjectRepository
-    {
-      public List<IDbObjectModel> Roots = new List<IDbObjectModel>();
-
-      public IList<IDbObjectModel> GetRootObjects(DbObjectType type)
-      {
-        return Roots.Where(r => r.Type == type).ToList();
-      }
-    }
-
     [Fact]
     public void TheModelsOfATypeAreGatheredFromEveryDatabase()
     {
@@ -42,7 +32,7 @@ namespace Tests.DataGeneration
       shop.Members.Add(new Model("orders_view", DbObjectType.View));
       var crm = new Model("crm", DbObjectType.Database);
       crm.Members.Add(new Model("clients", DbObjectType.Table));
-      var repository = new TestRepository { Roots = { shop, crm } };
+      var repository = new ObjectRepository(new[] { shop, crm });
 
       List<IDbObjectModel> tables = new MySqlDgObjectRepositoryWrapper(repository).GetModels(DbObjectType.Table);
 

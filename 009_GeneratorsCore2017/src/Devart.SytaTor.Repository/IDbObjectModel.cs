@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Devart.SytaTor.Repository
 {
@@ -24,6 +25,12 @@ namespace Devart.SytaTor.Repository
 
     ModelMemberCollection Members { get; }
 
+    IEnumerable<IDbObjectReference> References { get; }
+
     void AddReference(IDbObjectReference reference);
+
+    IDbObjectReference GetReference(string description);
+
+    void AddDependency(IDbObjectModel model);
   }
 }

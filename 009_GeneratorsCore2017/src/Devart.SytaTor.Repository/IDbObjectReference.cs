@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Devart.SytaTor.Repository
 {
   public interface IDbObjectReference
@@ -13,5 +15,7 @@ namespace Devart.SytaTor.Repository
     IDbObjectReference Parent { get; }
 
     IDbObjectModel Object { get; set; }
+
+    IList<string> GetFullName();
   }
 }

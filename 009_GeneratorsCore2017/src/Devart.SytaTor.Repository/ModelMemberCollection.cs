@@ -14,6 +14,11 @@ namespace Devart.SytaTor.Repository
       members.Add(model);
     }
 
+    public bool Contains(IDbObjectModel model)
+    {
+      return members.Contains(model);
+    }
+
     public IList<IDbObjectModel> GetMembersOfType(DbObjectType type)
     {
       return members.Where(m => Equals(m.Type, type)).ToList();

@@ -2,16 +2,11 @@ using Devart.SytaTor.Repository;
 
 namespace Devart.SytaTor.DbObjectModels.Oracle
 {
-  public class OracleColumnModel : DbObjectModel
+  public class OracleColumnModel : ColumnModel
   {
     public OracleColumnModel(IObjectModelName name, ILocation location)
       : base(name, location)
     {
-    }
-
-    public override DbObjectType Type
-    {
-      get { return DbObjectType.Column; }
     }
 
     public IDbObjectReference DataType { get; set; }

@@ -8,6 +8,7 @@ namespace Devart.SytaTor.DbObjectModels
   {
     private readonly IObjectModelName modelName;
     private readonly List<IDbObjectReference> references = new List<IDbObjectReference>();
+    private readonly List<IDbObjectModel> dependencies = new List<IDbObjectModel>();
 
     protected DbObjectModel(IObjectModelName modelName, ILocation location)
     {
@@ -46,9 +47,30 @@ namespace Devart.SytaTor.DbObjectModels
 
     public ModelMemberCollection Members { get; } = new ModelMemberCollection();
 
+    public IEnumerable<IDbObjectReference> References
+    {
+      get { return references; }
+    }
+
+    public IList<IDbObjectModel> Dependencies
+    {
+      get { return dependencies; }
+    }
+
     public void AddReference(IDbObjectReference reference)
     {
       references.Add(reference);
+    }
+
+    public IDbObjectReference GetReference(string description)
+    {
+      return references.Find(r => r.Description == description);
+    }
+
+    public void AddDependency(IDbObjectModel model)
+    {
+      if (!dependencies.Contains(model))
+        dependencies.Add(model);
     }
   }
 }

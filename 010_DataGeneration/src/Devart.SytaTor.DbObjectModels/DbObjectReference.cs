@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Devart.SytaTor.Repository;
 
 namespace Devart.SytaTor.DbObjectModels
@@ -15,5 +16,12 @@ namespace Devart.SytaTor.DbObjectModels
     public IDbObjectReference Parent { get; set; }
 
     public IDbObjectModel Object { get; set; }
+
+    public IList<string> GetFullName()
+    {
+      List<string> names = Parent != null ? new List<string>(Parent.GetFullName()) : new List<string>();
+      names.Add(Name);
+      return names;
+    }
   }
 }

@@ -20,7 +20,7 @@ namespace Devart.SytaTor.Repository.Oracle
       {
         var parameter = parent as ParameterModel;
         parent = parameter.DataType.Object;
-        if (string.IsNullOrEmpty(parent.RootUID))
+        if (parent.RootUID == System.Guid.Empty)
           parent.RootUID = parameter.RootUID;
         modelInfo.ParentModel = parameter;
       }

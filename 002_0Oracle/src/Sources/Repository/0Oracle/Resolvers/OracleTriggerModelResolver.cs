@@ -29,7 +29,8 @@ namespace Devart.SytaTor.Repository.Oracle
       var model = modelInfo.Model;
       var parent = modelInfo.ParentModel;
       bool isResolved;
-      if (isResolved = (reference.Object != null) && modelInfo.Status.HasFlag(BindStatus.NeedFix))
+      isResolved = reference.Object != null;
+      if (isResolved && modelInfo.Status.HasFlag(BindStatus.NeedFix))
         //In case of loading only schema model - there is no target objects of other schemas.
         //So DependObject field of targetObject should be restored in other case.
         return true;

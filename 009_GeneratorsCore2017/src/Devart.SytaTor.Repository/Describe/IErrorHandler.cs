@@ -1,0 +1,9 @@
+using System;
+
+namespace Devart.SytaTor.Repository.Describe
+{
+  public interface IErrorHandler
+  {
+    bool HandleError(Exception exception);
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Repository
+{
+  public interface IDbObjectBinder
+  {
+    void Bind();
+  }
+}

@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Repository
+{
+  public interface IModelResolver
+  {
+    DbObjectType ModelType { get; }
+
+    bool Resolve(BinderModelInfo modelInfo);
+  }
+}
