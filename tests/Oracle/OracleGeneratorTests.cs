@@ -78,6 +78,7 @@ namespace Tests.Oracle
       Assert.Equal("OracleTimestampGenerator", registrator.GetGeneratorInfo(Column("TIMESTAMP", 6)).GeneratorType.Name);
       Assert.Equal("OracleTimestampTZGenerator", registrator.GetGeneratorInfo(Column("TIMESTAMP WITH TIME ZONE", 6)).GeneratorType.Name);
       Assert.Equal("OracleTimestampLTZGenerator", registrator.GetGeneratorInfo(Column("TIMESTAMP WITH LOCAL TIME ZONE", 6)).GeneratorType.Name);
+      Assert.Equal("OracleDSIntervalGenerator", registrator.GetGeneratorInfo(Column("INTERVAL DAY TO SECOND", 3, 2)).GeneratorType.Name);
       Assert.Null(registrator.GetGeneratorInfo(Column("ROWID")));
       Assert.Null(registrator.GetGeneratorInfo(Column("SDO_GEOMETRY")));
       Assert.Null(registrator.GetGeneratorInfo(Column("ANYDATA")));
@@ -96,6 +97,26 @@ namespace Tests.Oracle
       Assert.All(zoned.Cast<DateTimeOffset>(), d => { Assert.InRange(d.Offset, TimeSpan.FromHours(-2), TimeSpan.FromHours(4)); Assert.InRange(d.DateTime, min, max.AddDays(1)); });
       Assert.True(zoned.Cast<DateTimeOffset>().Select(d => d.Offset).Distinct().Count() > 3);
       Assert.True(zoned.Cast<DateTimeOffset>().Select(d => d.Millisecond).Distinct().Count() > 10);
+    }
+
+    [Fact]
+    public void DayToSecondIntervalsStayWithinTheirOptionsAndAreUniqueWhenAsked()
+    {
+      Action<IGeneratorOptions> setUp = o =>
+      {
+        var d = (DSIntervalGeneratorOptions)o;
+        d.IsRandomizeDay = true;
+        d.MinDay = 1;
+        d.MaxDay = 20;
+        d.MinTime = new TimeSpan(1, 0, 0);
+        d.MaxTime = new TimeSpan(2, 0, 0);
+      };
+      List<object> values = Generate(Column("INTERVAL DAY TO SECOND", 3, 2), 300, setUp);
+      Assert.All(values.Cast<TimeSpan>(), v => { Assert.InRange(v.Days, 1, 20); Assert.InRange(v, new TimeSpan(1, 1, 0, 0), new TimeSpan(20, 2, 0, 0)); });
+      Assert.True(values.Distinct().Count() > 250);
+
+      List<object> unique = Generate(Column("INTERVAL DAY TO SECOND", 0, 2), 20, o => { setUp(o); ((DSIntervalGeneratorOptions)o).Unique = true; ((DSIntervalGeneratorOptions)o).IsRandomizeTime = false; ((DSIntervalGeneratorOptions)o).IsRandomizeFraction = false; });
+      Assert.Equal(20, unique.Distinct().Count());
     }
 
     [Fact]

@@ -16,7 +16,7 @@ namespace Devart.SytaTor.DataGeneration.Generators.Oracle
 	[DgMatchPattern(Table = ".*", Column = ".*", Priority = 1)]
 	[DgGeneratedType("INTERVAL DAY TO SECOND")]
 	[DgOptionsType(typeof(Devart.SytaTor.DataGeneration.Oracle.Options.DSIntervalGeneratorOptions))]
-	[DgOptionView(typeof(Devart.SytaTor.DataGeneration.Oracle.Views.DSIntervalGeneratorView), ViewModelType = typeof(yrJN.cr1n))]
+	[DgOptionView(typeof(Devart.SytaTor.DataGeneration.Oracle.Views.DSIntervalGeneratorView), ViewModelType = typeof(Devart.SytaTor.DataGeneration.Oracle.ViewModels.DateTimeSequentialDistributionViewModel))]
 	[DgInfo(Name = "GeneratorNameIntervalDS", Description = "GeneratorDescriptionIntervalDS", ResourceSource = typeof(OracleDataGeneratorSR), IsBaseGenerator = true)]
 	[DgPreviewFormatter(typeof(yrJN.OracleDSIntervalPreviewFormatter))]
 	public class OracleDSIntervalGenerator : DataGenerator<object>
@@ -121,7 +121,7 @@ namespace Devart.SytaTor.DataGeneration.Generators.Oracle
 
 		#region Generation
 
-		private object GenerateNextValue(IDgContext context)
+		protected override object GenerateNextRandom(IDgContext context)
 		{
 			TimeSpan generatedValue = this.minTimeSpan;
 

@@ -1,9 +1,13 @@
+using System;
+
 namespace Devart.SytaTor.DataGeneration.Enums
 {
+  [Flags]
   public enum DateTimeType
   {
-    Day,
-    Time,
-    Fraction
+    None = 0,
+    Day = 1,
+    Time = 2,
+    Fraction = 4
   }
 }

@@ -41,6 +41,13 @@ namespace Devart.SytaTor.DataGeneration.Randomizers
       return unchecked(minValue + (long)(sample % range));
     }
 
+    public decimal Next(decimal minValue, decimal maxValue)
+    {
+      if (minValue >= maxValue)
+        return minValue;
+      return minValue + (decimal)random.NextDouble() * (maxValue - minValue);
+    }
+
     public double Next(double minValue, double maxValue)
     {
       if (minValue >= maxValue)

@@ -7,7 +7,7 @@ using Devart.SytaTor.DataGeneration.Generators.Oracle;
 
 namespace Devart.SytaTor.DataGeneration.Oracle.ViewModels
 {
-  class YMIntervalDistributionViewModel : GeneratorOptionsViewModel
+  class YMIntervalDistributionViewModel : IntervalGeneratorOptionsViewModel
   {
     private YMIntervalGeneratorOptions _options;
 
@@ -181,6 +181,16 @@ namespace Devart.SytaTor.DataGeneration.Oracle.ViewModels
           IsRandomizeMonth = true;
         }
       }
+    }
+
+    public override int GetMonthStartValue()
+    {
+      return _options.MinYear * 12 + _options.MinMonth;
+    }
+
+    public override int GetMonthMaxValue()
+    {
+      return _options.MaxYear * 12 + _options.MaxMonth;
     }
 
     public override IValueDistributionView GetValueDistributionView()

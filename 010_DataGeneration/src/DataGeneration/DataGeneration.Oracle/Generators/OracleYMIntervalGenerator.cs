@@ -22,7 +22,7 @@ namespace Devart.SytaTor.DataGeneration.Generators.Oracle
 	[DgMatchPattern(Table = ".*", Column = ".*", Priority = 1)]
 	[DgGeneratedType("INTERVAL YEAR TO MONTH")]
 	[DgOptionsType(typeof(YMIntervalGeneratorOptions))]
-	[DgOptionView(typeof(YMIntervalGeneratorView), ViewModelType = typeof(YMIntervalGeneratorViewModel))]
+	[DgOptionView(typeof(YMIntervalGeneratorView), ViewModelType = typeof(Devart.SytaTor.DataGeneration.Oracle.ViewModels.YMIntervalDistributionViewModel))]
 	public class OracleYMIntervalGenerator : DataGenerator<YMInterval>
 	{
 		private readonly YMIntervalGeneratorOptions _options;

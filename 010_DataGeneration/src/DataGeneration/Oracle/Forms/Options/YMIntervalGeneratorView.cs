@@ -28,7 +28,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
                     viewModel.PropertyChanged -= NotifyControl_PropertyChanged;
                 }
 
-                viewModel = (Options.YMIntervalGeneratorOptionsViewModel)value;
+                viewModel = (ViewModels.YMIntervalDistributionViewModel)value;
                 viewModel.PropertyChanged += NotifyControl_PropertyChanged;
             }
         }
@@ -307,7 +307,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
             chkMonthRandom.Properties.Caption = Devart.SytaTor.Oracle.OracleDataGeneratorRes.YMIntervalGeneratorView_chkMonthRandom_Properties_Caption;
         }
 
-        private Options.YMIntervalGeneratorOptionsViewModel viewModel;
+        private ViewModels.YMIntervalDistributionViewModel viewModel;
 
         #region Designer Components
         private DevExpress.XtraEditors.CheckEdit chkMonthRandom;

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.DataGeneration.Views
+{
+  public interface IValueDistributionView
+  {
+    void OnReady(GeneratorOptionsViewModel generatorOptionsViewModel);
+  }
+}
