@@ -20,6 +20,8 @@ namespace Tests.DataGeneration
     public IServerInformation ServerInformation => null;
 
     public string ConnectionString { get; private set; }
+
+    public SchemaType SchemaType => SchemaType.None;
   }
 
   internal static class TestMySql

@@ -17,6 +17,13 @@ namespace Tests.Oracle
 
     private class TestConnectionSupport : IDataConnectionSupport
     {
+      public TestConnectionSupport(SchemaType schemaType)
+      {
+        SchemaType = schemaType;
+      }
+
+      public SchemaType SchemaType { get; private set; }
+
       public IDataConnection DataConnection => null;
 
       public Guid Provider => Devart.SytaTor.Constants.OracleProviderId;
@@ -47,9 +54,9 @@ namespace Tests.Oracle
       {
         connection.Open();
         var provider = new OracleServerReaderProvider();
-        IDbObjectModel server = provider.GetServerModel(new ServerLocation(new TestConnectionSupport(), schemaType));
+        IDbObjectModel server = provider.GetServerModel(new ServerLocation(new TestConnectionSupport(schemaType)));
         var context = new ServerReaderContext(server, Schema, new OracleServerInformation(connection.ServerVersion, false), new OracleSchemaObjectNameConverter(), new OracleTypeHelper());
-        return context.Read(provider, new TestConnectionSupport(), connection);
+        return context.Read(provider, new TestConnectionSupport(schemaType), connection);
       }
     }
 

@@ -22,6 +22,11 @@ namespace Devart.Shell
 			get { return "{0} of {1}"; }
 		}
 
+		public static string Schemas
+		{
+			get { return "Schemas"; }
+		}
+
 		public static string Version
 		{
 			get { return "Version"; }

@@ -276,5 +276,15 @@ namespace Devart.SytaTor
     {
       get { return "The folder '{0}' contains no files matching the mask."; }
     }
+
+    public static string WizardPageOptionsDescription
+    {
+      get { return "Set up the options of the data population."; }
+    }
+
+    public static string DgDatabaseNameMultipleSchemas
+    {
+      get { return "Multiple schemas"; }
+    }
   }
 }

@@ -3,7 +3,5 @@ namespace Devart.SytaTor
   public interface IServerLocation : ILocation
   {
     IDataConnectionSupport Connection { get; }
-
-    SchemaType SchemaType { get; }
   }
 }

@@ -2,14 +2,11 @@ namespace Devart.SytaTor
 {
   public class ServerLocation : IServerLocation
   {
-    public ServerLocation(IDataConnectionSupport connection, SchemaType schemaType)
+    public ServerLocation(IDataConnectionSupport connection)
     {
       Connection = connection;
-      SchemaType = schemaType;
     }
 
     public IDataConnectionSupport Connection { get; private set; }
-
-    public SchemaType SchemaType { get; private set; }
   }
 }

@@ -12,7 +12,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Readers
 
         protected string BuildQuery(string objectKind, string schemaName)
         {   
-            return OracleMetadataQueries.GetQuery(objectKind, GetServerInformation(), ((IServerLocation)GetLocation()).SchemaType, schemaName);
+            return OracleMetadataQueries.GetQuery(objectKind, GetServerInformation(), ((IServerLocation)GetLocation()).Connection.SchemaType, schemaName);
         }
     }
 }

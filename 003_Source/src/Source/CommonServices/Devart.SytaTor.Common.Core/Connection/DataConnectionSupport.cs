@@ -23,5 +23,7 @@ namespace Devart.SytaTor
     }
 
     public string ConnectionString { get; private set; }
+
+    public SchemaType SchemaType { get; set; }
   }
 }

@@ -11,5 +11,7 @@ namespace Devart.SytaTor
     IServerInformation ServerInformation { get; }
 
     string ConnectionString { get; }
+
+    SchemaType SchemaType { get; }
   }
 }
