@@ -286,5 +286,10 @@ namespace Devart.SytaTor
     {
       get { return "Multiple schemas"; }
     }
+
+    public static string ValidationThePrecisionCannonBeMoreThan
+    {
+      get { return "The precision cannot be more than {0}."; }
+    }
   }
 }

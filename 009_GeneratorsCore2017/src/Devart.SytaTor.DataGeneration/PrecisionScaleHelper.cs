@@ -8,6 +8,13 @@ namespace Devart.SytaTor.DataGeneration
     {
       precision = columnType.Precision.GetValueOrDefault() > 0 ? columnType.Precision.Value : MaxPrecision;
       scale = columnType.Scale.GetValueOrDefault();
+      if (scale < 0)
+      {
+        precision -= scale;
+        scale = 0;
+      }
+      else if (scale > precision)
+        precision = scale;
     }
   }
 }

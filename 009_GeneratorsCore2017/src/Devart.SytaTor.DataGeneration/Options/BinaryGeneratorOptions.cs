@@ -39,7 +39,7 @@ namespace Devart.SytaTor.DataGeneration.Options
     public int MaxLength { get; set; }
 
     [XmlIgnore]
-    public int MaxAllowedLength { get; set; }
+    public virtual int MaxAllowedLength { get; set; }
 
     public override void Assign(DgColumn column, DgSettings settings)
     {

@@ -36,7 +36,13 @@ namespace Devart.SytaTor.DataGeneration.Options
 
     public bool Unsigned { get; set; }
 
-    public virtual int Precision { get; set; } = 10;
+    protected int precision = 10;
+
+    public virtual int Precision
+    {
+      get { return precision; }
+      set { precision = value; }
+    }
 
     public virtual int Scale { get; set; }
 
@@ -73,11 +79,16 @@ namespace Devart.SytaTor.DataGeneration.Options
     public override void Assign(DgColumn column, DgSettings settings)
     {
       base.Assign(column, settings);
+      SetPrecisionScale(column);
+      Unsigned = Container != null && Container.Resolve<IDgColumnTypeHelper>().IsUnsigned(column.DataType);
+    }
+
+    protected virtual void SetPrecisionScale(DgColumn column)
+    {
       if (column.DataType.Precision.HasValue && column.DataType.Precision.Value > 0)
         Precision = column.DataType.Precision.Value;
       if (column.DataType.Scale.HasValue && column.DataType.Scale.Value >= 0)
         Scale = column.DataType.Scale.Value;
-      Unsigned = Container != null && Container.Resolve<IDgColumnTypeHelper>().IsUnsigned(column.DataType);
     }
 
     protected override List<ValidationSummary> GetValidateSummaries()

@@ -34,6 +34,8 @@ namespace Devart.SytaTor.DataGeneration.Options
 
     public bool Unsigned { get; set; }
 
+    public virtual int Precision { get; set; } = 15;
+
     public virtual int Scale { get; set; } = 2;
 
     public double MinValue { get; set; }

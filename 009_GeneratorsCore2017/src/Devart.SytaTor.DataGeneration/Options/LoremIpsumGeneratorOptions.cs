@@ -6,6 +6,9 @@ namespace Devart.SytaTor.DataGeneration.Options
   [Serializable]
   public class LoremIpsumGeneratorOptions : StringGeneratorOptions
   {
+    protected static int suggestedLengthWhenToBig = 8000;
+    protected static int blobMaxLength = 8000;
+
     public LoremIpsumGeneratorOptions()
       : this(null, null)
     {

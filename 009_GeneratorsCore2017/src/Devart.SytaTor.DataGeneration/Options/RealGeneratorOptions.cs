@@ -34,6 +34,10 @@ namespace Devart.SytaTor.DataGeneration.Options
 
     public bool Unsigned { get; set; }
 
+    public object Increment { get; set; }
+
+    public virtual int Precision { get; set; } = 7;
+
     public virtual int Scale { get; set; } = 2;
 
     public float MinValue { get; set; }

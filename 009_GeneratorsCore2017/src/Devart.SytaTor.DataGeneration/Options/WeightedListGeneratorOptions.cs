@@ -38,9 +38,17 @@ namespace Devart.SytaTor.DataGeneration.Options
     [XmlIgnore]
     public List<WeightedListItem> Values { get; set; } = new List<WeightedListItem>();
 
+    [XmlIgnore]
+    public int? Precision { get; set; }
+
+    [XmlIgnore]
+    public int? Scale { get; set; }
+
     public override void Assign(DgColumn column, DgSettings settings)
     {
       base.Assign(column, settings);
+      Precision = column.DataType.Precision;
+      Scale = column.DataType.Scale;
       Values = GetDefaults(column.DataType).ToList();
     }
 

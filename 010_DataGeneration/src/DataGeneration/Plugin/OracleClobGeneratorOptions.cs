@@ -24,7 +24,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
         public OracleClobGeneratorOptions(IIocContainer container, DgColumn column)
             : base(container, column)
         {
-            MaxStringLenght = defaultMaxLength;
+            MaxLength = defaultMaxLength;
         }
 
         /// <summary>

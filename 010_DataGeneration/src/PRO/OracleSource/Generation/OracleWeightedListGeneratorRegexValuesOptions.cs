@@ -6,9 +6,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
 
 	using Devart.Common;
 	using Devart.SytaTor.DataGeneration.Generators.Oracle;
-	using Devart.SytaTor.DataGeneration.Globalization;
 	using Devart.SytaTor.DataGeneration.Interfaces;
-	using Devart.SytaTor.DataGeneration.Native;
 	using Devart.SytaTor.DataGeneration.Options;
 	using Devart.Shell;
 
