@@ -26,7 +26,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
         private List<KeyValuePair<Control, string>> tooltipHintContainerList;
         private System.Windows.Forms.Timer formChecker;
         private string selectedOption;
-        private GetUdirDirectoriesNamesWorker getUdirDirNamesWorker;
+        private OracleDirectoriesLoader getUdirDirNamesWorker;
         private IContainer components;
         private TableLayoutPanel tlpLayoutPanel;
         private CheckEdit chkExcludeComments;
@@ -152,7 +152,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
                     InitializeUdirList();
                     chkSyncLobsViaFiles.Checked = flag;
                     EnableDisableControls(flag);
-                    selectedOption = "BlobFolderAlias";
+                    selectedOption = Presenter.SynchronizationOptions.GetValue<string>("BlobFolderAlias");
                     cbLobDir.Text = selectedOption;
                 }
                 else
@@ -227,7 +227,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
             if (getUdirDirNamesWorker != null && !getUdirDirNamesWorker.IsDone)
                 throw new InvalidOperationException("The refresh operation is already in a progress.");
             cbLobDir.Enabled = btNewLobDir.Enabled = false;
-            getUdirDirNamesWorker = new GetUdirDirectoriesNamesWorker(Presenter.DataConnectionSupport);
+            getUdirDirNamesWorker = new OracleDirectoriesLoader(Presenter.DataConnectionSupport);
             getUdirDirNamesWorker.Done += OnGetUdirDirectoriesNamesWorkerDone;
             getUdirDirNamesWorker.Start(false);
         }
@@ -273,7 +273,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
 
         private void OnGetUdirDirectoriesNamesWorkerDone(object sender, AsyncOperationEventArgs e)
         {
-            IList<UirDirInfo> directoriesNames = getUdirDirNamesWorker.GetUirDirectoriesNames();
+            IList<OracleDbDirectory> directoriesNames = getUdirDirNamesWorker.Directories;
             getUdirDirNamesWorker.Done -= OnGetUdirDirectoriesNamesWorkerDone;
             getUdirDirNamesWorker = null;
             cbLobDir.Properties.Items.Clear();
@@ -281,9 +281,9 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
             int index1 = -1;
             for (int index2 = 0; index2 < directoriesNames.Count; ++index2)
             {
-                UirDirInfo directory = directoriesNames[index2];
+                OracleDbDirectory directory = directoriesNames[index2];
                 cbLobDir.Properties.Items.Add(directory);
-                if (string.Equals(directory.GetName(), selectedOption, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(directory.Name, selectedOption, StringComparison.OrdinalIgnoreCase))
                     index1 = index2 + 1;
             }
             if (index1 <= 0)
@@ -298,12 +298,12 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
 
         private void ShowNewDirectoryDialog(ref string directoryName)
         {
-            using (OracleNewDatabaseObjectDialog databaseObjectDialog = new OracleNewDatabaseObjectDialog())
+            using (NewOracleDirectoryForm databaseObjectDialog = new NewOracleDirectoryForm())
             {
                 if (databaseObjectDialog.ShowDialog(this) != DialogResult.OK)
                     return;
-                string directory = databaseObjectDialog.GetDirectory();
-                string path = databaseObjectDialog.GetPath();
+                string directory = databaseObjectDialog.Directory;
+                string path = databaseObjectDialog.DirectoryPath;
                 if (!CreateDirectory(directory, path))
                     return;
                 directoryName = directory;
@@ -321,8 +321,10 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
         private void OnCbLobDirSelectedIndexChanged(object sender, EventArgs e)
         {
             int selectedIndex = cbLobDir.SelectedIndex;
-            if (selectedIndex >= 0 && selectedIndex < cbLobDir.Properties.Items.Count && !(cbLobDir.Properties.Items[selectedIndex] is UirDirInfo))
+            if (selectedIndex >= 0 && selectedIndex < cbLobDir.Properties.Items.Count && !(cbLobDir.Properties.Items[selectedIndex] is OracleDbDirectory))
                 InitializeUdirList();
+            else if (selectedIndex >= 0)
+                selectedOption = ((OracleDbDirectory)cbLobDir.Properties.Items[selectedIndex]).Name;
         }
 
         private void OnChkExcludeCommentsCheckedChanged(object sender, EventArgs e)
