@@ -33,7 +33,7 @@ internal class OracleDgHelper : IDgHelper
 
 	private CompareHelper compareHelper;
 
-	private OracleDgRegistrator oracleDgRegistrator;
+	private yrJN.DgOracleRegistrator oracleDgRegistrator;
 
 	private readonly IDgColumnTypeHelper columnTypeHelper;
 
@@ -218,7 +218,7 @@ internal class OracleDgHelper : IDgHelper
 		}
 		if (this.oracleDgRegistrator == null)
 		{
-			this.oracleDgRegistrator = (OracleDgRegistrator)this.container.Resolve<IDgRegistrator>();
+			this.oracleDgRegistrator = (yrJN.DgOracleRegistrator)this.container.Resolve<IDgRegistrator>();
 		}
 		return flag && this.oracleDgRegistrator.HasRegisteredGenerators(dgColumnType);
 	}

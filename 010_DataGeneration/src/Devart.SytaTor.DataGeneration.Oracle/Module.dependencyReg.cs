@@ -23,24 +23,24 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 		/// <param name="builder"><see cref="IIocContainerBuilder" />.</param>
 		public void Register(IIocContainerBuilder builder)
 		{
-			builder.RegisterSingletone<OracleDgRegistrator, IDgRegistrator>();
-			builder.RegisterSingletone<OracleDocumentConverter, IDgDocumentConverter>();
-			builder.RegisterSingletone<OracleColumnTypeHelper, IDgColumnTypeHelper>();
+			builder.RegisterSingletone<yrJN.DgOracleRegistrator, IDgRegistrator>();
+			builder.RegisterSingletone<Helpers.OracleDgDocumentConverter, IDgDocumentConverter>();
+			builder.RegisterSingletone<OracleDgColumnTypeHelper, IDgColumnTypeHelper>();
 			builder.RegisterSingletone<DgFactory, IDgFactory>();
 			builder.RegisterSingletone<OracleDatabaseValueConverter, IDgDatabaseValueConverter>();
-			builder.RegisterSingletone<OraclePreviewValueConverter, IDgPreviewValueConverter>();
-			builder.RegisterSingletone<OracleDgUIHelper, IDgUiHelper>();
+			builder.RegisterSingletone<yrJN.OraclePreviewValueConverter, IDgPreviewValueConverter>();
+			builder.RegisterSingletone<yrJN.OracleDgUiHelper, IDgUiHelper>();
 			builder.Register<OracleDgHelper, IDgHelper>();
 			builder.Register<OracleServerReaderProvider, IServerReaderProvider>("DataGenerationReaderProvider");
 			builder.Register<OracleDgObjectRepositoryWrapper, IDgObjectRepositoryWrapper>();
 			builder.Register<Options.OracleDataSynchronizationOptions, DgDataSynchronizationOptions>();
 			builder.Register<OracleRowsLocker, IDataDirectSynchronizationStrategy>();
-			builder.Register<OracleRowsLockerDecorator, DataSynchronizationStrategyDecorator>();
+			builder.Register<yrJN.OracleDataSynchronizationStrategyDecorator, DataSynchronizationStrategyDecorator>();
 			builder.Register<OracleCacheDataSource, CacheDataSource>();
-			builder.Register<OracleDataPopulationPropertiesWizard, PropertiesWizard>();
-			builder.Register<OracleDataPopulationWizard, DataPopulationWizard>();
+			builder.Register<Views.OraclePropertiesWizard, PropertiesWizard>();
+			builder.Register<Views.OracleDataPopulationWizard, DataPopulationWizard>();
 			builder.Register<DgControlProvider, IDgControlProvider>();
-			builder.Register<OracleWeightedListOptionsViewModel, WeightedListOptionsViewModel>();
+			builder.Register<ViewModels.OracleWeightedListOptionsViewModel, WeightedListOptionsViewModel>();
 			builder.Register<OracleWeightedListGeneratorSingleValuesOptions, WeightedListGeneratorSingleValuesOptions>();
 			builder.Register<OracleDatabaseTableValuesGeneratorOptions, DatabaseTableValuesGeneratorOptions>();
 			builder.Register<OracleDatabaseCacheRepository, IDatabaseCacheRepository>();
