@@ -40,7 +40,8 @@ namespace Tests.Oracle
         "CREATE SCHEMA " + Schema,
         "CREATE TABLE " + Schema + ".orders (id numeric(10,0) NOT NULL, price numeric(8,2), note varchar(40), placed timestamp(0), stamped timestamp(3), zoned timestamptz(6), term interval year to month, wait interval day to second(2))",
         "CREATE TABLE " + Schema + ".customers (id integer NOT NULL, name varchar(20) NOT NULL)",
-        "CREATE VIEW " + Schema + ".order_notes AS SELECT id, note FROM " + Schema + ".orders");
+        "CREATE VIEW " + Schema + ".order_notes AS SELECT id, note FROM " + Schema + ".orders",
+        "CREATE MATERIALIZED VIEW " + Schema + ".order_totals AS SELECT id, price FROM " + Schema + ".orders");
     }
 
     public void Dispose()
@@ -79,6 +80,8 @@ namespace Tests.Oracle
         Assert.All(models.OfType<OracleTableModel>(), t => Assert.Same(schema, t.Parent.Object));
         Assert.Equal("\"" + Schema + "\".\"orders\"", models.OfType<OracleTableModel>().Single(t => t.Name == "orders").FullName);
         Assert.Equal("order_notes", models.OfType<OracleViewModel>().Single().Name);
+        Assert.Equal("order_totals", models.OfType<OracleMaterializedViewModel>().Single().Name);
+        Assert.Equal(new object[] { "NUMBER", 8, 2 }, new object[] { TypeOf(models, "order_totals", "price").Name, TypeOf(models, "order_totals", "price").Precision, TypeOf(models, "order_totals", "price").Scale });
         Assert.Equal(8, models.OfType<OracleColumnModel>().Count(c => c.ParentUID == models.OfType<OracleTableModel>().Single(t => t.Name == "orders").UID));
 
         OracleDataTypeModel price = TypeOf(models, "orders", "price");
