@@ -4,7 +4,6 @@ using Devart.SytaTor;
 using Devart.SytaTor.DbObjectModels;
 using Devart.SytaTor.DbObjectModels.Oracle;
 using Devart.SytaTor.Repository;
-using Devart.SytaTor.Repository.Oracle;
 using Xunit;
 
 namespace Tests.Oracle
@@ -23,7 +22,7 @@ namespace Tests.Oracle
     }
 
     [Fact]
-    public void BinderLinksATablesColumnsIndexesAndTriggers()
+    public void TheRegisteredBinderLinksATablesColumnsIndexesAndTriggers()
     {
       var server = new OracleServerModel(null);
       var schema = Child(new OracleSchemaModel(Name("HR"), null), null, DbObjectType.Server);
@@ -36,7 +35,11 @@ namespace Tests.Oracle
       trigger.AddReference(new DbObjectReference { Name = "EMP", Type = DbObjectType.Table, Description = "TargetObject" });
       var repository = new ObjectRepository(new IDbObjectModel[] { server, schema, trigger, index, table, id, name });
 
-      new OracleDbObjectBinder(new IocContainer(), repository, server).Bind();
+      TestHost.Run(() =>
+      {
+        IIocContainer container = ServiceManager.GetService<IIocContainer>();
+        container.Resolve<IDbObjectBinder>(container, repository, server).Bind();
+      });
 
       Assert.Same(schema, table.Parent.Object);
       Assert.Equal(new[] { "ID", "NAME" }, table.Members.GetMembersOfType(DbObjectType.Column).Select(c => c.Name));
