@@ -135,6 +135,21 @@ namespace Tests.Oracle
     }
 
     [Fact]
+    public void NumberPrecisionAndScaleGiveTheRangesFormatsAndRoundedValues()
+    {
+      decimal min;
+      decimal max;
+      OracleNumericHelper.GetRange(new DgColumnType { Name = "NUMBER", Precision = 5, Scale = 2 }, out min, out max);
+      Assert.Equal(new[] { -999m, 999m }, new[] { min, max });
+      Assert.Equal("###,##0.0#", OracleNumericHelper.GetFormatString(new DgColumnType { Name = "NUMBER", Precision = 8, Scale = 2 }));
+      var hundreds = new DgColumnType { Name = "NUMBER", Precision = 3, Scale = -2 };
+      Assert.Equal(12300m, OracleNumericHelper.TransformValue(12345m, hundreds));
+      Assert.True(OracleNumericHelper.CanGenerateFor(new DgColumnType { Name = "NUMBER", Precision = 10, Scale = 2 }));
+      Assert.False(OracleNumericHelper.CanGenerateFor(new DgColumnType { Name = "NUMBER", Precision = 2, Scale = 30 }));
+      Assert.False(OracleNumericHelper.CanGenerateFor(new DgColumnType { Name = "NUMBER", Precision = 2, Scale = -30 }));
+    }
+
+    [Fact]
     public void OptionsOutsideTheirAllowedRangeAreReported()
     {
       var timestamp = new TimestampOptions(Column("TIMESTAMP", 3)) { DateTimeRange = DateTimeRangeType.Custom };
