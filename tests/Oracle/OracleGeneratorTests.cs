@@ -7,7 +7,10 @@ using Devart.SytaTor.DataGeneration.Enums;
 using Devart.SytaTor.DataGeneration.Generators;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Oracle;
+using Devart.SytaTor.DataGeneration.Generators.Oracle;
 using Devart.SytaTor.DataGeneration.Oracle.Options;
+using Devart.SytaTor.DataGeneration.Oracle.ViewModels;
+using Devart.SytaTor.DataGeneration.Oracle.Views;
 using Devart.SytaTor.DataGeneration.Validate;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.Oracle;
@@ -79,6 +82,7 @@ namespace Tests.Oracle
       Assert.Equal("OracleTimestampTZGenerator", registrator.GetGeneratorInfo(Column("TIMESTAMP WITH TIME ZONE", 6)).GeneratorType.Name);
       Assert.Equal("OracleTimestampLTZGenerator", registrator.GetGeneratorInfo(Column("TIMESTAMP WITH LOCAL TIME ZONE", 6)).GeneratorType.Name);
       Assert.Equal("OracleDSIntervalGenerator", registrator.GetGeneratorInfo(Column("INTERVAL DAY TO SECOND", 3, 2)).GeneratorType.Name);
+      Assert.Equal("OracleYMIntervalGenerator", registrator.GetGeneratorInfo(Column("INTERVAL YEAR TO MONTH", 0, 2)).GeneratorType.Name);
       Assert.Null(registrator.GetGeneratorInfo(Column("ROWID")));
       Assert.Null(registrator.GetGeneratorInfo(Column("SDO_GEOMETRY")));
       Assert.Null(registrator.GetGeneratorInfo(Column("ANYDATA")));
@@ -117,6 +121,33 @@ namespace Tests.Oracle
 
       List<object> unique = Generate(Column("INTERVAL DAY TO SECOND", 0, 2), 20, o => { setUp(o); ((DSIntervalGeneratorOptions)o).Unique = true; ((DSIntervalGeneratorOptions)o).IsRandomizeTime = false; ((DSIntervalGeneratorOptions)o).IsRandomizeFraction = false; });
       Assert.Equal(20, unique.Distinct().Count());
+    }
+
+    [Fact]
+    public void YearToMonthIntervalsStayWithinTheirOptionsAndOpenInTheirViews()
+    {
+      DgColumn column = Column("INTERVAL YEAR TO MONTH", 0, 2);
+      GeneratorInfo info = registrator.GetGeneratorInfo(column);
+      var options = (YMIntervalGeneratorOptions)registrator.CreateOptions(info, column, new DgSettings());
+      Assert.Equal(new[] { -99, 99 }, new[] { options.MinAllowedYear, options.MaxAllowedYear });
+      options.MinYear = 1;
+      options.MaxYear = 3;
+      options.MinMonth = 0;
+      options.MaxMonth = 6;
+      var generator = (DataGenerator<YMInterval>)registrator.CreateGenerator(info, options);
+      List<YMInterval> values = Enumerable.Range(0, 200).Select(i => (YMInterval)generator.Generate(null)).ToList();
+      Assert.All(values, v => Assert.InRange(v.Year * 12 + v.Month, 12, 42));
+      Assert.True(values.Select(v => v.Year * 12 + v.Month).Distinct().Count() > 20);
+
+      var viewModel = new YMIntervalDistributionViewModel(options);
+      var view = new YMIntervalGeneratorView { ViewModel = viewModel };
+      view.OnReady();
+      var distributionView = (IntervalDistributionView)viewModel.GetValueDistributionView();
+      distributionView.OnReady(viewModel);
+      viewModel.SequentialDistributionMode = true;
+      Assert.Equal(ValueDistributionMode.Sequential, options.ValueDistributionMode);
+      view.Dispose();
+      distributionView.Dispose();
     }
 
     [Fact]

@@ -42,9 +42,15 @@ namespace DevExpress.XtraEditors
       get { return viewInfo ?? (viewInfo = new CheckEditViewInfo(properties)); }
     }
 
+    public object EditValue
+    {
+      get { return Checked; }
+      set { Checked = Convert.ToBoolean(value); }
+    }
+
     public virtual void Toggle()
     {
-      if (properties.ReadOnly)
+      if (properties.ReadOnly || IsRadio && Checked)
         return;
       switch (CheckState)
       {
@@ -87,6 +93,25 @@ namespace DevExpress.XtraEditors
     {
       AutoSize = properties.AutoWidth;
       ThreeState = properties.AllowGrayed;
+    }
+
+    private bool IsRadio
+    {
+      get { return properties.CheckStyle == DevExpress.XtraEditors.Controls.CheckStyles.Radio && properties.RadioGroupIndex >= 0; }
+    }
+
+    protected override void OnCheckedChanged(EventArgs e)
+    {
+      if (IsRadio && Checked && Parent != null)
+      {
+        foreach (Control control in Parent.Controls)
+        {
+          var other = control as CheckEdit;
+          if (other != null && other != this && other.IsRadio && other.properties.RadioGroupIndex == properties.RadioGroupIndex)
+            other.Checked = false;
+        }
+      }
+      base.OnCheckedChanged(e);
     }
 
     protected override void OnClick(EventArgs e)

@@ -48,6 +48,8 @@ namespace DevExpress.XtraEditors
 
     public bool AutoEllipsis { get; set; }
 
+    public bool AllowHtmlString { get; set; }
+
     public DashStyle LineStyle { get; set; }
 
     public LabelAutoSizeMode AutoSizeMode

@@ -45,5 +45,17 @@ namespace DevExpress.XtraEditors
     protected virtual void OnPressButton(EditorButtonObjectInfoArgs buttonInfo)
     {
     }
+
+    public override void UpButton()
+    {
+      if (!properties.RaiseSpin(true))
+        base.UpButton();
+    }
+
+    public override void DownButton()
+    {
+      if (!properties.RaiseSpin(false))
+        base.DownButton();
+    }
   }
 }

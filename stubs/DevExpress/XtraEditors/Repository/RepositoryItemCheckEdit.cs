@@ -30,5 +30,11 @@ namespace DevExpress.XtraEditors.Repository
       get { return allowGrayed; }
       set { Set(ref allowGrayed, value); }
     }
+
+    public DevExpress.Utils.DefaultBoolean AllowHtmlDraw { get; set; }
+
+    public DevExpress.XtraEditors.Controls.CheckStyles CheckStyle { get; set; }
+
+    public int RadioGroupIndex { get; set; } = -1;
   }
 }

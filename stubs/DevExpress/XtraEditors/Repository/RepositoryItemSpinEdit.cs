@@ -31,5 +31,14 @@ namespace DevExpress.XtraEditors.Repository
       get { return isFloatValue; }
       set { Set(ref isFloatValue, value); }
     }
+
+    public event DevExpress.XtraEditors.Controls.SpinEventHandler Spin;
+
+    internal bool RaiseSpin(bool isSpinUp)
+    {
+      var e = new DevExpress.XtraEditors.Controls.SpinEventArgs(isSpinUp);
+      Spin?.Invoke(OwnerEdit, e);
+      return e.Handled;
+    }
   }
 }
