@@ -46,6 +46,12 @@ namespace DevExpress.XtraEditors
     {
     }
 
+    protected override void OnValueChanged(EventArgs e)
+    {
+      base.OnValueChanged(e);
+      properties.RaiseValueChanged();
+    }
+
     public override void UpButton()
     {
       if (!properties.RaiseSpin(true))

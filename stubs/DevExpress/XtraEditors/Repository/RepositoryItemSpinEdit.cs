@@ -34,6 +34,13 @@ namespace DevExpress.XtraEditors.Repository
 
     public event DevExpress.XtraEditors.Controls.SpinEventHandler Spin;
 
+    public event System.EventHandler ValueChanged;
+
+    internal void RaiseValueChanged()
+    {
+      ValueChanged?.Invoke(OwnerEdit, System.EventArgs.Empty);
+    }
+
     internal bool RaiseSpin(bool isSpinUp)
     {
       var e = new DevExpress.XtraEditors.Controls.SpinEventArgs(isSpinUp);
