@@ -163,6 +163,15 @@ namespace Tests.Oracle
         t.Increment = TimeSpan.FromHours(1);
       });
       Assert.Equal(new[] { 10, 11, 12, 13, 10 }, values.Cast<DateTime>().Select(d => d.Hour));
+
+      List<object> dates = Generate(Column("DATE"), 3, o =>
+      {
+        var d = (OracleDateGeneratorOptions)o;
+        d.ValueDistributionMode = ValueDistributionMode.Sequential;
+        d.MinDate = new DateTime(2020, 1, 1);
+        d.Increment = TimeSpan.FromDays(2);
+      });
+      Assert.Equal(new[] { 1, 3, 5 }, dates.Cast<DateTime>().Select(d => d.Day));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Randomizers;
@@ -21,7 +22,8 @@ namespace Devart.SytaTor.DataGeneration.Generators
       var distributionOptions = options as IValueDistributionOptions;
       Random = new Randomizer(distributionOptions != null ? distributionOptions.SeedValue : 0);
       IncrementOptions = options as IIncrementOptions;
-      IsSequentialMode = options is IValueDistributionSequential && distributionOptions?.ValueDistributionMode == Enums.ValueDistributionMode.Sequential && IncrementOptions != null;
+      IsSequentialMode = distributionOptions?.ValueDistributionMode == Enums.ValueDistributionMode.Sequential && IncrementOptions != null
+        && GetType().GetMethod("GetDefaultSequentialValue", BindingFlags.Instance | BindingFlags.NonPublic).DeclaringType != typeof(DataGenerator<T>);
       var uniqueableOptions = options as IUniqueableOptions;
       IsUniqueMode = uniqueableOptions != null && uniqueableOptions.Unique;
       if (IsUniqueMode)
