@@ -7,6 +7,7 @@ using Devart.SytaTor.DataGeneration.Oracle;
 using Devart.SytaTor.DbObjectModels.Oracle;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.Repository;
+using Devart.SytaTor.Repository.Oracle;
 using Xunit;
 
 namespace Tests.Oracle
@@ -95,6 +96,21 @@ namespace Tests.Oracle
         Assert.Equal(new object[] { "INTERVAL DAY TO SECOND", 2 }, new object[] { TypeOf(models, "orders", "wait").Name, TypeOf(models, "orders", "wait").Scale });
         Assert.False(models.OfType<OracleColumnModel>().Single(c => c.Name == "name").Nullable);
       }
+    }
+
+    [Fact]
+    public void ReadModelsBoundInARepositoryGiveTheGeneratorTheSchemasTables()
+    {
+      IList<IDbObjectModel> models = Read(SchemaType.Current);
+      var repository = new ObjectRepository(models);
+      new OracleDbObjectBinder(new Devart.Shell.IocContainer(), repository, models.OfType<OracleServerModel>().Single()).Bind();
+
+      List<IDbObjectModel> tables = new OracleDgObjectRepositoryWrapper(repository).GetModels(DbObjectType.Table);
+
+      Assert.Equal(new[] { "customers", "orders" }, tables.Select(t => t.Name).OrderBy(n => n));
+      IDbObjectModel orders = tables.Single(t => t.Name == "orders");
+      Assert.Equal(8, orders.Members.GetMembersOfType(DbObjectType.Column).Count);
+      Assert.Equal(2, models.OfType<OracleViewModel>().Single().Members.GetMembersOfType(DbObjectType.Column).Count);
     }
   }
 }

@@ -10,6 +10,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle
     public void PrepareReaders(IDataConnectionSupport connection, IServerReaderContext context)
     {
       context.SetRootModel(context.Parent);
+      context.AddModel(context.Parent);
     }
 
     public void FillReaders(IServerReaderContext context)
