@@ -7,9 +7,16 @@ namespace Devart.SytaTor.Repository
   {
     private readonly List<IDbObjectModel> members = new List<IDbObjectModel>();
 
+    public DbObjectType LoadUpMask { get; set; }
+
     public void Add(IDbObjectModel model)
     {
       members.Add(model);
+    }
+
+    public bool Contains(IDbObjectModel model)
+    {
+      return members.Contains(model);
     }
 
     public IList<IDbObjectModel> GetMembersOfType(DbObjectType type)

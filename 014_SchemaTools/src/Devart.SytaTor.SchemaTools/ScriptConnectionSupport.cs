@@ -27,6 +27,11 @@ namespace Devart.SytaTor.SchemaTools
 
     public IServerInformation ServerInformation { get; private set; }
 
+    public SchemaType SchemaType
+    {
+      get { return SchemaType.None; }
+    }
+
     public bool IsOpen
     {
       get { return connection != null && connection.State == System.Data.ConnectionState.Open; }

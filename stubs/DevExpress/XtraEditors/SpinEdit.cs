@@ -45,5 +45,23 @@ namespace DevExpress.XtraEditors
     protected virtual void OnPressButton(EditorButtonObjectInfoArgs buttonInfo)
     {
     }
+
+    protected override void OnValueChanged(EventArgs e)
+    {
+      base.OnValueChanged(e);
+      properties.RaiseValueChanged();
+    }
+
+    public override void UpButton()
+    {
+      if (!properties.RaiseSpin(true))
+        base.UpButton();
+    }
+
+    public override void DownButton()
+    {
+      if (!properties.RaiseSpin(false))
+        base.DownButton();
+    }
   }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Serialization;
 using Devart.Shell;
 using Devart.SytaTor.DataGeneration.Enums;
 using Devart.SytaTor.DataGeneration.Interfaces;
@@ -36,9 +37,17 @@ namespace Devart.SytaTor.DataGeneration.Options
 
     public List<WeightedListItem> Values { get; set; } = new List<WeightedListItem>();
 
+    [XmlIgnore]
+    public int? Precision { get; set; }
+
+    [XmlIgnore]
+    public int? Scale { get; set; }
+
     public override void Assign(DgColumn column, DgSettings settings)
     {
       base.Assign(column, settings);
+      Precision = column.DataType.Precision;
+      Scale = column.DataType.Scale;
       Values = GetDefaults(column.DataType).ToList();
     }
 

@@ -31,5 +31,21 @@ namespace DevExpress.XtraEditors.Repository
       get { return isFloatValue; }
       set { Set(ref isFloatValue, value); }
     }
+
+    public event DevExpress.XtraEditors.Controls.SpinEventHandler Spin;
+
+    public event System.EventHandler ValueChanged;
+
+    internal void RaiseValueChanged()
+    {
+      ValueChanged?.Invoke(OwnerEdit, System.EventArgs.Empty);
+    }
+
+    internal bool RaiseSpin(bool isSpinUp)
+    {
+      var e = new DevExpress.XtraEditors.Controls.SpinEventArgs(isSpinUp);
+      Spin?.Invoke(OwnerEdit, e);
+      return e.Handled;
+    }
   }
 }

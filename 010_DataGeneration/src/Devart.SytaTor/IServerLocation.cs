@@ -1,0 +1,7 @@
+namespace Devart.SytaTor
+{
+  public interface IServerLocation : ILocation
+  {
+    IDataConnectionSupport Connection { get; }
+  }
+}
