@@ -23,11 +23,11 @@ namespace Devart.SytaTor.Integration.Text.Editor
 			{
 				if (!string.IsNullOrEmpty(orderAttribute.After))
 				{
-					after.AddRange(orderAttribute.After);
+					after.Add(orderAttribute.After);
 				}
 				if (!string.IsNullOrEmpty(orderAttribute.Before))
 				{
-					before.AddRange(orderAttribute.Before);
+					before.Add(orderAttribute.Before);
 				}
 			}
 		}

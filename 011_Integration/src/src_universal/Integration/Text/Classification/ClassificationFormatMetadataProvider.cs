@@ -20,11 +20,11 @@ namespace Devart.SytaTor.Integration.Text.Classification
             {
                 if (!string.IsNullOrEmpty(orderAttribute.After))
                 {
-                    after.AddRange(orderAttribute.After);
+                    after.Add(orderAttribute.After);
                 }
                 if (!string.IsNullOrEmpty(orderAttribute.Before))
                 {
-                    before.AddRange(orderAttribute.Before);
+                    before.Add(orderAttribute.Before);
                 }
             }
             customAttributes = type.GetCustomAttributes(typeof(ClassificationTypeAttribute), false);
