@@ -21,6 +21,7 @@ using Devart.Shell.Common;
 using Devart.SytaTor.Integration.Services.Windows;
 using Process = System.Diagnostics.Process;
 using IServiceProvider = System.IServiceProvider;
+using IServiceContainer = System.ComponentModel.Design.IServiceContainer;
 using SvcProvider = Microsoft.VisualStudio.Shell.ServiceProvider;
 using OLE = Microsoft.VisualStudio.OLE.Interop;
 
@@ -121,6 +122,17 @@ namespace Devart.SytaTor.Integration
 
 			await JoinableTaskFactory.SwitchToMainThreadAsync(cancellationToken);
 			LoadIntegrationModule();
+			dte = await GetServiceAsync(typeof(DTE)) as DTE2;
+			dteEvents = dte?.Events.DTEEvents;
+			if (dteEvents != null)
+				dteEvents.OnBeginShutdown += DTEEvents_OnBeginShutdown;
+			vsShell = await GetServiceAsync(typeof(SVsShell)) as IVsShell;
+			object shellInitialized = null;
+			vsShell?.GetProperty((int)__VSSPROPID4.VSSPROPID_ShellInitialized, out shellInitialized);
+			if (shellInitialized is bool initialized && initialized)
+				FinishStartup();
+			else
+				vsShell?.AdviseShellPropertyChanges(this, out cookie);
 		}
 
 		protected override void Dispose(bool disposing)

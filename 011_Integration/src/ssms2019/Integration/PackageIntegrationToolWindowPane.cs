@@ -22,6 +22,7 @@ namespace Devart.SytaTor.Integration
 		public override void OnToolWindowCreated()
 		{
 			(ServiceManager.Windows as  Devart.SytaTor.Integration.Services.Windows.PackageWindowService)?.OnToolWindowPaneCreated(GetType().GUID, Frame as IVsWindowFrame, controlHost);
+			toolWindow = ServiceManager.Windows?.FindToolWindow(GetType().GUID);
 			base.OnToolWindowCreated();
 		}
 
@@ -60,7 +61,7 @@ namespace Devart.SytaTor.Integration
 
 		public int QueryStatus(ref Guid pguidCmdGroup, uint cCmds, OLECMD[] prgCmds, IntPtr pCmdText)
 		{
-			int hr = Microsoft.VisualStudio.VSConstants.OLECMDERR_E_UNKNOWNGROUP;
+			int hr = (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_UNKNOWNGROUP;
 			var vsCmdService = ServiceManager.Commands as IVsCommandService;
 			if (vsCmdService != null)
 			{
@@ -75,7 +76,7 @@ namespace Devart.SytaTor.Integration
 
 		public int Exec(ref Guid pguidCmdGroup, uint nCmdID, uint nCmdexecopt, IntPtr pvaIn, IntPtr pvaOut)
 		{
-			int hr = Microsoft.VisualStudio.VSConstants.OLECMDERR_E_UNKNOWNGROUP;
+			int hr = (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_UNKNOWNGROUP;
 			var vsCmdService = ServiceManager.Commands as IVsCommandService;
 			if (vsCmdService != null)
 			{
