@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace Devart.Shell.Studio
 {
-  public class StudioCommand : ICommand
+  public class StudioCommand : ICommand, IIntegrationCommand
   {
     public StudioCommand(string name, string group, string category, string text, string toolTip, int imageId, CommandBehaviour behaviour)
     {

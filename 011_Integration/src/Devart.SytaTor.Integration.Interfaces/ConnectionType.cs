@@ -1,0 +1,8 @@
+namespace Devart.SytaTor.Integration.Interfaces
+{
+	public enum ConnectionType
+	{
+		MSSQLServer,
+		SQLServerAzure
+	}
+}

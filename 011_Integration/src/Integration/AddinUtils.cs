@@ -1,0 +1,17 @@
+using System;
+using System.Linq;
+using System.Reflection;
+
+namespace Devart.SytaTor.Integration
+{
+	static class AddinUtils
+	{
+		public static Assembly GetAssembly(string name, bool throwOnError)
+		{
+			Assembly assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == name);
+			if (assembly == null && throwOnError)
+				throw new InvalidOperationException("The assembly " + name + " is not loaded.");
+			return assembly;
+		}
+	}
+}

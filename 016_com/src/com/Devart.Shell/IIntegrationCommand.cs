@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+	public interface IIntegrationCommand
+	{
+		CommandBehaviour Behaviour { get; }
+	}
+}

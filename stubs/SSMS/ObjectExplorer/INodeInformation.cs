@@ -1,0 +1,12 @@
+// Stand-in for SQL Server Management Studio's Object Explorer node information (SSMS's own assembly, not served): a node's URN context, URN path and name.
+namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
+{
+	public interface INodeInformation
+	{
+		string Context { get; }
+
+		string UrnPath { get; }
+
+		string Name { get; }
+	}
+}
