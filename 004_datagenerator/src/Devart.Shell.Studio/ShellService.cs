@@ -24,6 +24,11 @@ namespace Devart.Shell.Studio
       get { return parameters.ProductInfo; }
     }
 
+    public StudioInitParameters InitParameters
+    {
+      get { return parameters; }
+    }
+
     public IdeType IdeType
     {
       get { return IdeType.Standalone; }

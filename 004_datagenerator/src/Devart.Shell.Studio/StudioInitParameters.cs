@@ -21,5 +21,7 @@ namespace Devart.Shell.Studio
     public string DefaultLayoutResourceName { get; set; }
 
     public SvgImage SplashLogo { get; set; }
+
+    public System.Version IdePlatformVersion { get; set; }
   }
 }

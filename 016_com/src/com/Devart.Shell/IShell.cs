@@ -16,6 +16,8 @@ namespace Devart.Shell
 
 		IProductInfo ProductInfo { get; }
 
+		Devart.Shell.Studio.StudioInitParameters InitParameters { get; }
+
 		string GetRegistryRoot();
 
 		void Restart();

@@ -181,7 +181,7 @@ namespace Devart.SytaTor.SqlComplete.Integration.Text.Tagging
             }
             catch (ArgumentOutOfRangeException e1)
             {
-                Common.Tracer.WriteException(e1);
+                Devart.Shell.Common.Tracer.WriteException(e1);
                 return;
             }
 

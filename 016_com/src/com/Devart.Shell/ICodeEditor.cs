@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+	public interface ICodeEditor : ITextEditor
+	{
+		IEditorSource EditorSource { get; }
+	}
+}

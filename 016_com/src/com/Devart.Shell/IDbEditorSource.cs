@@ -1,0 +1,9 @@
+using QWhale.Syntax;
+
+namespace Devart.Shell
+{
+	public interface IDbEditorSource : IEditorSource
+	{
+		ISyntaxTree Tree { get; }
+	}
+}

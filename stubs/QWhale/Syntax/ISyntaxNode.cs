@@ -1,0 +1,20 @@
+// Stand-in for QWhale's syntax tree node (the QWhale editor is not served): the node kind, its text range in lines and points, its children and attributes, as the SQL parser builds them.
+using System.Collections.Generic;
+
+namespace QWhale.Syntax
+{
+	public interface ISyntaxNode
+	{
+		int NodeType { get; }
+
+		int ChildCount { get; }
+
+		IList<ISyntaxNode> ChildList { get; }
+
+		bool HasChildren { get; }
+
+		SyntaxRange Range { get; }
+
+		ISyntaxAttribute FindAttribute(string name);
+	}
+}
