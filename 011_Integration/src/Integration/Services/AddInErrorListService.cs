@@ -13,7 +13,20 @@ namespace Devart.SytaTor.Integration.Services {
 		private bool isShuttingDown;
 		private ErrorListProvider errorListProvider;
 
+		private VsErrorListWindow window;
+
 		public void Load() {
+			errorListProvider = new ErrorListProvider(ServiceProvider.GlobalProvider);
+			dte = Package.GetGlobalService(typeof(DTE)) as DTE2;
+			dteEvents = dte?.Events.DTEEvents;
+			if (dteEvents != null)
+				dteEvents.OnBeginShutdown += dteEvents_OnBeginShutdown;
+		}
+
+		public void Unload() {
+			if (dteEvents != null)
+				dteEvents.OnBeginShutdown -= dteEvents_OnBeginShutdown;
+			errorListProvider?.Dispose();
 		}
 
 		private VsErrorListWindow AddInWindow {

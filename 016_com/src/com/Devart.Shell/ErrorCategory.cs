@@ -1,0 +1,15 @@
+namespace Devart.Shell
+{
+	public enum ErrorCategory
+	{
+		Error,
+		Warning,
+		Parsing,
+		Building,
+		Compiling,
+		Validating,
+		Indexing,
+		Mapping,
+		Other
+	}
+}

@@ -1,0 +1,11 @@
+namespace Devart.Shell
+{
+	public interface IError
+	{
+		ErrorCategory Category { get; }
+
+		string Description { get; }
+
+		string Moniker { get; }
+	}
+}
