@@ -12,7 +12,7 @@ namespace Devart.SytaTor.Integration
   public class PackageToolWindowManager : IToolWindowManager
   {
     private DTE2 dte;
-    private ISsmsToolWindow window;
+    private readonly System.Collections.Generic.Dictionary<string, ISsmsToolWindow> windows = new System.Collections.Generic.Dictionary<string, ISsmsToolWindow>();
     private IVsUIShell shell;
 
     public void Initialize(AddIn addin, DTE2 dte)
@@ -24,7 +24,8 @@ namespace Devart.SytaTor.Integration
 
     public ISsmsToolWindow Create(Type type, string guid, string title, Bitmap image)
     {
-      if (window != null)
+      ISsmsToolWindow window;
+      if (windows.TryGetValue(guid, out window))
         return window;
 
       Guid CLSID_ToolWindowGuid, EmptyGuid = Guid.Empty;
@@ -43,14 +44,14 @@ namespace Devart.SytaTor.Integration
         // занимает почти весь доступный экран.
         frame.SetProperty((int)__VSFPROPID.VSFPROPID_FrameMode, (int)VSFRAMEMODE.VSFM_MdiChild);
 
-        frame.SetProperty((int)__VSFPROPID.VSFPROPID_WindowState, (int)VSWINDOWSTATE.WINDOWSTATE_Maximized);
+        frame.SetProperty((int)__VSFPROPID.VSFPROPID_WindowState, (int)VSWINDOWSTATE.VSWS_Maximized);
       }
       catch
       {
 
       }
 
-      return window = new Ssms2016Window(frame, control);
+      return windows[guid] = new Ssms2016Window(frame, control);
     }
 
     private object CreateControl(Type type, string guid)

@@ -12,6 +12,8 @@ namespace Devart.SytaTor.Integration
 		public VsUIObject(object value, string typeName, uint dataFormat)
 		{
 			this.dataObject = value;
+			this.typeName = typeName;
+			this.dataFormat = dataFormat;
 		}
 
 		public int Equals(IVsUIObject pOtherObject, out bool pfAreEqual)
@@ -29,12 +31,12 @@ namespace Devart.SytaTor.Integration
 		}
 		public int get_Format(out uint pdwDataFormat)
 		{
-			pdwDataFormat = 0;
+			pdwDataFormat = dataFormat;
 			return VSConstants.S_OK;
 		}
 		public int get_Type(out string pTypeName)
 		{
-			pTypeName = "VsUI.String";
+			pTypeName = typeName;
 			return VSConstants.S_OK;
 		}
 
@@ -62,5 +64,7 @@ namespace Devart.SytaTor.Integration
 		}
 
 		private object dataObject;
+		private string typeName;
+		private uint dataFormat;
 	}
 }

@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Integration.Interfaces
+{
+	public interface ISsmsToolWindow
+	{
+		void Activate();
+
+		IAddinView GetView();
+	}
+}
