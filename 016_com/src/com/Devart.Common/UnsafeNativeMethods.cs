@@ -7,7 +7,7 @@ using Microsoft.Win32.SafeHandles;
 
 namespace Devart.Common
 {
-	public static class UnsafeNativeMethods
+	public static partial class UnsafeNativeMethods
 	{
 		public const int WM_SETFOCUS = 0x0007;
 		public const int WM_USER = 0x0400;

@@ -7,7 +7,6 @@ using Devart.SytaTor.Integration.Interfaces;
 using Devart.SytaTor.Integration.Interop.UI.VSIntegration.Editors;
 using Devart.Shell;
 using Devart.Shell.Common;
-using Devart.Shell.Common.Plugins;
 using Devart.Shell.Core.Interfaces.Services.Command;
 
 namespace Devart.SytaTor.Integration.QueryResultsGrid
