@@ -26,6 +26,11 @@ namespace Devart.Shell.Common
 			return CreateImage(width * scaleX, height * scaleY);
 		}
 
+		public static FrameworkElement LoadFrameworkElement(string xaml)
+		{
+			return LoadFrameworkElement(xaml, double.NaN, double.NaN);
+		}
+
 		public static FrameworkElement LoadFrameworkElement(string xaml, double width, double height)
 		{
 			if (string.IsNullOrEmpty(xaml))

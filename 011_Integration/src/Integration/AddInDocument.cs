@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Devart.Shell;
 
@@ -5,10 +6,12 @@ namespace Devart.SytaTor.Integration
 {
 	public class AddInDocument : IDocument
 	{
-		public AddInDocument(string moniker, ITextEditor activeTextEditor)
+		public AddInDocument(string moniker, ITextEditor activeTextEditor, Guid provider, Guid documentFactoryId)
 		{
 			Moniker = moniker;
 			ActiveTextEditor = activeTextEditor;
+			Provider = provider;
+			DocumentFactoryId = documentFactoryId;
 		}
 
 		public string Moniker { get; }
@@ -19,5 +22,9 @@ namespace Devart.SytaTor.Integration
 		}
 
 		public ITextEditor ActiveTextEditor { get; }
+
+		public Guid Provider { get; }
+
+		public Guid DocumentFactoryId { get; }
 	}
 }

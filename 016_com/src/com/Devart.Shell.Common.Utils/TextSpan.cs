@@ -18,5 +18,10 @@ namespace Devart.Shell.Common.Utils
 		public Point Start { get; private set; }
 
 		public Point End { get; private set; }
+
+		public Rectangle ToRect()
+		{
+			return Rectangle.FromLTRB(Start.X, Start.Y, End.X, End.Y);
+		}
 	}
 }

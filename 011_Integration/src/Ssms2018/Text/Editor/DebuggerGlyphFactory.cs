@@ -17,26 +17,32 @@ namespace Devart.SytaTor.Integration.SSMS2018.Text.Editor
         switch (gtag.Type)
         {
           case TextMarkerType.CurrentStackFrame:
+          case TextMarkerType.ImportedBlame:
             {
               element = XamlImage.LoadFrameworkElement(ServiceManager.Images.GetXaml(710));
             }
             break;
           case TextMarkerType.TopStackFrame:
+          case TextMarkerType.DataTip:
             {
               element = XamlImage.LoadFrameworkElement(ServiceManager.Images.GetXaml(711));
             }
             break;
           case TextMarkerType.Breakpoint:
+          case TextMarkerType.BreakpointDarkText:
+          case TextMarkerType.ActiveBreakpointDarkText:
             {
               element = XamlImage.LoadFrameworkElement(ServiceManager.Images.GetXaml(712));
             }
             break;
           case TextMarkerType.DisabledBreakpoint:
+          case TextMarkerType.StaticBreakpointDarkText:
             {
               element = XamlImage.LoadFrameworkElement(ServiceManager.Images.GetXaml(713));
             }
             break;
           case TextMarkerType.ErrorBreakpoint:
+          case TextMarkerType.ErrorBreakpointDarkText:
             {
               element = XamlImage.LoadFrameworkElement(ServiceManager.Images.GetXaml(715));
             }

@@ -74,7 +74,7 @@ namespace Devart.SytaTor.Integration.SSMS2018.Text.Tagging
 
               yield return new TagSpan<DebuggerHighlightMarkerTag>(
                 Buffer.CurrentSnapshot.GetSnapshotSpan(ValidateFrameSpan(editor, document, top.DocumentContext.StatementRange)),
-                new DebuggerHighlightMarkerTag(TextMarkerType.CurrentStackFrame));
+                new DebuggerHighlightMarkerTag(TextMarkerType.TopStackFrame));
             }
 
             if (frame != top && frame.DocumentContext.Document == document.Moniker)
@@ -83,7 +83,7 @@ namespace Devart.SytaTor.Integration.SSMS2018.Text.Tagging
 
               yield return new TagSpan<DebuggerHighlightMarkerTag>(
                 Buffer.CurrentSnapshot.GetSnapshotSpan(ValidateFrameSpan(editor, document, frame.DocumentContext.StatementRange)),
-                new DebuggerHighlightMarkerTag(TextMarkerType.TopStackFrame));
+                new DebuggerHighlightMarkerTag(TextMarkerType.CurrentStackFrame));
             }
           }
           

@@ -127,11 +127,10 @@ namespace Devart.SytaTor.Integration.SSMS2018.Text.Tagging
 
         private void BreakpointManager_BreakpointsSetChanged(object sender, EventArgs<IBreakpoint> e)
         {
-            ICodeEditor editor;
-            if (Buffer.Properties.TryGetProperty(typeof(ICodeEditor), out editor))
+            AddInDocument document;
+            if (Buffer.Properties.TryGetProperty(typeof(AddInDocument), out document))
             {
-                var document = (editor as IDocumentViewControl)?.DocumentView?.Document;
-                if (document != null && e.Value.GetDocumentMoniker() == document.Moniker)
+                if (e.Value.GetDocumentMoniker() == document.Moniker)
                 {
                     RebuildTags();
                 }

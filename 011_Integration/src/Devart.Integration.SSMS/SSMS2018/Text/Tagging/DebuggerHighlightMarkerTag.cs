@@ -17,16 +17,22 @@ namespace Devart.SytaTor.Integration.SSMS2018.Text.Tagging
             switch (type)
             {
                 case TextMarkerType.DataTip:
+                case TextMarkerType.TopStackFrame:
                     return "MarkerFormatDefinition/TopStackFrame";
 
                 case TextMarkerType.ImportedBlame:
+                case TextMarkerType.CurrentStackFrame:
                     return "MarkerFormatDefinition/CurrentStackFrame";
 
                 case TextMarkerType.BreakpointDarkText:
                 case TextMarkerType.ActiveBreakpointDarkText:
+                case TextMarkerType.Breakpoint:
+                case TextMarkerType.WarningBreakpoint:
+                case TextMarkerType.ErrorBreakpoint:
                     return "MarkerFormatDefinition/Breakpoint";
 
                 case TextMarkerType.StaticBreakpointDarkText:
+                case TextMarkerType.DisabledBreakpoint:
                     return "MarkerFormatDefinition/DisabledBreakpoint";
 
                 default:

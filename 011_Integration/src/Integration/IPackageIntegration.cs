@@ -1,4 +1,4 @@
-namespace Devart.SytaTor.Integration.Interfaces
+namespace Devart.SytaTor.Integration
 {
 	public interface IPackageIntegration
 	{

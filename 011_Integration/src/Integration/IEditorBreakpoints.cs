@@ -1,0 +1,8 @@
+using System;
+
+namespace Devart.SytaTor.Integration
+{
+	public interface IEditorBreakpoints : IDisposable
+	{
+	}
+}
