@@ -1,7 +1,6 @@
 using Devart.SytaTor.Integration.Interfaces;
 using Microsoft.SqlServer.Management.UserSettings;
 using Devart.SytaTor.Integration.Interop.Management.UserSettings;
-using Devart.SytaTor.Integration.Interop.Smo.RegSrvEnum;
 
 namespace Devart.SytaTor.Integration
 {
