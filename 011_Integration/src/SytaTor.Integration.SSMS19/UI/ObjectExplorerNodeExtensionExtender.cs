@@ -57,7 +57,7 @@ namespace Devart.SytaTor.Integration
 
         public void RemoveExtension(INodeExtension extension)
         {
-            extensions.ForEach(nodeExtensionInfo => nodeExtensionInfo.Deleted = nodeExtensionInfo.NodeExtension == extension);
+            extensions.ForEach(nodeExtensionInfo => nodeExtensionInfo.Deleted |= nodeExtensionInfo.NodeExtension == extension);
             ProcessNodes();
             needPatchImages = true;
         }
@@ -85,7 +85,7 @@ namespace Devart.SytaTor.Integration
 
         public INodeExtension FindExtension(IEnumerable<IUrnPathHolder> path)
         {
-            return extensions.Find(nodeExtensionInfo => CompareUrnPaths(nodeExtensionInfo.NodeExtension.Path, path)).NodeExtension;
+            return extensions.Find(nodeExtensionInfo => CompareUrnPaths(nodeExtensionInfo.NodeExtension.Path, path))?.NodeExtension;
         }
 
         public void Clear()
