@@ -1,5 +1,5 @@
 using System;
-using System.Reflection;
+using Devart.Shell.Common.Utils;
 
 namespace Devart.SytaTor.Integration
 {
@@ -7,15 +7,12 @@ namespace Devart.SytaTor.Integration
 	{
 		public static T Get<T>(object instance, string name)
 		{
-			return Devart.Shell.Common.Utils.Accessor.Get<T>(instance, name);
+			return Accessor.Get<T>(instance, name);
 		}
 
-		public static void AddEventHandler(object instance, string eventName, Delegate handler)
+		public static void AddEventHandler(object instance, string eventName, EventHandler handler)
 		{
-			EventInfo info = instance.GetType().GetEvent(eventName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (info == null)
-				throw new MissingMemberException(instance.GetType().FullName, eventName);
-			info.AddEventHandler(instance, handler);
+			Accessor.AddEventHandler(instance, eventName, handler);
 		}
 	}
 }
