@@ -8,22 +8,7 @@ using System.Xml;
 
 namespace QWhale.Syntax
 {
-  public interface ISyntaxNode
-  {
-    ISyntaxNode Parent { get; }
-
-    Point Position { get; }
-
-    int NodeType { get; }
-
-    bool HasChildren { get; }
-
-    int ChildCount { get; }
-
-    IList<ISyntaxNode> ChildList { get; }
-  }
-
-  public class SyntaxNode : ISyntaxNode
+  public class SyntaxNode : ISyntaxNode, ISyntaxAttribute
   {
     private readonly List<ISyntaxNode> children = new List<ISyntaxNode>();
 
@@ -53,6 +38,23 @@ namespace QWhale.Syntax
     public IList<ISyntaxNode> ChildList
     {
       get { return children; }
+    }
+
+    public SyntaxRange Range { get; internal set; }
+
+    public string Name { get; internal set; }
+
+    public object Value { get; internal set; }
+
+    public ISyntaxAttribute FindAttribute(string name)
+    {
+      foreach (ISyntaxNode child in children)
+      {
+        SyntaxNode attribute = child as SyntaxNode;
+        if (attribute != null && attribute.NodeType == 6 && attribute.Name == name)
+          return attribute;
+      }
+      return null;
     }
   }
 
@@ -94,6 +96,7 @@ namespace QWhale.Syntax
           {
             if (reader.NodeType == XmlNodeType.EndElement)
             {
+              parent.Range = new SyntaxRange(parent.Position, new Point(info.LinePosition - 3, info.LineNumber - 1));
               parent = (SyntaxNode)parent.Parent;
               continue;
             }
@@ -102,8 +105,9 @@ namespace QWhale.Syntax
             var element = new SyntaxNode(parent, new Point(info.LinePosition - 2, info.LineNumber - 1), ElementNodeType);
             parent.ChildList.Add(element);
             for (bool more = reader.MoveToFirstAttribute(); more; more = reader.MoveToNextAttribute())
-              element.ChildList.Add(new SyntaxNode(element, new Point(info.LinePosition - 1, info.LineNumber - 1), AttributeNodeType));
+              element.ChildList.Add(new SyntaxNode(element, new Point(info.LinePosition - 1, info.LineNumber - 1), AttributeNodeType) { Name = reader.Name, Value = reader.Value });
             reader.MoveToElement();
+            element.Range = new SyntaxRange(element.Position, element.Position);
             if (!reader.IsEmptyElement)
             {
               element.NodeType = ContainerNodeType;

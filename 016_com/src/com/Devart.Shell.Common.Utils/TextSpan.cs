@@ -23,5 +23,10 @@ namespace Devart.Shell.Common.Utils
 		{
 			get { return Start.Y; }
 		}
+
+		public Rectangle ToRect()
+		{
+			return Rectangle.FromLTRB(Start.X, Start.Y, End.X, End.Y);
+		}
 	}
 }

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Integration
+{
+	public interface IPackageIntegration
+	{
+		T GetService<T>() where T : class;
+	}
+}
