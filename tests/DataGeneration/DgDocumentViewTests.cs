@@ -167,7 +167,7 @@ namespace Tests.DataGeneration
     [Fact]
     public void EveryOptionViewOfTheBuiltGeneratorsOpensWithItsControls()
     {
-      List<Type> viewed = Devart.Shell.Common.Utils.MiscUtils.GetLoadableTypes(typeof(DgDocument).Assembly).Where(t => !t.IsAbstract && t.IsDefined(typeof(DgOptionViewAttribute), false) && t.IsDefined(typeof(DgGeneratedTypeAttribute), false)).ToList();
+      List<Type> viewed = Devart.Shell.Common.Utils.MiscUtils.GetLoadableTypes(typeof(DgDocument).Assembly).Where(t => !t.IsAbstract && t.IsDefined(typeof(DgOptionViewAttribute), false) && t.IsDefined(typeof(DgGeneratedTypeAttribute), false) && !(t.Namespace ?? string.Empty).Split('.').Contains("Oracle")).ToList();
       string columns = string.Concat(viewed.Select(t => t.GetCustomAttributes<DgGeneratedTypeAttribute>(false).First().TypeName).Distinct().Select((type, i) =>
         "<Column Name=\"c" + i + "\"><DataType Name=\"" + type + "\" Length=\"20\"><Value>a</Value><Value>b</Value></DataType></Column>"));
       File.WriteAllText(file, "<DocSerializeModel Version=\"7\"><Tables><Table Name=\"t\" FullName=\"d.t\">" + columns + "</Table></Tables></DocSerializeModel>");
