@@ -111,10 +111,9 @@ namespace Tests.Studio
       {
         Licensed();
         ServiceManager.Commands.InvokeCommand("NewSql", "Standard");
-        Form window = StudioShell.Current.MainForm.ActiveMdiChild;
-        TextBox editor = new TextBox { Multiline = true, Dock = DockStyle.Fill, Text = "select 1" };
-        window.Controls.Add(editor);
-        window.ActiveControl = editor;
+        TextBox editor = ((SqlDocument)((IDocumentWindow)ServiceManager.Windows.ActiveWindow).Document).Editor;
+        editor.Text = "select 1";
+        StudioShell.Current.MainForm.ActiveMdiChild.ActiveControl = editor;
         ICommand copy = ServiceManager.Commands.FindCommand("Copy", "Standard");
         editor.Select(8, 0);
         ((ICommandTarget)ServiceManager.Commands).UpdateCommand(copy, null);
