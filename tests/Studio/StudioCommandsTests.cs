@@ -47,6 +47,8 @@ namespace Tests.Studio
     {
       WhenShown(f => f.GetType().FullName.EndsWith("DialogForm"), dialog =>
       {
+        // Mono's dialog opens in the folder it remembers, else the Desktop, and refuses every name while that folder is missing: go to the home folder first
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(All<Control>(dialog).First(c => c.Text == "Personal"), new object[] { EventArgs.Empty });
         All<ComboBox>(dialog).First(c => c.DropDownStyle != ComboBoxStyle.DropDownList && !c.GetType().Name.StartsWith("Dir")).Text = fileName;
         All<Button>(dialog).First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
       });
