@@ -105,9 +105,9 @@ namespace Tests.Studio
     }
 
     [Fact]
-    public void CopyAndPasteGoToTheActiveDocumentsFocusedTextBox()
+    public void CopyPasteUndoAndRedoGoToTheActiveDocumentsEditor()
     {
-      string text = null;
+      string text = null, undone = null, redone = null;
       bool copyDisabledWithoutSelection = false;
       TestHost.Run(() =>
       {
@@ -115,6 +115,7 @@ namespace Tests.Studio
         ServiceManager.Commands.InvokeCommand("NewSql", "Standard");
         TextBox editor = ((SqlDocument)((IDocumentWindow)ServiceManager.Windows.ActiveWindow).Document).Editor;
         editor.Text = "select 1";
+        ((Devart.Shell.BaseEditor)editor).Source.ClearUndo();
         StudioShell.Current.MainForm.ActiveMdiChild.ActiveControl = editor;
         ICommand copy = ServiceManager.Commands.FindCommand("Copy", "Standard");
         editor.Select(8, 0);
@@ -125,10 +126,16 @@ namespace Tests.Studio
         editor.Select(8, 0);
         ServiceManager.Commands.InvokeCommand("Paste", "Standard");
         text = editor.Text;
+        ServiceManager.Commands.InvokeCommand("Undo", "Standard");
+        undone = editor.Text;
+        ServiceManager.Commands.InvokeCommand("Redo", "Standard");
+        redone = editor.Text;
       });
 
       Assert.True(copyDisabledWithoutSelection);
       Assert.Equal("select 1select 1", text);
+      Assert.Equal("select 1", undone);
+      Assert.Equal(text, redone);
     }
 
     [Fact]

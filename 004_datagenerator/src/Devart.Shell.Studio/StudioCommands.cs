@@ -10,6 +10,7 @@ using Devart.Shell.Common;
 using Devart.Shell.Core.Interfaces.Services.Command;
 using Devart.Shell.Integration.Interfaces;
 using Devart.SytaTor;
+using QWhale.Editor;
 
 namespace Devart.Shell.Studio
 {
@@ -167,6 +168,7 @@ namespace Devart.Shell.Studio
     private static void UpdateEdit(ICommand command, ref CommandStatus status, object data)
     {
       TextBoxBase target = EditTarget;
+      SyntaxEdit editor = target as SyntaxEdit;
       status = CommandStatus.Ok;
       if (target == null)
       {
@@ -185,10 +187,10 @@ namespace Devart.Shell.Studio
           command.Enabled = !target.ReadOnly;
           break;
         case "Undo":
-          command.Enabled = !target.ReadOnly && target.CanUndo;
+          command.Enabled = !target.ReadOnly && (editor != null ? editor.Source.UndoList.Count > 0 : target.CanUndo);
           break;
         default:
-          command.Enabled = !target.ReadOnly && target is RichTextBox && ((RichTextBox)target).CanRedo;
+          command.Enabled = !target.ReadOnly && (editor != null ? editor.Source.RedoList.Count > 0 : target is RichTextBox && ((RichTextBox)target).CanRedo);
           break;
       }
     }
@@ -196,6 +198,7 @@ namespace Devart.Shell.Studio
     private static void InvokeEdit(ICommand command, ref CommandStatus status, object data)
     {
       TextBoxBase target = EditTarget;
+      SyntaxEdit editor = target as SyntaxEdit;
       switch (command.Name)
       {
         case "Cut":
@@ -208,10 +211,16 @@ namespace Devart.Shell.Studio
           target.Paste();
           break;
         case "Undo":
-          target.Undo();
+          if (editor != null)
+            editor.Undo();
+          else
+            target.Undo();
           break;
         default:
-          ((RichTextBox)target).Redo();
+          if (editor != null)
+            editor.Redo();
+          else
+            ((RichTextBox)target).Redo();
           break;
       }
       status = CommandStatus.Ok;
