@@ -33,6 +33,10 @@ namespace Tests.DataGeneration
       public void SetProperty(string propertyName, object value)
       {
       }
+
+      public void Refresh(Devart.Data.IDbConnectionExtension connection)
+      {
+      }
     }
 
     private readonly string connectionString;

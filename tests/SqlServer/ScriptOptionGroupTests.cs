@@ -28,6 +28,10 @@ namespace Tests.SqlServer
       public void SetProperty(string propertyName, object value)
       {
       }
+
+      public void Refresh(Devart.Data.IDbConnectionExtension connection)
+      {
+      }
     }
 
     [Fact]

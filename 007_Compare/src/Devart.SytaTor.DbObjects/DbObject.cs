@@ -10,5 +10,10 @@ namespace Devart.SytaTor.DbObjects
     }
 
     public IDataConnectionSupport ConnectionSupport { get; set; }
+
+    public virtual string GetAlterText(IDbObject target, object options)
+    {
+      throw new System.NotSupportedException(string.Format("{0} {1} is read without its definition and can't be scripted.", GetType().Name, Name));
+    }
   }
 }

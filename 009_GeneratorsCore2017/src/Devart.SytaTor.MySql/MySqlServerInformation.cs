@@ -5,9 +5,19 @@ namespace Devart.SytaTor.MySql
 {
   public class MySqlServerInformation : IServerInformation
   {
-    private readonly bool isMariaDb;
+    private bool isMariaDb;
 
     public MySqlServerInformation(string serverVersion)
+    {
+      Read(serverVersion);
+    }
+
+    public void Refresh(Devart.Data.IDbConnectionExtension connection)
+    {
+      Read(((System.Data.Common.DbConnection)connection).ServerVersion);
+    }
+
+    private void Read(string serverVersion)
     {
       Match match = Regex.Match(serverVersion ?? string.Empty, @"^(\d+)\.(\d+)\.(\d+)");
       if (match.Success)

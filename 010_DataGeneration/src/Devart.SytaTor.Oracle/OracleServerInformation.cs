@@ -8,10 +8,20 @@ namespace Devart.SytaTor.Oracle
 
     public OracleServerInformation(string serverVersion, bool hasDbaPrivileges)
     {
+      Read(serverVersion);
+      this.hasDbaPrivileges = hasDbaPrivileges;
+    }
+
+    public void Refresh(Devart.Data.IDbConnectionExtension connection)
+    {
+      Read(((System.Data.Common.DbConnection)connection).ServerVersion);
+    }
+
+    private void Read(string serverVersion)
+    {
       Match match = Regex.Match(serverVersion ?? string.Empty, @"^(\d+)\.(\d+)");
       if (match.Success)
         ServerVersionNumber = int.Parse(match.Groups[1].Value) * 10000 + int.Parse(match.Groups[2].Value) * 100;
-      this.hasDbaPrivileges = hasDbaPrivileges;
     }
 
     public int ServerVersionNumber { get; private set; }

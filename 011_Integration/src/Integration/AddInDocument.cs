@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using Devart.Shell;
 
 namespace Devart.SytaTor.Integration
@@ -26,5 +27,16 @@ namespace Devart.SytaTor.Integration
 		public Guid Provider { get; }
 
 		public Guid DocumentFactoryId { get; }
+
+		public string ConnectionString { get; private set; }
+
+		public string Database { get; private set; }
+
+		public Task SetConnection(string connectionString, string database)
+		{
+			ConnectionString = connectionString;
+			Database = database;
+			return Task.CompletedTask;
+		}
 	}
 }

@@ -13,5 +13,10 @@ namespace Devart.SytaTor.Integration
 				throw new InvalidOperationException("The assembly " + name + " is not loaded.");
 			return assembly;
 		}
+
+		public static Type CreateType(string assemblyName, string typeName)
+		{
+			return GetAssembly(assemblyName, true).GetType(typeName, true);
+		}
 	}
 }

@@ -10,6 +10,16 @@ namespace Devart.SytaTor.Integration
 			return Accessor.Get<T>(instance, name);
 		}
 
+		public static T Invoke<T>(object instance, string methodName, params object[] args)
+		{
+			return Accessor.Invoke<T>(instance, methodName, args);
+		}
+
+		public static object CreateInstance(Type type, params object[] args)
+		{
+			return Activator.CreateInstance(type, args);
+		}
+
 		public static void AddEventHandler(object instance, string eventName, EventHandler handler)
 		{
 			Accessor.AddEventHandler(instance, eventName, handler);

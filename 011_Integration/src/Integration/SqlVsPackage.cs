@@ -123,6 +123,8 @@ namespace Devart.SytaTor.Integration
 			await JoinableTaskFactory.SwitchToMainThreadAsync(cancellationToken);
 			LoadIntegrationModule();
 			dte = await GetServiceAsync(typeof(DTE)) as DTE2;
+			if (!ServiceManager.IsServiceRegistered<IPackageIntegration>())
+				new PackageIntegration(dte, GetType().GUID).Initialize();
 			dteEvents = dte?.Events.DTEEvents;
 			if (dteEvents != null)
 				dteEvents.OnBeginShutdown += DTEEvents_OnBeginShutdown;

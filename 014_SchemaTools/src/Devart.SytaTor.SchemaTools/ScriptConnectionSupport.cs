@@ -61,6 +61,16 @@ namespace Devart.SytaTor.SchemaTools
       public ScriptServerInformation(string version, bool isAzure)
       {
         this.isAzure = isAzure;
+        Read(version);
+      }
+
+      public void Refresh(Devart.Data.IDbConnectionExtension connection)
+      {
+        Read(((System.Data.Common.DbConnection)connection).ServerVersion);
+      }
+
+      private void Read(string version)
+      {
         Version parsed;
         if (Version.TryParse(version, out parsed))
           ServerVersionNumber = parsed.Major * 1000000 + parsed.Minor * 10000 + Math.Max(parsed.Build, 0);

@@ -9,7 +9,7 @@ using ProviderCore;
 
 namespace Devart.Common
 {
-  public abstract class DbConnectionBase : DbConnection
+  public abstract class DbConnectionBase : DbConnection, Devart.Data.IDbConnectionExtension
   {
     private static readonly object EventConnectionLost = new object();
     private readonly ProviderBase provider;

@@ -8,7 +8,7 @@ using ProviderCore;
 
 namespace Devart.Data.SqlServer
 {
-  public class SqlCommand : DbCommand
+  public class SqlCommand : DbCommand, IDbCommandExtension
   {
     private readonly System.Data.SqlClient.SqlCommand native = new System.Data.SqlClient.SqlCommand();
     private DbConnection connection;

@@ -1,4 +1,5 @@
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.Integration.Interfaces;
 using Devart.SytaTor.Integration.Interop;
 using Devart.Shell;

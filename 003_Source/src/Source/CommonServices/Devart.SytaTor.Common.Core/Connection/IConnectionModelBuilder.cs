@@ -1,0 +1,9 @@
+namespace Devart.SytaTor
+{
+  public interface IConnectionModelBuilder
+  {
+    IConnectionModelBuilder SetConnectionString(string connectionString);
+
+    IDataConnectionModel Build();
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor
+{
+  public interface IConnectionModelComparer
+  {
+    bool CompareServer(IDataConnectionModel first, IDataConnectionModel second);
+  }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Devart.SytaTor
+{
+  public interface IDataConnectionModel
+  {
+    string ConnectionString { get; }
+
+    Guid Provider { get; }
+  }
+}

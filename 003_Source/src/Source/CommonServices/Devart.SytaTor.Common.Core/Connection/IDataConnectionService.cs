@@ -1,0 +1,7 @@
+namespace Devart.SytaTor
+{
+  public interface IDataConnectionService
+  {
+    IDataConnection FindConnection(IDataConnectionModel connectionModel);
+  }
+}

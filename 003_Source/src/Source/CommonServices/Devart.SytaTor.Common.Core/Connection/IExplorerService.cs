@@ -1,0 +1,13 @@
+using System;
+
+namespace Devart.SytaTor
+{
+  public interface IExplorerService
+  {
+    IDataConnection CurrentConnection { get; }
+
+    event EventHandler<ConnectionEventArgs> CurrentConnectionChanged;
+
+    event DataObjectCreatedEventHandler DataObjectCreated;
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Integration.Interfaces
+{
+	public interface INodeExtensionProvider
+	{
+		INodeExtension CreateNodeExtension();
+	}
+}

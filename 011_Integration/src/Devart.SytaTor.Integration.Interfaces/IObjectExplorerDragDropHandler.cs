@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.Integration.Interfaces
+{
+	public interface IObjectExplorerDragDropHandler
+	{
+	}
+}

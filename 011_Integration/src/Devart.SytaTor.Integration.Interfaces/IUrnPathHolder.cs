@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Integration.Interfaces
+{
+	public interface IUrnPathHolder
+	{
+		string UrnPath { get; }
+
+		string Value { get; }
+	}
+}
