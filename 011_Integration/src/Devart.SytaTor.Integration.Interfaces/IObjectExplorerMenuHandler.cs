@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 
 namespace Devart.SytaTor.Integration.Interfaces
 {
+	[Guid("E4F991F7-9094-5072-90A1-AC3AF3CD28A6")]
 	public interface IObjectExplorerMenuHandler
 	{
 		IDbExplorerMenuItem AddMenuItem(object command, NodeType nodeType);

@@ -1,10 +1,12 @@
 using System;
 using System.Threading.Tasks;
+using System.Runtime.InteropServices;
 using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Integration.Interfaces
 {
+	[Guid("83FEC8EE-74CC-5284-B582-C320DAEE797B")]
 	public interface IOpenDocumentProvider
 	{
 		Task<IDocument> OpenSqlDocumentAsync(IDbObject obj, string connectionString, Guid providerId, string documentDatabase);
