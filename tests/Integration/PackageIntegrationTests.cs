@@ -10,6 +10,8 @@ using Devart.SytaTor.Integration;
 using Devart.SytaTor.Integration.Interfaces;
 using Devart.SytaTor.Integration.Services;
 using EnvDTE80;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using Devart.SytaTor.SqlComplete.Integration.Text.Tagging;
 using Microsoft.VisualStudio;
@@ -78,10 +80,17 @@ namespace Tests.Integration
     {
       public readonly ObjectExplorer Explorer = new ObjectExplorer();
       public readonly TagAggregatorFactory TagAggregators = new TagAggregatorFactory();
+      public readonly List<string> LinkedFiles = new List<string>();
+      public readonly QueryWindow QueryWindow = new QueryWindow();
+      public DTE2 Dte;
       private readonly Dictionary<Guid, object> services = new Dictionary<Guid, object>();
+      private readonly ProxyGenerator proxies;
 
       public HostServices(ProxyGenerator proxies)
       {
+        this.proxies = proxies;
+        services[typeof(IVsUIShellOpenDocument).GUID] = proxies.CreateInterfaceProxyWithoutTarget(typeof(IVsUIShellOpenDocument), this);
+        services[typeof(IVsRunningDocumentTable).GUID] = proxies.CreateInterfaceProxyWithoutTarget(typeof(IVsRunningDocumentTable), new[] { typeof(IVsRunningDocumentTable4) }, this);
         services[typeof(IObjectExplorerService).GUID] = Explorer;
         services[typeof(IVsShell).GUID] = proxies.CreateInterfaceProxyWithoutTarget(typeof(IVsShell), this);
         services[typeof(SComponentModel).GUID] = proxies.CreateInterfaceProxyWithoutTarget(typeof(IComponentModel), this);
@@ -104,8 +113,81 @@ namespace Tests.Integration
           case nameof(IComponentModel.GetService):
             invocation.ReturnValue = invocation.Method.GetGenericArguments()[0] == typeof(IBufferTagAggregatorFactoryService) ? TagAggregators : null;
             break;
+          case nameof(IVsExternalFilesManager.GetExternalFilesProject):
+            invocation.Arguments[0] = proxies.CreateInterfaceProxyWithoutTarget(typeof(IVsProject), this);
+            invocation.ReturnValue = VSConstants.S_OK;
+            break;
+          case nameof(IVsProject.GenerateUniqueItemName):
+            invocation.Arguments[3] = (string)invocation.Arguments[2] + invocation.Arguments[1];
+            invocation.ReturnValue = VSConstants.S_OK;
+            break;
+          case nameof(IVsProject.AddItem):
+            LinkedFiles.AddRange((string[])invocation.Arguments[4]);
+            invocation.ReturnValue = VSConstants.S_OK;
+            break;
+          case nameof(IVsRunningDocumentTable4.IsMonikerValid):
+            invocation.ReturnValue = true;
+            break;
+          case nameof(IVsRunningDocumentTable4.GetDocumentCookie):
+            invocation.ReturnValue = 1u;
+            break;
+          case nameof(IVsUIShellOpenDocument.IsDocumentOpen):
+            invocation.Arguments[7] = proxies.CreateInterfaceProxyWithoutTarget(typeof(IVsWindowFrame), this);
+            invocation.Arguments[8] = 1;
+            invocation.ReturnValue = VSConstants.S_OK;
+            break;
+          case nameof(IVsWindowFrame.GetProperty):
+            invocation.Arguments[1] = QueryWindow;
+            invocation.ReturnValue = VSConstants.S_OK;
+            break;
         }
       }
+    }
+
+    // SSMS's query window: it takes the connection of the document opened in it.
+    private class QueryWindow
+    {
+      public string ConnectionString;
+      public string Database;
+
+      public void SetConnection(string connectionString, string database)
+      {
+        ConnectionString = connectionString;
+        Database = database;
+      }
+    }
+
+    private class ScriptFactory : IScriptFactory
+    {
+      public OpenFileModeEnum OpenFileMode { get; set; }
+
+      public void CreateNewBlankScript(ScriptType scriptType) => throw new NotSupportedException();
+    }
+
+    private static HostServices StartIntegration()
+    {
+      var proxies = new ProxyGenerator();
+      var host = new HostServices(proxies);
+      host.Dte = (DTE2)proxies.CreateInterfaceProxyWithoutTarget(typeof(DTE2), new[] { typeof(OleServiceProvider) }, host);
+      new PackageIntegration(host.Dte, typeof(SqlVsPackage).GUID).Initialize();
+      return host;
+    }
+
+    [Fact]
+    public void AFileOpensAsALinkedItemOfTheExternalFilesProjectAndItsQueryWindowTakesTheConnection()
+    {
+      TestHost.Run(() =>
+      {
+        HostServices host = StartIntegration();
+        ServiceCache.ScriptFactory = new ScriptFactory { OpenFileMode = OpenFileModeEnum.Open };
+        ServiceCache.VsExternalFilesManager = (IVsExternalFilesManager)new ProxyGenerator().CreateInterfaceProxyWithoutTarget(typeof(IVsExternalFilesManager), host);
+        var documents = ServiceManager.GetService<IOpenDocumentProvider>();
+        documents.OpenDocumentFromFileAsync("/scripts/orders.sql", "Data Source=local", Guid.Empty, "shop").Wait();
+        Assert.Equal(new[] { "/scripts/orders.sql" }, host.LinkedFiles);
+        Assert.Equal(OpenFileModeEnum.Open, ServiceCache.ScriptFactory.OpenFileMode);
+        Assert.Equal("Data Source=local", host.QueryWindow.ConnectionString);
+        Assert.Equal("shop", host.QueryWindow.Database);
+      });
     }
 
     private class ErrorItem : IError
@@ -120,14 +202,11 @@ namespace Tests.Integration
     {
       TestHost.Run(() =>
       {
-        var proxies = new ProxyGenerator();
-        var host = new HostServices(proxies);
-        var dte = (DTE2)proxies.CreateInterfaceProxyWithoutTarget(typeof(DTE2), new[] { typeof(OleServiceProvider) }, host);
-        var integration = new PackageIntegration(dte, typeof(SqlVsPackage).GUID);
-        integration.Initialize();
+        HostServices host = StartIntegration();
+        var integration = ServiceManager.GetService<IPackageIntegration>();
 
-        Assert.Same(integration, ServiceManager.GetService<IPackageIntegration>());
-        Assert.Same(dte, integration.GetService<DTE2>());
+        Assert.IsType<PackageIntegration>(integration);
+        Assert.Same(host.Dte, integration.GetService<DTE2>());
         Assert.Same(host.Explorer, integration.GetService<IObjectExplorerService>());
         Assert.IsType<UrnStringBuilder>(ServiceManager.GetService<IUrnStringBuilder>());
         Assert.IsType<ObjectExplorerNodeExtension>(ServiceManager.GetService<INodeExtensionProvider>().CreateNodeExtension());

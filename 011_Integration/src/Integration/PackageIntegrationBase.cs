@@ -4,7 +4,7 @@ using EnvDTE80;
 
 namespace Devart.SytaTor.Integration
 {
-	public abstract class PackageIntegrationBase : IPackageIntegration
+	public abstract class PackageIntegrationBase : IPackageIntegration, IServiceProvider
 	{
 		protected readonly DTE2 dte;
 		private readonly Guid packageId;
@@ -39,7 +39,12 @@ namespace Devart.SytaTor.Integration
 				return (T)dte;
 			if (ServiceManager.IsServiceRegistered<T>())
 				return ServiceManager.GetService<T>();
-			return (serviceProvider?.GetService(typeof(T)) ?? DteServices.GetService(dte, typeof(T).GUID)) as T;
+			return ((IServiceProvider)this).GetService(typeof(T)) as T;
+		}
+
+		object IServiceProvider.GetService(Type serviceType)
+		{
+			return serviceProvider?.GetService(serviceType) ?? DteServices.GetService(dte, serviceType.GUID);
 		}
 	}
 }
