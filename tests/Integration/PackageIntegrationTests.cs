@@ -9,11 +9,11 @@ using Devart.SytaTor;
 using Devart.SytaTor.Integration;
 using Devart.SytaTor.Integration.Interfaces;
 using Devart.SytaTor.Integration.Services;
+using Devart.SytaTor.SqlComplete.Integration.Text.Tagging;
 using EnvDTE80;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
-using Devart.SytaTor.SqlComplete.Integration.Text.Tagging;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.ComponentModelHost;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -25,7 +25,8 @@ using OleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 namespace Tests.Integration
 {
   // The host's part for PackageIntegration: SqlVsPackage creates it with the host's DTE once it has it. The DTE stands
-  // for the host: as the host's service provider it answers SSMS's Object Explorer service.
+  // for the host: as the host's service provider it answers SSMS's Object Explorer, shell, editor components and open
+  // documents.
   public class PackageIntegrationTests
   {
     private class Connection
