@@ -33,7 +33,14 @@ namespace Devart.Data.Oracle
 
     public override ConnectionState State => Inner.State;
 
-    public override void ChangeDatabase(string databaseName) => Inner.ChangeDatabase(databaseName);
+    public override void ChangeDatabase(string databaseName)
+    {
+      using (OracleCommand command = new OracleCommand("SELECT set_config('search_path', quote_ident(@schema) || ', ' || current_setting('search_path'), false)", this))
+      {
+        command.Parameters.Add(new Npgsql.NpgsqlParameter("schema", databaseName));
+        command.ExecuteNonQuery();
+      }
+    }
 
     public override void Close() => Inner.Close();
 

@@ -11,6 +11,12 @@ CREATE OR REPLACE VIEW "PUBLIC".dual AS SELECT 'X'::varchar(1) AS dummy;
 CREATE OR REPLACE FUNCTION sys.nvl(anycompatible, anycompatible) RETURNS anycompatible
   LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, $2)';
 
+CREATE OR REPLACE FUNCTION sys.to_timestamp_tz(text, text) RETURNS timestamptz
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1::timestamptz';
+
+CREATE OR REPLACE FUNCTION sys.hextoraw(text) RETURNS bytea
+  LANGUAGE sql IMMUTABLE AS 'SELECT decode($1, ''hex'')';
+
 CREATE TABLE IF NOT EXISTS sys.all_directories (directory_name varchar(128), directory_path varchar(4000));
 
 CREATE OR REPLACE VIEW sys.all_objects AS

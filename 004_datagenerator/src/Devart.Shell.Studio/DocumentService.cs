@@ -28,7 +28,7 @@ namespace Devart.Shell.Studio
 
     private readonly List<IDocument> documents = new List<IDocument>();
     private readonly List<string> filters = new List<string>();
-    private readonly Dictionary<string, IDocumentFactory> factories = new Dictionary<string, IDocumentFactory>(StringComparer.OrdinalIgnoreCase);
+    private readonly Dictionary<string, List<IDocumentFactory>> factories = new Dictionary<string, List<IDocumentFactory>>(StringComparer.OrdinalIgnoreCase);
 
     public int Count
     {
@@ -40,15 +40,18 @@ namespace Devart.Shell.Studio
       IDocument document = FindDocument(moniker);
       if (document != null)
         return document;
-      IDocumentFactory factory;
-      document = (factories.TryGetValue(Path.GetExtension(moniker).TrimStart('.'), out factory) ? factory.CreateDocument(moniker, data) : null) ?? new Document(moniker, data);
+      List<IDocumentFactory> extensionFactories;
+      document = (factories.TryGetValue(Path.GetExtension(moniker).TrimStart('.'), out extensionFactories) ? extensionFactories.Select(f => f.CreateDocument(moniker, data)).FirstOrDefault(d => d != null) : null) ?? new Document(moniker, data);
       documents.Add(document);
       return document;
     }
 
     public void RegisterFactory(string extension, IDocumentFactory factory)
     {
-      factories[extension] = factory;
+      List<IDocumentFactory> extensionFactories;
+      if (!factories.TryGetValue(extension, out extensionFactories))
+        factories.Add(extension, extensionFactories = new List<IDocumentFactory>());
+      extensionFactories.Add(factory);
     }
 
     public string Filter

@@ -276,17 +276,18 @@ namespace Devart.Shell.Studio
 
     private int RunCommandLine(StudioCommandLine commandLine)
     {
-      ICommandLineProvider provider = GetExportDefinitions(exports, typeof(ICommandLineProvider))
+      ICommandLineProvider[] providers = GetExportDefinitions(exports, typeof(ICommandLineProvider))
         .Where(e => string.Equals(GetMetadata(e.Value, "Name"), commandLine.Argument, StringComparison.OrdinalIgnoreCase))
-        .Select(e => (ICommandLineProvider)CreateExport(e)).FirstOrDefault();
-      if (provider == null)
+        .Select(e => (ICommandLineProvider)CreateExport(e)).ToArray();
+      if (providers.Length == 0)
       {
         commandLine.WriteError(string.Format("Unknown command '{0}'.", commandLine.Argument));
         return 1;
       }
-      provider.Initialize(commandLine);
       try
       {
+        ICommandLineProvider provider = providers.FirstOrDefault(p => IsValidFor(p, commandLine)) ?? providers[0];
+        provider.Initialize(commandLine);
         provider.ValidateCommamdLine(commandLine);
         return provider.DoWork(commandLine);
       }
@@ -294,6 +295,19 @@ namespace Devart.Shell.Studio
       {
         commandLine.WriteError(e.Message);
         return 10;
+      }
+    }
+
+    private static bool IsValidFor(ICommandLineProvider provider, StudioCommandLine commandLine)
+    {
+      try
+      {
+        provider.ValidateCommamdLine(commandLine);
+        return true;
+      }
+      catch (Devart.Shell.Core.CommandLine.CommandLineUsageException)
+      {
+        return false;
       }
     }
 

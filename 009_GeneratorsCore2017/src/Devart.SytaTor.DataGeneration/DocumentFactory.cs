@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.IO;
+using System.Xml.Linq;
 using Devart.Shell;
 
 namespace Devart.SytaTor.DataGeneration
@@ -25,9 +27,17 @@ namespace Devart.SytaTor.DataGeneration
       return new DgDocument(ServiceManager.GetContainer(providerId), moniker, providerId, docData);
     }
 
-    private static bool IsDgenFile(string moniker)
+    private bool IsDgenFile(string moniker)
     {
-      return string.Equals(Path.GetExtension(moniker), ".dgen", StringComparison.OrdinalIgnoreCase);
+      return string.Equals(Path.GetExtension(moniker), ".dgen", StringComparison.OrdinalIgnoreCase) && IsProviderFile(moniker, providerId);
+    }
+
+    public static bool IsProviderFile(string fileName, Guid providerId)
+    {
+      if (!File.Exists(fileName))
+        return true;
+      XElement provider = XDocument.Load(fileName).Root.Elements("Settings").Elements("Provider").FirstOrDefault();
+      return provider == null || new Guid(provider.Value) == providerId;
     }
   }
 }

@@ -8,7 +8,6 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 	using Devart.Shell.Common.OptionGroup;
 	using Devart.Shell.Common.Utils;
 	using Devart.SytaTor.Compare;
-	using Devart.SytaTor.Data;
 	using Devart.SytaTor.DataGeneration.Enums;
 	using Devart.SytaTor.DataGeneration.Interfaces;
 	using Devart.SytaTor.DbObjects;
@@ -52,9 +51,8 @@ internal class OracleDgHelper : IDgHelper
 	public DgTable CreateTable(IDbTable table)
 	{
 		Guard.ArgumentNotNull(table, "table");
-		DgTable dgTable = new DgTable(table.Name, ((DbTable)table).FullName);
 		DbTable dbTable = (DbTable)table;
-		_ = dbTable.ConnectionSupport.DbObjectManager;
+		DgTable dgTable = new DgTable(dbTable.Name, dbTable.FullName, dbTable.DatabaseName);
 		List<DgColumn> columns = new List<DgColumn>();
 		for (int i = 0; i < ((CollectionBase)dbTable.Columns).Count; i++)
 		{
@@ -108,21 +106,21 @@ internal class OracleDgHelper : IDgHelper
 		return new OracleConnectionStringBuilder(connectionString).Server;
 	}
 
-	public ICollection GetDatabaseNames(IDataConnectionSupport connection, bool includeSystemDatabases)
+	public IEnumerable<string> GetDatabaseNames(IDataConnectionSupport connection, bool forceReload)
 	{
 		List<string> list = new List<string>();
 		if (connection != null)
 		{
-			ArrayList children = new ArrayList();
-			((IContainerObject)connection).CreateChildren(children, (IDbCommandExtension)null, false, SchemaType.None, (IAsyncOperation)null);
-			DbObjectCollection schemas = (DbObjectCollection)connection.GetProperty("Schemas");
-			children.Clear();
-			schemas.CreateChildren(children, (IDbCommandExtension)null, true, SchemaType.None, (IAsyncOperation)null);
-			foreach (OracleSchema item in schemas)
+			IDbObjectCache cache = this.container.Resolve<IDbObjectCache>();
+			if (forceReload)
+			{
+				cache.ResetDatabaseNamesCache(connection);
+			}
+			foreach (string item in cache.GetDatabaseNames(connection))
 			{
 				if (IsVisibleObject(item))
 				{
-					list.Add(item.Name);
+					list.Add(item);
 				}
 			}
 			list.Sort();
@@ -154,7 +152,7 @@ internal class OracleDgHelper : IDgHelper
 		HashSet<string> hashSet = new HashSet<string>();
 		foreach (DgTable item in tables)
 		{
-			hashSet.Add(((DbTable)item).Owner);
+			hashSet.Add(item.DatabaseName);
 		}
 		string arg = ((tables.Count() == 1) ? OracleDataGeneratorSR.SelectedObjectsTextTable : string.Format(OracleDataGeneratorSR.SelectedObjectsTextTables, tables.Count()));
 		string arg2 = ((hashSet.Count == 1) ? OracleDataGeneratorSR.SelectedObjectsTextSchema : string.Format(OracleDataGeneratorSR.SelectedObjectsTextSchemas, hashSet.Count));
@@ -199,12 +197,12 @@ internal class OracleDgHelper : IDgHelper
 		}).ToArray<DbCheckConstraint>();
 	}
 
-	public bool ConfirmModify(DgDataSynchronizationOptions options, IMetadataProvider metadataProvider)
+	public bool OpenScriptInExternalEditor(DgDataSynchronizationOptions options, IMetadataProvider metadataProvider)
 	{
 		return false;
 	}
 
-	private bool CanGenerateData(DbColumnType columnType, OracleIdentityInfo identityInfo)
+	private bool CanGenerateData(DbDataType columnType, OracleIdentityInfo identityInfo)
 	{
 		if (identityInfo != null && identityInfo.GenerationType == OracleIdentityGenerationType.Always)
 		{
@@ -214,7 +212,7 @@ internal class OracleDgHelper : IDgHelper
 		DgColumnType dgColumnType = new DgColumnType(columnType);
 		if (this.columnTypeHelper.IsNumeric(dgColumnType))
 		{
-			flag = NumericColumnChecker.IsGeneratorAvailable(dgColumnType);
+			flag = yrJN.OracleNumericHelper.CanGenerateFor(dgColumnType);
 		}
 		if (this.oracleDgRegistrator == null)
 		{
@@ -223,7 +221,7 @@ internal class OracleDgHelper : IDgHelper
 		return flag && this.oracleDgRegistrator.HasRegisteredGenerators(dgColumnType);
 	}
 
-	private static bool IsVisibleObject(OracleSchema schema)
+	private static bool IsVisibleObject(string schema)
 	{
 		return true;
 	}
@@ -248,7 +246,7 @@ internal class OracleDgHelper : IDgHelper
 		string text = "INSERT";
 		foreach (OracleTrigger trigger in (IEnumerable)table.Triggers)
 		{
-			if (((DbTrigger)trigger).Event != null && ((DbTrigger)trigger).Event.Contains(text))
+			if (trigger.Event != null && trigger.Event.Contains(text))
 			{
 				return true;
 			}
@@ -306,9 +304,9 @@ internal class OracleDgHelper : IDgHelper
 		}
 		if (options is IValueDistributionOptions val4 && (settings & GeneralSettingsProperties.ValueDistributionMode) != 0)
 		{
-			if (dgSettings.ValueDistributionMode == ValueDistributionMode.CyclicIteration && !(options is IIncrementOptions))
+			if (dgSettings.ValueDistributionMode == ValueDistributionMode.Sequential && !(options is IIncrementOptions))
 			{
-				val4.ValueDistributionMode = ValueDistributionMode.RandomSelection;
+				val4.ValueDistributionMode = ValueDistributionMode.Random;
 			}
 			else
 			{

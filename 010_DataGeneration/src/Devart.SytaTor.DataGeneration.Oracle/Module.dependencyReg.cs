@@ -4,7 +4,6 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 	using Devart.SytaTor.DataGeneration.GeneralGenerator;
 	using Devart.SytaTor.DataGeneration.Interfaces;
 	using Devart.SytaTor.DataGeneration.Options;
-	using Devart.SytaTor.DataGeneration.Oracle.Generators.Common;
 	using Devart.SytaTor.DataGeneration.Oracle.Options;
 	using Devart.SytaTor.DataGeneration.Views;
 	using Devart.SytaTor.Repository;
@@ -34,17 +33,13 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 			builder.Register<OracleServerReaderProvider, IServerReaderProvider>("DataGenerationReaderProvider");
 			builder.Register<OracleDgObjectRepositoryWrapper, IDgObjectRepositoryWrapper>();
 			builder.Register<Options.OracleDataSynchronizationOptions, DgDataSynchronizationOptions>();
-			builder.Register<OracleRowsLocker, IDataDirectSynchronizationStrategy>();
+			builder.Register<global::DataGeneration.Support.DataDirectSynchronizationStrategyWrapper, IDataDirectSynchronizationStrategy>();
 			builder.Register<yrJN.OracleDataSynchronizationStrategyDecorator, DataSynchronizationStrategyDecorator>();
 			builder.Register<OracleCacheDataSource, CacheDataSource>();
-			builder.Register<Views.OraclePropertiesWizard, PropertiesWizard>();
-			builder.Register<Views.OracleDataPopulationWizard, DataPopulationWizard>();
 			builder.Register<DgControlProvider, IDgControlProvider>();
 			builder.Register<ViewModels.OracleWeightedListOptionsViewModel, WeightedListOptionsViewModel>();
 			builder.Register<OracleWeightedListGeneratorSingleValuesOptions, WeightedListGeneratorSingleValuesOptions>();
 			builder.Register<OracleDatabaseTableValuesGeneratorOptions, DatabaseTableValuesGeneratorOptions>();
-			builder.Register<OracleDatabaseCacheRepository, IDatabaseCacheRepository>();
-			builder.Register<OracleRowIndicesCache, IRowIndicesCache>();
 		}
 	}
 }

@@ -53,6 +53,8 @@ namespace Devart.SytaTor.DataGeneration.ConsoleMode
         throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ErrorsRes.CmdLineInvalidSwitch, ProjectFileOption));
       if (!File.Exists(projectFile))
         throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ErrorsRes.FileNotExists, projectFile));
+      if (!DocumentFactory.IsProviderFile(projectFile, providerId))
+        throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ConsoleSR.ProjectFileCannotBeOpened, projectFile, ConsoleSR.ProjectOfAnotherProvider));
       connectionString = GetValue(commandLine, ConnectionOption);
       database = GetValue(commandLine, DatabaseOption);
       rowsCount = DefaultRowsCount;

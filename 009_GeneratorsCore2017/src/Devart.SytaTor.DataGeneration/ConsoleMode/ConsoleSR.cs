@@ -52,6 +52,11 @@ namespace Devart.SytaTor.DataGeneration.ConsoleMode
       get { return "The project file {0} cannot be opened: {1}"; }
     }
 
+    public static string ProjectOfAnotherProvider
+    {
+      get { return "the project is for another database provider"; }
+    }
+
     public static string TableNotFound
     {
       get { return "The table {0} is not found in the database {1}."; }

@@ -14,7 +14,7 @@ namespace yrJN
     internal class OracleDgDocumentFactory : Devart.SytaTor.DataGeneration.DocumentFactory
     {
         public OracleDgDocumentFactory()
-            : base(Constants.OracleProviderId)
+            : base(Devart.SytaTor.Constants.OracleProviderId)
         {
         }
     }

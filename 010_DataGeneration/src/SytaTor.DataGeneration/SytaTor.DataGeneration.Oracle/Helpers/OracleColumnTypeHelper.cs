@@ -250,54 +250,59 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 			return false;
 		}
 
+		private static OracleColumnType Native(DgColumnType c)
+		{
+			return c.NativeType as OracleColumnType ?? new OracleColumnType(c.Name) { Length = c.Length, Precision = c.Precision, Scale = c.Scale };
+		}
+
 		public bool IsInteger(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsInteger;
+			return Native(c).IsInteger;
 		}
 
 		public bool IsFloat(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsFloat;
+			return Native(c).IsFloat;
 		}
 
 		public bool IsNumeric(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsNumeric || ((OracleColumnType) c.NativeType).IsFloat;
+			return Native(c).IsNumeric || Native(c).IsFloat;
 		}
 
 		public bool IsDateTimeOffset(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsDateTimeOffset ;
+			return Native(c).IsDateTimeOffset ;
 		}
 
 		public bool IsDateTime(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsDateTime ;
+			return Native(c).IsDateTime ;
 		}
 
 		public bool IsString(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsString;
+			return Native(c).IsString;
 		}
 
 		public bool IsText(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsText;
+			return Native(c).IsText;
 		}
 
 		public bool IsBinary(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsBinary;
+			return Native(c).IsBinary;
 		}
 
 		public bool IsBlob(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsBlob;
+			return Native(c).IsBlob;
 		}
 
 		public bool IsTimeSpan(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsTimeSpan;
+			return Native(c).IsTimeSpan;
 		}
 
 		public bool IsUnsigned(DgColumnType c)
@@ -307,7 +312,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 
 		public bool IsLogical(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsLogical;
+			return Native(c).IsLogical;
 		}
 
 		public bool IsXml(DgColumnType c)
@@ -322,7 +327,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 
 		public bool IsKnownType(DgColumnType c)
 		{
-			return ((OracleColumnType) c.NativeType).IsKnownType;
+			return Native(c).IsKnownType;
 		}
 
 		private int GetMaxByDigits(int digits, int maxDigits)

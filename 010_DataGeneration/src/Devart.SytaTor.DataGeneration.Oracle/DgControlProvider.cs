@@ -1,0 +1,8 @@
+using Devart.SytaTor.DataGeneration.Interfaces;
+
+namespace Devart.SytaTor.DataGeneration.Oracle
+{
+  internal class DgControlProvider : IDgControlProvider
+  {
+  }
+}

@@ -1,0 +1,8 @@
+namespace Devart.SytaTor.DbObjects.Oracle
+{
+  public enum OracleIdentityGenerationType
+  {
+    ByDefault,
+    Always
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.DbObjects.Oracle
+{
+  public class OracleIdentityInfo
+  {
+    public OracleIdentityGenerationType GenerationType { get; set; }
+  }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Devart.Data.Oracle;
+using Devart.Shell;
+using Devart.Shell.Studio;
+using Devart.SytaTor;
+using Devart.SytaTor.DataGeneration;
+using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.DataGeneration.Oracle.Options;
+using Devart.SytaTor.Oracle;
+using Devart.SytaTor.Studio;
+using Xunit;
+using bs;
+using ed;
+
+namespace Tests.Oracle
+{
+  public class OraclePopulationTests : IDisposable
+  {
+    private const string Schema = "sytator_i15_pop";
+
+    private readonly string file = Path.Combine(Path.GetTempPath(), "sytator_oracle_" + Guid.NewGuid().ToString("N") + ".dgen");
+
+    public OraclePopulationTests()
+    {
+      TestOracle.Execute(
+        "DROP SCHEMA IF EXISTS " + Schema + " CASCADE",
+        "CREATE SCHEMA " + Schema,
+        "CREATE TABLE " + Schema + ".orders (id numeric(10,0), price numeric(8,2), note varchar(40), placed timestamp(0), stamped timestamp(3), zoned timestamptz(6), term interval year to month, wait interval day to second(2))");
+    }
+
+    public void Dispose()
+    {
+      TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE");
+      File.Delete(file);
+    }
+
+    private static List<object[]> Query(string sql)
+    {
+      List<object[]> rows = new List<object[]>();
+      using (OracleConnection connection = new OracleConnection(TestOracle.ConnectionString))
+      {
+        connection.Open();
+        using (OracleCommand command = new OracleCommand(sql, connection))
+        using (var reader = command.ExecuteReader())
+        {
+          while (reader.Read())
+          {
+            object[] row = new object[reader.FieldCount];
+            reader.GetValues(row);
+            rows.Add(row);
+          }
+        }
+      }
+      return rows;
+    }
+
+    private DgDocument CreateProject()
+    {
+      IocContainer root = new IocContainer();
+      root.SetDefaultNativeContainer();
+      ServiceManager.RegisterService<IIocContainer>(root);
+      new OracleProviderIocRegistration().Register(root);
+      new Devart.SytaTor.DataGeneration.Oracle.Module().Attach(null);
+      IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.OracleProviderId);
+      IDataConnectionSupport connection = new DataConnectionSupport(Devart.SytaTor.Constants.OracleProviderId, TestOracle.ConnectionString);
+      IDgHelper helper = container.Resolve<IDgHelper>();
+      Assert.Contains(Schema, helper.GetDatabaseNames(connection, true));
+      DgDocument document = new DgDocument(container, file, Devart.SytaTor.Constants.OracleProviderId, null) { ConnectionString = TestOracle.ConnectionString };
+      document.Settings.DatabaseName = Schema;
+      foreach (DbTable table in container.Resolve<IDbObjectCache>().GetManager(connection).GetTables(Schema))
+        document.AddTable(helper.CreateTable(table));
+      return document;
+    }
+
+    [Fact]
+    public void AProjectFromAnOracleSchemaGetsTheOracleGeneratorsAndGenerateDataFillsItsTable()
+    {
+      try
+      {
+        DgDocument document = CreateProject();
+        Dictionary<string, Type> options = document.Tables.Single().Columns.Where(c => c.Options != null).ToDictionary(c => c.Name, c => c.Options.GetType());
+        Assert.Equal(typeof(OracleDateGeneratorOptions), options["placed"]);
+        Assert.Equal(typeof(OracleTimestampGeneratorOptions), options["stamped"]);
+        Assert.Equal(typeof(OracleTimestampTZGeneratorOptions), options["zoned"]);
+        Assert.Equal("YMIntervalGeneratorOptions", options["term"].Name);
+        Assert.Equal("DSIntervalGeneratorOptions", options["wait"].Name);
+        document.Save(file);
+      }
+      finally
+      {
+        ServiceManager.UnloadAllServices(true);
+      }
+
+      Assert.Equal(0, Run("/generatedata", "/projectfile:" + file, "/rows:50"));
+      List<object[]> rows = Query("SELECT id, price, note, placed, stamped, zoned, term, wait FROM " + Schema + ".orders");
+      Assert.Equal(50, rows.Count);
+      Assert.All(rows, r => Assert.Equal(0, ((DateTime)r[3]).Ticks % TimeSpan.TicksPerSecond));
+      Assert.All(rows, r => Assert.Equal(0, ((TimeSpan)r[6]).Ticks % TimeSpan.TicksPerDay));
+      Assert.All(rows, r => Assert.IsType<TimeSpan>(r[7]));
+    }
+
+    private static int Run(params string[] args)
+    {
+      ProductInfoProvider productInfo = new ProductInfoProvider();
+      string name = productInfo.GetString(ProductInfoString.ProductName);
+      try
+      {
+        using (DataGeneratorShell shell = new DataGeneratorShell(new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name }))
+          return shell.Run(args);
+      }
+      finally
+      {
+        ServiceManager.SyncInvoke = null;
+      }
+    }
+  }
+}
