@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Devart.Data.Oracle;
 using Devart.Shell;
 using Devart.Shell.Studio;
 using Devart.SytaTor;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Interfaces;
+using Devart.SytaTor.DataGeneration.Views;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DataGeneration.Oracle.Options;
 using Devart.SytaTor.Oracle;
@@ -101,6 +103,48 @@ namespace Tests.Oracle
       Assert.All(rows, r => Assert.Equal(0, ((DateTime)r[3]).Ticks % TimeSpan.TicksPerSecond));
       Assert.All(rows, r => Assert.Equal(0, ((TimeSpan)r[6]).Ticks % TimeSpan.TicksPerDay));
       Assert.All(rows, r => Assert.IsType<TimeSpan>(r[7]));
+    }
+
+    [Fact]
+    public void PopulateDataOnAnOpenedOracleProjectShowsTheOracleOptionsAndInsertsTheRows()
+    {
+      try
+      {
+        CreateProject().Save(file);
+      }
+      finally
+      {
+        ServiceManager.UnloadAllServices(true);
+      }
+      object options = null, document = null;
+      string error = null;
+      TestHost.Run(() =>
+      {
+        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+        document = ServiceManager.Documents.CreateDocument(file, new Devart.Shell.Common.Document.DocumentData());
+        ServiceManager.Windows.CreateDocumentWindow((IDocument)document);
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+          DataPopulationWizard wizard = Application.OpenForms.OfType<DataPopulationWizard>().FirstOrDefault();
+          if (wizard == null || !wizard.Visible)
+            return;
+          Application.Idle -= idle;
+          ((NumericUpDown)wizard.Controls.Find("rowsCountEdit", true).Single()).Value = 20;
+          options = ((PropertyGrid)wizard.Controls.Find("optionsGrid", true).Single()).SelectedObject;
+          ((Button)wizard.Controls.Find("finishButton", true).Single()).PerformClick();
+          error = wizard.Controls.Find("errorLabel", true).Single().Text;
+          if (wizard.Visible)
+            wizard.Close();
+        };
+        Application.Idle += idle;
+        ServiceManager.Commands.InvokeCommand("PopulateData", "DataGenerator");
+      }, configFolder => { });
+
+      Assert.Equal(Devart.SytaTor.Constants.OracleProviderId, Assert.IsType<DgDocument>(document).Provider);
+      Assert.IsType<OracleDataSynchronizationOptions>(options);
+      Assert.Equal(string.Empty, error);
+      Assert.Equal(20, Query("SELECT id FROM " + Schema + ".orders").Count);
     }
 
     private static int Run(params string[] args)

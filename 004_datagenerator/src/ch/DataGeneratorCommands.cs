@@ -61,7 +61,9 @@ namespace ch
           return;
         string moniker = Enumerable.Range(1, int.MaxValue).Select(i => string.Format(CultureInfo.InvariantCulture, "DataGeneration{0}.dgen", i))
           .First(m => ServiceManager.Documents.FindDocument(m) == null);
-        DgDocument document = ServiceManager.Documents.CreateDocument(moniker, new DocumentData()) as DgDocument;
+        DocumentData documentData = new DocumentData();
+        documentData.SetProperty("Provider", Devart.SytaTor.Constants.MySqlProviderId);
+        DgDocument document = ServiceManager.Documents.CreateDocument(moniker, documentData) as DgDocument;
         if (document == null)
           return;
         document.ConnectionString = wizard.ConnectionSupport.ConnectionString;
@@ -88,7 +90,7 @@ namespace ch
       DgDocument document = ActiveDgDocument;
       if (document == null)
         return;
-      using (DataPopulationWizard wizard = document.Container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.DataPopulationWizard>())
+      using (DataPopulationWizard wizard = document.Provider == Devart.SytaTor.Constants.MySqlProviderId ? document.Container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.DataPopulationWizard>() : document.Container.Resolve<DataPopulationWizard>())
       {
         wizard.Document = document;
         wizard.ShowDialog(ServiceManager.Windows.DialogOwner);

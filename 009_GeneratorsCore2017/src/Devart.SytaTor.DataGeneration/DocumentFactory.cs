@@ -22,7 +22,7 @@ namespace Devart.SytaTor.DataGeneration
 
     public IDocument CreateDocument(string moniker, IDocumentData docData)
     {
-      if (!IsDgenFile(moniker))
+      if (!IsDgenFile(moniker) || !IsProviderData(docData))
         return null;
       return new DgDocument(ServiceManager.GetContainer(providerId), moniker, providerId, docData);
     }
@@ -32,12 +32,18 @@ namespace Devart.SytaTor.DataGeneration
       return string.Equals(Path.GetExtension(moniker), ".dgen", StringComparison.OrdinalIgnoreCase) && IsProviderFile(moniker, providerId);
     }
 
+    private bool IsProviderData(IDocumentData docData)
+    {
+      IPropertyProvider properties = docData as IPropertyProvider;
+      return properties == null || !properties.IsPropertySupported("Provider") || (Guid)properties.GetProperty("Provider") == providerId;
+    }
+
     public static bool IsProviderFile(string fileName, Guid providerId)
     {
       if (!File.Exists(fileName))
         return true;
       XElement provider = XDocument.Load(fileName).Root.Elements("Settings").Elements("Provider").FirstOrDefault();
-      return provider == null || new Guid(provider.Value) == providerId;
+      return new Guid(provider != null ? provider.Value : Devart.SytaTor.Constants.MySqlProviderId.ToString()) == providerId;
     }
   }
 }
