@@ -105,8 +105,29 @@ namespace Tests.Oracle
       Assert.All(rows, r => Assert.IsType<TimeSpan>(r[7]));
     }
 
+    private static void WhenShown<T>(Action<T> drive) where T : Form
+    {
+      EventHandler idle = null;
+      idle = (s, e) =>
+      {
+        T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+        if (form == null || !form.Visible)
+          return;
+        Application.Idle -= idle;
+        drive(form);
+        if (form.Visible)
+          form.Close();
+      };
+      Application.Idle += idle;
+    }
+
+    private static T Find<T>(Form form, string name) where T : Control
+    {
+      return (T)form.Controls.Find(name, true).Single();
+    }
+
     [Fact]
-    public void PopulateDataOnAnOpenedOracleProjectShowsTheOracleOptionsAndInsertsTheRows()
+    public void WithAnOracleProjectOpenTheProjectWizardListsTheSchemasAndPopulateDataShowsTheOracleOptionsAndInsertsTheRows()
     {
       try
       {
@@ -116,32 +137,42 @@ namespace Tests.Oracle
       {
         ServiceManager.UnloadAllServices(true);
       }
-      object options = null, document = null;
+      List<string> schemas = null;
+      object options = null, opened = null, created = null;
       string error = null;
       TestHost.Run(() =>
       {
         ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
-        document = ServiceManager.Documents.CreateDocument(file, new Devart.Shell.Common.Document.DocumentData());
-        ServiceManager.Windows.CreateDocumentWindow((IDocument)document);
-        EventHandler idle = null;
-        idle = (s, e) =>
+        opened = ServiceManager.Documents.CreateDocument(file, new Devart.Shell.Common.Document.DocumentData());
+        ServiceManager.Windows.CreateDocumentWindow((IDocument)opened);
+        WhenShown<PropertiesWizard>(wizard =>
         {
-          DataPopulationWizard wizard = Application.OpenForms.OfType<DataPopulationWizard>().FirstOrDefault();
-          if (wizard == null || !wizard.Visible)
-            return;
-          Application.Idle -= idle;
-          ((NumericUpDown)wizard.Controls.Find("rowsCountEdit", true).Single()).Value = 20;
-          options = ((PropertyGrid)wizard.Controls.Find("optionsGrid", true).Single()).SelectedObject;
-          ((Button)wizard.Controls.Find("finishButton", true).Single()).PerformClick();
-          error = wizard.Controls.Find("errorLabel", true).Single().Text;
-          if (wizard.Visible)
-            wizard.Close();
-        };
-        Application.Idle += idle;
+          Find<TextBox>(wizard, "connectionStringEdit").Text = TestOracle.ConnectionString;
+          Find<Button>(wizard, "nextButton").PerformClick();
+          ListBox databaseList = Find<ListBox>(wizard, "databaseList");
+          schemas = databaseList.Items.Cast<string>().ToList();
+          databaseList.SelectedItem = Schema;
+          Find<Button>(wizard, "nextButton").PerformClick();
+          Find<CheckedListBox>(wizard, "tableList").SetItemChecked(0, true);
+          Find<Button>(wizard, "finishButton").PerformClick();
+        });
+        ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
+        created = ServiceManager.Documents.FindDocument("DataGeneration1.dgen");
+        WhenShown<DataPopulationWizard>(wizard =>
+        {
+          Find<NumericUpDown>(wizard, "rowsCountEdit").Value = 20;
+          options = Find<PropertyGrid>(wizard, "optionsGrid").SelectedObject;
+          Find<Button>(wizard, "finishButton").PerformClick();
+          error = Find<Label>(wizard, "errorLabel").Text;
+        });
         ServiceManager.Commands.InvokeCommand("PopulateData", "DataGenerator");
       }, configFolder => { });
 
-      Assert.Equal(Devart.SytaTor.Constants.OracleProviderId, Assert.IsType<DgDocument>(document).Provider);
+      Assert.Equal(Devart.SytaTor.Constants.OracleProviderId, Assert.IsType<DgDocument>(opened).Provider);
+      Assert.Contains(Schema, schemas);
+      DgDocument document = Assert.IsType<DgDocument>(created);
+      Assert.Equal(Devart.SytaTor.Constants.OracleProviderId, document.Provider);
+      Assert.Equal(typeof(OracleTimestampTZGeneratorOptions), document.Tables.Single().Columns.Single(c => c.Name == "zoned").Options.GetType());
       Assert.IsType<OracleDataSynchronizationOptions>(options);
       Assert.Equal(string.Empty, error);
       Assert.Equal(20, Query("SELECT id FROM " + Schema + ".orders").Count);

@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
@@ -5,6 +6,7 @@ using Devart.Shell;
 using Devart.Shell.Common.Document;
 using Devart.Shell.Core.Interfaces.Services.Command;
 using Devart.Shell.Integration.Interfaces;
+using Devart.SytaTor;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Views;
 
@@ -54,15 +56,18 @@ namespace ch
     private static void NewDataGeneration(ICommand command, ref CommandStatus status, object data)
     {
       status = CommandStatus.Ok;
-      IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
-      using (PropertiesWizard wizard = container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.PropertiesWizard>())
+      Guid provider = ActiveDgDocument != null ? ActiveDgDocument.Provider : DataConnectionUtils.GetCurrentConnection()?.Provider ?? Devart.SytaTor.Constants.MySqlProviderId;
+      if (provider != Devart.SytaTor.Constants.OracleProviderId)
+        provider = Devart.SytaTor.Constants.MySqlProviderId;
+      IIocContainer container = ServiceManager.GetContainer(provider);
+      using (PropertiesWizard wizard = provider == Devart.SytaTor.Constants.MySqlProviderId ? container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.PropertiesWizard>() : container.Resolve<PropertiesWizard>(container, provider))
       {
         if (wizard.ShowDialog(ServiceManager.Windows.DialogOwner) != DialogResult.OK)
           return;
         string moniker = Enumerable.Range(1, int.MaxValue).Select(i => string.Format(CultureInfo.InvariantCulture, "DataGeneration{0}.dgen", i))
           .First(m => ServiceManager.Documents.FindDocument(m) == null);
         DocumentData documentData = new DocumentData();
-        documentData.SetProperty("Provider", Devart.SytaTor.Constants.MySqlProviderId);
+        documentData.SetProperty("Provider", provider);
         DgDocument document = ServiceManager.Documents.CreateDocument(moniker, documentData) as DgDocument;
         if (document == null)
           return;

@@ -36,6 +36,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 			builder.Register<global::DataGeneration.Support.DataDirectSynchronizationStrategyWrapper, IDataDirectSynchronizationStrategy>();
 			builder.Register<yrJN.OracleDataSynchronizationStrategyDecorator, DataSynchronizationStrategyDecorator>();
 			builder.Register<OracleCacheDataSource, CacheDataSource>();
+			builder.Register<PropertiesWizard, PropertiesWizard>();
 			builder.Register<DataPopulationWizard, DataPopulationWizard>();
 			builder.Register<DgControlProvider, IDgControlProvider>();
 			builder.Register<ViewModels.OracleWeightedListOptionsViewModel, WeightedListOptionsViewModel>();
