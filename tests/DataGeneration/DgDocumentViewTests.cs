@@ -167,10 +167,16 @@ namespace Tests.DataGeneration
     [Fact]
     public void EveryOptionViewOfTheBuiltGeneratorsOpensWithItsControls()
     {
-      List<Type> viewed = Devart.Shell.Common.Utils.MiscUtils.GetLoadableTypes(typeof(DgDocument).Assembly).Where(t => !t.IsAbstract && t.IsDefined(typeof(DgOptionViewAttribute), false) && t.IsDefined(typeof(DgGeneratedTypeAttribute), false) && !(t.Namespace ?? string.Empty).Split('.').Contains("Oracle")).ToList();
+      EveryOptionViewOpens("MySql", Devart.SytaTor.Constants.MySqlProviderId);
+      EveryOptionViewOpens("Oracle", Devart.SytaTor.Constants.OracleProviderId);
+    }
+
+    private void EveryOptionViewOpens(string providerName, Guid provider)
+    {
+      List<Type> viewed = Devart.Shell.Common.Utils.MiscUtils.GetLoadableTypes(typeof(DgDocument).Assembly).Where(t => !t.IsAbstract && t.IsDefined(typeof(DgOptionViewAttribute), false) && t.IsDefined(typeof(DgGeneratedTypeAttribute), false) && (t.Namespace ?? string.Empty).Split('.').Contains(providerName)).ToList();
       string columns = string.Concat(viewed.Select(t => t.GetCustomAttributes<DgGeneratedTypeAttribute>(false).First().TypeName).Distinct().Select((type, i) =>
         "<Column Name=\"c" + i + "\"><DataType Name=\"" + type + "\" Length=\"20\"><Value>a</Value><Value>b</Value></DataType></Column>"));
-      File.WriteAllText(file, "<DocSerializeModel Version=\"7\"><Tables><Table Name=\"t\" FullName=\"d.t\">" + columns + "</Table></Tables></DocSerializeModel>");
+      File.WriteAllText(file, "<DocSerializeModel Version=\"7\"><Settings><Provider>" + provider + "</Provider></Settings><Tables><Table Name=\"t\" FullName=\"d.t\">" + columns + "</Table></Tables></DocSerializeModel>");
       HashSet<Type> opened = new HashSet<Type>();
       InOpenedDgen(file, (document, view) =>
       {
