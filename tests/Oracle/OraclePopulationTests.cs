@@ -90,6 +90,13 @@ namespace Tests.Oracle
         Assert.Equal(typeof(OracleTimestampTZGeneratorOptions), options["zoned"]);
         Assert.Equal("YMIntervalGeneratorOptions", options["term"].Name);
         Assert.Equal("DSIntervalGeneratorOptions", options["wait"].Name);
+        Dictionary<string, dynamic> columns = document.Tables.Single().Columns.Where(c => c.Options != null).ToDictionary(c => c.Name, c => (dynamic)c.Options);
+        columns["placed"].MinDate = new DateTime(2001, 1, 1);
+        columns["placed"].MaxDate = new DateTime(2001, 12, 31);
+        columns["term"].MinYear = 1;
+        columns["term"].MaxYear = 2;
+        columns["wait"].MinDay = 2;
+        columns["wait"].MaxDay = 3;
         document.Save(file);
       }
       finally
@@ -100,9 +107,10 @@ namespace Tests.Oracle
       Assert.Equal(0, Run("/generatedata", "/projectfile:" + file, "/rows:50"));
       List<object[]> rows = Query("SELECT id, price, note, placed, stamped, zoned, term, wait FROM " + Schema + ".orders");
       Assert.Equal(50, rows.Count);
-      Assert.All(rows, r => Assert.Equal(0, ((DateTime)r[3]).Ticks % TimeSpan.TicksPerSecond));
-      Assert.All(rows, r => Assert.Equal(0, ((TimeSpan)r[6]).Ticks % TimeSpan.TicksPerDay));
-      Assert.All(rows, r => Assert.IsType<TimeSpan>(r[7]));
+      Assert.All(rows.Where(r => !(r[3] is DBNull)), r => Assert.Equal(0, ((DateTime)r[3]).Ticks % TimeSpan.TicksPerSecond));
+      Assert.All(rows.Where(r => !(r[3] is DBNull)), r => Assert.InRange((DateTime)r[3], new DateTime(2001, 1, 1), new DateTime(2002, 1, 1)));
+      Assert.All(rows.Where(r => !(r[6] is DBNull)), r => Assert.InRange(((TimeSpan)r[6]).Days / 30, 12, 35));
+      Assert.All(rows.Where(r => !(r[7] is DBNull)), r => Assert.InRange(((TimeSpan)r[7]).Days, 2, 3));
     }
 
     private static void WhenShown<T>(Action<T> drive) where T : Form
