@@ -62,7 +62,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
                     return decimal.MinValue;
 
                 if (Scale != 0 || Scale == Precision)
-                    return Math.Truncate(MathHelper.GetMinDecimal(this.Unsigned, precision, 0));
+                    return Math.Truncate(MathHelper.GetMinDecimal(this.Unsigned, precision - Scale, 0));
 
                 return base.MinAllowedValue;
             }
@@ -79,7 +79,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
                     return decimal.MaxValue;
 
                 if (Scale != 0 || Scale == Precision)
-                    return Math.Truncate(MathHelper.GetMaxDecimal(precision, 0));
+                    return Math.Truncate(MathHelper.GetMaxDecimal(precision - Scale, 0));
 
                 return base.MaxAllowedValue;
             }
