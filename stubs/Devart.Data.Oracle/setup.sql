@@ -111,6 +111,27 @@ CREATE OR REPLACE VIEW sys.all_tab_cols AS
 
 CREATE OR REPLACE VIEW sys.all_tab_columns AS SELECT * FROM sys.all_tab_cols;
 
+CREATE OR REPLACE VIEW sys.all_indexes AS
+  SELECT n.nspname::varchar AS owner, i.relname::varchar AS index_name, n.nspname::varchar AS table_owner,
+    t.relname::varchar AS table_name, (CASE WHEN x.indisunique THEN 'UNIQUE' ELSE 'NONUNIQUE' END)::varchar AS uniqueness
+  FROM pg_index x JOIN pg_class i ON i.oid = x.indexrelid JOIN pg_class t ON t.oid = x.indrelid
+    JOIN pg_namespace n ON n.oid = t.relnamespace
+  WHERE n.nspname NOT IN ('pg_catalog', 'information_schema', 'sys', 'PUBLIC') AND n.nspname NOT LIKE 'pg\_%';
+
+CREATE OR REPLACE VIEW sys.all_ind_columns AS
+  SELECT n.nspname::varchar AS index_owner, i.relname::varchar AS index_name, n.nspname::varchar AS table_owner,
+    t.relname::varchar AS table_name, a.attname::varchar AS column_name, k.ord::numeric AS column_position
+  FROM pg_index x JOIN pg_class i ON i.oid = x.indexrelid JOIN pg_class t ON t.oid = x.indrelid
+    JOIN pg_namespace n ON n.oid = t.relnamespace
+    CROSS JOIN LATERAL unnest(x.indkey::int2[]) WITH ORDINALITY AS k(attnum, ord)
+    JOIN pg_attribute a ON a.attrelid = t.oid AND a.attnum = k.attnum
+  WHERE n.nspname NOT IN ('pg_catalog', 'information_schema', 'sys', 'PUBLIC') AND n.nspname NOT LIKE 'pg\_%';
+
+CREATE OR REPLACE VIEW sys.all_triggers AS
+  SELECT trigger_schema::varchar AS owner, trigger_name::varchar AS trigger_name, event_object_schema::varchar AS table_owner,
+    event_object_table::varchar AS table_name, string_agg(event_manipulation, ' OR ')::varchar AS triggering_event
+  FROM information_schema.triggers GROUP BY trigger_schema, trigger_name, event_object_schema, event_object_table;
+
 CREATE OR REPLACE VIEW sys.dba_objects AS SELECT * FROM sys.all_objects;
 CREATE OR REPLACE VIEW sys.dba_tables AS SELECT * FROM sys.all_tables;
 CREATE OR REPLACE VIEW sys.dba_object_tables AS SELECT * FROM sys.all_object_tables;

@@ -31,7 +31,9 @@ namespace Tests.Oracle
       TestOracle.Execute(
         "DROP SCHEMA IF EXISTS " + Schema + " CASCADE",
         "CREATE SCHEMA " + Schema,
-        "CREATE TABLE " + Schema + ".orders (id numeric(10,0) NOT NULL, price numeric(8,2), note varchar(40), placed timestamp(0), stamped timestamp(3), zoned timestamptz(6), term interval year to month, wait interval day to second(2))");
+        "CREATE TABLE " + Schema + ".orders (id numeric(10,0) NOT NULL PRIMARY KEY, price numeric(8,2), note varchar(40), placed timestamp(0), stamped timestamp(3), zoned timestamptz(6), term interval year to month, wait interval day to second(2))",
+        "CREATE FUNCTION " + Schema + ".stamp() RETURNS trigger LANGUAGE plpgsql AS 'BEGIN RETURN NEW; END'",
+        "CREATE TRIGGER orders_stamp BEFORE INSERT ON " + Schema + ".orders FOR EACH ROW EXECUTE FUNCTION " + Schema + ".stamp()");
     }
 
     public void Dispose()
@@ -91,6 +93,8 @@ namespace Tests.Oracle
         Assert.Equal("YMIntervalGeneratorOptions", options["term"].Name);
         Assert.Equal("DSIntervalGeneratorOptions", options["wait"].Name);
         Assert.Equal(typeof(OracleDecimalGeneratorOptions), options["price"]);
+        Assert.True(document.Tables.Single().HasInsertTrigger);
+        Assert.True(document.Tables.Single().Columns.Single(c => c.Name == "id").IsUnique);
         Assert.Equal(typeof(OracleStringGeneratorOptions), options["note"]);
         Dictionary<string, dynamic> columns = document.Tables.Single().Columns.Where(c => c.Options != null).ToDictionary(c => c.Name, c => (dynamic)c.Options);
         columns["placed"].MinDate = new DateTime(2001, 1, 1);
@@ -110,6 +114,7 @@ namespace Tests.Oracle
       List<object[]> rows = Query("SELECT id, price, note, placed, stamped, zoned, term, wait FROM " + Schema + ".orders");
       Assert.Equal(50, rows.Count);
       Assert.All(rows, r => Assert.Equal(0m, (decimal)r[0] % 1));
+      Assert.Equal(50, rows.Select(r => r[0]).Distinct().Count());
       Assert.All(rows.Where(r => !(r[1] is DBNull)), r => Assert.InRange((decimal)r[1], -999999.99m, 999999.99m));
       Assert.All(rows.Where(r => !(r[2] is DBNull)), r => Assert.InRange(((string)r[2]).Length, 0, 40));
       Assert.All(rows.Where(r => !(r[3] is DBNull)), r => Assert.Equal(0, ((DateTime)r[3]).Ticks % TimeSpan.TicksPerSecond));

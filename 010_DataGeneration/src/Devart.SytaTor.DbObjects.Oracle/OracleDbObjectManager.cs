@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using Devart.Data.Oracle;
 using Devart.SytaTor.DataGeneration.Oracle;
@@ -34,8 +36,51 @@ namespace Devart.SytaTor.DbObjects.Oracle
             table.Columns.Add(CreateColumn(columnModel));
           tables.Add(table);
         }
+        ReadIndexes(connection, databaseName, tables);
+        ReadTriggers(connection, databaseName, tables);
         return tables;
       }
+    }
+
+    private static void Query(OracleConnection connection, string sql, string databaseName, Action<IDataReader> read)
+    {
+      using (OracleCommand command = new OracleCommand(sql.Replace(":owner", "'" + databaseName.Replace("'", "''") + "'"), connection))
+      using (IDataReader reader = command.ExecuteReader())
+      {
+        while (reader.Read())
+          read(reader);
+      }
+    }
+
+    private void ReadIndexes(OracleConnection connection, string databaseName, List<DbTable> tables)
+    {
+      Dictionary<string, OracleIndex> indexes = new Dictionary<string, OracleIndex>();
+      Query(connection, "SELECT c.table_name, c.index_name, i.uniqueness, c.column_name FROM all_ind_columns c JOIN all_indexes i ON i.owner = c.index_owner AND i.index_name = c.index_name WHERE c.table_owner = :owner ORDER BY c.table_name, c.index_name, c.column_position", databaseName, reader =>
+      {
+        DbTable table = tables.FirstOrDefault(t => t.Name == reader.GetString(0));
+        if (table == null)
+          return;
+        OracleIndex index;
+        if (!indexes.TryGetValue(table.Name + "." + reader.GetString(1), out index))
+        {
+          index = new OracleIndex { Name = reader.GetString(1), Unique = reader.GetString(2) == "UNIQUE", ConnectionSupport = ConnectionSupport };
+          table.Indexes.Add(index);
+          indexes.Add(table.Name + "." + index.Name, index);
+        }
+        DbColumn column = table.Columns.Cast<DbColumn>().FirstOrDefault(c => c.Name == reader.GetString(3));
+        if (column != null)
+          index.Columns.Add(column);
+      });
+    }
+
+    private void ReadTriggers(OracleConnection connection, string databaseName, List<DbTable> tables)
+    {
+      Query(connection, "SELECT table_name, trigger_name, triggering_event FROM all_triggers WHERE table_owner = :owner", databaseName, reader =>
+      {
+        DbTable table = tables.FirstOrDefault(t => t.Name == reader.GetString(0));
+        if (table != null)
+          table.Triggers.Add(new OracleTrigger { Name = reader.GetString(1), Event = reader.GetString(2), ConnectionSupport = ConnectionSupport });
+      });
     }
 
     private DbColumn CreateColumn(OracleColumnModel model)
