@@ -132,6 +132,23 @@ CREATE OR REPLACE VIEW sys.all_triggers AS
     event_object_table::varchar AS table_name, string_agg(event_manipulation, ' OR ')::varchar AS triggering_event
   FROM information_schema.triggers GROUP BY trigger_schema, trigger_name, event_object_schema, event_object_table;
 
+CREATE OR REPLACE VIEW sys.all_constraints AS
+  SELECT n.nspname::varchar AS owner, c.conname::varchar AS constraint_name,
+    (CASE c.contype WHEN 'p' THEN 'P' WHEN 'u' THEN 'U' WHEN 'f' THEN 'R' ELSE 'C' END)::varchar AS constraint_type,
+    t.relname::varchar AS table_name, rn.nspname::varchar AS r_owner, rk.conname::varchar AS r_constraint_name
+  FROM pg_constraint c JOIN pg_class t ON t.oid = c.conrelid JOIN pg_namespace n ON n.oid = t.relnamespace
+    LEFT JOIN pg_constraint rk ON c.contype = 'f' AND rk.conindid = c.conindid AND rk.contype IN ('p', 'u')
+    LEFT JOIN pg_namespace rn ON rn.oid = rk.connamespace
+  WHERE n.nspname NOT IN ('pg_catalog', 'information_schema', 'sys', 'PUBLIC') AND n.nspname NOT LIKE 'pg\_%';
+
+CREATE OR REPLACE VIEW sys.all_cons_columns AS
+  SELECT n.nspname::varchar AS owner, c.conname::varchar AS constraint_name, t.relname::varchar AS table_name,
+    a.attname::varchar AS column_name, k.ord::numeric AS position
+  FROM pg_constraint c JOIN pg_class t ON t.oid = c.conrelid JOIN pg_namespace n ON n.oid = t.relnamespace
+    CROSS JOIN LATERAL unnest(c.conkey) WITH ORDINALITY AS k(attnum, ord)
+    JOIN pg_attribute a ON a.attrelid = t.oid AND a.attnum = k.attnum
+  WHERE n.nspname NOT IN ('pg_catalog', 'information_schema', 'sys', 'PUBLIC') AND n.nspname NOT LIKE 'pg\_%';
+
 CREATE OR REPLACE VIEW sys.dba_objects AS SELECT * FROM sys.all_objects;
 CREATE OR REPLACE VIEW sys.dba_tables AS SELECT * FROM sys.all_tables;
 CREATE OR REPLACE VIEW sys.dba_object_tables AS SELECT * FROM sys.all_object_tables;

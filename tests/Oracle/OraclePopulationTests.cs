@@ -31,7 +31,8 @@ namespace Tests.Oracle
       TestOracle.Execute(
         "DROP SCHEMA IF EXISTS " + Schema + " CASCADE",
         "CREATE SCHEMA " + Schema,
-        "CREATE TABLE " + Schema + ".orders (id numeric(10,0) NOT NULL PRIMARY KEY, price numeric(8,2), note varchar(40), placed timestamp(0), stamped timestamp(3), zoned timestamptz(6), term interval year to month, wait interval day to second(2))",
+        "CREATE TABLE " + Schema + ".customers (id numeric(10,0) NOT NULL PRIMARY KEY, name varchar(30))",
+        "CREATE TABLE " + Schema + ".orders (id numeric(10,0) NOT NULL PRIMARY KEY, customer_id numeric(10,0) NOT NULL REFERENCES " + Schema + ".customers, price numeric(8,2), note varchar(40), placed timestamp(0), stamped timestamp(3), zoned timestamptz(6), term interval year to month, wait interval day to second(2))",
         "CREATE FUNCTION " + Schema + ".stamp() RETURNS trigger LANGUAGE plpgsql AS 'BEGIN RETURN NEW; END'",
         "CREATE TRIGGER orders_stamp BEFORE INSERT ON " + Schema + ".orders FOR EACH ROW EXECUTE FUNCTION " + Schema + ".stamp()");
     }
@@ -86,17 +87,17 @@ namespace Tests.Oracle
       try
       {
         DgDocument document = CreateProject();
-        Dictionary<string, Type> options = document.Tables.Single().Columns.Where(c => c.Options != null).ToDictionary(c => c.Name, c => c.Options.GetType());
+        Dictionary<string, Type> options = document.Tables.Single(t => t.Name == "orders").Columns.Where(c => c.Options != null).ToDictionary(c => c.Name, c => c.Options.GetType());
         Assert.Equal(typeof(OracleDateGeneratorOptions), options["placed"]);
         Assert.Equal(typeof(OracleTimestampGeneratorOptions), options["stamped"]);
         Assert.Equal(typeof(OracleTimestampTZGeneratorOptions), options["zoned"]);
         Assert.Equal("YMIntervalGeneratorOptions", options["term"].Name);
         Assert.Equal("DSIntervalGeneratorOptions", options["wait"].Name);
         Assert.Equal(typeof(OracleDecimalGeneratorOptions), options["price"]);
-        Assert.True(document.Tables.Single().HasInsertTrigger);
-        Assert.True(document.Tables.Single().Columns.Single(c => c.Name == "id").IsUnique);
+        Assert.True(document.Tables.Single(t => t.Name == "orders").HasInsertTrigger);
+        Assert.True(document.Tables.Single(t => t.Name == "orders").Columns.Single(c => c.Name == "id").IsUnique);
         Assert.Equal(typeof(OracleStringGeneratorOptions), options["note"]);
-        Dictionary<string, dynamic> columns = document.Tables.Single().Columns.Where(c => c.Options != null).ToDictionary(c => c.Name, c => (dynamic)c.Options);
+        Dictionary<string, dynamic> columns = document.Tables.Single(t => t.Name == "orders").Columns.Where(c => c.Options != null).ToDictionary(c => c.Name, c => (dynamic)c.Options);
         columns["placed"].MinDate = new DateTime(2001, 1, 1);
         columns["placed"].MaxDate = new DateTime(2001, 12, 31);
         columns["term"].MinYear = 1;
@@ -115,6 +116,9 @@ namespace Tests.Oracle
       Assert.Equal(50, rows.Count);
       Assert.All(rows, r => Assert.Equal(0m, (decimal)r[0] % 1));
       Assert.Equal(50, rows.Select(r => r[0]).Distinct().Count());
+      HashSet<object> customers = new HashSet<object>(Query("SELECT id FROM " + Schema + ".customers").Select(r => r[0]));
+      Assert.Equal(50, customers.Count);
+      Assert.All(Query("SELECT customer_id FROM " + Schema + ".orders"), r => Assert.Contains(r[0], customers));
       Assert.All(rows.Where(r => !(r[1] is DBNull)), r => Assert.InRange((decimal)r[1], -999999.99m, 999999.99m));
       Assert.All(rows.Where(r => !(r[2] is DBNull)), r => Assert.InRange(((string)r[2]).Length, 0, 40));
       Assert.All(rows.Where(r => !(r[3] is DBNull)), r => Assert.Equal(0, ((DateTime)r[3]).Ticks % TimeSpan.TicksPerSecond));
@@ -171,7 +175,9 @@ namespace Tests.Oracle
           schemas = databaseList.Items.Cast<string>().ToList();
           databaseList.SelectedItem = Schema;
           Find<Button>(wizard, "nextButton").PerformClick();
-          Find<CheckedListBox>(wizard, "tableList").SetItemChecked(0, true);
+          CheckedListBox tableList = Find<CheckedListBox>(wizard, "tableList");
+          for (int i = 0; i < tableList.Items.Count; i++)
+            tableList.SetItemChecked(i, true);
           Find<Button>(wizard, "finishButton").PerformClick();
         });
         ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
@@ -190,7 +196,7 @@ namespace Tests.Oracle
       Assert.Contains(Schema, schemas);
       DgDocument document = Assert.IsType<DgDocument>(created);
       Assert.Equal(Devart.SytaTor.Constants.OracleProviderId, document.Provider);
-      Assert.Equal(typeof(OracleTimestampTZGeneratorOptions), document.Tables.Single().Columns.Single(c => c.Name == "zoned").Options.GetType());
+      Assert.Equal(typeof(OracleTimestampTZGeneratorOptions), document.Tables.Single(t => t.Name == "orders").Columns.Single(c => c.Name == "zoned").Options.GetType());
       Assert.IsType<OracleDataSynchronizationOptions>(options);
       Assert.Equal(string.Empty, error);
       Assert.Equal(20, Query("SELECT id FROM " + Schema + ".orders").Count);

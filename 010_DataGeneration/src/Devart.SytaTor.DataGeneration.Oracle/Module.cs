@@ -63,6 +63,7 @@ internal class OracleDgHelper : IDgHelper
 		dgTable.Initialize(columns, this.HasInsertTrigger(dbTable), uniqueIndices);
 		dgTable.CanTruncate = dbTable.CanTruncate;
 		dgTable.IsSupported = this.IsDbTable(dbTable);
+		dgTable.DbObject = dbTable;
 		return dgTable;
 	}
 

@@ -38,6 +38,7 @@ namespace Devart.SytaTor.DbObjects.Oracle
         }
         ReadIndexes(connection, databaseName, tables);
         ReadTriggers(connection, databaseName, tables);
+        ReadForeignKeys(connection, databaseName, tables);
         return tables;
       }
     }
@@ -80,6 +81,26 @@ namespace Devart.SytaTor.DbObjects.Oracle
         DbTable table = tables.FirstOrDefault(t => t.Name == reader.GetString(0));
         if (table != null)
           table.Triggers.Add(new OracleTrigger { Name = reader.GetString(1), Event = reader.GetString(2), ConnectionSupport = ConnectionSupport });
+      });
+    }
+
+    private void ReadForeignKeys(OracleConnection connection, string databaseName, List<DbTable> tables)
+    {
+      Dictionary<string, DbForeignKey> keys = new Dictionary<string, DbForeignKey>();
+      Query(connection, "SELECT c.table_name, c.constraint_name, cc.column_name, r.owner, r.table_name, rc.column_name FROM all_constraints c JOIN all_cons_columns cc ON cc.owner = c.owner AND cc.constraint_name = c.constraint_name JOIN all_constraints r ON r.owner = c.r_owner AND r.constraint_name = c.r_constraint_name JOIN all_cons_columns rc ON rc.owner = r.owner AND rc.constraint_name = r.constraint_name AND rc.position = cc.position WHERE c.constraint_type = 'R' AND c.owner = :owner ORDER BY c.table_name, c.constraint_name, cc.position", databaseName, reader =>
+      {
+        DbTable table = tables.FirstOrDefault(t => t.Name == reader.GetString(0));
+        if (table == null)
+          return;
+        DbForeignKey key;
+        if (!keys.TryGetValue(table.Name + "." + reader.GetString(1), out key))
+        {
+          key = new DbForeignKey { Name = reader.GetString(1), ReferencedDatabaseName = reader.GetString(3), ReferencedTableName = reader.GetString(4), ConnectionSupport = ConnectionSupport };
+          table.Constraints.Add(key);
+          keys.Add(table.Name + "." + key.Name, key);
+        }
+        key.Columns.Add(reader.GetString(2));
+        key.ReferencedColumns.Add(reader.GetString(5));
       });
     }
 
