@@ -1,8 +1,11 @@
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Devart.Shell;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Oracle.Helpers;
+using Devart.SytaTor.DataGeneration.Oracle.Options;
+using Devart.SytaTor.Oracle;
 using Xunit;
 
 namespace Tests.Oracle
@@ -33,6 +36,35 @@ namespace Tests.Oracle
 
       XDocument current = Project("6", "FilesFolderGeneratorOptions");
       Assert.False(converter.NeedConvert(current.Root.Attribute("Version")));
+    }
+
+    [Fact]
+    public void AnOldProjectOfTheOracleProviderOpensThroughTheOracleFactoryWithTheOracleOptionTypes()
+    {
+      string file = Path.Combine(Path.GetTempPath(), "sytator_i15_old_" + System.Guid.NewGuid().ToString("N") + ".dgen");
+      new XDocument(new XElement("DocSerializeModel", new XAttribute("Version", "5"), new XAttribute(XNamespace.Xmlns + "xsi", Xsi),
+        new XElement("Settings", new XElement("Provider", Devart.SytaTor.Constants.OracleProviderId)),
+        new XElement("Tables", new XElement("Table", new XAttribute("Name", "docs"), new XAttribute("FullName", "\"s\".\"docs\""),
+          new XElement("Column", new XAttribute("Name", "body"), new XElement("DataType", new XAttribute("Name", "BLOB")), new XElement("Generator", "FilesFolderGenerator"),
+            new XElement("GeneratorOptions", new XAttribute(Xsi + "type", "FilesFolderGeneratorOptions"))))))).Save(file);
+      IocContainer root = new IocContainer();
+      root.SetDefaultNativeContainer();
+      ServiceManager.RegisterService<IIocContainer>(root);
+      try
+      {
+        new OracleProviderIocRegistration().Register(root);
+        new Devart.SytaTor.DataGeneration.Oracle.Module().Attach(null);
+
+        Assert.Null(new global::DataGeneration.Support.DataGeneratorDocumentFactory().CreateDocument(file, null));
+        var document = (DgDocument)new yrJN.OracleDgDocumentFactory().CreateDocument(file, null);
+
+        Assert.IsType<Devart.SytaTor.DataGeneration.Options.OracleFilesFolderGeneratorOptions>(document.Tables.Single().Columns.Single().Options);
+      }
+      finally
+      {
+        ServiceManager.UnloadAllServices(true);
+        File.Delete(file);
+      }
     }
   }
 }
