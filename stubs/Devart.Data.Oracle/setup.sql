@@ -11,6 +11,12 @@ CREATE OR REPLACE VIEW "PUBLIC".dual AS SELECT 'X'::varchar(1) AS dummy;
 CREATE OR REPLACE FUNCTION sys.nvl(anycompatible, anycompatible) RETURNS anycompatible
   LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, $2)';
 
+CREATE OR REPLACE FUNCTION sys.to_timestamp_tz(text, text) RETURNS timestamptz
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1::timestamptz';
+
+CREATE OR REPLACE FUNCTION sys.hextoraw(text) RETURNS bytea
+  LANGUAGE sql IMMUTABLE AS 'SELECT decode($1, ''hex'')';
+
 CREATE TABLE IF NOT EXISTS sys.all_directories (directory_name varchar(128), directory_path varchar(4000));
 
 CREATE OR REPLACE VIEW sys.all_objects AS
@@ -104,6 +110,44 @@ CREATE OR REPLACE VIEW sys.all_tab_cols AS
     AND n.nspname NOT IN ('pg_catalog', 'information_schema', 'sys', 'PUBLIC') AND n.nspname NOT LIKE 'pg\_%';
 
 CREATE OR REPLACE VIEW sys.all_tab_columns AS SELECT * FROM sys.all_tab_cols;
+
+CREATE OR REPLACE VIEW sys.all_indexes AS
+  SELECT n.nspname::varchar AS owner, i.relname::varchar AS index_name, n.nspname::varchar AS table_owner,
+    t.relname::varchar AS table_name, (CASE WHEN x.indisunique THEN 'UNIQUE' ELSE 'NONUNIQUE' END)::varchar AS uniqueness
+  FROM pg_index x JOIN pg_class i ON i.oid = x.indexrelid JOIN pg_class t ON t.oid = x.indrelid
+    JOIN pg_namespace n ON n.oid = t.relnamespace
+  WHERE n.nspname NOT IN ('pg_catalog', 'information_schema', 'sys', 'PUBLIC') AND n.nspname NOT LIKE 'pg\_%';
+
+CREATE OR REPLACE VIEW sys.all_ind_columns AS
+  SELECT n.nspname::varchar AS index_owner, i.relname::varchar AS index_name, n.nspname::varchar AS table_owner,
+    t.relname::varchar AS table_name, a.attname::varchar AS column_name, k.ord::numeric AS column_position
+  FROM pg_index x JOIN pg_class i ON i.oid = x.indexrelid JOIN pg_class t ON t.oid = x.indrelid
+    JOIN pg_namespace n ON n.oid = t.relnamespace
+    CROSS JOIN LATERAL unnest(x.indkey::int2[]) WITH ORDINALITY AS k(attnum, ord)
+    JOIN pg_attribute a ON a.attrelid = t.oid AND a.attnum = k.attnum
+  WHERE n.nspname NOT IN ('pg_catalog', 'information_schema', 'sys', 'PUBLIC') AND n.nspname NOT LIKE 'pg\_%';
+
+CREATE OR REPLACE VIEW sys.all_triggers AS
+  SELECT trigger_schema::varchar AS owner, trigger_name::varchar AS trigger_name, event_object_schema::varchar AS table_owner,
+    event_object_table::varchar AS table_name, string_agg(event_manipulation, ' OR ')::varchar AS triggering_event
+  FROM information_schema.triggers GROUP BY trigger_schema, trigger_name, event_object_schema, event_object_table;
+
+CREATE OR REPLACE VIEW sys.all_constraints AS
+  SELECT n.nspname::varchar AS owner, c.conname::varchar AS constraint_name,
+    (CASE c.contype WHEN 'p' THEN 'P' WHEN 'u' THEN 'U' WHEN 'f' THEN 'R' ELSE 'C' END)::varchar AS constraint_type,
+    t.relname::varchar AS table_name, rn.nspname::varchar AS r_owner, rk.conname::varchar AS r_constraint_name
+  FROM pg_constraint c JOIN pg_class t ON t.oid = c.conrelid JOIN pg_namespace n ON n.oid = t.relnamespace
+    LEFT JOIN pg_constraint rk ON c.contype = 'f' AND rk.conindid = c.conindid AND rk.contype IN ('p', 'u')
+    LEFT JOIN pg_namespace rn ON rn.oid = rk.connamespace
+  WHERE n.nspname NOT IN ('pg_catalog', 'information_schema', 'sys', 'PUBLIC') AND n.nspname NOT LIKE 'pg\_%';
+
+CREATE OR REPLACE VIEW sys.all_cons_columns AS
+  SELECT n.nspname::varchar AS owner, c.conname::varchar AS constraint_name, t.relname::varchar AS table_name,
+    a.attname::varchar AS column_name, k.ord::numeric AS position
+  FROM pg_constraint c JOIN pg_class t ON t.oid = c.conrelid JOIN pg_namespace n ON n.oid = t.relnamespace
+    CROSS JOIN LATERAL unnest(c.conkey) WITH ORDINALITY AS k(attnum, ord)
+    JOIN pg_attribute a ON a.attrelid = t.oid AND a.attnum = k.attnum
+  WHERE n.nspname NOT IN ('pg_catalog', 'information_schema', 'sys', 'PUBLIC') AND n.nspname NOT LIKE 'pg\_%';
 
 CREATE OR REPLACE VIEW sys.dba_objects AS SELECT * FROM sys.all_objects;
 CREATE OR REPLACE VIEW sys.dba_tables AS SELECT * FROM sys.all_tables;
