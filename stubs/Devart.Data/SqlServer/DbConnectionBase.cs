@@ -16,6 +16,7 @@ namespace Devart.Common
     private readonly ConnectionManager connectionManager;
     private string connectionString = string.Empty;
     private DbConnectionCore internalConnection;
+    private ServerInfo serverInfo;
     private ConnectionState state;
 
     protected DbConnectionBase(ProviderBase provider)
@@ -94,7 +95,10 @@ namespace Devart.Common
 
     public object Owner { get; set; }
 
-    public ServerInfo ServerInfo { get; private set; }
+    public ServerInfo ServerInfo
+    {
+      get { return serverInfo ?? (serverInfo = internalConnection == null ? null : provider.GetServerInfo(internalConnection)); }
+    }
 
     public event ConnectionLostEventHandler ConnectionLost
     {
@@ -111,8 +115,8 @@ namespace Devart.Common
       state = ConnectionState.Connecting;
       try
       {
+        serverInfo = null;
         internalConnection = provider.Open(ProviderConnectionOptions, this);
-        ServerInfo = provider.GetServerInfo(internalConnection);
       }
       catch
       {
