@@ -64,13 +64,20 @@ namespace Devart.SytaTor.SchemaTools
           throw new MessageException(DbErrorsRes.ErrorSeveralSqlInArchive);
         if (scripts[0].UsesEncryption)
         {
-          if (string.IsNullOrEmpty(Password) || !ZipFile.CheckZipPassword(FileName, Password))
+          if (string.IsNullOrEmpty(Password))
             throw new MessageException(DbErrorsRes.InvalidZipPassword);
           scripts[0].Password = Password;
         }
         using (MemoryStream stream = new MemoryStream())
         {
-          scripts[0].Extract(stream);
+          try
+          {
+            scripts[0].Extract(stream);
+          }
+          catch (BadPasswordException)
+          {
+            throw new MessageException(DbErrorsRes.InvalidZipPassword);
+          }
           byte[] bytes = stream.ToArray();
           Encoding encoding = Encoding ?? FileUtils.GetEncoding(bytes);
           string text = encoding.GetString(bytes);
