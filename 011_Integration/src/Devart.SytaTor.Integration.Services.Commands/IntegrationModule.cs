@@ -11,11 +11,12 @@ namespace Devart.SytaTor.Integration.Services.Commands
 	{
 		private const string CommandGroup = "Standard";
 
-		private static readonly Dictionary<Guid, Type> commandIds = new Dictionary<Guid, Type>
+		private static readonly Dictionary<Guid, Dictionary<uint, string>> commandNames = new Dictionary<Guid, Type>
 		{
 			{ GuidList.guidSqlSearchCmdSet, typeof(SqlSearchCmdId) },
 			{ GuidList.guidSqlTestSupportCmdSet, typeof(SqlTestSupportCmdId) }
-		};
+		}.ToDictionary(set => set.Key, set => set.Value.GetFields(BindingFlags.Public | BindingFlags.Static)
+			.GroupBy(f => Convert.ToUInt32(f.GetValue(null))).ToDictionary(ids => ids.Key, ids => ids.First().Name));
 
 		private readonly Log trace;
 
@@ -26,11 +27,11 @@ namespace Devart.SytaTor.Integration.Services.Commands
 
 		private static ICommand FindCommand(IVsCommand command)
 		{
-			Type ids;
-			if (!commandIds.TryGetValue(command.Group, out ids) || !ServiceManager.IsServiceRegistered<ICommandService>())
+			Dictionary<uint, string> names;
+			string name;
+			if (!commandNames.TryGetValue(command.Group, out names) || !names.TryGetValue(command.Id, out name) || !ServiceManager.IsServiceRegistered<ICommandService>())
 				return null;
-			FieldInfo field = ids.GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => Convert.ToUInt32(f.GetValue(null)) == command.Id);
-			return field == null ? null : ServiceManager.Commands.FindCommand(field.Name, CommandGroup);
+			return ServiceManager.Commands.FindCommand(name, CommandGroup);
 		}
 
 		public void FinishStartup()
