@@ -15,5 +15,11 @@ namespace Devart.Data.Oracle
       get { return TryGetValue("Server", out object value) || TryGetValue("Host", out value) ? (string)value : null; }
       set { this["Server"] = value; }
     }
+
+    public string UserId
+    {
+      get { return TryGetValue("User Id", out object value) || TryGetValue("Username", out value) ? (string)value : null; }
+      set { this["User Id"] = value; }
+    }
   }
 }

@@ -4,8 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Data.Common;
 using Devart.SytaTor.Compare;
-using Devart.SytaTor.Data;
-using Devart.SytaTor.DbObjectControllers.Oracle;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.Oracle;
 using Devart.SytaTor.Oracle;
@@ -260,10 +258,10 @@ namespace Devart.SytaTor.SchemaTools.Oracle
     }
 
 
-    protected override global::System.Collections.Generic.IList<Devart.SytaTor.UI.CommadLineSettingsEditor.ViewModels.CmdAttributeViewModel> BuildAttributesViewModel()
+    protected override global::System.Collections.Generic.IList<Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels.CmdAttributeViewModel> BuildAttributesViewModel()
     {
-      IList<Devart.SytaTor.UI.CommadLineSettingsEditor.ViewModels.CmdAttributeViewModel> tmp = base.BuildAttributesViewModel();
-      Devart.SytaTor.UI.CommadLineSettingsEditor.ViewModels.CmdAttributeViewModel databaseBackupDatabaseCmd = tmp.FirstOrDefault(el => el.AttributeKey == "database");
+      IList<Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels.CmdAttributeViewModel> tmp = base.BuildAttributesViewModel();
+      Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels.CmdAttributeViewModel databaseBackupDatabaseCmd = tmp.FirstOrDefault(el => el.AttributeKey == "database");
       databaseBackupDatabaseCmd.CustomAttributeToolTip = OracleSR.CommandLineOptionBackupDatabase;
       return tmp;
     }

@@ -11,6 +11,8 @@ namespace Devart.SytaTor.SchemaTools
 
     public IOptionGroup Options { get; set; }
 
+    public SchemaExportTemplate SchemaExportTemplate { get; set; }
+
     public abstract void Export(TextWriter writer);
   }
 }

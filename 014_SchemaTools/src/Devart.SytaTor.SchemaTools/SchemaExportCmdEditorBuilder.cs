@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
 using Devart.Shell;
 using Devart.SytaTor.UI.CommandLineSettingsEditor;
+using Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels;
 
 namespace Devart.SytaTor.SchemaTools
 {
@@ -28,6 +31,16 @@ namespace Devart.SytaTor.SchemaTools
     public string GetCmdText()
     {
       return Model.GetCmdText();
+    }
+
+    protected virtual IList<CmdAttributeViewModel> BuildAttributesViewModel()
+    {
+      return Model.AttributesToEnabledStatus.Select(a => new CmdAttributeViewModel { AttributeKey = a.Key, AttributeName = GetAttributeName(a.Key), IsEnabled = a.Value }).ToList();
+    }
+
+    protected virtual string GetAttributeName(string attributeKey)
+    {
+      return attributeKey;
     }
   }
 }

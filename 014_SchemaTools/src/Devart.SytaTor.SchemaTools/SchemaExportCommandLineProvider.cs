@@ -11,11 +11,17 @@ namespace Devart.SytaTor.SchemaTools
   {
     protected string schemaExportProgress;
     protected string schemaExportArgument;
+    protected SchemaExportTemplate schemaExportTemplate;
     private string outputFile;
 
     protected SchemaExportCommandLineProvider(Guid providerId)
       : base(providerId)
     {
+    }
+
+    public override string OperationDescription
+    {
+      get { return SR.CommandLineProvider_SchemaExportOperationDescription; }
     }
 
     protected virtual string SchemaExportOptionGroupName
@@ -48,6 +54,11 @@ namespace Devart.SytaTor.SchemaTools
       return Database;
     }
 
+    protected void CreateSchemaExportTemplate()
+    {
+      schemaExportTemplate = new SchemaExportTemplate { ExportAll = true, ConnectionString = ConnectionString };
+    }
+
     protected int Export()
     {
       SchemaExport export = Container.Resolve<SchemaExport>();
@@ -56,6 +67,12 @@ namespace Devart.SytaTor.SchemaTools
       IOptionService options = ServiceManager.TryGetService<IOptionService>();
       if (options != null && SchemaExportOptionGroupName != null)
         export.Options = options.GetOptionGroup(SchemaExportOptionGroupName);
+      if (schemaExportTemplate != null)
+      {
+        schemaExportTemplate.Database = export.DatabaseName;
+        schemaExportTemplate.Options = export.Options;
+        export.SchemaExportTemplate = schemaExportTemplate;
+      }
       output.WriteMessage(string.Format(CultureInfo.CurrentCulture, schemaExportProgress, export.DatabaseName));
       try
       {

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using Devart.Shell;
+using Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels;
 
 namespace Devart.SytaTor.SchemaTools
 {
@@ -14,6 +17,16 @@ namespace Devart.SytaTor.SchemaTools
     public virtual string MainAttributeName
     {
       get { return "schemaimport"; }
+    }
+
+    protected virtual IList<CmdAttributeViewModel> BuildAttributesViewModel()
+    {
+      return Model.AttributesToEnabledStatus.Select(a => new CmdAttributeViewModel { AttributeKey = a.Key, AttributeName = GetAttributeName(a.Key), IsEnabled = a.Value }).ToList();
+    }
+
+    protected virtual string GetAttributeName(string attributeKey)
+    {
+      return attributeKey;
     }
   }
 }

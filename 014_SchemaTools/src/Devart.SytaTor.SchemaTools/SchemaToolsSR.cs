@@ -6,5 +6,15 @@ namespace Devart.SytaTor.SchemaTools
     {
       get { return "<as in script>"; }
     }
+
+    public static string OracleSchemaExportCommandLineSettingsEditor_Database
+    {
+      get { return "Schema"; }
+    }
+
+    public static string OracleSchemaImportCommandLineSettingsEditor_Database
+    {
+      get { return "Schema"; }
+    }
   }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Devart.Shell;
 using System.Linq;
+using Devart.SytaTor.UI.CommandLineSettingsEditor;
 
 namespace Devart.SytaTor.SchemaTools
 {

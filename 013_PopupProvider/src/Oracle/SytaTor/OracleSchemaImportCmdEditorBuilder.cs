@@ -17,12 +17,12 @@ namespace Devart.SytaTor.SchemaTools
             get { return "schemaimport"; }
         }
 
-        protected override IList<UI.CommadLineSettingsEditor.ViewModels.CmdAttributeViewModel> BuildAttributesViewModel()
+        protected override IList<UI.CommandLineSettingsEditor.ViewModels.CmdAttributeViewModel> BuildAttributesViewModel()
         {
             var attrAvailable = base.BuildAttributesViewModel();
             var dbAttr = attrAvailable.FirstOrDefault(el => el.AttributeKey == "database");
 
-            dbAttr.CustomAttributeToolTip = Oracle.OracleSR.CommandLineOptionRestoreDatabase;
+            dbAttr.CustomAttributeToolTip = Devart.SytaTor.Oracle.OracleSR.CommandLineOptionRestoreDatabase;
 
             return attrAvailable;
         }

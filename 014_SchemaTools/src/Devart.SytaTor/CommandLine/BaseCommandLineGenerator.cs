@@ -39,11 +39,32 @@ namespace Devart.SytaTor
 
     protected void AppendFormatedAttributeText(StringBuilder sb, string attributeName, string value)
     {
+      AppendFormatedAttributeText(sb, attributeName, value, false, false, false);
+    }
+
+    protected void AppendFormatedAttributeText(StringBuilder sb, string attributeName, string value, bool isFile, bool omitIfEmpty, bool omitValue)
+    {
+      if (omitIfEmpty && string.IsNullOrEmpty(value))
+        return;
+      if (omitValue)
+        value = null;
+      else if (isFile && !string.IsNullOrEmpty(value))
+        value = System.IO.Path.GetFullPath(value);
       if (sb.Length > 0)
         sb.Append(' ');
       sb.Append('/').Append(attributeName);
       if (value != null)
         sb.Append(":\"").Append(value.Replace("\"", "\"\"")).Append('"');
+    }
+
+    protected void AppendFileAttributeText(StringBuilder sb, string attributeName)
+    {
+      AppendFormatedAttributeText(sb, attributeName, GetFileAttributeValue(attributeName), true, true, false);
+    }
+
+    protected virtual string GetFileAttributeValue(string optionName)
+    {
+      return null;
     }
   }
 }
