@@ -81,5 +81,165 @@ namespace Devart.SytaTor.Oracle
     {
       get { return "schemaimport"; }
     }
+
+    public static string UserSettings_OracleSchemaExportWizardCaption
+    {
+      get { return "Oracle Schema Export"; }
+    }
+
+    public static string UserSettings_OracleProjectWizardCaption
+    {
+      get { return "Oracle Schema Export Project"; }
+    }
+
+    public static string DdlOptionDescription_ExcludeDollarContained
+    {
+      get { return "Excludes the objects whose names contain '$' from the generated script."; }
+    }
+
+    public static string DdlOptionDescription_ExcludePartitionListForLocalIndex
+    {
+      get { return "Excludes partition list for local index in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_ExcludeStartNextForMView
+    {
+      get { return "Excludes the START WITH and NEXT clauses from materialized view definitions."; }
+    }
+
+    public static string DdlOptionDescription_IncludeBodies
+    {
+      get { return "Includes bodies in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludeCommit
+    {
+      get { return "Includes commit in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludeConnectCommand
+    {
+      get { return "Includes connect command in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludeDefine
+    {
+      get { return "Includes define in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludeIndexPartitionTablespace
+    {
+      get { return "Includes index partition tablespace in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludeNLSParameters
+    {
+      get { return "Includes NLS parameters in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludePartitionTablespace
+    {
+      get { return "Includes partition tablespace in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludePhysicalAttributesClause
+    {
+      get { return "Includes physical attributes clause in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludeSqlBlankLines
+    {
+      get { return "Includes sql blank lines in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludeTablespaces
+    {
+      get { return "Includes tablespaces in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_IncludeUseDatabase
+    {
+      get { return "Includes use database in the generated script."; }
+    }
+
+    public static string DdlOptionDescription_WritePasswordForConnectCommand
+    {
+      get { return "Writes password for connect command in the generated script."; }
+    }
+
+    public static string DdlOption_ExcludeDollarContained
+    {
+      get { return "Exclude objects with '$' in the name"; }
+    }
+
+    public static string DdlOption_ExcludePartitionListForLocalIndex
+    {
+      get { return "Exclude partition list for local index"; }
+    }
+
+    public static string DdlOption_ExcludeStartNextForMView
+    {
+      get { return "Exclude START WITH and NEXT for materialized views"; }
+    }
+
+    public static string DdlOption_IncludeBodies
+    {
+      get { return "Include bodies"; }
+    }
+
+    public static string DdlOption_IncludeCommit
+    {
+      get { return "Include COMMIT"; }
+    }
+
+    public static string DdlOption_IncludeConnectCommand
+    {
+      get { return "Include connect command"; }
+    }
+
+    public static string DdlOption_IncludeDefine
+    {
+      get { return "Include SET DEFINE OFF"; }
+    }
+
+    public static string DdlOption_IncludeIndexPartitionTablespace
+    {
+      get { return "Include index partition tablespace"; }
+    }
+
+    public static string DdlOption_IncludeNLSParameters
+    {
+      get { return "Include NLS parameters"; }
+    }
+
+    public static string DdlOption_IncludePartitionTablespace
+    {
+      get { return "Include partition tablespace"; }
+    }
+
+    public static string DdlOption_IncludePhysicalAttributesClause
+    {
+      get { return "Include physical attributes clause"; }
+    }
+
+    public static string DdlOption_IncludeSqlBlankLines
+    {
+      get { return "Include sql blank lines"; }
+    }
+
+    public static string DdlOption_IncludeTablespaces
+    {
+      get { return "Include tablespaces"; }
+    }
+
+    public static string DdlOption_IncludeUseDatabase
+    {
+      get { return "Include ALTER SESSION SET CURRENT_SCHEMA"; }
+    }
+
+    public static string DdlOption_WritePasswordForConnectCommand
+    {
+      get { return "Write password for connect command"; }
+    }
   }
 }

@@ -1,4 +1,3 @@
-using Devart.SytaTor.Data.Oracle;
 using Devart.SytaTor.SchemaTools;
 using Devart.Shell;
 using System.ComponentModel;

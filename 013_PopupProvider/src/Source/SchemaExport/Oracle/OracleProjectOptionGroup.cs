@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using Devart.SytaTor;
+using Devart.SytaTor.SchemaTools;
 using Devart.Shell;
 using Devart.Shell.UI;
 
