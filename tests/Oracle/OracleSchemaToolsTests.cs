@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Devart.Shell;
+using Devart.Shell.Core.CommandLine;
+using Devart.Shell.Studio;
+using Devart.SytaTor;
+using Devart.SytaTor.Oracle;
+using Devart.SytaTor.SchemaTools;
+using Devart.SytaTor.SchemaTools.Oracle;
+using Xunit;
+
+namespace Tests.Oracle
+{
+  public class OracleSchemaToolsTests
+  {
+    private const string Connection = "Server=127.0.0.1;Port=5432;User Id=hr;Password=hr";
+
+    private static IOptionGroupController GetController(IOptionGroup group)
+    {
+      return (IOptionGroupController)Activator.CreateInstance(group.GetType().GetCustomAttribute<OptionGroupControllerAttribute>().ControllerType);
+    }
+
+    [Fact]
+    public void OptionGroupControllersEnableTablespacesWithThePhysicalAttributesAndThePasswordWithTheConnectCommand()
+    {
+      OracleSchemaExportOptionGroup export = new OracleSchemaExportOptionGroup { IncludeConnectCommand = true, WritePasswordForConnectCommand = true };
+      IOptionGroupController controller = GetController(export);
+      Assert.True(controller.IsEnabled(null, export, "IncludeTablespaces"));
+      controller.SetValue(null, export, "IncludePhysicalAttributesClause", false, new List<string>());
+      Assert.False(controller.IsEnabled(null, export, "IncludeTablespaces"));
+      Assert.True(controller.IsEnabled(null, export, "WritePasswordForConnectCommand"));
+      List<string> refresh = new List<string>();
+      controller.SetValue(null, export, "IncludeConnectCommand", false, refresh);
+      Assert.False(export.WritePasswordForConnectCommand);
+      Assert.Equal(new[] { "WritePasswordForConnectCommand" }, refresh);
+      Assert.False(controller.IsEnabled(null, export, "WritePasswordForConnectCommand"));
+      controller.SetValue(null, export, "IncludeDrop", true, refresh);
+      Assert.Equal(GeneateScriptType.OnlyData, export.GeneateScriptType);
+
+      foreach (IOptionGroup group in new IOptionGroup[] { new OracleGenerateScriptAsOptionGroup(), new OracleProjectOptionGroup() })
+      {
+        controller = GetController(group);
+        controller.SetValue(null, group, "IncludePhysicalAttributesClause", false, new List<string>());
+        Assert.False(controller.IsEnabled(null, group, "IncludeTablespaces"));
+        controller.SetValue(null, group, "IncludePhysicalAttributesClause", true, new List<string>());
+        Assert.True(controller.IsEnabled(null, group, "IncludeTablespaces"));
+      }
+    }
+
+    [Fact]
+    public void CommandLineGeneratorsGiveTheTextOfTheWizardSettingsWithTheSchema()
+    {
+      IocContainer container = new IocContainer();
+      container.SetDefaultNativeContainer();
+      container.Register<OracleSchemaExportCommandLineGenerator, SchemaExportCommandLineGenerator>();
+      container.Register<OracleSchemaImportCommandLineGenerator, SchemaImportCommandLineGenerator>();
+      IDataConnectionSupport connection = new DataConnectionSupport(Devart.SytaTor.Constants.OracleProviderId, Connection);
+      string project = Path.Combine(Path.GetTempPath(), "hr.scomp");
+      SchemaExportCommandLineParameters export = new SchemaExportCommandLineParameters { Connection = connection, DatabaseName = "HR", OutputFile = "hr.sql", ProjectFile = project };
+      Assert.Equal("/schemaexport /connection:\"" + Connection + "\" /schema:\"HR\" /outputfile:\"hr.sql\" /projectfile:\"" + project + "\"",
+        new OracleSchemaExportCmdEditorBuilderModel(container, export).GetCmdText());
+
+      ExecuteCommandLineParameters import = new ExecuteCommandLineParameters { Connection = connection, DatabaseName = "HR", InputFile = "hr.sql" };
+      Assert.Equal("/schemaimport /connection:\"" + Connection + "\" /schema:\"HR\" /inputfile:\"hr.sql\"",
+        new OracleSchemaImportCmdEditorModel(container, import).GetCmdText());
+      Assert.Equal("/execute /schema:\"HR\" /inputfile:\"hr.sql\"",
+        new OracleExecuteCommandLineGenerator(container, import).GetCommandLineText(new[] { "execute", "database", "inputfile" }));
+    }
+
+    private static int Run(ICommandLineProvider provider, params string[] args)
+    {
+      StudioCommandLine commandLine = new StudioCommandLine(args);
+      provider.Initialize(commandLine);
+      try
+      {
+        provider.ValidateCommamdLine(commandLine);
+        return provider.DoWork(commandLine);
+      }
+      catch (CommandLineUsageException)
+      {
+        return 10;
+      }
+    }
+
+    [Fact]
+    public void CommandLinesReadTheSchemaAndReportUsageErrors()
+    {
+      OracleSchemaImportCommandLineProvider import = new OracleSchemaImportCommandLineProvider();
+      Assert.Equal(10, Run(import, "/schemaimport", "/connection:" + Connection, "/schema:HR"));
+      Assert.Equal("HR", import.Database);
+      Assert.Equal(10, Run(new OracleExecuteCommandLineProvider(), "/execute", "/connection:" + Connection, "/inputfile:" + Path.GetTempFileName(), "/unknown:1"));
+      Assert.Equal(10, Run(new OracleSchemaExportCommandLineProvider(), "/schemaexport", "/connection:" + Connection, "/s:HR"));
+      Dictionary<string, string> options = new Dictionary<string, string>(new OracleExecuteCommandLineProvider().GetOptionsDescription("execute", CommandLineOutputFormatType.Console));
+      Assert.True(options.ContainsKey("schema"));
+      Assert.False(options.ContainsKey("database"));
+    }
+  }
+}
