@@ -68,6 +68,8 @@ namespace Devart.Data.Oracle
 
     protected override DbParameterCollection DbParameterCollection => inner.Parameters;
 
+    public new OracleParameterCollection Parameters => new OracleParameterCollection(inner.Parameters);
+
     protected override DbTransaction DbTransaction
     {
       get { return inner.Transaction; }

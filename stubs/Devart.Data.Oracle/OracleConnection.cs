@@ -39,6 +39,12 @@ namespace Devart.Data.Oracle
 
     public override void Open() => Inner.Open();
 
+    public bool AutoCommit => true;
+
+    public void Commit()
+    {
+    }
+
     public new OracleCommand CreateCommand() => new OracleCommand(null, this);
 
     protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => Inner.BeginTransaction(isolationLevel);

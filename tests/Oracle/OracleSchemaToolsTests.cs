@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using Devart.Data.Oracle;
 using Devart.Shell;
 using Devart.Shell.Core.CommandLine;
 using Devart.Shell.Studio;
@@ -9,6 +10,7 @@ using Devart.SytaTor;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.SchemaTools;
 using Devart.SytaTor.SchemaTools.Oracle;
+using OracleAlerts;
 using Xunit;
 
 namespace Tests.Oracle
@@ -95,6 +97,25 @@ namespace Tests.Oracle
       Dictionary<string, string> options = new Dictionary<string, string>(new OracleExecuteCommandLineProvider().GetOptionsDescription("execute", CommandLineOutputFormatType.Console));
       Assert.True(options.ContainsKey("schema"));
       Assert.False(options.ContainsKey("database"));
+    }
+ 
+    [Fact]
+    public void EventMonitorBuildsItsDbmsAlertCallsForEachNamedAlert()
+    {
+      OracleUtils utils = new OracleUtils();
+      using (OracleCommand command = new OracleCommand())
+      {
+        utils.RegisterAlert(command, "orders, ,stock");
+        Assert.Equal("BEGIN DBMS_ALERT.REGISTER(:alert0);DBMS_ALERT.REGISTER(:alert1);END;", command.CommandText);
+        Assert.Equal("stock", command.Parameters["alert1"].Value);
+        utils.RemoveAlert(command, false, "orders");
+        Assert.Equal("BEGIN DBMS_ALERT.REMOVE(:alert0);END;", command.CommandText);
+        utils.RemoveAlert(command, true, string.Empty);
+        Assert.Equal("BEGIN DBMS_ALERT.REMOVEALL; END;", command.CommandText);
+        Assert.Throws<InvalidOperationException>(() => utils.SignalAlert(command, "orders", "new order"));
+        Assert.Equal("BEGIN DBMS_ALERT.SIGNAL(:alert, :message); END;", command.CommandText);
+        Assert.Equal("new order", command.Parameters["message"].Value);
+      }
     }
   }
 }

@@ -2,6 +2,7 @@ using System;
 
 using Devart.Data.Oracle;
 using System.Data;
+using OracleAlerts;
 
 namespace Devart.SytaTor.Oracle
 {

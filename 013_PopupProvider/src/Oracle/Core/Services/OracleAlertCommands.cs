@@ -6,10 +6,10 @@ using OracleAlert = Devart.SytaTor.Oracle.OracleAlert;
 
 namespace OracleAlerts
 {
-	internal class OracleAlertCommands
+	internal class OracleUtils
 	{
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		public OracleAlertCommands()
+		public OracleUtils()
 		{
 		}
 
@@ -59,7 +59,7 @@ namespace OracleAlerts
 			command.Parameters.Clear();
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		internal void RegisterAlerts(OracleCommand command, string alertName)
+		internal void RegisterAlert(OracleCommand command, string alertName)
 		{
 			if (alertName == string.Empty)
 				return;
@@ -100,7 +100,7 @@ namespace OracleAlerts
 			catch { }
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		internal void RemoveAlerts(OracleCommand command, bool removeall, string names)
+		internal void RemoveAlert(OracleCommand command, bool removeall, string names)
 		{
 			if (!removeall && names == string.Empty)
 				return;
@@ -150,7 +150,7 @@ namespace OracleAlerts
 			catch { }
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		internal void SendAlert(OracleCommand command, string name, string message)
+		internal void SignalAlert(OracleCommand command, string name, string message)
 		{
 			if (name.Equals(string.Empty))
 				return;
@@ -177,7 +177,7 @@ namespace OracleAlerts
 			{ }
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		internal OracleAlert WaitForAlert(OracleCommand command, int timeout)
+		internal OracleAlert WaitAlert(OracleCommand command, int timeout)
 		{
 			OracleAlert alert = null;
 			if (command == null)

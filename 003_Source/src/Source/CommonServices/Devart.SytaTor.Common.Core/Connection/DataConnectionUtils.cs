@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Linq;
 using Devart.Shell;
 
@@ -18,6 +19,14 @@ namespace Devart.SytaTor
     public static IEnumerable<IDataConnection> GetConnections(Guid provider)
     {
       return Connections.Where(c => c.Provider == provider);
+    }
+
+    public static DbCommand CreateCommand(this IDataConnectionSupport connectionSupport, string commandText)
+    {
+      DbCommand command = ServiceManager.GetContainer(connectionSupport.Provider).Resolve<DbProviderFactory>().CreateCommand();
+      if (commandText != null)
+        command.CommandText = commandText;
+      return command;
     }
   }
 }
