@@ -1,0 +1,9 @@
+namespace Devart.Shell.Common.Hierarchy
+{
+	public enum HierarchyErrorAction
+	{
+		Default,
+		Abort,
+		Continue
+	}
+}

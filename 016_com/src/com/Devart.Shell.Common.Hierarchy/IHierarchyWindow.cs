@@ -1,0 +1,7 @@
+namespace Devart.Shell.Common.Hierarchy
+{
+	public interface IHierarchyWindow
+	{
+		bool IsNodeSelected(INode node);
+	}
+}

@@ -1,0 +1,4 @@
+namespace Devart.Shell.Common.Hierarchy
+{
+	public delegate void LazyContentAccessorAction(IAsyncUIOperation operation, INode node, bool saveContent, bool lockSyncRoot, ref HierarchyErrorAction action);
+}
