@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Data
+{
+  public interface IDbCommandExtension
+  {
+    bool IsExecuting { get; }
+  }
+}
