@@ -8,7 +8,7 @@ using NpgsqlTypes;
 
 namespace Devart.Data.Oracle
 {
-  public class OracleCommand : DbCommand
+  public class OracleCommand : DbCommand, Devart.Common.ISqlExecutor
   {
     private readonly NpgsqlCommand inner = new NpgsqlCommand();
     private OracleConnection connection;
@@ -74,6 +74,14 @@ namespace Devart.Data.Oracle
     {
       get { return inner.Transaction; }
       set { inner.Transaction = (NpgsqlTransaction)value; }
+    }
+
+    public bool ParameterCheck { get; set; }
+
+    public void Execute(string text)
+    {
+      CommandText = text;
+      ExecuteNonQuery();
     }
 
     public override void Cancel() => inner.Cancel();

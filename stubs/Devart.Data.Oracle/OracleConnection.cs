@@ -1,11 +1,11 @@
-// Stand-in for Devart.Data.Oracle.OracleConnection (dotConnect for Oracle), handing on to Npgsql: a PostgreSQL server stands in for Oracle.
+// Stand-in for Devart.Data.Oracle.OracleConnection (dotConnect for Oracle), handing on to Npgsql: a PostgreSQL server stands in for Oracle; ChangeDatabase switches the current schema (the search_path), and scripts run through OracleScript.
 using System.Data;
 using System.Data.Common;
 using Npgsql;
 
 namespace Devart.Data.Oracle
 {
-  public class OracleConnection : DbConnection
+  public class OracleConnection : DbConnection, Devart.Common.IDbConnectionExtension
   {
     internal readonly NpgsqlConnection Inner;
 
@@ -33,7 +33,15 @@ namespace Devart.Data.Oracle
 
     public override ConnectionState State => Inner.State;
 
-    public override void ChangeDatabase(string databaseName) => Inner.ChangeDatabase(databaseName);
+    public override void ChangeDatabase(string databaseName)
+    {
+      using (NpgsqlCommand command = new NpgsqlCommand("SET search_path TO \"" + databaseName.Replace("\"", "\"\"") + "\", sys", Inner))
+        command.ExecuteNonQuery();
+    }
+
+    public Devart.Common.IDbScript CreateScript() => new OracleScript();
+
+    public Devart.Common.ISqlExecutor CreateSqlExecutor() => CreateCommand();
 
     public override void Close() => Inner.Close();
 

@@ -117,5 +117,39 @@ namespace Tests.Oracle
         Assert.Equal("new order", command.Parameters["message"].Value);
       }
     }
+ 
+    [Fact]
+    public void SchemaImportRunsTheScriptIntoTheGivenSchemaWithoutItsSchemaSwitch()
+    {
+      const string Schema = "sytator_i20_hr";
+      string script = Path.GetTempFileName();
+      File.WriteAllText(script, "-- HR\r\nALTER SESSION SET CURRENT_SCHEMA = \"HR\";\r\nCREATE TABLE dept (id NUMERIC(4) PRIMARY KEY,\r\n  name VARCHAR(30));\r\nINSERT INTO dept VALUES (10, 'ACCOUNTING');\r\n");
+      TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "CREATE SCHEMA " + Schema);
+      int imported = -1;
+      int executed = -1;
+      try
+      {
+        TestHost.Run(() =>
+        {
+          IIocContainerBuilder builder = ((IIocContainerBuilder)ServiceManager.GetService<IIocContainer>()).CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
+          builder.Register<OracleRestore, Restore>();
+          builder.RegisterSingletone<OracleProviderFactory, System.Data.Common.DbProviderFactory>();
+          imported = Run(new OracleSchemaImportCommandLineProvider(), "/schemaimport", "/connection:" + TestOracle.ConnectionString, "/schema:" + Schema, "/inputfile:" + script);
+          executed = Run(new OracleExecuteCommandLineProvider(), "/execute", "/connection:" + TestOracle.ConnectionString, "/inputfile:" + script);
+        });
+        Assert.Equal(0, imported);
+        Assert.Equal(103, executed);
+        using (OracleConnection connection = new OracleConnection(TestOracle.ConnectionString))
+        {
+          connection.Open();
+          Assert.Equal("ACCOUNTING", new OracleCommand("SELECT name FROM " + Schema + ".dept WHERE id = 10", connection).ExecuteScalar());
+        }
+      }
+      finally
+      {
+        TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE");
+        File.Delete(script);
+      }
+    }
   }
 }

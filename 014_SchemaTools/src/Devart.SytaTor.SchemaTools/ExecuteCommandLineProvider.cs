@@ -89,6 +89,7 @@ namespace Devart.SytaTor.SchemaTools
     {
       using (Restore restore = Container.Resolve<Restore>())
       {
+        restore.Provider = providerId;
         restore.ConnectionString = ConnectionString;
         restore.Database = Database;
         restore.FileName = inputFile;

@@ -63,13 +63,14 @@ namespace Devart.SytaTor.SchemaTools
 
     protected virtual WizardPage CreatePage()
     {
-      return null;
+      return new ExecuteScriptConnectionPage(this) { Id = "PageExecuteScriptFile" };
     }
 
     protected override void OnFinish()
     {
       using (Restore restore = Container.Resolve<Restore>())
       {
+        restore.Provider = Provider;
         restore.ConnectionString = ConnectionSupport.ConnectionString;
         restore.Database = DatabaseName;
         restore.FileName = FileName;

@@ -6,9 +6,11 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using Devart.Common;
 using Devart.Shell;
 using Devart.Shell.Common.Utils;
 using Devart.SytaTor.Compare;
+using Devart.SytaTor.Data;
 using Ionic.Zip;
 
 namespace Devart.SytaTor.SchemaTools
@@ -17,6 +19,9 @@ namespace Devart.SytaTor.SchemaTools
   {
     private static readonly Regex BatchSeparator = new Regex(@"^\s*GO\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Multiline);
     private DbConnection connection;
+    protected bool subscribeForExecutionEvent;
+
+    public Guid Provider { get; set; }
 
     public string ConnectionString { get; set; }
 
@@ -38,7 +43,12 @@ namespace Devart.SytaTor.SchemaTools
 
     public virtual DbConnection CreateConnection(string connectionString)
     {
-      throw new NotSupportedException();
+      IIocContainer container = Provider == Guid.Empty ? null : ServiceManager.GetContainer(Provider);
+      if (container == null)
+        throw new NotSupportedException();
+      DbConnection result = container.Resolve<DbProviderFactory>().CreateConnection();
+      result.ConnectionString = connectionString;
+      return result;
     }
 
     public virtual bool IsAzure(DbConnection connection)
@@ -98,6 +108,9 @@ namespace Devart.SytaTor.SchemaTools
     public int Execute(string script)
     {
       ErrorCount = 0;
+      IDbConnectionExtension extension = connection as IDbConnectionExtension;
+      if (extension != null)
+        return ExecuteScript(extension, script);
       foreach (string batch in SplitBatches(script))
       {
         try
@@ -113,6 +126,49 @@ namespace Devart.SytaTor.SchemaTools
         }
       }
       return ErrorCount;
+    }
+
+    private int ExecuteScript(IDbConnectionExtension extension, string text)
+    {
+      subscribeForExecutionEvent = true;
+      IDbScript script = CreateScript(extension);
+      if (subscribeForExecutionEvent)
+        script.SqlStatementExecute += BeforeStatementExecution;
+      script.Error += (sender, e) =>
+      {
+        ErrorCount++;
+        OnOutput(e.Exception.Message);
+        e.Ignore = ErrorHandlingMode == ErrorHandlingMode.Ignore;
+      };
+      script.ScriptText = text;
+      script.Execute(CreateSqlExecutor(extension));
+      return ErrorCount;
+    }
+
+    protected virtual IDbScript CreateScript(IDbConnectionExtension connection)
+    {
+      return connection.CreateScript();
+    }
+
+    protected virtual ISqlExecutor CreateSqlExecutor(IDbConnectionExtension connection)
+    {
+      return connection.CreateSqlExecutor();
+    }
+
+    protected virtual bool HaveToIgnoreStatement(DbStatementExecuteEventArgs args)
+    {
+      return false;
+    }
+
+    protected Lexer GetLexer(string text)
+    {
+      return new Lexer(text, new string[0], new string[0], LexerBehavior.None);
+    }
+
+    protected void BeforeStatementExecution(object sender, SqlStatementExecuteEventArgs e)
+    {
+      if (HaveToIgnoreStatement(new DbStatementExecuteEventArgs(e.Text, e.StatementType)))
+        e.Skip = true;
     }
 
     protected virtual void ExecuteBatch(string batch)

@@ -14,6 +14,7 @@ namespace Devart.SytaTor.SchemaTools
       Provider = provider;
       ConnectionString = connectionString;
       this.restore = restore;
+      restore.Provider = provider;
     }
 
     public IDataConnection DataConnection

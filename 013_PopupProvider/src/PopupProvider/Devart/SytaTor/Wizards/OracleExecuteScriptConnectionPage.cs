@@ -1,4 +1,5 @@
 using Devart.Shell;
+using Devart.Shell.Wizards;
 using Devart.SytaTor;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.SchemaTools;

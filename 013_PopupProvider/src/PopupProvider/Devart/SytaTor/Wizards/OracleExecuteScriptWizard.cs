@@ -10,6 +10,7 @@ namespace Devart.SytaTor.Wizards
 
 		public OracleExecuteScriptWizard()
 		{
+			base.Provider = Constants.OracleProviderId;
 			base.DatabaseCaption = OracleSR.ExecuteScriptWizard_DatabaseCaption;
 		}
 
