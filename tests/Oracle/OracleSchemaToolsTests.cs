@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Devart.Data.Oracle;
 using Devart.Shell;
@@ -10,6 +11,7 @@ using Devart.SytaTor;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.SchemaTools;
 using Devart.SytaTor.SchemaTools.Oracle;
+using Devart.SytaTor.Wizards;
 using OracleAlerts;
 using Xunit;
 
@@ -124,9 +126,11 @@ namespace Tests.Oracle
       const string Schema = "sytator_i20_hr";
       string script = Path.GetTempFileName();
       File.WriteAllText(script, "-- HR\r\nALTER SESSION SET CURRENT_SCHEMA = \"HR\";\r\nCREATE TABLE dept (id NUMERIC(4) PRIMARY KEY,\r\n  name VARCHAR(30));\r\nINSERT INTO dept VALUES (10, 'ACCOUNTING');\r\n");
-      TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "CREATE SCHEMA " + Schema);
+      TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "CREATE SCHEMA " + Schema, "DROP SCHEMA IF EXISTS " + Schema + "2 CASCADE", "CREATE SCHEMA " + Schema + "2");
       int imported = -1;
       int executed = -1;
+      string warning = null;
+      bool finished = false;
       try
       {
         TestHost.Run(() =>
@@ -136,18 +140,30 @@ namespace Tests.Oracle
           builder.RegisterSingletone<OracleProviderFactory, System.Data.Common.DbProviderFactory>();
           imported = Run(new OracleSchemaImportCommandLineProvider(), "/schemaimport", "/connection:" + TestOracle.ConnectionString, "/schema:" + Schema, "/inputfile:" + script);
           executed = Run(new OracleExecuteCommandLineProvider(), "/execute", "/connection:" + TestOracle.ConnectionString, "/inputfile:" + script);
+          using (OracleExecuteScriptWizard wizard = new OracleExecuteScriptWizard())
+          {
+            ExecuteScriptConnectionPage page = (ExecuteScriptConnectionPage)wizard.Pages.Single();
+            warning = page.WarningText;
+            page.Controls.Find("edConnection", true)[0].Text = TestOracle.ConnectionString;
+            page.Controls.Find("edDatabase", true)[0].Text = Schema + "2";
+            page.Controls.Find("edFileName", true)[0].Text = script;
+            finished = wizard.Finish();
+          }
         });
         Assert.Equal(0, imported);
         Assert.Equal(103, executed);
+        Assert.Equal(OracleSR.WarningExecuteToSchema, warning);
+        Assert.True(finished);
         using (OracleConnection connection = new OracleConnection(TestOracle.ConnectionString))
         {
           connection.Open();
           Assert.Equal("ACCOUNTING", new OracleCommand("SELECT name FROM " + Schema + ".dept WHERE id = 10", connection).ExecuteScalar());
+          Assert.Equal("ACCOUNTING", new OracleCommand("SELECT name FROM " + Schema + "2.dept WHERE id = 10", connection).ExecuteScalar());
         }
       }
       finally
       {
-        TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE");
+        TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "DROP SCHEMA IF EXISTS " + Schema + "2 CASCADE");
         File.Delete(script);
       }
     }
