@@ -131,6 +131,7 @@ namespace Tests.Oracle
       int executed = -1;
       string warning = null;
       bool finished = false;
+      string[] pages = null;
       try
       {
         TestHost.Run(() =>
@@ -141,18 +142,23 @@ namespace Tests.Oracle
           imported = Run(new OracleSchemaImportCommandLineProvider(), "/schemaimport", "/connection:" + TestOracle.ConnectionString, "/schema:" + Schema, "/inputfile:" + script);
           executed = Run(new OracleExecuteCommandLineProvider(), "/execute", "/connection:" + TestOracle.ConnectionString, "/inputfile:" + script);
           using (OracleExecuteScriptWizard wizard = new OracleExecuteScriptWizard())
+            warning = ((ExecuteScriptConnectionPage)wizard.Pages.Single()).WarningText;
+          using (OracleSchemaImportWizard wizard = new OracleSchemaImportWizard())
           {
-            ExecuteScriptConnectionPage page = (ExecuteScriptConnectionPage)wizard.Pages.Single();
-            warning = page.WarningText;
+            pages = wizard.Pages.Select(p => p.Id).ToArray();
+            ExecuteScriptConnectionPage page = (ExecuteScriptConnectionPage)wizard.Pages[0];
+            Assert.Equal(warning, page.WarningText);
             page.Controls.Find("edConnection", true)[0].Text = TestOracle.ConnectionString;
             page.Controls.Find("edDatabase", true)[0].Text = Schema + "2";
             page.Controls.Find("edFileName", true)[0].Text = script;
+            wizard.ShowPage(2, true);
             finished = wizard.Finish();
           }
         });
         Assert.Equal(0, imported);
         Assert.Equal(103, executed);
         Assert.Equal(OracleSR.WarningExecuteToSchema, warning);
+        Assert.Equal(new[] { "PageSchemaConnection", "PageProgress", "PageFinish" }, pages);
         Assert.True(finished);
         using (OracleConnection connection = new OracleConnection(TestOracle.ConnectionString))
         {

@@ -241,5 +241,20 @@ namespace Devart.SytaTor.Oracle
     {
       get { return "Write password for connect command"; }
     }
+
+    public static string SchemaImportFilePage_Caption
+    {
+      get { return "Schema Import"; }
+    }
+
+    public static string SchemaImportFilePage_Description
+    {
+      get { return "Choose the connection, the schema to import into and the script file."; }
+    }
+
+    public static string SchemaImportProgressPage_Caption
+    {
+      get { return "Import"; }
+    }
   }
 }

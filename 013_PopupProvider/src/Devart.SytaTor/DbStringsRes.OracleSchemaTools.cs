@@ -51,5 +51,10 @@ namespace Devart.SytaTor
     {
       get { return "Tables"; }
     }
+
+    public static string FinishPage_Description
+    {
+      get { return "Press Finish to run the script; the wizard closes when it has run."; }
+    }
   }
 }

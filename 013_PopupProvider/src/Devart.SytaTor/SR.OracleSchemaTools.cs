@@ -181,5 +181,20 @@ namespace Devart.SytaTor
     {
       get { return "Use schema name prefix"; }
     }
+
+    public static string SchemaImportWizardCaption
+    {
+      get { return "Schema Import"; }
+    }
+
+    public static string ProgressPage_Description
+    {
+      get { return "Press Next, then Finish to run the script."; }
+    }
+
+    public static string FinishPage_Caption
+    {
+      get { return "Finish"; }
+    }
   }
 }

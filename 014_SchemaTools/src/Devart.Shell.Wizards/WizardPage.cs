@@ -13,6 +13,10 @@ namespace Devart.Shell.Wizards
 
     public string Id { get; set; }
 
+    public string Description { get; set; }
+
+    public string HelpKeyword { get; set; }
+
     protected virtual bool CanContinue
     {
       get { return true; }

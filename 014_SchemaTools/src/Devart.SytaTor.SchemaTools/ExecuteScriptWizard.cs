@@ -10,6 +10,8 @@ namespace Devart.SytaTor.SchemaTools
   public class ExecuteScriptWizard : SytaTorWizard
   {
     private string connectionName;
+    private Type pageType;
+    private string pageId;
 
     public ExecuteScriptWizard()
     {
@@ -56,14 +58,19 @@ namespace Devart.SytaTor.SchemaTools
 
     protected override void RegisterPages()
     {
-      WizardPage page = CreatePage();
-      if (page != null)
-        AddPage(page);
+      RegisterPage(typeof(ExecuteScriptConnectionPage), "PageExecuteScriptFile", Text, FilePageDescription, null);
+    }
+
+    protected override WizardPage CreatePage(Type pageType, string id)
+    {
+      this.pageType = pageType;
+      pageId = id;
+      return CreatePage();
     }
 
     protected virtual WizardPage CreatePage()
     {
-      return new ExecuteScriptConnectionPage(this) { Id = "PageExecuteScriptFile" };
+      return base.CreatePage(pageType, pageId);
     }
 
     protected override void OnFinish()

@@ -11,12 +11,13 @@ namespace Devart.SytaTor.Wizards
     private readonly TextBox database = new TextBox { Name = "edDatabase", Dock = DockStyle.Top };
     private readonly TextBox fileName = new TextBox { Name = "edFileName", Dock = DockStyle.Top };
     private readonly Label warning = new Label { Name = "lbWarning", Dock = DockStyle.Top, AutoSize = true };
+    private readonly Label description = new Label { Name = "lbDescription", Dock = DockStyle.Top };
 
     public ExecuteScriptConnectionPage(IWizard wizard)
       : base(wizard)
     {
       ExecuteScriptWizard executeWizard = (ExecuteScriptWizard)wizard;
-      Controls.AddRange(new Control[] { warning, fileName, new Label { Text = SR.ExecuteScriptFilePage_Description, Dock = DockStyle.Top }, database, new Label { Text = executeWizard.DatabaseCaption, Dock = DockStyle.Top }, connection });
+      Controls.AddRange(new Control[] { warning, fileName, description, database, new Label { Text = executeWizard.DatabaseCaption, Dock = DockStyle.Top }, connection });
       connection.TextChanged += (s, e) =>
       {
         executeWizard.ConnectionName = connection.Text.Trim();
@@ -34,6 +35,11 @@ namespace Devart.SytaTor.Wizards
     {
       get { return warning.Text; }
       set { warning.Text = value; }
+    }
+
+    protected override void LoadStateInternal(bool state)
+    {
+      description.Text = Description;
     }
 
     protected override bool CanContinue

@@ -22,6 +22,24 @@ namespace Devart.SytaTor.Wizards
       get { return ServiceManager.GetContainer(Provider) ?? ServiceManager.GetService<IIocContainer>(); }
     }
 
+    protected void RegisterPage(Type pageType, string id, string caption, string description, string helpKeyword)
+    {
+      WizardPage page = CreatePage(pageType, id);
+      if (page == null)
+        return;
+      page.Text = caption;
+      page.Description = description;
+      page.HelpKeyword = helpKeyword;
+      AddPage(page);
+    }
+
+    protected virtual WizardPage CreatePage(Type pageType, string id)
+    {
+      WizardPage page = (WizardPage)Activator.CreateInstance(pageType, this);
+      page.Id = id;
+      return page;
+    }
+
     public void SuppressConnectionTracking()
     {
       connectionTrackingSuppressed++;

@@ -3,6 +3,7 @@ using Devart.Shell.Wizards;
 using Devart.SytaTor;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.SchemaTools;
+using Devart.SytaTor.Wizards;
 
 namespace Devart.SytaTor.SchemaTools.Oracle
 {

@@ -230,6 +230,12 @@ namespace Devart.SytaTor
     /// </summary>
     public static readonly string StartPage;
 
+    public static readonly string SchemaImportFilePage;
+
+    public static readonly string SchemaImportProgressPage;
+
+    public static readonly string SchemaImportFinishPage;
+
     #endregion
 
     private HelpKeywords()
@@ -316,6 +322,9 @@ namespace Devart.SytaTor
       #region Start Page
 
       StartPage = "Devart.SytaTor.SqlServer.StartPage";
+      SchemaImportFilePage = "Devart.SytaTor.Oracle.SchemaImportFilePage";
+      SchemaImportProgressPage = "Devart.SytaTor.Oracle.SchemaImportProgressPage";
+      SchemaImportFinishPage = "Devart.SytaTor.Oracle.SchemaImportFinishPage";
 
       #endregion
 
