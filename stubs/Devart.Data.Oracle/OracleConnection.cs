@@ -1,11 +1,11 @@
-// Stand-in for Devart.Data.Oracle.OracleConnection (dotConnect for Oracle), handing on to Npgsql: a PostgreSQL server stands in for Oracle.
+// Stand-in for Devart.Data.Oracle.OracleConnection (dotConnect for Oracle), handing on to Npgsql: a PostgreSQL server stands in for Oracle; ChangeDatabase switches the current schema (the search_path), and scripts run through OracleScript.
 using System.Data;
 using System.Data.Common;
 using Npgsql;
 
 namespace Devart.Data.Oracle
 {
-  public class OracleConnection : DbConnection
+  public class OracleConnection : DbConnection, Devart.Common.IDbConnectionExtension
   {
     internal readonly NpgsqlConnection Inner;
 
@@ -42,9 +42,19 @@ namespace Devart.Data.Oracle
       }
     }
 
+    public Devart.Common.IDbScript CreateScript() => new OracleScript();
+
+    public Devart.Common.ISqlExecutor CreateSqlExecutor() => CreateCommand();
+
     public override void Close() => Inner.Close();
 
     public override void Open() => Inner.Open();
+
+    public bool AutoCommit => true;
+
+    public void Commit()
+    {
+    }
 
     public new OracleCommand CreateCommand() => new OracleCommand(null, this);
 

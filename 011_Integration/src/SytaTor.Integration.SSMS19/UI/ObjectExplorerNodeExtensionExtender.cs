@@ -12,6 +12,8 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
 namespace Devart.SytaTor.Integration
 {
+    using Data = Devart.Data;
+
     internal class ObjectExplorerNodeExtensionManager : IObjectExplorerNodeExtensionManager
     {
         private class NodeExtensionInfo

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Devart.Data.Oracle;
+using Devart.Shell;
+using Devart.Shell.Core.CommandLine;
+using Devart.Shell.Studio;
+using Devart.SytaTor;
+using Devart.SytaTor.Oracle;
+using Devart.SytaTor.SchemaTools;
+using Devart.SytaTor.SchemaTools.Oracle;
+using Devart.SytaTor.Wizards;
+using OracleAlerts;
+using Xunit;
+
+namespace Tests.Oracle
+{
+  public class OracleSchemaToolsTests
+  {
+    private const string Connection = "Server=127.0.0.1;Port=5432;User Id=hr;Password=hr";
+
+    private static IOptionGroupController GetController(IOptionGroup group)
+    {
+      return (IOptionGroupController)Activator.CreateInstance(group.GetType().GetCustomAttribute<OptionGroupControllerAttribute>().ControllerType);
+    }
+
+    [Fact]
+    public void OptionGroupControllersEnableTablespacesWithThePhysicalAttributesAndThePasswordWithTheConnectCommand()
+    {
+      OracleSchemaExportOptionGroup export = new OracleSchemaExportOptionGroup { IncludeConnectCommand = true, WritePasswordForConnectCommand = true };
+      IOptionGroupController controller = GetController(export);
+      Assert.True(controller.IsEnabled(null, export, "IncludeTablespaces"));
+      controller.SetValue(null, export, "IncludePhysicalAttributesClause", false, new List<string>());
+      Assert.False(controller.IsEnabled(null, export, "IncludeTablespaces"));
+      Assert.True(controller.IsEnabled(null, export, "WritePasswordForConnectCommand"));
+      List<string> refresh = new List<string>();
+      controller.SetValue(null, export, "IncludeConnectCommand", false, refresh);
+      Assert.False(export.WritePasswordForConnectCommand);
+      Assert.Equal(new[] { "WritePasswordForConnectCommand" }, refresh);
+      Assert.False(controller.IsEnabled(null, export, "WritePasswordForConnectCommand"));
+      controller.SetValue(null, export, "IncludeDrop", true, refresh);
+      Assert.Equal(GeneateScriptType.OnlyData, export.GeneateScriptType);
+
+      foreach (IOptionGroup group in new IOptionGroup[] { new OracleGenerateScriptAsOptionGroup(), new OracleProjectOptionGroup() })
+      {
+        controller = GetController(group);
+        controller.SetValue(null, group, "IncludePhysicalAttributesClause", false, new List<string>());
+        Assert.False(controller.IsEnabled(null, group, "IncludeTablespaces"));
+        controller.SetValue(null, group, "IncludePhysicalAttributesClause", true, new List<string>());
+        Assert.True(controller.IsEnabled(null, group, "IncludeTablespaces"));
+      }
+    }
+
+    [Fact]
+    public void CommandLineGeneratorsGiveTheTextOfTheWizardSettingsWithTheSchema()
+    {
+      IocContainer container = new IocContainer();
+      container.SetDefaultNativeContainer();
+      container.Register<OracleSchemaExportCommandLineGenerator, SchemaExportCommandLineGenerator>();
+      container.Register<OracleSchemaImportCommandLineGenerator, SchemaImportCommandLineGenerator>();
+      IDataConnectionSupport connection = new DataConnectionSupport(Devart.SytaTor.Constants.OracleProviderId, Connection);
+      string project = Path.Combine(Path.GetTempPath(), "hr.scomp");
+      SchemaExportCommandLineParameters export = new SchemaExportCommandLineParameters { Connection = connection, DatabaseName = "HR", OutputFile = "hr.sql", ProjectFile = project };
+      Assert.Equal("/schemaexport /connection:\"" + Connection + "\" /schema:\"HR\" /outputfile:\"hr.sql\" /projectfile:\"" + project + "\"",
+        new OracleSchemaExportCmdEditorBuilderModel(container, export).GetCmdText());
+
+      ExecuteCommandLineParameters import = new ExecuteCommandLineParameters { Connection = connection, DatabaseName = "HR", InputFile = "hr.sql" };
+      Assert.Equal("/schemaimport /connection:\"" + Connection + "\" /schema:\"HR\" /inputfile:\"hr.sql\"",
+        new OracleSchemaImportCmdEditorModel(container, import).GetCmdText());
+      Assert.Equal("/execute /schema:\"HR\" /inputfile:\"hr.sql\"",
+        new OracleExecuteCommandLineGenerator(container, import).GetCommandLineText(new[] { "execute", "database", "inputfile" }));
+    }
+
+    private static int Run(ICommandLineProvider provider, params string[] args)
+    {
+      StudioCommandLine commandLine = new StudioCommandLine(args);
+      provider.Initialize(commandLine);
+      try
+      {
+        provider.ValidateCommamdLine(commandLine);
+        return provider.DoWork(commandLine);
+      }
+      catch (CommandLineUsageException)
+      {
+        return 10;
+      }
+    }
+
+    [Fact]
+    public void CommandLinesReadTheSchemaAndReportUsageErrors()
+    {
+      OracleSchemaImportCommandLineProvider import = new OracleSchemaImportCommandLineProvider();
+      Assert.Equal(10, Run(import, "/schemaimport", "/connection:" + Connection, "/schema:HR"));
+      Assert.Equal("HR", import.Database);
+      Assert.Equal(10, Run(new OracleExecuteCommandLineProvider(), "/execute", "/connection:" + Connection, "/inputfile:" + Path.GetTempFileName(), "/unknown:1"));
+      Assert.Equal(10, Run(new OracleSchemaExportCommandLineProvider(), "/schemaexport", "/connection:" + Connection, "/s:HR"));
+      Dictionary<string, string> options = new Dictionary<string, string>(new OracleExecuteCommandLineProvider().GetOptionsDescription("execute", CommandLineOutputFormatType.Console));
+      Assert.True(options.ContainsKey("schema"));
+      Assert.False(options.ContainsKey("database"));
+    }
+ 
+    [Fact]
+    public void EventMonitorBuildsItsDbmsAlertCallsForEachNamedAlert()
+    {
+      OracleUtils utils = new OracleUtils();
+      using (OracleCommand command = new OracleCommand())
+      {
+        utils.RegisterAlert(command, "orders, ,stock");
+        Assert.Equal("BEGIN DBMS_ALERT.REGISTER(:alert0);DBMS_ALERT.REGISTER(:alert1);END;", command.CommandText);
+        Assert.Equal("stock", command.Parameters["alert1"].Value);
+        utils.RemoveAlert(command, false, "orders");
+        Assert.Equal("BEGIN DBMS_ALERT.REMOVE(:alert0);END;", command.CommandText);
+        utils.RemoveAlert(command, true, string.Empty);
+        Assert.Equal("BEGIN DBMS_ALERT.REMOVEALL; END;", command.CommandText);
+        Assert.Throws<InvalidOperationException>(() => utils.SignalAlert(command, "orders", "new order"));
+        Assert.Equal("BEGIN DBMS_ALERT.SIGNAL(:alert, :message); END;", command.CommandText);
+        Assert.Equal("new order", command.Parameters["message"].Value);
+      }
+    }
+ 
+    [Fact]
+    public void SchemaImportRunsTheScriptIntoTheGivenSchemaWithoutItsSchemaSwitch()
+    {
+      const string Schema = "sytator_i20_hr";
+      string script = Path.GetTempFileName();
+      File.WriteAllText(script, "-- HR\r\nALTER SESSION SET CURRENT_SCHEMA = \"HR\";\r\nCREATE TABLE dept (id NUMERIC(4) PRIMARY KEY,\r\n  name VARCHAR(30));\r\nINSERT INTO dept VALUES (10, 'ACCOUNTING');\r\n");
+      TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "CREATE SCHEMA " + Schema, "DROP SCHEMA IF EXISTS " + Schema + "2 CASCADE", "CREATE SCHEMA " + Schema + "2");
+      int imported = -1;
+      int executed = -1;
+      string warning = null;
+      bool finished = false;
+      string[] pages = null;
+      try
+      {
+        TestHost.Run(() =>
+        {
+          IIocContainerBuilder builder = ((IIocContainerBuilder)ServiceManager.GetService<IIocContainer>()).CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
+          builder.Register<OracleRestore, Restore>();
+          builder.RegisterSingletone<OracleProviderFactory, System.Data.Common.DbProviderFactory>();
+          imported = Run(new OracleSchemaImportCommandLineProvider(), "/schemaimport", "/connection:" + TestOracle.ConnectionString, "/schema:" + Schema, "/inputfile:" + script);
+          executed = Run(new OracleExecuteCommandLineProvider(), "/execute", "/connection:" + TestOracle.ConnectionString, "/inputfile:" + script);
+          using (OracleExecuteScriptWizard wizard = new OracleExecuteScriptWizard())
+            warning = ((ExecuteScriptConnectionPage)wizard.Pages.Single()).WarningText;
+          using (OracleSchemaImportWizard wizard = new OracleSchemaImportWizard())
+          {
+            pages = wizard.Pages.Select(p => p.Id).ToArray();
+            ExecuteScriptConnectionPage page = (ExecuteScriptConnectionPage)wizard.Pages[0];
+            Assert.Equal(warning, page.WarningText);
+            page.Controls.Find("edConnection", true)[0].Text = TestOracle.ConnectionString;
+            page.Controls.Find("edDatabase", true)[0].Text = Schema + "2";
+            page.Controls.Find("edFileName", true)[0].Text = script;
+            wizard.ShowPage(2, true);
+            finished = wizard.Finish();
+          }
+        });
+        Assert.Equal(0, imported);
+        Assert.Equal(103, executed);
+        Assert.Equal(OracleSR.WarningExecuteToSchema, warning);
+        Assert.Equal(new[] { "PageSchemaConnection", "PageProgress", "PageFinish" }, pages);
+        Assert.True(finished);
+        using (OracleConnection connection = new OracleConnection(TestOracle.ConnectionString))
+        {
+          connection.Open();
+          Assert.Equal("ACCOUNTING", new OracleCommand("SELECT name FROM " + Schema + ".dept WHERE id = 10", connection).ExecuteScalar());
+          Assert.Equal("ACCOUNTING", new OracleCommand("SELECT name FROM " + Schema + "2.dept WHERE id = 10", connection).ExecuteScalar());
+        }
+      }
+      finally
+      {
+        TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "DROP SCHEMA IF EXISTS " + Schema + "2 CASCADE");
+        File.Delete(script);
+      }
+    }
+  }
+}
