@@ -191,5 +191,10 @@ namespace Devart.Shell
     {
       get { return "Xml type"; }
     }
+
+    public static string LogFileFilter
+    {
+      get { return "Log files (*.log)|*.log|All files (*.*)|*.*"; }
+    }
   }
 }

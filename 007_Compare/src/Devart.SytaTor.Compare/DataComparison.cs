@@ -6,7 +6,7 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class DataComparison : DatabaseComparison<DataComparisonObject>
+  public class DataComparison : DatabaseComparison<DataComparisonObject>, IDataComparison
   {
     protected override int DescribeTaskIndex
     {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Devart.Shell;
 
 namespace Devart.SytaTor.Compare
 {
@@ -12,6 +13,8 @@ namespace Devart.SytaTor.Compare
 
     bool IsRunning { get; }
 
+    IOptionGroup Options { get; }
+
     IComparisonObjectMapper Mapper { get; }
 
     ICollection<string> ExcludedObjects { get; }
@@ -19,5 +22,13 @@ namespace Devart.SytaTor.Compare
     IList<string> GetExcludedObjectNames();
 
     void Cancel();
+  }
+
+  public interface ISchemaComparison : IStorageComparison
+  {
+  }
+
+  public interface IDataComparison : IStorageComparison
+  {
   }
 }

@@ -6,7 +6,7 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class SchemaComparison : DatabaseComparison<SchemaComparisonObject>
+  public class SchemaComparison : DatabaseComparison<SchemaComparisonObject>, ISchemaComparison
   {
     private static readonly string[] LengthTypes = { "char", "varchar", "binary", "varbinary", "bit" };
     private static readonly string[] PrecisionTypes = { "decimal", "numeric" };

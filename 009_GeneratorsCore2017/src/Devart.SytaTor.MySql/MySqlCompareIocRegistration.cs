@@ -1,5 +1,7 @@
 using Devart.Shell;
 using Devart.SytaTor.Compare;
+using Devart.SytaTor.Compare.CommandLineSettingsEditor;
+using Devart.SytaTor.Compare.ConsoleMode;
 using Devart.SytaTor.Compare.Wizards;
 
 namespace Devart.SytaTor.MySql
@@ -22,6 +24,15 @@ namespace Devart.SytaTor.MySql
       provider.Register<SchemaComparisonSettingsStorage, SchemaComparisonSettingsStorage>();
       provider.Register<DataComparisonSettingsStorage, DataComparisonSettingsStorage>();
       provider.Register<DataSourceExport, DataSourceExport>();
+      provider.Register<SchemaComparison, ISchemaComparison>();
+      provider.Register<DataComparison, IDataComparison>();
+      provider.Register<CompareCommandLineGenerator, CompareCommandLineGenerator>();
+      provider.Register<ScriptsFolderCommandLineGenerator, ScriptsFolderCommandLineGenerator>();
+      provider.Register<ScriptsFolderCmdEditorModel, ScriptsFolderCmdEditorModel>();
+      provider.Register<ScriptsFolderCmdEditorBuilder, ScriptsFolderCmdEditorBuilder>();
+      provider.Register<SnapshotCommandLineGenerator, SnapshotCommandLineGenerator>();
+      provider.Register<SnapshotCmdEditorModel, SnapshotCmdEditorModel>();
+      provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
     }
   }
 }

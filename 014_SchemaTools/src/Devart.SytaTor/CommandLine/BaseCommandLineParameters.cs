@@ -2,5 +2,6 @@ namespace Devart.SytaTor
 {
   public class BaseCommandLineParameters
   {
+    public bool NeedAssemblyName { get; set; } = true;
   }
 }

@@ -5,5 +5,7 @@ namespace Devart.SytaTor
     public IDataConnectionSupport Connection { get; set; }
 
     public string DatabaseName { get; set; }
+
+    public string Password { get; set; }
   }
 }

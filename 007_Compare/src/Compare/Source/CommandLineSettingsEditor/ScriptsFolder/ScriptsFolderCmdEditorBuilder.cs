@@ -101,7 +101,7 @@ namespace Devart.SytaTor.Compare.CommandLineSettingsEditor
 				"connection" => new CmdAttributeDialogValueViewModel(base.Model, new ConnectionAttributeDialogValueConverter()), 
 				"database" => new CmdAttributeValueViewModel(base.Model, new DatabaseAttributeValueConverter()), 
 				"password" => new CmdAttributeValueViewModel(base.Model, new PasswordAttributeValueConverter()), 
-				"path" => new CmdAttributeDialogValueViewModel(base.Model, new FolderAttributeDialogValueConverter()), 
+				"path" => new CmdAttributeDialogValueViewModel(base.Model, new ScriptsFolderAttributeDialogValueConverter()), 
 				_ => null, 
 			};
 		}

@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+
+namespace Devart.SytaTor.Compare
+{
+  [Flags]
+  public enum ReportType
+  {
+    None = 0,
+    Html = 1,
+    Excel = 2,
+    Xml = 4,
+    XmlForMicrosoftExcel = 8,
+    Csv = 16
+  }
+
+  public enum ReportIncludeObjects
+  {
+    All,
+    DifferentOnly,
+    SelectedForSynchronization,
+    FilteredOnly
+  }
+
+  public class ComparisonReportOptionGroup
+  {
+    public ComparisonReportOptionGroup()
+    {
+      ReportType = ReportType.Html;
+      EnabledReports = ReportType.Html | ReportType.Excel | ReportType.Xml | ReportType.XmlForMicrosoftExcel | ReportType.Csv;
+    }
+
+    public ReportType ReportType { get; set; }
+
+    public ReportType EnabledReports { get; set; }
+
+    public ReportIncludeObjects IncludeObjects { get; set; }
+  }
+
+  public class ComparisonReportFormatHelper
+  {
+    public ComparisonReportOptionGroup OptionGroup { get; private set; }
+
+    public void Initialize(ComparisonType comparisonType)
+    {
+      OptionGroup = new ComparisonReportOptionGroup();
+      if (comparisonType != ComparisonType.SchemaComparison)
+        OptionGroup.EnabledReports &= ~ReportType.XmlForMicrosoftExcel;
+    }
+
+    public static string GetReportFileFilter(ComparisonReportOptionGroup optionGroup)
+    {
+      string extension = GetReportFileExtention(optionGroup);
+      return optionGroup.ReportType + " files (*" + extension + ")|*" + extension;
+    }
+
+    public static string GetReportFileExtention(ComparisonReportOptionGroup optionGroup)
+    {
+      switch (optionGroup.ReportType)
+      {
+        case ReportType.Excel:
+          return ".xlsx";
+        case ReportType.Xml:
+        case ReportType.XmlForMicrosoftExcel:
+          return ".xml";
+        case ReportType.Csv:
+          return ".csv";
+        default:
+          return ".html";
+      }
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum ComparisonType
+  {
+    SchemaComparison,
+    Schema = SchemaComparison,
+    Data,
+    DatabaseToDatabase
+  }
+}

@@ -1,0 +1,105 @@
+namespace Devart.SytaTor
+{
+  public static partial class CompareRes
+  {
+    public static string ComparisonCommandLineSettingsEditor_ReportIncludeObjects_All_Text
+    {
+      get { return "All objects"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportIncludeObjects_Diff_Text
+    {
+      get { return "Different objects only"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportIncludeObjects_SelectForSync_Text
+    {
+      get { return "Objects selected for synchronization"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportIncludeObjects_Filtered_Text
+    {
+      get { return "Filtered objects only"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportType_Excel_Text
+    {
+      get { return "Excel"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportType_Html_Text
+    {
+      get { return "HTML"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportType_Xml_Text
+    {
+      get { return "XML"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportType_XmlForExcel_Text
+    {
+      get { return "XML for Microsoft Excel"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportType_Csv_Text
+    {
+      get { return "CSV"; }
+    }
+
+    public static string ScriptsfolderCommandLineSettingsEditor_Connection
+    {
+      get { return "Connection"; }
+    }
+
+    public static string ScriptsfolderCommandLineSettingsEditor_Database
+    {
+      get { return "Database"; }
+    }
+
+    public static string ScriptsfolderCommandLineSettingsEditor_Password
+    {
+      get { return "Password"; }
+    }
+
+    public static string ScriptsfolderCommandLineSettingsEditor_Path
+    {
+      get { return "Scripts folder"; }
+    }
+
+    public static string ScriptsfolderCommandLineSettingsEditor_IncludeData
+    {
+      get { return "Include table data"; }
+    }
+
+    public static string ScriptsfolderCommandLineSettingsEditor_ClearFolder
+    {
+      get { return "Clear the folder first"; }
+    }
+
+    public static string SnapshotCommandLineSettingsEditor_Connection
+    {
+      get { return "Connection"; }
+    }
+
+    public static string SnapshotCommandLineSettingsEditor_Database
+    {
+      get { return "Database"; }
+    }
+
+    public static string SnapshotCommandLineSettingsEditor_Password
+    {
+      get { return "Password"; }
+    }
+
+    public static string SnapshotCommandLineSettingsEditor_File
+    {
+      get { return "Snapshot file"; }
+    }
+
+    public static string SnapshotCommandLineSettingsEditor_Compress
+    {
+      get { return "Compress"; }
+    }
+  }
+}

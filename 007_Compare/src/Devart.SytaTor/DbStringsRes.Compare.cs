@@ -1,0 +1,10 @@
+namespace Devart.SytaTor
+{
+  public static partial class DbStringsRes
+  {
+    public static string ArgFileFilter
+    {
+      get { return "Text files (*.txt)|*.txt|All files (*.*)|*.*"; }
+    }
+  }
+}
