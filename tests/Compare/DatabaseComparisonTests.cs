@@ -202,6 +202,14 @@ namespace Tests.Compare
         data.Compare();
         Assert.Equal(new[] { TaskState.Complete, TaskState.Active }, dataPresenter.DataSource.Select(t => t.Status).ToArray());
         Assert.Equal("3 of 4 objects processedorders", dataPresenter.DataSource[1].ProgressDescription);
+
+        DataSynchronization synchronization = Container.Resolve<DataSynchronization>();
+        synchronization.Initialize(data);
+        gVDj.DataSynchronizationProgressViewPresenter syncPresenter = new gVDj.DataSynchronizationProgressViewPresenter(SynchronizeType.Synchronization, synchronization);
+        syncPresenter.OnReady(control);
+        syncPresenter.Progress(new ComparisonProgressEventArgs(0) { ObjectsCount = 2, ObjectsProcessed = 1 });
+        syncPresenter.Progress(new ProgressEventArgs(2, 5));
+        Assert.Equal(new object[] { CompareSR.Populating, TaskState.Running, 40 }, new object[] { syncPresenter.DataSource[0].Description, syncPresenter.DataSource[0].Status, syncPresenter.DataSource[0].Position });
       });
     }
 

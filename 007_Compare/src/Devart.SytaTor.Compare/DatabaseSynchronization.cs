@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.IO;
+using Devart.Shell.Common.AsyncOperation;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseSynchronization<TObject>
+  public abstract class DatabaseSynchronization<TObject> : AsyncOperation
   {
     private DbConnection connection;
-    private volatile bool cancelRequested;
 
     public event EventHandler<OutputMessageEventArgs> Output;
 
@@ -23,18 +23,6 @@ namespace Devart.SytaTor.Compare
     public string TargetSchema { get; set; }
 
     public bool IgnoreAllErrors { get; set; }
-
-    public bool IsDone { get; private set; }
-
-    public bool CancelRequested
-    {
-      get { return cancelRequested; }
-    }
-
-    public void Cancel()
-    {
-      cancelRequested = true;
-    }
 
     public DatabaseMetadataProvider SourceProvider
     {
@@ -69,7 +57,7 @@ namespace Devart.SytaTor.Compare
     {
       bool direct = synchronizeType == SynchronizeType.Direct;
       IsDone = false;
-      cancelRequested = false;
+      CancelRequested = false;
       ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter };
       if (direct)
         connection = TargetProvider.CreateConnection();
@@ -78,7 +66,7 @@ namespace Devart.SytaTor.Compare
         builder.ProcessComment(string.Format("Synchronization of {0} with {1}", TargetSchema, SourceProvider.SchemaName), true);
         foreach (string statement in GetStatements())
         {
-          if (cancelRequested)
+          if (CancelRequested)
             break;
           builder.ProcessCustomStatement(statement, null);
         }

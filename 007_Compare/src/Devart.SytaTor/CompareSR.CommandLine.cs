@@ -36,5 +36,15 @@ namespace Devart.SytaTor
     {
       get { return "Object Filter files (*.scflt)|*.scflt|All files (*.*)|*.*"; }
     }
+
+    public static string Populating
+    {
+      get { return "Populating the target"; }
+    }
+
+    public static string DataSynchronization
+    {
+      get { return "Data Synchronization"; }
+    }
   }
 }

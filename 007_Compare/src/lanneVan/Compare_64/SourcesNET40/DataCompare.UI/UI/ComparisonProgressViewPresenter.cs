@@ -1,3 +1,4 @@
+using Devart.SytaTor;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Controls;
 using Devart.SytaTor.UI;
@@ -9,10 +10,11 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using AsyncOperation = Devart.Shell.Common.AsyncOperation.AsyncOperation;
 
 namespace gVDj
 {
-	internal class ComparisonProgressViewPresenter : IComparisonProgressViewPresenter, IProgressControlPresenter
+	internal class DataSynchronizationProgressViewPresenter : IComparisonProgressViewPresenter, IProgressControlPresenter
 	{
 		private ProgressControl progressControl;
 
@@ -22,7 +24,7 @@ namespace gVDj
 
 		private Image loadingImage;
 
-		public ComparisonProgressViewPresenter(SynchronizeType syncType, DataSynchronization syncTask)
+		public DataSynchronizationProgressViewPresenter(SynchronizeType syncType, DataSynchronization syncTask)
 		{
 			synchronization = syncTask;
 			loadingImage = UiUtils.LoadingCircle;
