@@ -101,5 +101,30 @@ namespace Devart.SytaTor
     {
       get { return "Compress"; }
     }
+
+    public static string CompareOptionsEditControl_linkSaveArguments_Text
+    {
+      get { return "Sa&ve settings to a command line arguments file..."; }
+    }
+
+    public static string CompareOptionsEditControl_lbWarningMessage_Text
+    {
+      get { return "WARNING: Options are available only in Standard edition."; }
+    }
+
+    public static string DatabaseComparisonOptionsForm_btOk_Text
+    {
+      get { return "OK"; }
+    }
+
+    public static string DatabaseComparisonOptionsForm_this_Text
+    {
+      get { return "Options"; }
+    }
+
+    public static string DatabaseComparisonOptionsForm_btCancel_Text
+    {
+      get { return "C&ancel"; }
+    }
   }
 }

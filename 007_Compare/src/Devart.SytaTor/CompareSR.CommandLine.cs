@@ -46,5 +46,10 @@ namespace Devart.SytaTor
     {
       get { return "Data Synchronization"; }
     }
+
+    public static string CmdLineArgumentsFileFilter
+    {
+      get { return "Command line arguments files (*.txt)|*.txt"; }
+    }
   }
 }

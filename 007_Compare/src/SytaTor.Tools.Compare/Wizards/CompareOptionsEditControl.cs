@@ -6,9 +6,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Devart.SytaTor;
-using Devart.Shell.Controls.CollectionEditor;
-using Devart.Shell.Controls.OptionsTree;
-using Devart.SytaTor.Resources;
 
 namespace Devart.SytaTor.Compare.Wizards
 {
