@@ -20,10 +20,10 @@ using Devart.Shell;
 using Devart.Shell.Common.Utils;
 using Devart.Shell.Controls;
 using Devart.Shell.UI.Forms;
-using Resources=Devart.SytaTor.CompareRes;
 
 namespace Devart.SytaTor.Compare
 {
+    using Resources=Devart.SytaTor.CompareRes;
     /// <summary>
     /// The control for editing scripts folder generation mapping options.
     /// </summary>

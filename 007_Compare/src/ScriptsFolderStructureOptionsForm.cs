@@ -6,10 +6,10 @@ using Devart.Shell;
 using Devart.Shell.Controls;
 using Devart.Shell.UI.Forms;
 using Devart.Shell.UI.XtraEditors;
-using Resources=Devart.SytaTor.CompareRes;
 
 namespace Devart.SytaTor.Compare
 {
+    using Resources=Devart.SytaTor.CompareRes;
     /// <summary>
     /// Dialog for editing the scripts folder structure options.
     /// </summary>

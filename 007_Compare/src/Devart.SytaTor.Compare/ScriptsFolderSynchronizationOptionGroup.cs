@@ -31,6 +31,14 @@ namespace Devart.SytaTor.Compare
       }
     }
 
+    public IList<string> GetSubfolderNameInvalidLiterals(string type, string value)
+    {
+      string[] literals = { "$database$", "$schema$", "$object$", "$type$" };
+      List<string> invalid = System.Text.RegularExpressions.Regex.Matches(value ?? string.Empty, @"\$[^$\s]*\$").Cast<System.Text.RegularExpressions.Match>()
+        .Select(m => m.Value).Where(v => !literals.Contains(v, System.StringComparer.OrdinalIgnoreCase)).Distinct().ToList();
+      return invalid.Count > 0 ? invalid : null;
+    }
+
     public override object Clone()
     {
       ScriptsFolderSynchronizationOptionGroup clone = (ScriptsFolderSynchronizationOptionGroup)base.Clone();

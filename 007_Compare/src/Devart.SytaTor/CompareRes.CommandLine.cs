@@ -126,5 +126,70 @@ namespace Devart.SytaTor
     {
       get { return "C&ancel"; }
     }
+
+    public static string NameCannotBeEmpty
+    {
+      get { return "The name cannot be empty."; }
+    }
+
+    public static string NameContainsInvalidCharacters
+    {
+      get { return "The name contains invalid characters: {0}"; }
+    }
+
+    public static string NameContainsInvalidLiterals
+    {
+      get { return "The name contains invalid literals: {0}"; }
+    }
+
+    public static string ScriptsFolderStructureOptionsControl_clExtension_Caption
+    {
+      get { return "Extension"; }
+    }
+
+    public static string ScriptsFolderStructureOptionsControl_clInclude_Caption
+    {
+      get { return " "; }
+    }
+
+    public static string ScriptsFolderStructureOptionsControl_clName_Caption
+    {
+      get { return "File Name"; }
+    }
+
+    public static string ScriptsFolderStructureOptionsControl_clSubfolderInclude_Caption
+    {
+      get { return " "; }
+    }
+
+    public static string ScriptsFolderStructureOptionsControl_clSubfolderName_Caption
+    {
+      get { return "Subfolder"; }
+    }
+
+    public static string ScriptsFolderStructureOptionsControl_clType_Caption
+    {
+      get { return "Object Type"; }
+    }
+
+    public static string ScriptsFolderStructureOptionsControl_lbDescription_Text
+    {
+      get { return "Specify a structure for scripts folder and a file names templates. This mapping configuration will be used by schema comparison and source control by default.\r\nAvailable literals: <b>$database$</b>, <b>$schema$</b>, <b>$object$</b>, <b>$type$</b>."; }
+    }
+
+    public static string ScriptsFolderStructureOptionsForm_btCancel_Text
+    {
+      get { return "Cancel"; }
+    }
+
+    public static string ScriptsFolderStructureOptionsForm_btOk_Text
+    {
+      get { return "OK"; }
+    }
+
+    public static string ScriptsFolderStructureOptionsForm_this_Text
+    {
+      get { return "Scripts Folder Structure"; }
+    }
   }
 }

@@ -11,5 +11,10 @@ namespace Devart.SytaTor
     {
       get { return "OptionsScriptsFolderStructure"; }
     }
+
+    public static string ScriptsFolderStructureOptionsForm
+    {
+      get { return "ScriptsFolderStructureOptionsForm"; }
+    }
   }
 }

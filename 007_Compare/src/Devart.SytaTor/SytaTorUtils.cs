@@ -21,6 +21,18 @@ namespace Devart.SytaTor
       return GetStringResourceByType(typeName, false);
     }
 
+    public static int GetImageByType(string typeName)
+    {
+      int index = 0;
+      foreach (string name in TypeNames.Keys)
+      {
+        if (name == typeName)
+          return index;
+        index++;
+      }
+      return -1;
+    }
+
     public static string GetStringResourceByType(string typeName, bool plural)
     {
       string[] names;

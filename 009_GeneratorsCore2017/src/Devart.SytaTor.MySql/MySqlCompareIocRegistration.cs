@@ -33,6 +33,7 @@ namespace Devart.SytaTor.MySql
       provider.Register<SnapshotCommandLineGenerator, SnapshotCommandLineGenerator>();
       provider.Register<SnapshotCmdEditorModel, SnapshotCmdEditorModel>();
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
+      provider.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
     }
   }
 }

@@ -16,7 +16,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid
 {
-  public class GridControl : Control, ISupportInitialize
+  public partial class GridControl : Control, ISupportInitialize
   {
     public const int InvalidRowHandle = int.MinValue;
     public const int NewItemRowHandle = int.MinValue + 1;

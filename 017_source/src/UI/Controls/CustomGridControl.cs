@@ -5,6 +5,14 @@ namespace Devart.Shell.Controls
 {
 	public class CustomGridControl : DGridControl
 	{
+		public int CurrentPageOffset { get; set; }
+
+		public bool EditImmediatelly { get; set; }
+
+		public DevExpress.XtraBars.PopupMenu PopupMenu { get; set; }
+
+		public bool UseDisabledStatePainter { get; set; }
+
 		protected override void RegisterAvailableViewsCore(InfoCollection collection)
 		{
 			base.RegisterAvailableViewsCore(collection);

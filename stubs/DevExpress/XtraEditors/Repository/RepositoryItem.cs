@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.Registrator;
 
 namespace DevExpress.XtraEditors.Repository
 {
-  public class RepositoryItem : ISupportInitialize
+  public partial class RepositoryItem : ISupportInitialize
   {
     private bool readOnly;
     private bool autoHeight = true;

@@ -3,5 +3,6 @@ namespace DevExpress.XtraEditors.Repository
 {
   public class RepositoryItemImageComboBox : RepositoryItemComboBox
   {
+    public object SmallImages { get; set; }
   }
 }

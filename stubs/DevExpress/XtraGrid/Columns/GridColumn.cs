@@ -7,7 +7,7 @@ using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid.Columns
 {
-  public class GridColumn
+  public partial class GridColumn
   {
     private readonly OptionsColumn optionsColumn = new OptionsColumn();
     private readonly OptionsColumnFilter optionsFilter = new OptionsColumnFilter();

@@ -454,11 +454,23 @@ namespace DevExpress.XtraGrid.Views.Base
     {
       object dataSource = GridControl != null ? GridControl.DataSource : null;
       string dataMember = GridControl != null ? GridControl.DataMember : string.Empty;
+      if (list is IBindingList)
+        ((IBindingList)list).ListChanged -= OnListChanged;
       list = ListSourceHelper.GetList(dataSource, dataMember);
+      if (list is IBindingList)
+        ((IBindingList)list).ListChanged += OnListChanged;
       properties = ListSourceHelper.GetItemProperties(list);
       if (columns.Count == 0 && properties != null && properties.Count > 0)
         PopulateColumns();
       RefreshRows();
+    }
+
+    private void OnListChanged(object sender, ListChangedEventArgs e)
+    {
+      if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
+        RefreshListSource();
+      else if (e.ListChangedType != ListChangedType.ItemChanged)
+        RefreshRows();
     }
 
     internal void RefreshRows()

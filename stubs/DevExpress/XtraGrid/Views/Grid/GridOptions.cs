@@ -26,7 +26,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public GroupFooterShowMode GroupFooterShowMode { get; set; }
   }
 
-  public class GridOptionsBehavior
+  public partial class GridOptionsBehavior
   {
     public bool Editable { get; set; } = true;
 

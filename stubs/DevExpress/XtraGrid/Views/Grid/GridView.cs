@@ -23,7 +23,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-  public class GridView : ColumnView
+  public partial class GridView : ColumnView
   {
     private readonly GridOptionsView optionsView = new GridOptionsView();
     private readonly GridOptionsBehavior optionsBehavior = new GridOptionsBehavior();
