@@ -258,10 +258,10 @@ namespace Devart.SytaTor.SchemaTools.Oracle
     }
 
 
-    protected override global::System.Collections.Generic.IList<Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels.CmdAttributeViewModel> BuildAttributesViewModel()
+    protected override global::System.Collections.Generic.IList<Devart.SytaTor.UI.CommadLineSettingsEditor.ViewModels.CmdAttributeViewModel> BuildAttributesViewModel()
     {
-      IList<Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels.CmdAttributeViewModel> tmp = base.BuildAttributesViewModel();
-      Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels.CmdAttributeViewModel databaseBackupDatabaseCmd = tmp.FirstOrDefault(el => el.AttributeKey == "database");
+      IList<Devart.SytaTor.UI.CommadLineSettingsEditor.ViewModels.CmdAttributeViewModel> tmp = base.BuildAttributesViewModel();
+      Devart.SytaTor.UI.CommadLineSettingsEditor.ViewModels.CmdAttributeViewModel databaseBackupDatabaseCmd = tmp.FirstOrDefault(el => el.AttributeKey == "database");
       databaseBackupDatabaseCmd.CustomAttributeToolTip = OracleSR.CommandLineOptionBackupDatabase;
       return tmp;
     }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Devart.Shell;
 using Devart.SytaTor.UI.CommandLineSettingsEditor;
-using Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels;
+using Devart.SytaTor.UI.CommadLineSettingsEditor.ViewModels;
 
 namespace Devart.SytaTor.SchemaTools
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Devart.Shell;
-using Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels;
+using Devart.SytaTor.UI.CommadLineSettingsEditor.ViewModels;
 
 namespace Devart.SytaTor.SchemaTools
 {

@@ -17,7 +17,7 @@ namespace Devart.SytaTor.SchemaTools
             get { return "schemaimport"; }
         }
 
-        protected override IList<UI.CommandLineSettingsEditor.ViewModels.CmdAttributeViewModel> BuildAttributesViewModel()
+        protected override IList<UI.CommadLineSettingsEditor.ViewModels.CmdAttributeViewModel> BuildAttributesViewModel()
         {
             var attrAvailable = base.BuildAttributesViewModel();
             var dbAttr = attrAvailable.FirstOrDefault(el => el.AttributeKey == "database");

@@ -1,4 +1,4 @@
-namespace Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels
+namespace Devart.SytaTor.UI.CommadLineSettingsEditor.ViewModels
 {
   public class CmdAttributeViewModel
   {
