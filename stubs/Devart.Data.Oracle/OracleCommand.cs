@@ -1,8 +1,10 @@
 // Stand-in for Devart.Data.Oracle.OracleCommand (dotConnect for Oracle), handing on to Npgsql.
 // Parameter values of the Oracle value types are handed on as the PostgreSQL values they stand for.
+// CREATE DIRECTORY, which PostgreSQL lacks, adds the directory to sys.all_directories (setup.sql), as Oracle lists it there.
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Text.RegularExpressions;
 using Npgsql;
 using NpgsqlTypes;
 
@@ -10,6 +12,7 @@ namespace Devart.Data.Oracle
 {
   public class OracleCommand : DbCommand
   {
+    private static readonly Regex CreateDirectory = new Regex(@"^\s*CREATE\s+(?:OR\s+REPLACE\s+)?DIRECTORY\s+(?:""((?:[^""]|"""")+)""|([A-Za-z][\w$#]*))\s+AS\s+'((?:[^']|'')*)'\s*$", RegexOptions.IgnoreCase);
     private readonly NpgsqlCommand inner = new NpgsqlCommand();
     private OracleConnection connection;
 
@@ -27,7 +30,14 @@ namespace Devart.Data.Oracle
     public override string CommandText
     {
       get { return inner.CommandText; }
-      set { inner.CommandText = value; }
+      set
+      {
+        inner.CommandText = value == null ? null : CreateDirectory.Replace(value, m =>
+        {
+          string name = m.Groups[1].Success ? m.Groups[1].Value.Replace("\"\"", "\"") : m.Groups[2].Value.ToUpperInvariant();
+          return "INSERT INTO sys.all_directories VALUES ('" + name.Replace("'", "''") + "', '" + m.Groups[3].Value + "')";
+        });
+      }
     }
 
     public override int CommandTimeout

@@ -22,6 +22,12 @@ namespace Tests.DataGeneration
     public string ConnectionString { get; private set; }
 
     public SchemaType SchemaType => SchemaType.None;
+
+    public bool IsOpen => true;
+
+    public void Open()
+    {
+    }
   }
 
   internal static class TestMySql

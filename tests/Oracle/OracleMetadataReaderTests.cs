@@ -32,6 +32,12 @@ namespace Tests.Oracle
       public IServerInformation ServerInformation => null;
 
       public string ConnectionString => TestOracle.ConnectionString;
+
+      public bool IsOpen => true;
+
+      public void Open()
+      {
+      }
     }
 
     public OracleMetadataReaderTests()

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Devart.Data.Oracle;
+using DevExpress.XtraEditors;
 using Devart.Shell;
 using Devart.Shell.Studio;
 using Devart.SytaTor;
@@ -12,6 +13,7 @@ using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Views;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DataGeneration.Oracle.Options;
+using Devart.SytaTor.DataGeneration.Oracle.Views;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.Studio;
 using Xunit;
@@ -24,6 +26,8 @@ namespace Tests.Oracle
   {
     private const string Schema = "sytator_i15_pop";
 
+    private const string Directory = "SYTATOR_I15_LOBS";
+
     private readonly string file = Path.Combine(Path.GetTempPath(), "sytator_oracle_" + Guid.NewGuid().ToString("N") + ".dgen");
 
     public OraclePopulationTests()
@@ -31,7 +35,8 @@ namespace Tests.Oracle
       TestOracle.Execute(
         "DROP SCHEMA IF EXISTS " + Schema + " CASCADE",
         "CREATE SCHEMA " + Schema,
-        "CREATE TABLE " + Schema + ".customers (id numeric(10,0) NOT NULL PRIMARY KEY, name varchar(30))",
+        "CREATE TABLE " + Schema + ".customers (id numeric(10,0) NOT NULL PRIMARY KEY, name varchar(30), memo text)",
+        "DELETE FROM sys.all_directories WHERE directory_name = '" + Directory + "'",
         "CREATE TABLE " + Schema + ".orders (id numeric(10,0) NOT NULL PRIMARY KEY, customer_id numeric(10,0) NOT NULL REFERENCES " + Schema + ".customers, price numeric(8,2), note varchar(40), placed timestamp(0), stamped timestamp(3), zoned timestamptz(6), term interval year to month, wait interval day to second(2))",
         "CREATE FUNCTION " + Schema + ".stamp() RETURNS trigger LANGUAGE plpgsql AS 'BEGIN RETURN NEW; END'",
         "CREATE TRIGGER orders_stamp BEFORE INSERT ON " + Schema + ".orders FOR EACH ROW EXECUTE FUNCTION " + Schema + ".stamp()");
@@ -39,7 +44,7 @@ namespace Tests.Oracle
 
     public void Dispose()
     {
-      TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE");
+      TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "DELETE FROM sys.all_directories WHERE directory_name = '" + Directory + "'");
       File.Delete(file);
     }
 
@@ -149,7 +154,7 @@ namespace Tests.Oracle
     }
 
     [Fact]
-    public void WithAnOracleProjectOpenTheProjectWizardListsTheSchemasAndPopulateDataShowsTheOracleOptionsAndInsertsTheRows()
+    public void WithAnOracleProjectOpenTheProjectWizardListsTheSchemasAndPopulateDataShowsTheOracleOptionsPageWhichSavesThePickedLobDirectoryAndInsertsTheRows()
     {
       try
       {
@@ -162,6 +167,7 @@ namespace Tests.Oracle
       List<string> schemas = null;
       object options = null, opened = null, created = null;
       string error = null;
+      bool pageShown = false;
       TestHost.Run(() =>
       {
         ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
@@ -185,9 +191,27 @@ namespace Tests.Oracle
         WhenShown<DataPopulationWizard>(wizard =>
         {
           Find<NumericUpDown>(wizard, "rowsCountEdit").Value = 20;
-          options = Find<PropertyGrid>(wizard, "optionsGrid").SelectedObject;
+          Find<Button>(wizard, "nextButton").PerformClick();
+          Find<Button>(wizard, "nextButton").PerformClick();
+          pageShown = Find<OracleDataPopulationOptionsPage>(wizard, "OracleDataPopulationOptionsPage").Visible;
+          Find<CheckEdit>(wizard, "chkSyncLobsViaFiles").Checked = true;
+          SimpleButton newLobDir = Find<SimpleButton>(wizard, "btNewLobDir");
+          ComboBoxEdit lobDir = Find<ComboBoxEdit>(wizard, "cbLobDir");
+          DateTime until = DateTime.Now.AddSeconds(30);
+          while (!newLobDir.Enabled && DateTime.Now < until)
+            Application.DoEvents();
+          WhenShown<Devart.SytaTor.DataGeneration.Oracle.NewOracleDirectoryForm>(dialog =>
+          {
+            Find<TextEdit>(dialog, "edAlias").Text = Directory.ToLowerInvariant();
+            Find<TextEdit>(dialog, "ebPath").Text = "/tmp/sytator_i15_lobs";
+            Find<SimpleButton>(dialog, "btOK").PerformClick();
+          });
+          newLobDir.PerformClick();
+          while (lobDir.SelectedIndex < 1 && DateTime.Now < until)
+            Application.DoEvents();
           Find<Button>(wizard, "finishButton").PerformClick();
           error = Find<Label>(wizard, "errorLabel").Text;
+          options = wizard.Options;
         });
         ServiceManager.Commands.InvokeCommand("PopulateData", "DataGenerator");
       }, configFolder => { });
@@ -197,7 +221,8 @@ namespace Tests.Oracle
       DgDocument document = Assert.IsType<DgDocument>(created);
       Assert.Equal(Devart.SytaTor.Constants.OracleProviderId, document.Provider);
       Assert.Equal(typeof(OracleTimestampTZGeneratorOptions), document.Tables.Single(t => t.Name == "orders").Columns.Single(c => c.Name == "zoned").Options.GetType());
-      Assert.IsType<OracleDataSynchronizationOptions>(options);
+      Assert.True(pageShown);
+      Assert.Equal(Directory, Assert.IsType<OracleDataSynchronizationOptions>(options).BlobFolderAlias);
       Assert.Equal(string.Empty, error);
       Assert.Equal(20, Query("SELECT id FROM " + Schema + ".orders").Count);
     }

@@ -95,7 +95,7 @@ namespace ch
       DgDocument document = ActiveDgDocument;
       if (document == null)
         return;
-      using (DataPopulationWizard wizard = document.Provider == Devart.SytaTor.Constants.MySqlProviderId ? document.Container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.DataPopulationWizard>() : document.Container.Resolve<DataPopulationWizard>())
+      using (DataPopulationWizard wizard = document.Provider == Devart.SytaTor.Constants.MySqlProviderId ? document.Container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.DataPopulationWizard>() : document.Container.Resolve<DataPopulationWizard>(new DataPopulationWizardPresenter(document.Container)))
       {
         wizard.Document = document;
         wizard.ShowDialog(ServiceManager.Windows.DialogOwner);

@@ -1,6 +1,6 @@
 namespace Devart.SytaTor
 {
-  public static class CompareRes
+  public static partial class CompareRes
   {
     public static string CustomWildCardsValueEditor_chRegexValue_Text
     {

@@ -1,6 +1,6 @@
 namespace Devart.SytaTor
 {
-  public static class DbHelpKeywords
+  public static partial class DbHelpKeywords
   {
     public static string CustomWildCardsValueEditor
     {

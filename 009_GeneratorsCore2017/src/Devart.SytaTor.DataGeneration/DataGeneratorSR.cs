@@ -277,6 +277,11 @@ namespace Devart.SytaTor
       get { return "The folder '{0}' contains no files matching the mask."; }
     }
 
+    public static string WizardPageOptionsCaption
+    {
+      get { return "Options"; }
+    }
+
     public static string WizardPageOptionsDescription
     {
       get { return "Set up the options of the data population."; }

@@ -10,6 +10,9 @@ namespace Devart.SytaTor.DataGeneration
     [DefaultValue(SynchronizeType.Direct)]
     public SynchronizeType SynchronizeType { get; set; }
 
+    [DefaultValue(false)]
+    public bool OpenScriptInEditor { get; set; }
+
     public virtual bool IncludeUseDatabase { get; set; }
 
     public override bool Equals(object obj)

@@ -18,6 +18,20 @@ namespace Devart.SytaTor.Utils
       }
     }
 
+    public static void ExecuteReader(IDataConnectionSupport connectionSupport, string commandText, Action<IDataReader> readAction)
+    {
+      ExecuteReader(connectionSupport, commandText, null, readAction, null);
+    }
+
+    public static int ExecuteNonQuery(IDataConnectionSupport connectionSupport, string commandText)
+    {
+      using (DbConnection connection = OpenConnection(connectionSupport, null))
+      using (DbCommand command = CreateCommand(connection, commandText, null))
+      {
+        return command.ExecuteNonQuery();
+      }
+    }
+
     public static object ExecuteScalar(IDataConnectionSupport connectionSupport, string commandText, string databaseName)
     {
       using (DbConnection connection = OpenConnection(connectionSupport, databaseName))

@@ -37,7 +37,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 			builder.Register<yrJN.OracleDataSynchronizationStrategyDecorator, DataSynchronizationStrategyDecorator>();
 			builder.Register<OracleCacheDataSource, CacheDataSource>();
 			builder.Register<PropertiesWizard, PropertiesWizard>();
-			builder.Register<DataPopulationWizard, DataPopulationWizard>();
+			builder.Register<Oracle.Views.OracleDataPopulationWizard, DataPopulationWizard>();
 			builder.Register<DgControlProvider, IDgControlProvider>();
 			builder.Register<ViewModels.OracleWeightedListOptionsViewModel, WeightedListOptionsViewModel>();
 			builder.Register<OracleWeightedListGeneratorSingleValuesOptions, WeightedListGeneratorSingleValuesOptions>();

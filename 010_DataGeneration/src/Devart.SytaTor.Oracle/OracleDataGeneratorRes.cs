@@ -86,5 +86,100 @@ namespace Devart.SytaTor.Oracle
     {
       get { return "Years"; }
     }
+
+    public static string OracleDataPopulationOptionsPage_chkExcludeComments_Properties_Caption
+    {
+      get { return "E&xclude comments"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_chkRollbackOnError_Properties_Caption
+    {
+      get { return "Ro&llback changes on synchronization error"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_chkDisableForeignKeys_Properties_Caption
+    {
+      get { return "Disable foreign &keys"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_chkDisableIndexesAndCheckConstraints_Properties_Caption
+    {
+      get { return "Disable &indexes and check constraints"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_chkDisableTrigger_Properties_Caption
+    {
+      get { return "Disable &triggers"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_chkRestoreSessionParameters_Properties_Caption
+    {
+      get { return "Restore session p&arameters"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_chkUseSchemaNamePrefix_Properties_Caption
+    {
+      get { return "G&enerate fully qualified object names"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_chkUseSqlExtensionCommands_Properties_Caption
+    {
+      get { return "&Use SQL*Plus commands"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_chkIncludePrintComments_Properties_Caption
+    {
+      get { return "Include &print comments"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_chkSyncLobsViaFiles_Properties_Caption
+    {
+      get { return "Synchroni&ze LOBs via files"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_lbDirectoryLob_Text
+    {
+      get { return "Direct&ory:"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_btNewLobDir_Text
+    {
+      get { return "Ne&w..."; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_lbSharedPathLob_Text
+    {
+      get { return "Shared path:"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_btBrowseLobPath_Text
+    {
+      get { return "B&rowse..."; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_gbDescription_Text
+    {
+      get { return "Description"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_lbDescription_Text
+    {
+      get { return "Move the mouse cursor to the option to obtain its detailed description."; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_btSaveMyDefaults_Text
+    {
+      get { return "&Save As My Defaults"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_btDevartDefaults_Text
+    {
+      get { return "&Devart Defaults"; }
+    }
+
+    public static string OracleDataPopulationOptionsPage_btMyDefaults_Text
+    {
+      get { return "&My Defaults"; }
+    }
   }
 }

@@ -8,5 +8,7 @@ namespace DevExpress.Utils
     public VertAlignment VAlignment { get; set; }
 
     public Trimming Trimming { get; set; }
+
+    public WordWrap WordWrap { get; set; }
   }
 }

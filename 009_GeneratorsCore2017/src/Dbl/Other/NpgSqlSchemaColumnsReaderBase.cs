@@ -10,6 +10,7 @@ using Devart.SytaTor.LanguageService;
 using Devart.SytaTor.MySql;
 using Devart.SytaTor.Repository;
 using Devart.SytaTor.Utils;
+using SqlLexem = Devart.Common.SqlLexem;
 using Devart.Shell;
 using Devart.Shell.LanguageService;
 

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 using Devart.Shell;
@@ -6,25 +7,32 @@ namespace Devart.SytaTor.DataGeneration.Views
 {
   public class DataPopulationWizard : WizardDialog
   {
+    protected readonly DataPopulationWizardPresenter presenter;
     private readonly IIocContainer container;
     private readonly RadioButton executeRadio;
     private readonly RadioButton scriptRadio;
     private readonly TextBox scriptFileEdit;
     private readonly NumericUpDown rowsCountEdit;
     private readonly CheckBox deleteDataCheck;
-    private readonly PropertyGrid optionsGrid;
+    private Panel optionsPage;
 
     public DataPopulationWizard(IIocContainer container)
+      : this(new DataPopulationWizardPresenter(container))
+    {
+    }
+
+    public DataPopulationWizard(DataPopulationWizardPresenter presenter)
       : base("&Populate", "Output", "Rows", "Options")
     {
-      Devart.Guard.ArgumentNotNull(container, "container");
-      this.container = container;
+      Devart.Guard.ArgumentNotNull(presenter, "presenter");
+      this.presenter = presenter;
+      container = presenter.Container;
       Text = "Data Population";
       Width = 560;
       Height = 460;
       DgDataSynchronizationOptions options = container.Resolve<DgDataSynchronizationOptions>();
       IOptionGroup current = ServiceManager.Options.GetOptionGroup(options.OptionsId);
-      Options = current != null ? (DgDataSynchronizationOptions)current.Clone() : options;
+      presenter.SynchronizationOptions = current != null ? (DgDataSynchronizationOptions)current.Clone() : options;
 
       executeRadio = new RadioButton { Name = "executeRadio", Text = "Execute the data population script against the database", Dock = DockStyle.Top, AutoSize = true, Checked = true };
       scriptRadio = new RadioButton { Name = "scriptRadio", Text = "Save the script to a file:", Dock = DockStyle.Top, AutoSize = true };
@@ -44,15 +52,34 @@ namespace Devart.SytaTor.DataGeneration.Views
       Panel rowsPage = new Panel { Dock = DockStyle.Fill };
       rowsPage.Controls.AddRange(new Control[] { deleteDataCheck, rowsCountEdit, new Label { Text = "Number of rows to generate per table:", Dock = DockStyle.Top, AutoSize = true } });
 
-      optionsGrid = new PropertyGrid { Name = "optionsGrid", Dock = DockStyle.Fill, ToolbarVisible = false, SelectedObject = Options };
-      Panel optionsPage = new Panel { Dock = DockStyle.Fill };
-      optionsPage.Controls.Add(optionsGrid);
+      RegisterOptionsPage();
       SetPages(outputPage, rowsPage, optionsPage);
     }
 
-    public DgDocument Document { get; set; }
+    public DgDocument Document
+    {
+      get { return presenter.Document; }
+      set { presenter.Document = value; }
+    }
 
-    public DgDataSynchronizationOptions Options { get; private set; }
+    public DgDataSynchronizationOptions Options
+    {
+      get { return presenter.SynchronizationOptions; }
+    }
+
+    protected virtual void RegisterOptionsPage()
+    {
+      optionsPage = new Panel { Dock = DockStyle.Fill };
+      optionsPage.Controls.Add(new PropertyGrid { Name = "optionsGrid", Dock = DockStyle.Fill, ToolbarVisible = false, SelectedObject = Options });
+    }
+
+    protected void RegisterPage(Type pageType, string id, string caption, string description, string helpKeyword)
+    {
+      optionsPage = (Panel)Activator.CreateInstance(pageType, presenter);
+      optionsPage.Name = id;
+      optionsPage.Text = caption;
+      optionsPage.Dock = DockStyle.Fill;
+    }
 
     protected override void UpdateButtons()
     {
@@ -77,8 +104,7 @@ namespace Devart.SytaTor.DataGeneration.Views
     protected override void Finish()
     {
       DgSettings settings = Document.Settings;
-      if (settings.ConnectionSupport == null)
-        settings.ConnectionSupport = new DataConnectionSupport(Document.Provider, Document.ConnectionString);
+      settings.ConnectionSupport = presenter.DataConnectionSupport;
       Options.SynchronizeType = executeRadio.Checked ? SynchronizeType.Direct : SynchronizeType.File;
       DataPopulationEngine engine = new DataPopulationEngine(container) { DeleteDataBeforePopulation = deleteDataCheck.Checked };
       using (StreamWriter writer = executeRadio.Checked ? null : new StreamWriter(scriptFileEdit.Text.Trim()))

@@ -11,6 +11,7 @@ namespace Devart.SytaTor.DataGeneration.Views
     private readonly Label captionLabel;
     private readonly Label errorLabel;
     private Panel[] pages;
+    private bool pageShown;
 
     protected WizardDialog(string finishText, params string[] captions)
     {
@@ -25,6 +26,7 @@ namespace Devart.SytaTor.DataGeneration.Views
       NextButton.Click += (s, e) => GoNext();
       FinishButton.Click += (s, e) =>
       {
+        LeavePage();
         if (TryRun(Finish))
           DialogResult = DialogResult.OK;
       };
@@ -61,12 +63,25 @@ namespace Devart.SytaTor.DataGeneration.Views
 
     protected void ShowPage(int index)
     {
+      if (pageShown)
+        LeavePage();
+      pageShown = true;
       PageIndex = index;
       for (int i = 0; i < pages.Length; i++)
         pages[i].Visible = i == index;
-      captionLabel.Text = captions[index];
+      captionLabel.Text = string.IsNullOrEmpty(pages[index].Text) ? captions[index] : pages[index].Text;
       errorLabel.Text = string.Empty;
+      IWizardPageView view = pages[index] as IWizardPageView;
+      if (view != null)
+        view.OnEnter();
       UpdateButtons();
+    }
+
+    private void LeavePage()
+    {
+      IWizardPageView view = pages[PageIndex] as IWizardPageView;
+      if (view != null)
+        view.OnLeave();
     }
 
     protected bool TryRun(Action action)

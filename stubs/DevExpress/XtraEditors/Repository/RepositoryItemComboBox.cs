@@ -12,6 +12,19 @@ namespace DevExpress.XtraEditors.Repository
 
     public event CustomDisplayTextEventHandler CustomDisplayText;
 
+    public bool AutoComplete
+    {
+      get { ComboBox owner = ((RepositoryItem)this).OwnerEdit as ComboBox; return owner != null && owner.AutoCompleteMode != AutoCompleteMode.None; }
+      set
+      {
+        ComboBox owner = ((RepositoryItem)this).OwnerEdit as ComboBox;
+        if (owner == null)
+          return;
+        owner.AutoCompleteSource = AutoCompleteSource.ListItems;
+        owner.AutoCompleteMode = value ? AutoCompleteMode.Append : AutoCompleteMode.None;
+      }
+    }
+
     internal string GetDisplayText(object item, string text)
     {
       CustomItemDisplayTextEventArgs itemArgs = new CustomItemDisplayTextEventArgs(item, text);

@@ -1,4 +1,6 @@
 using System;
+using System.Data.Common;
+using Devart.Shell;
 
 namespace Devart.SytaTor
 {
@@ -25,5 +27,17 @@ namespace Devart.SytaTor
     public string ConnectionString { get; private set; }
 
     public SchemaType SchemaType { get; set; }
+
+    public bool IsOpen { get; private set; }
+
+    public void Open()
+    {
+      using (DbConnection connection = ServiceManager.GetContainer(Provider).Resolve<DbProviderFactory>().CreateConnection())
+      {
+        connection.ConnectionString = ConnectionString;
+        connection.Open();
+      }
+      IsOpen = true;
+    }
   }
 }

@@ -13,5 +13,9 @@ namespace Devart.SytaTor
     string ConnectionString { get; }
 
     SchemaType SchemaType { get; }
+
+    bool IsOpen { get; }
+
+    void Open();
   }
 }
