@@ -190,6 +190,24 @@ namespace Tests.Oracle
     }
 
     [Fact]
+    public void NumberOptionsAreEditedInTheNumericViewAndKeptWithinTheColumnsRange()
+    {
+      DgColumn column = Column("NUMBER", 2, 5);
+      GeneratorInfo info = registrator.GetGeneratorInfo(column);
+      var options = (OracleDecimalGeneratorOptions)registrator.CreateOptions(info, column, new DgSettings());
+      DgOptionViewAttribute attribute = (DgOptionViewAttribute)Attribute.GetCustomAttribute(info.GeneratorType, typeof(DgOptionViewAttribute));
+      using (var view = (OracleNumericGeneratorView)Activator.CreateInstance(attribute.ViewType))
+      {
+        view.ViewModel = (Devart.SytaTor.DataGeneration.Views.GeneratorOptionsViewModel)Activator.CreateInstance(attribute.ViewModelType, options);
+        view.OnReady();
+        ((DevExpress.XtraEditors.SpinEdit)view.Controls.Find("seMaxValue", true).Single()).Value = 10m;
+      }
+      Assert.Equal(10m, options.MaxValue);
+      options.MinValue = -1000m;
+      Assert.StartsWith("The minimum value cannot be less than", Assert.Single(options.GetValidationSummaries()).ToString());
+    }
+
+    [Fact]
     public void OptionsOutsideTheirAllowedRangeAreReported()
     {
       var timestamp = new TimestampOptions(Column("TIMESTAMP", 3)) { DateTimeRange = DateTimeRangeType.Custom };

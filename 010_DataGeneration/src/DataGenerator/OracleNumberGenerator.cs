@@ -10,6 +10,7 @@ namespace Devart.SytaTor.DataGeneration.Generators.Oracle
 	[DgGeneratedType("INT")]
 	[DgGeneratedType("SMALLINT")]
 	[DgOptionsType(typeof(Devart.SytaTor.DataGeneration.Oracle.Options.OracleDecimalGeneratorOptions))]
+	[DgOptionView(typeof(Devart.SytaTor.DataGeneration.Oracle.Views.OracleNumericGeneratorView), ViewModelType = typeof(Devart.SytaTor.DataGeneration.Views.NumericGeneratorOptionsViewModel))]
 	public class OracleNumberGenerator : DecimalGenerator
 	{
 		public OracleNumberGenerator(IGeneratorOptions options)

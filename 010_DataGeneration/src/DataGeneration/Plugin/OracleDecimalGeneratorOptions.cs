@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Devart.SytaTor.DataGeneration.Extentions;
+using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Options;
 using Devart.SytaTor.DataGeneration.Validate;
 
@@ -11,7 +12,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
     /// Represents data generation option for decimal data type for Oracle.
     /// </summary>
     [Serializable]
-    public class OracleDecimalGeneratorOptions : DecimalGeneratorOptions
+    public class OracleDecimalGeneratorOptions : DecimalGeneratorOptions, IMinMaxValueOptions
     {
         #region Constructors
 
@@ -39,6 +40,20 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
 
         [XmlIgnore]
         public DgColumnType DataType { get; private set; }
+
+        object IMinMaxValueOptions.MinValue {
+            get { return MinValue; }
+            set { MinValue = Convert.ToDecimal(value); }
+        }
+
+        object IMinMaxValueOptions.MaxValue {
+            get { return MaxValue; }
+            set { MaxValue = Convert.ToDecimal(value); }
+        }
+
+        object IMinMaxValueOptions.MinAllowedValue => MinAllowedValue;
+
+        object IMinMaxValueOptions.MaxAllowedValue => MaxAllowedValue;
         /// <summary>
         /// Gets or sets precision for transform to suggested data type.
         /// This property shows how plugin is migth transform this type.
