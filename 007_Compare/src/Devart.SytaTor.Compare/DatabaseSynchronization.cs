@@ -56,7 +56,7 @@ namespace Devart.SytaTor.Compare
     public void Synchronize(SynchronizeType synchronizeType, TextWriter scriptWriter)
     {
       bool direct = synchronizeType == SynchronizeType.Direct;
-      IsDone = false;
+      IsDone = HasCompleted = false;
       CancelRequested = false;
       ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter };
       if (direct)
@@ -73,7 +73,7 @@ namespace Devart.SytaTor.Compare
       }
       finally
       {
-        IsDone = true;
+        IsDone = HasCompleted = true;
         if (connection != null)
           connection.Dispose();
         connection = null;
