@@ -11,5 +11,10 @@ namespace Devart.SytaTor
     {
       get { return "Profiler"; }
     }
+
+    public static string OptionsForm_DataComparison
+    {
+      get { return "Data Comparison"; }
+    }
   }
 }

@@ -12,6 +12,11 @@ namespace Devart.SytaTor
       get { return "OptionsScriptsFolderStructure"; }
     }
 
+    public static string OptionsDataCompareFontAndColors
+    {
+      get { return "OptionsDataCompareFontAndColors"; }
+    }
+
     public static string ScriptsFolderStructureOptionsForm
     {
       get { return "ScriptsFolderStructureOptionsForm"; }

@@ -15,7 +15,7 @@ namespace Devart.SytaTor.Compare
         {
             get
             {
-                return Devart.SytaTor.Utils.DbHelpKeywords.OptionsDataCompareFontAndColors;
+                return Devart.SytaTor.DbHelpKeywords.OptionsDataCompareFontAndColors;
             }
         }
 
