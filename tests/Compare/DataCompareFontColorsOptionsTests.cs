@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Devart.Shell;
@@ -12,10 +13,11 @@ namespace Tests.Compare
   public class DataCompareFontColorsOptionsTests
   {
     [Fact]
-    public void TheFontsAndColorsPageChangesTheDifferentCellStyleOnlyWhenApplied()
+    public void TheFontsAndColorsPageChangesTheDifferentCellStyleOnlyWhenAppliedAndTheStyleIsSaved()
     {
       TextElement discarded = null, applied = null;
       string changedGroup = null;
+      DataComparisonCommonOptionGroup saved = new DataComparisonCommonOptionGroup();
       bool fontEnabled = true;
       TestHost.Run(() =>
       {
@@ -39,11 +41,17 @@ namespace Tests.Compare
           else
             discarded = (TextElement)ServiceManager.Options.GetValue("DataComparisonCommon", "CompareDiffValueCell");
         }
+      }, configFolder =>
+      {
+        OptionService service = new OptionService(Path.Combine(configFolder, "Options.xml"));
+        service.AddOptionGroup("DataComparisonCommon", saved);
+        service.Load();
       });
       Assert.False(fontEnabled);
       Assert.Equal(FontStyle.Regular, discarded.FontStyle);
       Assert.Equal(FontStyle.Bold, applied.FontStyle);
       Assert.Equal("DataComparisonCommon", changedGroup);
+      Assert.Equal(FontStyle.Bold, saved.GetValue<TextElement>("CompareDiffValueCell").FontStyle);
     }
   }
 }
