@@ -1,3 +1,5 @@
+using Devart.Shell;
+
 namespace Devart.Shell.Wizards
 {
   public interface IWizard
@@ -5,5 +7,11 @@ namespace Devart.Shell.Wizards
     WizardPage CurrentPage { get; }
 
     void UpdateButtons();
+
+    void SetButtonsState(WizardButtons buttons, bool enabled);
+
+    void SetProperty(string propertyName, object value);
+
+    bool Execute();
   }
 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Devart.Shell.Wizards
 {
-  public class Wizard : Form, IWizard
+  public partial class Wizard : Form, IWizard, IPropertyProvider
   {
     private readonly List<WizardPage> pages = new List<WizardPage>();
     private readonly Panel content = new Panel { Dock = DockStyle.Fill };
@@ -18,8 +18,8 @@ namespace Devart.Shell.Wizards
       NextButton = new Button { Name = "nextButton", Text = "&Next >" };
       FinishButton = new Button { Name = "finishButton", Text = "&Finish" };
       Button cancelButton = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel };
-      BackButton.Click += (s, e) => ShowPage(Pages.IndexOf(CurrentPage) - 1, false);
-      NextButton.Click += (s, e) => ShowPage(Pages.IndexOf(CurrentPage) + 1, true);
+      BackButton.Click += (s, e) => ShowNextPage(false);
+      NextButton.Click += (s, e) => ShowNextPage(true);
       FinishButton.Click += (s, e) => Finish();
       FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
       buttons.Controls.AddRange(new Control[] { cancelButton, FinishButton, NextButton, BackButton });
@@ -67,8 +67,11 @@ namespace Devart.Shell.Wizards
     protected override void OnLoad(EventArgs e)
     {
       base.OnLoad(e);
-      if (Pages.Count > 0)
-        ShowPage(0, true);
+      if (!string.IsNullOrEmpty(actionText))
+        FinishButton.Text = actionText;
+      int first = FindPage(-1, true);
+      if (first >= 0)
+        ShowPage(first, true);
     }
 
     public void ShowPage(int index, bool forward)
@@ -78,7 +81,8 @@ namespace Devart.Shell.Wizards
       CurrentPage = Pages[index];
       CurrentPage.Visible = true;
       errorLabel.Text = string.Empty;
-      CurrentPage.LoadState(forward);
+      CurrentPage.LoadState(forward || CurrentPage.ReloadRequired);
+      CurrentPage.ReloadRequired = false;
       UpdateButtons();
     }
 
@@ -86,22 +90,27 @@ namespace Devart.Shell.Wizards
     {
       int index = Pages.IndexOf(CurrentPage);
       bool canContinue = CurrentPage != null && CurrentPage.CanContinueInternal;
-      BackButton.Enabled = index > 0;
-      NextButton.Enabled = canContinue && index < Pages.Count - 1;
-      FinishButton.Enabled = canContinue && index == Pages.Count - 1;
+      bool hasNext = FindPage(index, true) >= 0;
+      BackButton.Enabled = FindPage(index, false) >= 0;
+      NextButton.Enabled = canContinue && hasNext;
+      FinishButton.Enabled = canContinue && (!hasNext || IsNavigationSupported);
     }
 
     public bool Finish()
     {
+      if (CurrentPage != null && !IsPageValid(CurrentPageId) || !IsWizardValid() || !PreExecute())
+        return false;
       try
       {
-        OnFinish();
+        DoExecuteInternal();
       }
       catch (Exception e) when (e is MessageException || e is System.Data.Common.DbException || e is System.IO.IOException || e is InvalidOperationException)
       {
         errorLabel.Text = e.Message;
+        AfterWork(false);
         return false;
       }
+      AfterWork(true);
       DialogResult = DialogResult.OK;
       return true;
     }

@@ -27,9 +27,25 @@ namespace Devart.Shell.Wizards
       get { return CanContinue; }
     }
 
+    internal bool ReloadRequired { get; set; }
+
+    protected bool IsLoading { get; private set; }
+
     internal void LoadState(bool forward)
     {
-      LoadStateInternal(forward);
+      IsLoading = true;
+      try
+      {
+        LoadStateInternal(forward);
+      }
+      finally
+      {
+        IsLoading = false;
+      }
+    }
+
+    public virtual void SaveState()
+    {
     }
 
     protected virtual void LoadStateInternal(bool state)

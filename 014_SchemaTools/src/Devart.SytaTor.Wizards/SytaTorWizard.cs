@@ -7,6 +7,16 @@ namespace Devart.SytaTor.Wizards
   public class SytaTorWizard : Wizard
   {
     private int connectionTrackingSuppressed;
+    private readonly IIocContainer container;
+
+    public SytaTorWizard()
+    {
+    }
+
+    public SytaTorWizard(IIocContainer container)
+    {
+      this.container = container;
+    }
 
     public Guid Provider { get; protected set; }
 
@@ -17,9 +27,9 @@ namespace Devart.SytaTor.Wizards
       get { return connectionTrackingSuppressed > 0; }
     }
 
-    protected IIocContainer Container
+    public IIocContainer Container
     {
-      get { return ServiceManager.GetContainer(Provider) ?? ServiceManager.GetService<IIocContainer>(); }
+      get { return container ?? ServiceManager.GetContainer(Provider) ?? ServiceManager.GetService<IIocContainer>(); }
     }
 
     protected void RegisterPage(Type pageType, string id, string caption, string description, string helpKeyword)

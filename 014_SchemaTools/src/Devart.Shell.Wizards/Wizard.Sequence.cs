@@ -1,0 +1,185 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Devart.Shell.Wizards
+{
+  public partial class Wizard
+  {
+    protected string actionText;
+    private bool modified;
+
+    public string Caption
+    {
+      get { return Text; }
+      set { Text = value; }
+    }
+
+    public IWin32Window Window
+    {
+      get { return this; }
+    }
+
+    public int? HeaderImageId { get; set; }
+
+    public Point MinimalSizeCorrection { get; set; }
+
+    public bool ImmediateExecution { get; set; }
+
+    public bool Modified
+    {
+      get { return modified; }
+    }
+
+    public virtual bool Sizable
+    {
+      get { return FormBorderStyle == FormBorderStyle.Sizable; }
+    }
+
+    public virtual bool IsNavigationSupported
+    {
+      get { return false; }
+    }
+
+    public string CurrentPageId
+    {
+      get { return CurrentPage == null ? null : CurrentPage.Id; }
+    }
+
+    public void SetModified()
+    {
+      modified = true;
+    }
+
+    public WizardPage GetPage(string pageId)
+    {
+      return Pages.FirstOrDefault(p => p.Id == pageId);
+    }
+
+    protected virtual bool CanShowPage(bool forward, string currentPageId, string candidateId)
+    {
+      return true;
+    }
+
+    protected virtual UISequenceSteps GetUISequenceStep(string pageId)
+    {
+      return UISequenceSteps.None;
+    }
+
+    protected virtual bool IsPageValid(string pageId)
+    {
+      WizardPage page = GetPage(pageId);
+      if (page != null)
+        page.SaveState();
+      return true;
+    }
+
+    protected virtual bool IsWizardValid()
+    {
+      return true;
+    }
+
+    protected virtual bool PreExecute()
+    {
+      return true;
+    }
+
+    protected virtual void DoExecuteInternal()
+    {
+      OnFinish();
+    }
+
+    protected virtual void AfterWork(bool success)
+    {
+    }
+
+    public bool Execute()
+    {
+      if (ImmediateExecution)
+        return Finish();
+      return ShowDialog() == DialogResult.OK;
+    }
+
+    public void ShowNextPage(bool forward)
+    {
+      if (forward && !IsPageValid(CurrentPageId))
+        return;
+      int index = FindPage(Pages.IndexOf(CurrentPage), forward);
+      if (index >= 0)
+        ShowPage(index, forward);
+    }
+
+    private int FindPage(int from, bool forward)
+    {
+      for (int i = forward ? from + 1 : from - 1; i >= 0 && i < Pages.Count; i += forward ? 1 : -1)
+      {
+        string id = Pages[i].Id;
+        if ((GetUISequenceStep(id) & (UISequenceSteps.Skip | UISequenceSteps.Disabled)) == 0 && CanShowPage(forward, CurrentPageId, id))
+          return i;
+      }
+      return -1;
+    }
+
+    public void ForcePagesReload(string pageId)
+    {
+      WizardPage page = GetPage(pageId);
+      if (page != null)
+        page.ReloadRequired = true;
+    }
+
+    public virtual void SetButtonsState(WizardButtons buttons, bool enabled)
+    {
+      if ((buttons & WizardButtons.Previous) != 0)
+        BackButton.Enabled = enabled;
+      if ((buttons & WizardButtons.Next) != 0)
+        NextButton.Enabled = enabled;
+      if ((buttons & WizardButtons.Finish) != 0)
+        FinishButton.Enabled = enabled;
+      ButtonsChanged(buttons, enabled);
+    }
+
+    protected virtual void ButtonsChanged(WizardButtons buttons, bool enabled)
+    {
+    }
+
+    protected virtual string GetButtonText(WizardButtons wizardButton)
+    {
+      return null;
+    }
+
+    protected virtual string GetButtonHint(WizardButtons wizardButton)
+    {
+      return null;
+    }
+
+    public virtual void SaveAsCommandLine()
+    {
+    }
+
+    public virtual void Abort()
+    {
+      DialogResult = DialogResult.Cancel;
+    }
+
+    protected virtual void Abort(bool closing)
+    {
+      Abort();
+    }
+
+    public virtual bool IsPropertySupported(string propertyName)
+    {
+      return propertyName == "Caption";
+    }
+
+    public virtual object GetProperty(string propertyName)
+    {
+      return propertyName == "Caption" ? Caption : null;
+    }
+
+    public virtual void SetProperty(string propertyName, object value)
+    {
+      if (propertyName == "Caption")
+        Caption = (string)value;
+    }
+  }
+}
