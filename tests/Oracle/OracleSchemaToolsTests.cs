@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using DevExpress.XtraBars;
 using Devart.Data.Oracle;
 using Devart.Shell;
 using Devart.Shell.Core.CommandLine;
@@ -120,6 +121,52 @@ namespace Tests.Oracle
       }
     }
  
+    private static T Field<T>(object owner, string name)
+    {
+      return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+    }
+
+    private static void Click(BarItem item)
+    {
+      typeof(BarItem).GetMethod("PerformClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item, new object[] { null, null });
+    }
+
+    [Fact]
+    public void EventMonitorWindowSignalsTheNamedAlertOnALockedConnectionAndStopsListeningWhenTheWaitFails()
+    {
+      string log = null;
+      bool stopped = false;
+      List<Exception> handled = new List<Exception>();
+      TestHost.Run(() =>
+      {
+        IIocContainerBuilder builder = ((IIocContainerBuilder)ServiceManager.GetService<IIocContainer>()).CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
+        builder.RegisterSingletone<OracleProviderFactory, System.Data.Common.DbProviderFactory>();
+        ExceptionHandler handler = ServiceManager.HandleExceptionDelegate;
+        ServiceManager.HandleExceptionDelegate = (sender, e) => handled.Add(e);
+        try
+        {
+          using (EventsMonitorControl window = new EventsMonitorControl())
+          {
+            window.ConnectionSupport = new DataConnectionSupport(Devart.SytaTor.Constants.OracleProviderId, TestOracle.ConnectionString);
+            Field<BarEditItem>(window, "bhbEventNames").EditValue = "orders";
+            Field<BarEditItem>(window, "bhbSendText").EditValue = "new order";
+            Assert.True(Field<BarButtonItem>(window, "bhbSendMessage").Enabled);
+            Click(Field<BarButtonItem>(window, "bhbSendMessage"));
+            Click(Field<BarButtonItem>(window, "bhbGetMessage"));
+            log = Field<System.Windows.Forms.RichTextBox>(window, "edEvents").Text;
+            stopped = !Field<bool>(window, "FListenAlert") && Field<OracleAlerter>(window, "oraAlerter").Connection == null;
+          }
+        }
+        finally
+        {
+          ServiceManager.HandleExceptionDelegate = handler;
+        }
+      });
+      Assert.Contains("Sent to 'orders': new order", log);
+      Assert.True(stopped);
+      Assert.Contains("alertName", handled.Single().InnerException.Message);
+    }
+
     [Fact]
     public void SchemaImportRunsTheScriptIntoTheGivenSchemaWithoutItsSchemaSwitch()
     {

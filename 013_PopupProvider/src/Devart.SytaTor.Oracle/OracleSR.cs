@@ -256,5 +256,30 @@ namespace Devart.SytaTor.Oracle
     {
       get { return "Import"; }
     }
+
+    public static string EventMonitorSentAlert
+    {
+      get { return "{0}  Sent to '{1}': {2}"; }
+    }
+
+    public static string EventMonitorReceivedAlert
+    {
+      get { return "{0}  Received from '{1}': {2}"; }
+    }
+
+    public static string EventMonitorReceivedPipe
+    {
+      get { return "{0}  Received from pipe '{1}': {2}"; }
+    }
+
+    public static string EventMonitorNoAlerts
+    {
+      get { return "No alerts '{0}' at {1}."; }
+    }
+
+    public static string EventMonitorNoPipeMessages
+    {
+      get { return "No messages in pipe '{0}' at {1}."; }
+    }
   }
 }

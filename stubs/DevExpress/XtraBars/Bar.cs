@@ -27,6 +27,16 @@ namespace DevExpress.XtraBars
 
     public string BarName { get; set; }
 
+    public BarOptions OptionsBar { get; } = new BarOptions();
+
+    public BarDockStyle DockStyle { get; set; }
+
+    public BarCanDockStyle CanDockStyle { get; set; }
+
+    public int DockRow { get; set; }
+
+    public int DockCol { get; set; }
+
     public BarManager Manager
     {
       get { return manager; }
@@ -60,7 +70,7 @@ namespace DevExpress.XtraBars
     {
       if (barControl == null)
       {
-        barControl = new ToolStrip { Dock = DockStyle.Top };
+        barControl = new ToolStrip { Dock = System.Windows.Forms.DockStyle.Top };
         manager.Form.Controls.Add(barControl);
         OnBarControlChanged();
       }

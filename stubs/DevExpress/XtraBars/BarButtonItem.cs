@@ -27,6 +27,10 @@ namespace DevExpress.XtraBars
 
     public BarShortcut ItemShortcut { get; set; }
 
+    public BarButtonStyle ButtonStyle { get; set; }
+
+    public bool Down { get; set; }
+
     protected override BarItemLink CreateLinkCore(BarItemLinkReadOnlyCollection links, BarItem item, object linkedObject)
     {
       return new BarButtonItemLink(links, item, linkedObject);

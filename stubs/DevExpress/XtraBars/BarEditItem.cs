@@ -27,7 +27,23 @@ namespace DevExpress.XtraBars
 
     public RepositoryItem Edit { get; set; }
 
-    public object EditValue { get; set; }
+    private object editValue;
+
+    public bool AutoFillWidth { get; set; }
+
+    public event System.EventHandler EditValueChanged;
+
+    public object EditValue
+    {
+      get { return editValue; }
+      set
+      {
+        if (Equals(editValue, value))
+          return;
+        editValue = value;
+        EditValueChanged?.Invoke(this, System.EventArgs.Empty);
+      }
+    }
 
     protected override BarItemLink CreateLinkCore(BarItemLinkReadOnlyCollection links, BarItem item, object linkedObject)
     {

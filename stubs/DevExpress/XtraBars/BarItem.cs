@@ -22,6 +22,10 @@ namespace DevExpress.XtraBars
 
     public string Caption { get; set; }
 
+    public string Hint { get; set; }
+
+    public string AccessibleName { get; set; }
+
     public object Tag { get; set; }
 
     public int ImageIndex { get; set; } = -1;

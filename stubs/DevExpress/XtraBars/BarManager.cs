@@ -40,6 +40,15 @@ namespace DevExpress.XtraBars
 
     public int MaxItemId { get; set; }
 
+    public Bars Bars
+    {
+      get { return new Bars(this); }
+    }
+
+    public BarManagerItems Items { get; } = new BarManagerItems();
+
+    public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+
     public object Images { get; set; }
 
     public BarAndDockingController Controller { get; set; }

@@ -14,6 +14,17 @@ namespace DevExpress.XtraBars
       BeginGroup = beginGroup;
     }
 
+    public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string keyTip, bool beginGroup, bool mostRecentlyUsed, bool visible, int width)
+      : this(item, beginGroup)
+    {
+      UserDefine = userDefine;
+      Width = width;
+    }
+
+    public BarLinkUserDefines UserDefine { get; set; }
+
+    public int Width { get; set; }
+
     public BarItem Item { get; set; }
 
     public bool BeginGroup { get; set; }

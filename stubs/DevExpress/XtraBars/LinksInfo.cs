@@ -16,6 +16,12 @@ namespace DevExpress.XtraBars
       return List.Add(info);
     }
 
+    public void AddRange(LinkPersistInfo[] infos)
+    {
+      foreach (LinkPersistInfo info in infos)
+        Add(info);
+    }
+
     public object Clone()
     {
       LinksInfo result = new LinksInfo();

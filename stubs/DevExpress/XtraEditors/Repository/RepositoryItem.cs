@@ -22,6 +22,8 @@ namespace DevExpress.XtraEditors.Repository
 
     public Control OwnerEdit { get; private set; }
 
+    public string Name { get; set; }
+
     public virtual string EditorTypeName
     {
       get { return string.Empty; }

@@ -12,6 +12,12 @@ namespace DevExpress.XtraEditors.Repository
 
     public event CustomDisplayTextEventHandler CustomDisplayText;
 
+    public event System.EventHandler SelectedIndexChanged;
+
+    public event KeyEventHandler KeyDown;
+
+    public int DropDownRows { get; set; } = 7;
+
     internal string GetDisplayText(object item, string text)
     {
       CustomItemDisplayTextEventArgs itemArgs = new CustomItemDisplayTextEventArgs(item, text);

@@ -236,6 +236,8 @@ namespace Devart.SytaTor
 
     public static readonly string SchemaImportFinishPage;
 
+    public static readonly string EventMonitor;
+
     #endregion
 
     private HelpKeywords()
@@ -325,6 +327,7 @@ namespace Devart.SytaTor
       SchemaImportFilePage = "Devart.SytaTor.Oracle.SchemaImportFilePage";
       SchemaImportProgressPage = "Devart.SytaTor.Oracle.SchemaImportProgressPage";
       SchemaImportFinishPage = "Devart.SytaTor.Oracle.SchemaImportFinishPage";
+      EventMonitor = "Devart.SytaTor.Oracle.EventMonitor";
 
       #endregion
 

@@ -1,9 +1,15 @@
 using System;
+using System.Data;
+using System.Data.Common;
+using Devart.Shell;
 
 namespace Devart.SytaTor
 {
   public class DataConnectionSupport : IDataConnectionSupport
   {
+    private DbConnection connection;
+    private IDbConnection freeConnection;
+
     public DataConnectionSupport(Guid provider, string connectionString)
     {
       Provider = provider;
@@ -25,5 +31,62 @@ namespace Devart.SytaTor
     public string ConnectionString { get; private set; }
 
     public SchemaType SchemaType { get; set; }
+
+    public bool IsOpen
+    {
+      get { return connection != null && connection.State == ConnectionState.Open; }
+    }
+
+    public event EventHandler StateChange;
+
+    private DbConnection CreateConnection()
+    {
+      DbConnection result = ServiceManager.GetContainer(Provider).Resolve<DbProviderFactory>().CreateConnection();
+      result.ConnectionString = ConnectionString;
+      return result;
+    }
+
+    public void Open()
+    {
+      if (IsOpen)
+        return;
+      connection?.Dispose();
+      connection = CreateConnection();
+      connection.StateChange += (sender, e) => StateChange?.Invoke(this, e);
+      connection.Open();
+    }
+
+    public void Close()
+    {
+      connection?.Close();
+      freeConnection?.Dispose();
+      freeConnection = null;
+    }
+
+    public IDbConnection LockIDbConnection(object owner)
+    {
+      IDbConnection result = freeConnection;
+      freeConnection = null;
+      if (result == null || result.State != ConnectionState.Open)
+      {
+        result?.Dispose();
+        result = CreateConnection();
+        result.Open();
+      }
+      return result;
+    }
+
+    public void UnlockIDbConnection(IDbConnection lockedConnection, bool close)
+    {
+      if (close || freeConnection != null || !IsOpen)
+        lockedConnection.Dispose();
+      else
+        freeConnection = lockedConnection;
+    }
+
+    public bool IsFatalError(Exception exception)
+    {
+      return !IsOpen;
+    }
   }
 }

@@ -1,0 +1,8 @@
+namespace Devart.SytaTor.Oracle
+{
+  internal enum OpenMode
+  {
+    Alert,
+    Pipe
+  }
+}
