@@ -167,6 +167,40 @@ namespace Tests.Oracle
       Assert.Contains("alertName", handled.Single().InnerException.Message);
     }
 
+    private static string Caption(string option)
+    {
+      return typeof(OracleSchemaExportOptionGroup).GetField(option).GetCustomAttributes<StringResourceAttribute>().First(a => !(a is FullDescriptionAttribute)).GetValue();
+    }
+
+    [Fact]
+    public void DdlOptionPageSetsEachOptionInTheSchemaExportAndGenerateScriptAsGroupsThatHaveIt()
+    {
+      IOptionGroup export = null;
+      IOptionGroup generate = null;
+      TestHost.Run(() =>
+      {
+        ((CommandService)ServiceManager.Commands).Add("SchemaExport", "SchemaExport", "Database", "Schema Export", "Schema Export", -1);
+        ((OptionService)ServiceManager.Options).AddOptionGroup("OracleSchemaExportWizard", new OracleSchemaExportOptionGroup { IncludeConnectCommand = true });
+        ((OptionService)ServiceManager.Options).AddOptionGroup("OracleGenerateScriptAs", new OracleGenerateScriptAsOptionGroup());
+        using (OracleProfileDdlOptionsControl page = new OracleProfileDdlOptionsControl())
+        {
+          Assert.True(page.IsPageAvailable);
+          page.LoadToControls();
+          System.Windows.Forms.CheckedListBox list = (System.Windows.Forms.CheckedListBox)page.Controls.Find("optionList", true)[0];
+          Assert.True(list.GetItemChecked(list.Items.IndexOf(Caption("IncludeConnectCommand"))));
+          list.SetItemChecked(list.Items.IndexOf(Caption("IncludeConnectCommand")), false);
+          list.SetItemChecked(list.Items.IndexOf(Caption("IncludePurge")), true);
+          page.ApplyChanges();
+        }
+        export = ServiceManager.Options.GetOptionGroup("OracleSchemaExportWizard");
+        generate = ServiceManager.Options.GetOptionGroup("OracleGenerateScriptAs");
+      });
+      Assert.False(export.GetValue<bool>("IncludeConnectCommand"));
+      Assert.True(export.GetValue<bool>("IncludePurge"));
+      Assert.True(generate.GetValue<bool>("IncludePurge"));
+      Assert.False(generate.IsOptionSupported("IncludeConnectCommand"));
+    }
+
     [Fact]
     public void SchemaImportRunsTheScriptIntoTheGivenSchemaWithoutItsSchemaSwitch()
     {
