@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.Common;
 using Devart.Shell;
 
@@ -6,6 +7,9 @@ namespace Devart.SytaTor
 {
   public class DataConnectionSupport : IDataConnectionSupport
   {
+    private DbConnection connection;
+    private IDbConnection freeConnection;
+
     public DataConnectionSupport(Guid provider, string connectionString)
     {
       Provider = provider;
@@ -28,16 +32,61 @@ namespace Devart.SytaTor
 
     public SchemaType SchemaType { get; set; }
 
-    public bool IsOpen { get; private set; }
+    public bool IsOpen
+    {
+      get { return connection != null && connection.State == ConnectionState.Open; }
+    }
+
+    public event EventHandler StateChange;
+
+    private DbConnection CreateConnection()
+    {
+      DbConnection result = ServiceManager.GetContainer(Provider).Resolve<DbProviderFactory>().CreateConnection();
+      result.ConnectionString = ConnectionString;
+      return result;
+    }
 
     public void Open()
     {
-      using (DbConnection connection = ServiceManager.GetContainer(Provider).Resolve<DbProviderFactory>().CreateConnection())
+      if (IsOpen)
+        return;
+      connection?.Dispose();
+      connection = CreateConnection();
+      connection.StateChange += (sender, e) => StateChange?.Invoke(this, e);
+      connection.Open();
+    }
+
+    public void Close()
+    {
+      connection?.Close();
+      freeConnection?.Dispose();
+      freeConnection = null;
+    }
+
+    public IDbConnection LockIDbConnection(object owner)
+    {
+      IDbConnection result = freeConnection;
+      freeConnection = null;
+      if (result == null || result.State != ConnectionState.Open)
       {
-        connection.ConnectionString = ConnectionString;
-        connection.Open();
+        result?.Dispose();
+        result = CreateConnection();
+        result.Open();
       }
-      IsOpen = true;
+      return result;
+    }
+
+    public void UnlockIDbConnection(IDbConnection lockedConnection, bool close)
+    {
+      if (close || freeConnection != null || !IsOpen)
+        lockedConnection.Dispose();
+      else
+        freeConnection = lockedConnection;
+    }
+
+    public bool IsFatalError(Exception exception)
+    {
+      return !IsOpen;
     }
   }
 }
