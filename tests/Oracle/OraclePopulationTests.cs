@@ -17,7 +17,6 @@ using Devart.SytaTor.DataGeneration.Oracle.Views;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.Studio;
 using Xunit;
-using bs;
 using ed;
 
 namespace Tests.Oracle
@@ -229,11 +228,9 @@ namespace Tests.Oracle
 
     private static int Run(params string[] args)
     {
-      ProductInfoProvider productInfo = new ProductInfoProvider();
-      string name = productInfo.GetString(ProductInfoString.ProductName);
       try
       {
-        using (DataGeneratorShell shell = new DataGeneratorShell(new StudioInitParameters(productInfo) { ApplicationName = name, MainFormCaption = name }))
+        using (DataGeneratorShell shell = new DataGeneratorShell(TestHost.CreateParameters()))
           return shell.Run(args);
       }
       finally
