@@ -1,12 +1,10 @@
 // Stand-in for Devart.Data.Oracle.OracleCommand (dotConnect for Oracle), handing on to Npgsql.
-// Parameter values of the Oracle value types are handed on as the PostgreSQL values they stand for.
 // CREATE DIRECTORY, which PostgreSQL lacks, adds the directory to sys.all_directories (setup.sql), as Oracle lists it there.
 using System;
 using System.Data;
 using System.Data.Common;
 using System.Text.RegularExpressions;
 using Npgsql;
-using NpgsqlTypes;
 
 namespace Devart.Data.Oracle
 {
@@ -96,48 +94,15 @@ namespace Devart.Data.Oracle
 
     public override void Cancel() => inner.Cancel();
 
-    public override int ExecuteNonQuery()
-    {
-      ConvertParameters();
-      return inner.ExecuteNonQuery();
-    }
+    public override int ExecuteNonQuery() => inner.ExecuteNonQuery();
 
-    public override object ExecuteScalar()
-    {
-      ConvertParameters();
-      return inner.ExecuteScalar();
-    }
+    public override object ExecuteScalar() => inner.ExecuteScalar();
 
     public override void Prepare() => inner.Prepare();
 
     protected override DbParameter CreateDbParameter() => inner.CreateParameter();
 
-    protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
-    {
-      ConvertParameters();
-      return inner.ExecuteReader(behavior);
-    }
-
-    private void ConvertParameters()
-    {
-      foreach (NpgsqlParameter parameter in inner.Parameters)
-      {
-        object value = parameter.Value;
-        if (value is OracleNumber)
-          parameter.Value = ((OracleNumber)value).Value;
-        else if (value is OracleDate)
-          parameter.Value = ((OracleDate)value).Value;
-        else if (value is OracleTimeStamp)
-        {
-          OracleTimeStamp timeStamp = (OracleTimeStamp)value;
-          parameter.Value = timeStamp.TimeZoneOffset == TimeSpan.Zero ? (object)timeStamp.Value : timeStamp.ToDateTimeOffset();
-        }
-        else if (value is OracleIntervalDS)
-          parameter.Value = ((OracleIntervalDS)value).Value;
-        else if (value is OracleIntervalYM)
-          parameter.Value = new NpgsqlTimeSpan(((OracleIntervalYM)value).TotalMonths, 0, 0);
-      }
-    }
+    protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => inner.ExecuteReader(behavior);
 
     protected override void Dispose(bool disposing)
     {

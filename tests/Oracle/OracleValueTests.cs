@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Devart.Data.Oracle;
 using Devart.Shell;
+using Devart.SytaTor.Compare;
 using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.Generators.Oracle;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Oracle;
 using Devart.SytaTor.DbObjects.Oracle;
+using Devart.SytaTor.Oracle;
 using Xunit;
 using yrJN;
 
@@ -66,17 +69,8 @@ namespace Tests.Oracle
       using (OracleConnection connection = new OracleConnection(TestOracle.ConnectionString))
       {
         connection.Open();
-        using (OracleCommand insert = new OracleCommand("INSERT INTO " + Schema + ".t VALUES (:n, :d, :ts, :tz, :ym, :ds, :s)", connection))
-        {
-          foreach (var value in row)
-          {
-            var parameter = insert.CreateParameter();
-            parameter.ParameterName = value.Key;
-            parameter.Value = value.Value;
-            insert.Parameters.Add(parameter);
-          }
+        using (OracleCommand insert = new OracleCommand(new OracleDmlGenerator().GenerateInsert(new DmlParameters(Schema + ".t"), row.Keys.Select(k => new DmlColumnInfo(k)).ToArray(), new[] { row.Values.ToArray() }), connection))
           insert.ExecuteNonQuery();
-        }
         using (OracleCommand select = new OracleCommand("SELECT n, d, ts, tz, ds, extract(year from ym) * 12 + extract(month from ym), s FROM " + Schema + ".t", connection))
         using (var reader = select.ExecuteReader())
         {
