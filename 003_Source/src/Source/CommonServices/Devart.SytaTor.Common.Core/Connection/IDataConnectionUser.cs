@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Devart.SytaTor
+{
+  public interface IDataConnectionUser
+  {
+    IList<IDataConnection> UsedConnections { get; }
+  }
+}
