@@ -327,7 +327,7 @@ namespace Devart.SytaTor.Compare
 
         public virtual bool CanNavigate(IError error)
         {
-            return ComparisonControl.CanNavigateError(error);
+            return ComparisonControl.IsErrorValid(error);
         }
         #endregion
         #region Implementation of IScriptPreviewProvider

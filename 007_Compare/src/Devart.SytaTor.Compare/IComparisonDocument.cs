@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Compare
+{
+  public interface IComparisonDocument
+  {
+    IStorageComparison Comparison { get; set; }
+  }
+}
