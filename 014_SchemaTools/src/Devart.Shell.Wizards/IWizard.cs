@@ -1,6 +1,6 @@
-using Devart.Shell;
+using Devart.Shell.Wizards;
 
-namespace Devart.Shell.Wizards
+namespace Devart.Shell
 {
   public interface IWizard
   {

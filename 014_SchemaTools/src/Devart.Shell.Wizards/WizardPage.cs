@@ -20,6 +20,7 @@ namespace Devart.Shell.Wizards
     protected virtual bool CanContinue
     {
       get { return true; }
+      set { }
     }
 
     internal bool CanContinueInternal
@@ -52,7 +53,7 @@ namespace Devart.Shell.Wizards
     {
     }
 
-    protected void UpdateButtons()
+    protected virtual void UpdateButtons()
     {
       Wizard.UpdateButtons();
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Devart.Shell;
 using Devart.Shell.Wizards;
 using Devart.SytaTor.SchemaTools;
 
