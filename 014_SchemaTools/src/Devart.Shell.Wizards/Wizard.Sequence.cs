@@ -22,6 +22,11 @@ namespace Devart.Shell.Wizards
 
     public int? HeaderImageId { get; set; }
 
+    protected new virtual Icon Icon
+    {
+      get { return base.Icon; }
+    }
+
     public Point MinimalSizeCorrection { get; set; }
 
     public bool ImmediateExecution { get; set; }

@@ -69,6 +69,8 @@ namespace Devart.Shell.Wizards
       base.OnLoad(e);
       if (!string.IsNullOrEmpty(actionText))
         FinishButton.Text = actionText;
+      if (Icon != null)
+        base.Icon = Icon;
       int first = FindPage(-1, true);
       if (first >= 0)
         ShowPage(first, true);

@@ -20,7 +20,7 @@ namespace Devart.SytaTor.Wizards
 
     public Guid Provider { get; protected set; }
 
-    public IDataConnectionSupport ConnectionSupport { get; set; }
+    public virtual IDataConnectionSupport ConnectionSupport { get; set; }
 
     public bool IsConnectionTrackingSuppressed
     {
