@@ -25,6 +25,8 @@ namespace Devart.Data.Oracle
       set { Inner.ConnectionString = value; }
     }
 
+    public static OracleHomeCollection Homes { get; } = new OracleHomeCollection();
+
     public override string Database => Inner.Database;
 
     public override string DataSource => Inner.DataSource;

@@ -21,5 +21,29 @@ namespace Devart.Data.Oracle
       get { return TryGetValue("User Id", out object value) || TryGetValue("Username", out value) ? (string)value : null; }
       set { this["User Id"] = value; }
     }
+
+    public string Password
+    {
+      get { return TryGetValue("Password", out object value) ? (string)value : null; }
+      set { this["Password"] = value; }
+    }
+
+    public bool Direct
+    {
+      get { return TryGetValue("Direct", out object value) && System.Convert.ToBoolean(value); }
+      set { this["Direct"] = value; }
+    }
+
+    public OracleConnectMode ConnectMode
+    {
+      get { return TryGetValue("Connect Mode", out object value) ? (OracleConnectMode)System.Enum.Parse(typeof(OracleConnectMode), value.ToString(), true) : OracleConnectMode.Default; }
+      set { this["Connect Mode"] = value; }
+    }
+
+    public string Home
+    {
+      get { return TryGetValue("Home", out object value) ? (string)value : null; }
+      set { this["Home"] = value; }
+    }
   }
 }

@@ -21,7 +21,11 @@ namespace Tests.DataGeneration
 
     public string ConnectionString { get; private set; }
 
-    public SchemaType SchemaType => SchemaType.None;
+    public SchemaType SchemaType { get; set; }
+
+    public string Database => throw new NotSupportedException();
+
+    public object GetProperty(string propertyName, params object[] args) => throw new NotSupportedException();
 
     public bool IsOpen => true;
 

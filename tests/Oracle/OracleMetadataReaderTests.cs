@@ -23,7 +23,11 @@ namespace Tests.Oracle
         SchemaType = schemaType;
       }
 
-      public SchemaType SchemaType { get; private set; }
+      public SchemaType SchemaType { get; set; }
+
+      public string Database => throw new NotSupportedException();
+
+      public object GetProperty(string propertyName, params object[] args) => throw new NotSupportedException();
 
       public IDataConnection DataConnection => null;
 

@@ -11,5 +11,21 @@ namespace Devart.SytaTor
     public static readonly Guid OracleProviderId = new Guid("3B7F0C52-9A1E-4D6B-8F24-C05E7A9D1B38");
 
     public static readonly string[] ExcludeSchemaList = { "SYS", "SYSTEM", "OUTLN", "DBSNMP", "XDB", "CTXSYS", "MDSYS", "ORDSYS", "WMSYS", "APPQOSSYS", "PUBLIC" };
+
+    public const string Quote = "\"";
+
+    public const string QuoteComa = "\", ";
+
+    public const string Apostrof = "'";
+
+    public const string ApostrofComa = "', ";
+
+    public const string FileDumpDefExt = "dmp";
+
+    public const string FileParamDefExt = "par";
+
+    public const string FileIndexDefExt = "sql";
+
+    public const string AnimeDLL = "shell32.dll";
   }
 }

@@ -4,6 +4,12 @@ namespace Devart.SytaTor
   {
     None,
     Current,
-    Original
+    Original,
+    Default = None,
+    All,
+    ALL = All,
+    SYSTEM,
+    User = SYSTEM,
+    Header
   }
 }

@@ -8,6 +8,10 @@ namespace Devart.SytaTor
     Dots = 1,
     These = 2,
     Reverses = 4,
-    QuoteableIdentifier = 8
+    QuoteableIdentifier = 8,
+    EmbracingQuotes = 16,
+    WordsAsIdents = 32,
+    QuotedIdentifier = 64,
+    CaseSensitive = 128
   }
 }

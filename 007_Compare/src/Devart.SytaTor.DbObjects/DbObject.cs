@@ -4,6 +4,13 @@ namespace Devart.SytaTor.DbObjects
   {
     public string Name { get; set; }
 
+    public string Owner { get; set; }
+
+    public string FullName
+    {
+      get { return string.IsNullOrEmpty(Owner) ? Name : Owner + "." + Name; }
+    }
+
     public string ValidName
     {
       get { return Name; }

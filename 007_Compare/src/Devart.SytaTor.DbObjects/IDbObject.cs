@@ -4,6 +4,12 @@ namespace Devart.SytaTor.DbObjects
   {
     string Name { get; }
 
+    string Owner { get; }
+
+    string FullName { get; }
+
+    IDataConnectionSupport ConnectionSupport { get; }
+
     string GetAlterText(IDbObject target, object options);
   }
 }

@@ -6,5 +6,15 @@ namespace Devart.Shell
     {
       get { return "(empty)"; }
     }
+
+    public static string YesButton
+    {
+      get { return "&Yes"; }
+    }
+
+    public static string NoButton
+    {
+      get { return "&No"; }
+    }
   }
 }

@@ -196,5 +196,15 @@ namespace Devart.SytaTor
     {
       get { return "Finish"; }
     }
+
+    public static string AbortQuestion
+    {
+      get { return "Do you want to abort {0}?"; }
+    }
+
+    public static string ConfirmFilesReplace
+    {
+      get { return "These files exist and will be replaced:{0}\n\nContinue?"; }
+    }
   }
 }

@@ -10,10 +10,8 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Devart.Data.Oracle;
 using Devart.SytaTor;
-using Devart.SytaTor.Commands;
 using Devart.SytaTor.Data;
 using Devart.SytaTor.DbObjects.Oracle;
-using Devart.SytaTor.Localization;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
@@ -21,7 +19,7 @@ using Devart.Shell.Common.Utils;
 
 namespace Devart.SytaTor.Wizards.Export
 {
-	public class ImportWizard : Devart.SytaTor.SytaTorWizard
+	public class ImportWizard : SytaTorWizard
 	{
 		#region fields
 		private TableModes tableMode;
@@ -110,7 +108,7 @@ namespace Devart.SytaTor.Wizards.Export
         public static string FormUserName(string name)
 		{
 			var converter = ServiceManager.GetContainer(Constants.OracleProviderId).Resolve<ISchemaObjectNameConverter>();
-			var convertedName = converter.Validate(name, ValidateOptions.EmbracingQuotes | ValidateOptions.WordsAsIdents);
+			var convertedName = converter.Validate(name, ValidateOptions.EmbracingQuotes | ValidateOptions.WordsAsIdents, QuoteKind.Always, null);
 			if (convertedName != name)
 				name = string.Format("\"{0}\"", name);
 			return name;
@@ -145,7 +143,7 @@ namespace Devart.SytaTor.Wizards.Export
 		{
 			base.AfterWork(success);
 			if (LogFile)
-				FinishPage.ShowExecutionLog(LogFilePath, new GetTextHandler(GetFinalExecutionOutput));
+				FinishPage.OpenFileInNotepad(LogFilePath, new tnBqtJhQlH8TxCNFrp.TextProvider(GetFinalExecutionOutput));
 		}
 
         #region register pages
@@ -226,7 +224,7 @@ namespace Devart.SytaTor.Wizards.Export
 		#region do work
 		protected override void DoExecuteInternal()
 		{
-			ServiceManager.Output.Window.ShowNoActivate();
+			ServiceManager.Output.Window.Show();
 			if (ServiceManager.Shell.IdeType == default(IdeType))
 				ServiceManager.Output.SetScroll("General", true);
 
@@ -662,7 +660,7 @@ namespace Devart.SytaTor.Wizards.Export
 				serverName = sb.Server;
 				connectMode = sb.ConnectMode.ToString();
 				clientVersionNumber = (int)ConnectionSupport.GetProperty("ClientVersionNumber");
-				executablePath = ActiveOracleConnection.GetImpExecutablePath(sb.Home, false, ConnectionSupport.ServerInformation.ServerVersionNumber, ref clientVersionNumber);
+				executablePath = Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard.GetUtilityFile(sb.Home, false, ConnectionSupport.ServerInformation.ServerVersionNumber, ref clientVersionNumber);
 			}
 		}
         #endregion

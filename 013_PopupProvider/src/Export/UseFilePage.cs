@@ -74,14 +74,14 @@ namespace Devart.SytaTor.Wizards.Export
         {
             base.LoadStateInternal(reload);
 
-            ExportUtilityWizard _exporter = Wizard as ExportUtilityWizard;
+            Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard _exporter = Wizard as Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard;
             if (_exporter != null)
             {
                 string dumpPath, logPath;
-                _exporter.GetLogPaths(out dumpPath, out logPath);
+                _exporter.GetPaths(out dumpPath, out logPath);
                 edOut.Text = dumpPath;
                 edParFile.Text = logPath;
-                _overwriteMode = _exporter.OverwriteMode;
+                _overwriteMode = _exporter.OverwriteFilesMode;
 
                 if (fPathsLoaded && _exporter.Mode == _loadedmode)
                     return;
@@ -115,13 +115,13 @@ namespace Devart.SytaTor.Wizards.Export
             if (edParFile.IsModified)
                 _overwriteMode |= OverwriteFiles.Config;
 
-            ExportUtilityWizard oExport = Wizard as ExportUtilityWizard;
+            Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard oExport = Wizard as Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard;
             if (oExport != null)
             {
                 if (edOut.IsModified)
                     _overwriteMode |= OverwriteFiles.Dump;
-                oExport.OverwriteMode = _overwriteMode;
-                oExport.SetLogPaths(edOut.Text, edParFile.Text);
+                oExport.OverwriteFilesMode = _overwriteMode;
+                oExport.SetPaths(edOut.Text, edParFile.Text);
             }
 
             ImportWizard oImport = Wizard as ImportWizard;
@@ -148,15 +148,15 @@ namespace Devart.SytaTor.Wizards.Export
             }
         }
 
-        private string GetDefaultPath(Modes mode, ExportUtilityWizard e)
+        private string GetDefaultPath(Modes mode, Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard e)
         {
             string database;
             if (e.Schema != null)
                 database = e.Schema.Name;
             else
-                database = e.GetDatabaseName();
+                database = e.ConnectionSupport.Database;
 
-            string username = e.GetCurrentUser();
+            string username = e.UserId;
             string path = string.Empty;
             switch (mode)
             {
@@ -170,7 +170,7 @@ namespace Devart.SytaTor.Wizards.Export
                     path = System.IO.Path.Combine(DefaultPath, database + "_tables");
                     break;
                 case Modes.User:
-                    if (e.GetConnectionMode() == OracleConnectMode.Default.ToString())
+                    if (e.ConnectMode == OracleConnectMode.Default.ToString())
                         path = System.IO.Path.Combine(DefaultPath, database + "_user");
                     else
                         path = System.IO.Path.Combine(DefaultPath, username + "_users");
@@ -256,14 +256,14 @@ namespace Devart.SytaTor.Wizards.Export
             get
             {
                 if( _utilityExport )
-                    return ((ExportUtilityWizard)Wizard).UtilityDirectory;
+                    return ((Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard)Wizard).DumpDirectory;
                 else
                     return ((ImportWizard)Wizard).DefaultFolder;
             }
             set
             {
                 if (_utilityExport)
-                    ((ExportUtilityWizard)Wizard).UtilityDirectory = value;
+                    ((Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard)Wizard).DumpDirectory = value;
                 else
                     ((ImportWizard)Wizard).DefaultFolder = value;
             }

@@ -4,7 +4,6 @@ using Devart.Shell;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Hierarchy;
 using Devart.Shell.Common.Utils;
-using Devart.Shell.Diagnostics;
 
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.DbObjects;
@@ -120,7 +119,7 @@ namespace Devart.SytaTor.Wizards.Export
             if (_changedata)
                 owners = owners.Remove(owners.Length - 2, 2);
             if (_utilityExport)
-                ((ExportUtilityWizard)Wizard).Owners = owners;
+                ((Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard)Wizard).Users = owners;
             else
                 ((ImportWizard)Wizard).Owners = owners;
         }

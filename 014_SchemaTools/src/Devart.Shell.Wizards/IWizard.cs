@@ -6,6 +6,8 @@ namespace Devart.Shell
   {
     WizardPage CurrentPage { get; }
 
+    string Name { get; }
+
     void UpdateButtons();
 
     void SetButtonsState(WizardButtons buttons, bool enabled);

@@ -31,6 +31,10 @@ namespace Devart.Shell.Wizards
 
     public bool ImmediateExecution { get; set; }
 
+    public bool IsModal { get; set; } = true;
+
+    public bool Aborted { get; private set; }
+
     public bool Modified
     {
       get { return modified; }
@@ -102,6 +106,11 @@ namespace Devart.Shell.Wizards
     {
       if (ImmediateExecution)
         return Finish();
+      if (!IsModal)
+      {
+        Show();
+        return true;
+      }
       return ShowDialog() == DialogResult.OK;
     }
 
@@ -123,6 +132,12 @@ namespace Devart.Shell.Wizards
           return i;
       }
       return -1;
+    }
+
+    public void ChangeSequence()
+    {
+      foreach (WizardPage page in Pages.Skip(Pages.IndexOf(CurrentPage) + 1))
+        page.ReloadRequired = true;
     }
 
     public void ForcePagesReload(string pageId)
@@ -163,6 +178,7 @@ namespace Devart.Shell.Wizards
 
     public virtual void Abort()
     {
+      Aborted = true;
       DialogResult = DialogResult.Cancel;
     }
 

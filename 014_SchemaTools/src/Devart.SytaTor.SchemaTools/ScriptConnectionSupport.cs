@@ -28,10 +28,7 @@ namespace Devart.SytaTor.SchemaTools
 
     public IServerInformation ServerInformation { get; private set; }
 
-    public SchemaType SchemaType
-    {
-      get { return SchemaType.None; }
-    }
+    public SchemaType SchemaType { get; set; }
 
     public bool IsOpen
     {
@@ -48,6 +45,19 @@ namespace Devart.SytaTor.SchemaTools
       connection = restore.CreateConnection(ConnectionString);
       connection.Open();
       ServerInformation = new ScriptServerInformation(connection.ServerVersion, restore.IsAzure(connection));
+    }
+
+    public string Database
+    {
+      get
+      {
+        return connection.Database;
+      }
+    }
+
+    public object GetProperty(string propertyName, params object[] args)
+    {
+      return DataConnectionQueries.GetProperty(connection, propertyName);
     }
 
     public void Dispose()

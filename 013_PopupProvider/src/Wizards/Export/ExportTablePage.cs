@@ -11,14 +11,13 @@ using DevExpress.XtraEditors;
 
 using Devart.SytaTor;
 using Devart.SytaTor.Common;
-using Devart.SytaTor.DbObjectControllers;
 using Devart.SytaTor.DbObjects;
 
 using Devart.Shell;
+using Devart.Shell.Common.Hierarchy;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Utils;
 using Devart.Shell.Wizards;
-using Devart.Shell.Wizards.WizardEngine.UI;
 
 #endregion
 
@@ -43,7 +42,7 @@ namespace Devart.SytaTor.Wizards.Export
 
       regular = new Font(btQuery.Font, FontStyle.Regular);
       bold = new Font(regular, FontStyle.Bold);
-      exportUtilityWizard = (IExportWizard)wizard;
+      exportUtilityWizard = (Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard)wizard;
     }
     #endregion
 
@@ -156,12 +155,12 @@ namespace Devart.SytaTor.Wizards.Export
       }
       UpdateButtons();
 
-      exportUtilityWizard.SetTables(CreateQueryFromSelection(exportUtilityWizard.ClientVersionNumber < 92060, exportUtilityWizard.ConnectionSupport.Database, btnSelect.SelectedObjects, false));
+      exportUtilityWizard.Tables = CreateQueryFromSelection(exportUtilityWizard.ClientVersionNumber < 92060, exportUtilityWizard.ConnectionSupport.Database, btnSelect.SelectedObjects, false);
 
       if(_frmQuery != null)
-        exportUtilityWizard.ExportQuery = _frmQuery.txtEx.Text;
+        exportUtilityWizard.WhereOptions = _frmQuery.txtEx.Text;
       else
-        exportUtilityWizard.ExportQuery = string.Empty;
+        exportUtilityWizard.WhereOptions = string.Empty;
     }
 
     /// <summary>
@@ -244,13 +243,13 @@ namespace Devart.SytaTor.Wizards.Export
       needQuotesInName = false;
       ISchemaObjectNameConverter schemaObjectNameConverter = ServiceManager.GetContainer(table.ConnectionSupport.Provider).Resolve<ISchemaObjectNameConverter>();
 
-      string possibleNewTableName = schemaObjectNameConverter.Validate(table.Name, ValidateOptions.QuotedIdentifier | ValidateOptions.CaseSensitive);
+      string possibleNewTableName = schemaObjectNameConverter.Validate(table.Name, ValidateOptions.QuotedIdentifier | ValidateOptions.CaseSensitive, QuoteKind.Always, null);
       bool includesNotSquareCaps = (table.Name != possibleNewTableName);
 
       bool includesNotSquareCapsOwner = withOwner;
       if(withOwner)
       {
-        includesNotSquareCapsOwner = (table.Owner != schemaObjectNameConverter.Validate(table.Owner, ValidateOptions.QuotedIdentifier | ValidateOptions.CaseSensitive));
+        includesNotSquareCapsOwner = (table.Owner != schemaObjectNameConverter.Validate(table.Owner, ValidateOptions.QuotedIdentifier | ValidateOptions.CaseSensitive, QuoteKind.Always, null));
       }
 
       //no need to enclose name in square caps
@@ -422,7 +421,7 @@ namespace Devart.SytaTor.Wizards.Export
     private Font regular;
     private Font bold;
     private bool stateLoaded;
-    private IExportWizard exportUtilityWizard;
+    private Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard exportUtilityWizard;
     private AdditionalSearchQERForm _frmQuery = null;
     private IDataConnectionHierarchy selectTableHierarchy;
     private EventHandler _showAllTablesChangedEventHandler;

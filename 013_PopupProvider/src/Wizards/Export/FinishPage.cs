@@ -8,12 +8,8 @@ using System.IO;
 using System.Windows.Forms;
 
 using Devart.SytaTor.DbObjects;
-using Devart.SytaTor.DbObjects.Storage;
 using DevExpress.XtraEditors;
 using Devart.Shell;
-using Devart.Shell.Data.Common;
-using Devart.Shell.Interfaces;
-using Devart.Shell.Node;
 using Devart.Shell.Wizards;
 
 #endregion
@@ -45,7 +41,7 @@ namespace Devart.SytaTor.Wizards.Export
     #endregion
 
     #region Service functions
-    public static void OpenFileInNotepad(string filePath, FillFileMethod fillFile)
+    public static void OpenFileInNotepad(string filePath, tnBqtJhQlH8TxCNFrp.TextProvider fillFile)
     {
       string fileContent = string.Empty;
       if (filePath.Length > 0)
@@ -86,9 +82,9 @@ namespace Devart.SytaTor.Wizards.Export
       if (IsExporting)
       {
         lbMessage.Text = Oracle.OracleSR.CheckViewLogExport;
-        message = ((IExportWizard)this.Wizard).ExecutionMessage;
+        message = ((Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard)this.Wizard).LabelText;
         chkLog.Text = Oracle.OracleSR.ExpLogText;
-        allowLog = ((IExportWizard)this.Wizard).AllowLog;
+        allowLog = ((Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard)this.Wizard).Export_ok;
       }
       else
       {
@@ -153,9 +149,9 @@ namespace Devart.SytaTor.Wizards.Export
       if (!IsLoading)
       {
         if (IsExporting)
-          ((IExportWizard)Wizard).ExecutionComplete(chkLog.Checked);
+          ((Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard)Wizard).IsDeleteLog = chkLog.Checked;
         else
-          ((Devart.SytaTor.Wizards.Export.ImportWizard)Wizard).SetViewLogFile(chkLog.Checked);
+          ((Devart.SytaTor.Wizards.Export.ImportWizard)Wizard).LogFile = chkLog.Checked;
       }
     }
     #endregion

@@ -34,6 +34,12 @@ namespace Devart.Shell
 		private static IDispatcher syncInvoke;
 
 		#endregion
+
+		public static System.Globalization.CultureInfo CultureInfo
+		{
+			get { return System.Globalization.CultureInfo.CurrentUICulture; }
+		}
+
 		#region Events
 
 		/// <summary>

@@ -6,7 +6,7 @@ namespace Devart.SytaTor
   /// <summary>
   /// Contains list of help keyword used in Sql Server dialogs.
   /// </summary>
-  public sealed class HelpKeywords
+  public sealed partial class HelpKeywords
   {
     #region Connection dialogs
 

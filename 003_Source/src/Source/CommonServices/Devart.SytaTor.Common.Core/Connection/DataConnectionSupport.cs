@@ -56,6 +56,21 @@ namespace Devart.SytaTor
       connection.Open();
     }
 
+    public string Database
+    {
+      get
+      {
+        Open();
+        return connection.Database;
+      }
+    }
+
+    public object GetProperty(string propertyName, params object[] args)
+    {
+      Open();
+      return DataConnectionQueries.GetProperty(connection, propertyName);
+    }
+
     public void Close()
     {
       connection?.Close();

@@ -12,10 +12,14 @@ namespace Devart.SytaTor
 
     string ConnectionString { get; }
 
-    SchemaType SchemaType { get; }
+    SchemaType SchemaType { get; set; }
 
     bool IsOpen { get; }
 
+    string Database { get; }
+
     void Open();
+
+    object GetProperty(string propertyName, params object[] args);
   }
 }

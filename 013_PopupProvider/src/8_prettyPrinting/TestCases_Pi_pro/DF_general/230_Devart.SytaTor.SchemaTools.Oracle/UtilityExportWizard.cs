@@ -526,7 +526,7 @@ namespace Devart.SytaTor.SchemaTools.Oracle
 			base.AfterWork(success);
 			if (IsDeleteLog)
 			{
-				FinishPage.ProcessLogFile(LogFilePath, OperationWithFileComplete);
+				FinishPage.OpenFileInNotepad(LogFilePath, OperationWithFileComplete);
 			}
 		}
 
@@ -649,7 +649,7 @@ namespace Devart.SytaTor.SchemaTools.Oracle
 		/// </summary>
 		protected override void DoExecuteInternal()
 		{
-			ServiceManager.Output.Window.ShowNoActivate();
+			ServiceManager.Output.Window.Show();
 			if (Devart.Shell.ServiceManager.Shell.IdeType == IdeType.Vs)
 				ServiceManager.Output.SetScroll("General", true);
 

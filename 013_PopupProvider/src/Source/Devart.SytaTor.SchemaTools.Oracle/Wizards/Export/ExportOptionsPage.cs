@@ -51,18 +51,18 @@ namespace Devart.SytaTor.Wizards.Export
         {
             base.LoadStateInternal(reload);
 
-            q3on.j3Nm wizard = base.Wizard as q3on.j3Nm;
+            Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard wizard = base.Wizard as Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard;
             if (wizard == null)
                 return;
 
-            bool is_tablespace = wizard.V3N0() == Modes.Tablespace;
+            bool is_tablespace = wizard.Mode == Modes.Tablespace;
 
             chkRows.Enabled = chkIndexes.Enabled = !is_tablespace;
             chkCompress.Enabled = chkConsistent.Enabled = !is_tablespace;
 
-            if (wizard.V3N0() == Modes.Table)
-                chkDirect.Enabled = wizard.u3NN().Length == 0;
-            else if (wizard.V3N0() == Modes.Tablespace)
+            if (wizard.Mode == Modes.Table)
+                chkDirect.Enabled = wizard.WhereOptions.Length == 0;
+            else if (wizard.Mode == Modes.Tablespace)
                 chkDirect.Enabled = false;
             else
                 chkDirect.Enabled = true;
@@ -81,7 +81,7 @@ namespace Devart.SytaTor.Wizards.Export
         {
             base.SaveState();
 
-            q3on.j3Nm wizard = base.Wizard as q3on.j3Nm;
+            Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard wizard = base.Wizard as Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard;
             if (wizard == null)
                 return;
 
@@ -91,7 +91,7 @@ namespace Devart.SytaTor.Wizards.Export
                 if (Controls[i] is CheckEdit && Controls[i].Enabled && ((CheckEdit)Controls[i]).Checked)
                     ps |= (Parameters)Controls[i].Tag;
             }
-            wizard.O3N1(ps);
+            wizard.ExportParameters = ps;
         }
 
         private void InitializeComponent()

@@ -4,6 +4,7 @@ namespace Devart.SytaTor.Wizards.Export
     using Devart.SytaTor.DbObjects.Oracle;
     using Devart.SytaTor.Oracle;
     using Devart.Shell;
+    using Devart.Shell.Common.Hierarchy;
     using Devart.Shell.Wizards;
     using System;
     using System.Collections;
@@ -77,7 +78,7 @@ namespace Devart.SytaTor.Wizards.Export
             if (!this.initialized)
             {
                 this.initialized = true;
-                q3on.j3Nm wizard = base.Wizard as q3on.j3Nm;
+                Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard wizard = base.Wizard as Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard;
                 if ((wizard != null) && (wizard.ConnectionSupport != null))
                 {
                     if (this.hierarchy != null)
@@ -96,7 +97,7 @@ namespace Devart.SytaTor.Wizards.Export
         public override void SaveState()
         {
             base.SaveState();
-            q3on.j3Nm wizard = base.Wizard as q3on.j3Nm;
+            Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard wizard = base.Wizard as Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard;
             if (wizard != null)
             {
                 base.Wizard.SetButtonsState(WizardButtons.All, false);
@@ -110,7 +111,7 @@ namespace Devart.SytaTor.Wizards.Export
                 }
                 this.UpdateButtons();
                 string str = string.Empty;
-                wizard.Y3NJ().Clear();
+                wizard.ObjectList.Clear();
                 foreach (DictionaryEntry entry in this.ocSpaces.SelectedObjects)
                 {
                     SortedList list = (SortedList) entry.Value;
@@ -120,7 +121,7 @@ namespace Devart.SytaTor.Wizards.Export
                         if (this.chkReadOnly.Checked)
                         {
                             INode data = (INode) entry2.Value;
-                            wizard.Y3NJ().Add((OracleTablespace) data.NodeObject);
+                            wizard.ObjectList.Add((OracleTablespace) data.NodeObject);
                         }
                     }
                 }
@@ -128,7 +129,7 @@ namespace Devart.SytaTor.Wizards.Export
                 {
                     str = str.Remove(str.Length - 2, 2);
                 }
-                wizard.M3N2(str);
+                wizard.TablespacesText = str;
                 this.hasSelection = str.Length > 0;
             }
         }
@@ -144,7 +145,7 @@ namespace Devart.SytaTor.Wizards.Export
             this.hierarchy.RefreshStarted -= this.refreshStartedHandler;
             this.hierarchy.Refreshed -= this.refreshedHandler;
             this.hierarchy.AsyncError -= this.asyncErrorHandler;
-            ObjectExtensions.TryDispose(this.hierarchy);
+            this.hierarchy.TryDispose();
             this.hierarchy = null;
         }
 

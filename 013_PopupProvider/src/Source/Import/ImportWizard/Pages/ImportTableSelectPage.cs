@@ -6,6 +6,7 @@ namespace Devart.SytaTor.Wizards.Export
   using System.Windows.Forms;
   using Devart.SytaTor;
   using Devart.Shell;
+  using Devart.Shell.Common.Hierarchy;
   using Devart.Shell.Wizards;
   using Devart.SytaTor.DbObjects.Oracle;
   using Devart.SytaTor.Oracle;
@@ -143,7 +144,7 @@ namespace Devart.SytaTor.Wizards.Export
         UnsubscribeTreeEvents();
       }
 
-      _dataConnectionHierarchy = new OracleDataConnectionHierarchy(_wizard.ConnectionSupport);
+      _dataConnectionHierarchy = new OracleSelectableTableHierarchy(_wizard.ConnectionSupport);
       _firstRefresh = true;
 
       SubscribeTreeEvents();
@@ -177,7 +178,7 @@ namespace Devart.SytaTor.Wizards.Export
       }
 
       _wizard.TableList =
-        ExportTablePage.BuildTables(
+        ExportTablePage.CreateQueryFromSelection(
         _wizard.ClientVersionNumber < 92060, _wizard.ConnectionSupport.Database, ocTables.SelectedObjects, true);
     }
 

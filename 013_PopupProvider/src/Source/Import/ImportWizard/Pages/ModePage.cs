@@ -81,7 +81,7 @@ namespace Devart.SytaTor.Wizards.Export
 
       if (this.isExport)
       {
-        if (((IImportExport)this.Wizard).ConnectionMode == OracleConnectMode.Default.ToString())
+        if (((Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard)this.Wizard).ConnectMode == OracleConnectMode.Default.ToString())
         {
           this.rbSpace.Enabled = this.rbFull.Enabled = false;
         }
@@ -95,7 +95,7 @@ namespace Devart.SytaTor.Wizards.Export
 
       if (this.isExport)
       {
-        ((IImportExport)this.Wizard).Mode = _currentMode;
+        ((Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard)this.Wizard).Mode = _currentMode;
       }
       else
       {

@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.DbObjects.Oracle
+{
+  public class OracleSchema : DbObject
+  {
+  }
+}
