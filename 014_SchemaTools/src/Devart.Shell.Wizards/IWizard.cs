@@ -1,10 +1,12 @@
-using Devart.Shell;
+using Devart.Shell.Wizards;
 
-namespace Devart.Shell.Wizards
+namespace Devart.Shell
 {
   public interface IWizard
   {
     WizardPage CurrentPage { get; }
+
+    string Name { get; }
 
     void UpdateButtons();
 
