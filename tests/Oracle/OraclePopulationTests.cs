@@ -172,13 +172,16 @@ namespace Tests.Oracle
         ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
         opened = ServiceManager.Documents.CreateDocument(file, new Devart.Shell.Common.Document.DocumentData());
         ServiceManager.Windows.CreateDocumentWindow((IDocument)opened);
+        DataConnectionUtils.Connections.Add(new StudioConnection { Name = "oracle", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString });
         WhenShown<PropertiesWizard>(wizard =>
         {
-          Find<TextBox>(wizard, "connectionStringEdit").Text = TestOracle.ConnectionString;
-          Find<Button>(wizard, "nextButton").PerformClick();
-          ListBox databaseList = Find<ListBox>(wizard, "databaseList");
-          schemas = databaseList.Items.Cast<string>().ToList();
-          databaseList.SelectedItem = Schema;
+          Find<ComboBox>(wizard, "connectionList").SelectedIndex = 0;
+          DateTime loaded = DateTime.Now.AddSeconds(30);
+          while (!Find<SimpleButton>(wizard, "btnRefresh").Enabled && DateTime.Now < loaded)
+            Application.DoEvents();
+          Devart.Shell.Controls.CheckColumnGridView gridView = (Devart.Shell.Controls.CheckColumnGridView)Find<DevExpress.XtraGrid.GridControl>(wizard, "gridControl").MainView;
+          schemas = Enumerable.Range(0, gridView.RowCount).Select(i => (string)gridView.GetRowCellValue(i, gridView.Columns["SchemaName"])).ToList();
+          gridView.SetRowCellValue(schemas.IndexOf(Schema), gridView.Columns["Checked"], true);
           Find<Button>(wizard, "nextButton").PerformClick();
           CheckedListBox tableList = Find<CheckedListBox>(wizard, "tableList");
           for (int i = 0; i < tableList.Items.Count; i++)
@@ -197,7 +200,7 @@ namespace Tests.Oracle
           SimpleButton newLobDir = Find<SimpleButton>(wizard, "btNewLobDir");
           ComboBoxEdit lobDir = Find<ComboBoxEdit>(wizard, "cbLobDir");
           DateTime until = DateTime.Now.AddSeconds(30);
-          while (!newLobDir.Enabled && DateTime.Now < until)
+          while ((!newLobDir.Enabled || lobDir.Properties.Items.Count == 0) && DateTime.Now < until)
             Application.DoEvents();
           WhenShown<Devart.SytaTor.DataGeneration.Oracle.NewOracleDirectoryForm>(dialog =>
           {

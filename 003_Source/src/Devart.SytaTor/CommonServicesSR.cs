@@ -2,6 +2,11 @@ namespace Devart.SytaTor
 {
   public static class CommonServicesSR
   {
+    public static string PleaseWait
+    {
+      get { return "Please wait..."; }
+    }
+
     public static string OptionsForm_Completion
     {
       get { return "Completion"; }

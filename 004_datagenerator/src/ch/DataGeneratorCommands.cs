@@ -60,7 +60,7 @@ namespace ch
       if (provider != Devart.SytaTor.Constants.OracleProviderId)
         provider = Devart.SytaTor.Constants.MySqlProviderId;
       IIocContainer container = ServiceManager.GetContainer(provider);
-      using (PropertiesWizard wizard = provider == Devart.SytaTor.Constants.MySqlProviderId ? container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.PropertiesWizard>() : container.Resolve<PropertiesWizard>(container, provider))
+      using (PropertiesWizard wizard = provider == Devart.SytaTor.Constants.MySqlProviderId ? container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.PropertiesWizard>() : container.Resolve<PropertiesWizard>())
       {
         if (wizard.ShowDialog(ServiceManager.Windows.DialogOwner) != DialogResult.OK)
           return;

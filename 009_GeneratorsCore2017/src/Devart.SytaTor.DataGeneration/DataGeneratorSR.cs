@@ -2,6 +2,16 @@ namespace Devart.SytaTor
 {
   public static class DataGeneratorSR
   {
+    public static string DocWizardConnectionPageCaption
+    {
+      get { return "Connection"; }
+    }
+
+    public static string DocWizardConnectionPageDescription
+    {
+      get { return "Select a connection and the schemas to generate data for."; }
+    }
+
     public static string GeneratorNameInt
     {
       get { return "Integer"; }

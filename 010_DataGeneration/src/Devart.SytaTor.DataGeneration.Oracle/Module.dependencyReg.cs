@@ -36,7 +36,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 			builder.Register<global::DataGeneration.Support.DataDirectSynchronizationStrategyWrapper, IDataDirectSynchronizationStrategy>();
 			builder.Register<yrJN.OracleDataSynchronizationStrategyDecorator, DataSynchronizationStrategyDecorator>();
 			builder.Register<OracleCacheDataSource, CacheDataSource>();
-			builder.Register<PropertiesWizard, PropertiesWizard>();
+			builder.Register<Oracle.Views.OraclePropertiesWizard, PropertiesWizard>();
 			builder.Register<Oracle.Views.OracleDataPopulationWizard, DataPopulationWizard>();
 			builder.Register<DgControlProvider, IDgControlProvider>();
 			builder.Register<ViewModels.OracleWeightedListOptionsViewModel, WeightedListOptionsViewModel>();

@@ -2,6 +2,26 @@ namespace Devart.SytaTor.Oracle
 {
   public static class OracleDataGeneratorRes
   {
+    public static string ConnectionPage_gridColumnSchemaName_Caption
+    {
+      get { return "Schema Name"; }
+    }
+
+    public static string ConnectionPage_groupControl_Text
+    {
+      get { return "Schemas"; }
+    }
+
+    public static string ConnectionPage_chkHideSystemSchemas_Properties_Caption
+    {
+      get { return "Hide S&ystem Schemas"; }
+    }
+
+    public static string ConnectionPage_btnRefresh_Text
+    {
+      get { return "&Refresh"; }
+    }
+
     public static string IntervalDistributionView_gcDistribution_Text
     {
       get { return "Value distribution"; }

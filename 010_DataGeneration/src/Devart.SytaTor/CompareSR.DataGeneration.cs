@@ -32,6 +32,11 @@ namespace Devart.SytaTor
     {
       get { return "DataGenerationPopulationOptionsPage"; }
     }
+
+    public static string DataGenerationPropertiesConnectionPage
+    {
+      get { return "DataGenerationPropertiesConnectionPage"; }
+    }
   }
 
   public static partial class DbStringsRes

@@ -16,6 +16,7 @@ namespace Devart.SytaTor.DataGeneration.Views
     private readonly ListBox databaseList;
     private readonly CheckedListBox tableList;
     private IList<DbTable> dbTables = new List<DbTable>();
+    private Panel connectionPage;
 
     public PropertiesWizard(IIocContainer container, Guid providerId)
       : base("&Finish", "Connection", "Database", "Tables")
@@ -27,6 +28,8 @@ namespace Devart.SytaTor.DataGeneration.Views
       Width = 560;
       Height = 420;
       Tables = new List<DgTable>();
+      Presenter = new PropertiesWizardPresenter(container) { Wizard = this };
+      ViewModel = new PropertiesWizardViewModel();
 
       connectionStringEdit = new TextBox { Name = "connectionStringEdit", Dock = DockStyle.Top };
       ComboBox connectionList = new ComboBox { Name = "connectionList", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
@@ -37,23 +40,56 @@ namespace Devart.SytaTor.DataGeneration.Views
       tableList.ItemCheck += (s, e) => UpdateButtons(tableList.CheckedItems.Count + (e.NewValue == CheckState.Checked ? 1 : 0) - (e.CurrentValue == CheckState.Checked ? 1 : 0));
       databaseList.SelectedIndexChanged += (s, e) => UpdateButtons();
       connectionStringEdit.TextChanged += (s, e) => UpdateButtons();
-      Panel connectionPage = new Panel { Dock = DockStyle.Fill };
+      connectionPage = new Panel { Dock = DockStyle.Fill };
       connectionPage.Controls.Add(connectionStringEdit);
       connectionPage.Controls.Add(new Label { Text = "Connection string:", Dock = DockStyle.Top, AutoSize = true });
       connectionPage.Controls.Add(connectionList);
       connectionPage.Controls.Add(new Label { Text = "Connection:", Dock = DockStyle.Top, AutoSize = true });
+      RegisterConnectionPage();
       Panel databasePage = new Panel { Dock = DockStyle.Fill };
       databasePage.Controls.Add(databaseList);
       Panel tablesPage = new Panel { Dock = DockStyle.Fill };
       tablesPage.Controls.Add(tableList);
-      SetPages(connectionPage, databasePage, tablesPage);
+      if (ConnectionView != null)
+        SetPages(connectionPage, tablesPage);
+      else
+        SetPages(connectionPage, databasePage, tablesPage);
+    }
+
+    public PropertiesWizardPresenter Presenter { get; private set; }
+
+    public PropertiesWizardViewModel ViewModel { get; private set; }
+
+    private IWizardPageView ConnectionView
+    {
+      get { return connectionPage as IWizardPageView; }
+    }
+
+    protected virtual void RegisterConnectionPage()
+    {
+    }
+
+    protected void RegisterPage(Type pageType, string id, string caption, string description, string helpKeyword)
+    {
+      connectionPage = (Panel)Activator.CreateInstance(pageType, Presenter);
+      connectionPage.Name = id;
+      connectionPage.Text = caption;
+      connectionPage.Dock = DockStyle.Fill;
+    }
+
+    public void SetButtonsState(WizardButtons buttons, bool enabled)
+    {
+      if ((buttons & WizardButtons.Next) != 0)
+        NextButton.Enabled = enabled;
+      if ((buttons & WizardButtons.Finish) != 0)
+        FinishButton.Enabled = enabled;
     }
 
     public IDataConnectionSupport ConnectionSupport { get; private set; }
 
     public string DatabaseName
     {
-      get { return databaseList.SelectedItem as string; }
+      get { return ConnectionView != null ? (string)ViewModel.DatabaseName : databaseList.SelectedItem as string; }
     }
 
     public IList<DgTable> Tables { get; private set; }
@@ -66,7 +102,10 @@ namespace Devart.SytaTor.DataGeneration.Views
     private void UpdateButtons(int checkedTables)
     {
       BackButton.Enabled = PageIndex > 0;
-      NextButton.Enabled = PageIndex == 0 ? connectionStringEdit.Text.Trim().Length > 0 : PageIndex == 1 && DatabaseName != null;
+      if (ConnectionView != null)
+        NextButton.Enabled = PageIndex == 0 && ConnectionView.CanContinue;
+      else
+        NextButton.Enabled = PageIndex == 0 ? connectionStringEdit.Text.Trim().Length > 0 : PageIndex == 1 && DatabaseName != null;
       FinishButton.Enabled = PageIndex == PageCount - 1 && checkedTables > 0;
     }
 
@@ -78,7 +117,16 @@ namespace Devart.SytaTor.DataGeneration.Views
 
     private void LoadNextPage()
     {
-      if (PageIndex == 0)
+      if (ConnectionView != null)
+      {
+        ConnectionView.OnLeave();
+        ConnectionSupport = ViewModel.DataConnection.ConnectionSupport;
+        DbObjectManager manager = container.Resolve<IDbObjectCache>().GetManager(ConnectionSupport);
+        dbTables = ((string[])ViewModel.DatabaseName).SelectMany(schema => manager.GetTables(schema)).ToList();
+        tableList.Items.Clear();
+        tableList.Items.AddRange(dbTables.Select(t => (object)((IDbObject)t).Name).ToArray());
+      }
+      else if (PageIndex == 0)
       {
         ConnectionSupport = new DataConnectionSupport(providerId, connectionStringEdit.Text.Trim());
         IDgHelper helper = container.Resolve<IDgHelper>();

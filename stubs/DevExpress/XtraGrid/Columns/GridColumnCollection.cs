@@ -18,6 +18,12 @@ namespace DevExpress.XtraGrid.Columns
       get { return view; }
     }
 
+    public void AddRange(GridColumn[] columns)
+    {
+      foreach (GridColumn column in columns)
+        Add(column);
+    }
+
     public GridColumn this[string fieldName]
     {
       get

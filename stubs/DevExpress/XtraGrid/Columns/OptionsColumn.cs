@@ -16,5 +16,9 @@ namespace DevExpress.XtraGrid.Columns
     public bool ShowInCustomizationForm { get; set; } = true;
 
     public bool FixedWidth { get; set; }
+
+    public bool AllowFocus { get; set; } = true;
+
+    public bool ShowCaption { get; set; } = true;
   }
 }

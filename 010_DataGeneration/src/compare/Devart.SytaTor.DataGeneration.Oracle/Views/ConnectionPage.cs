@@ -284,13 +284,13 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
       this.UpdateNextButton();
     }
 
-    private void GridView_HeaderCheckToggled(object sender, HeaderCheckToggledEventArgs e)
+    private void GridView_HeaderCheckToggled(object sender, GroupCheckToggledEventArgs e)
     {
       this.headerCheckToggling = false;
       this.Presenter.Wizard.SetButtonsState(WizardButtons.Next, e.Checked);
     }
 
-    private void GridView_BeforeHeaderCheckToggle(object sender, HeaderCheckToggledEventArgs e)
+    private void GridView_BeforeHeaderCheckToggle(object sender, GroupCheckToggledEventArgs e)
     {
       this.headerCheckToggling = true;
     }
@@ -387,8 +387,8 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
       this.gridView.SimulateMultiCheck = true;
       this.gridView.BorderStyle = BorderStyles.Simple;
       this.gridView.CheckChanged += new EventHandler<CheckChangedEventArgs>(this.GridView_CheckChanged);
-      this.gridView.BeforeHeaderCheckToggle += new EventHandler<HeaderCheckToggledEventArgs>(this.GridView_BeforeHeaderCheckToggle);
-      this.gridView.HeaderCheckToggled += new EventHandler<HeaderCheckToggledEventArgs>(this.GridView_HeaderCheckToggled);
+      this.gridView.BeforeGroupCheckToggle += new EventHandler<GroupCheckToggledEventArgs>(this.GridView_BeforeHeaderCheckToggle);
+      this.gridView.GroupCheckToggled += new EventHandler<GroupCheckToggledEventArgs>(this.GridView_HeaderCheckToggled);
       this.gridColumnCheck.FieldName = "Checked";
       this.gridColumnCheck.Name = "gridColumnCheck";
       this.gridColumnCheck.OptionsColumn.AllowFocus = false;

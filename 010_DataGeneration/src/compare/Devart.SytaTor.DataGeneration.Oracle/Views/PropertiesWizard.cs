@@ -7,7 +7,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
   internal class OraclePropertiesWizard : PropertiesWizard
   {
     public OraclePropertiesWizard(IIocContainer container)
-      : base(container)
+      : base(container, Devart.SytaTor.Constants.OracleProviderId)
     {
     }
 

@@ -24,6 +24,10 @@ namespace DevExpress.XtraGrid.Views.Grid
     public ShowButtonModeEnum ShowButtonMode { get; set; }
 
     public GroupFooterShowMode GroupFooterShowMode { get; set; }
+
+    public bool RowAutoHeight { get; set; }
+
+    public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
   }
 
   public partial class GridOptionsBehavior
@@ -35,6 +39,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public EditorShowMode EditorShowMode { get; set; }
 
     public bool AutoSelectAllInEditor { get; set; } = true;
+
+    public bool AutoPopulateColumns { get; set; } = true;
   }
 
   public class GridOptionsFind
@@ -64,6 +70,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool MultiSelect { get; set; }
 
     public bool EnableAppearanceFocusedCell { get; set; } = true;
+
+    public bool InvertSelection { get; set; }
   }
 
   public class GridOptionsCustomization

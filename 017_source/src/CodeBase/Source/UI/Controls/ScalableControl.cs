@@ -25,6 +25,10 @@ namespace Devart.Shell.Controls
 			Font = VisualStyleConstants.FontUI;
 		}
 
+		public bool ScaleControls { get; set; }
+
+		public bool UseCustomActiveControlTracking { get; set; }
+
 		/// <summary>
 		/// Gets whether the control is being hosted in the designer.
 		/// </summary>

@@ -1,0 +1,10 @@
+// Stand-in for DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode (DevExpress is not served): when a view shows its filter panel.
+namespace DevExpress.XtraGrid.Views.Base
+{
+  public enum ShowFilterPanelMode
+  {
+    Default,
+    ShowAlways,
+    Never
+  }
+}

@@ -1,0 +1,15 @@
+// Stand-in for DevExpress.XtraGrid.Views.Grid.GridView (DevExpress is not served): how the focused cell or row is outlined.
+namespace DevExpress.XtraGrid.Views.Grid
+{
+  public enum DrawFocusRectStyle
+  {
+    None,
+    CellFocus,
+    RowFocus
+  }
+
+  public partial class GridView
+  {
+    public DrawFocusRectStyle FocusRectStyle { get; set; }
+  }
+}
