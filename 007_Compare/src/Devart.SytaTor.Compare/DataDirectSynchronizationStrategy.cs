@@ -95,6 +95,11 @@ namespace Devart.SytaTor.Compare
 
     private void ExecuteStatement(string statement)
     {
+      ExecuteStatement(connection, statement, this, Error, IgnoreAllErrors);
+    }
+
+    internal static void ExecuteStatement(DbConnection connection, string statement, object sender, EventHandler<ComparisonErrorEventArgs> error, bool ignoreAllErrors)
+    {
       try
       {
         using (DbCommand command = connection.CreateCommand())
@@ -106,9 +111,9 @@ namespace Devart.SytaTor.Compare
       catch (DbException ex)
       {
         ComparisonErrorEventArgs args = new ComparisonErrorEventArgs(ex, statement);
-        if (Error != null)
-          Error(this, args);
-        if (!args.Ignore && !IgnoreAllErrors)
+        if (error != null)
+          error(sender, args);
+        if (!args.Ignore && !ignoreAllErrors)
           throw;
       }
     }

@@ -91,22 +91,7 @@ namespace Devart.SytaTor.Compare
     {
       if (Output != null)
         Output(this, new OutputMessageEventArgs(statement));
-      try
-      {
-        using (DbCommand command = connection.CreateCommand())
-        {
-          command.CommandText = statement;
-          command.ExecuteNonQuery();
-        }
-      }
-      catch (DbException ex)
-      {
-        ComparisonErrorEventArgs args = new ComparisonErrorEventArgs(ex, statement);
-        if (Error != null)
-          Error(this, args);
-        if (!args.Ignore && !IgnoreAllErrors)
-          throw;
-      }
+      DataDirectSynchronizationStrategy.ExecuteStatement(connection, statement, this, Error, IgnoreAllErrors);
     }
   }
 }
