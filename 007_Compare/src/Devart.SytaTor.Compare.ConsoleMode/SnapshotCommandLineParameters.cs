@@ -48,9 +48,7 @@ namespace Devart.SytaTor.Compare
     protected override void AppendAttributeText(StringBuilder sb, string attributeName)
     {
       SnapshotCommandLineParameters parameters = (SnapshotCommandLineParameters)Parameters;
-      if (attributeName == "password" && !string.IsNullOrEmpty(parameters.Password))
-        AppendFormatedAttributeText(sb, attributeName, parameters.Password);
-      else if (attributeName == "file" && !string.IsNullOrEmpty(parameters.File))
+      if (attributeName == "file" && !string.IsNullOrEmpty(parameters.File))
         AppendFormatedAttributeText(sb, attributeName, parameters.File);
       else if (attributeName == "compress")
         AppendFormatedAttributeText(sb, attributeName, parameters.NeedCompress ? "yes" : "no");
@@ -74,9 +72,7 @@ namespace Devart.SytaTor.Compare
     protected override void AppendAttributeText(StringBuilder sb, string attributeName)
     {
       ScriptsFolderCommandLineParameters parameters = (ScriptsFolderCommandLineParameters)Parameters;
-      if (attributeName == "password" && !string.IsNullOrEmpty(parameters.Password))
-        AppendFormatedAttributeText(sb, attributeName, parameters.Password);
-      else if (attributeName == "path" && !string.IsNullOrEmpty(parameters.Path))
+      if (attributeName == "path" && !string.IsNullOrEmpty(parameters.Path))
         AppendFormatedAttributeText(sb, attributeName, parameters.Path);
       else if (attributeName == "includedata" || attributeName == "clearfolder")
         AppendFormatedAttributeText(sb, attributeName, (attributeName == "includedata" ? parameters.IncludeData : parameters.ShouldClearFolder) ? "yes" : "no");

@@ -35,6 +35,8 @@ namespace Devart.SytaTor
         AppendFormatedAttributeText(sb, attributeName, parameters.Connection.ConnectionString);
       else if (attributeName == "database" && parameters != null)
         AppendFormatedAttributeText(sb, attributeName, parameters.DatabaseName);
+      else if (attributeName == "password" && parameters != null && !string.IsNullOrEmpty(parameters.Password))
+        AppendFormatedAttributeText(sb, attributeName, parameters.Password);
     }
 
     protected void AppendFormatedAttributeText(StringBuilder sb, string attributeName, string value)
