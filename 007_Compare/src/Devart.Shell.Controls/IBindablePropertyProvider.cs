@@ -1,0 +1,15 @@
+using System;
+
+namespace Devart.Shell.Controls
+{
+  public interface IBindablePropertyProvider<T>
+  {
+    event EventHandler<PropertyChangedEventArgs<T>> BindablePropertyChanged;
+
+    bool IsPropertySupported(T property);
+
+    object GetProperty(T property);
+
+    void SetProperty(T property, object value);
+  }
+}
