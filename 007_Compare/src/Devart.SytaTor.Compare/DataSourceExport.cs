@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 
@@ -58,7 +60,7 @@ namespace Devart.SytaTor.Compare
     {
       try
       {
-        if (Model.DestinationType != StorageTypes.ScriptsFolder)
+        if (Model.DestinationType != StorageTypes.ScriptsFolder && Model.DestinationType != StorageTypes.Snapshot)
         {
           if (Error != null)
             Error(this, new MessageErrorEventArgs(string.Format("Export to {0} is not supported.", Model.DestinationType)));
@@ -97,9 +99,16 @@ namespace Devart.SytaTor.Compare
       OnProgress(ProcessType.Describe, 0);
       Dictionary<string, ScriptsFolderTypeStructure> structure = Options.ScriptsFolderStructureOptions.FolderStructure;
       IDmlGenerator dmlGenerator = provider.Container.Resolve<IDmlGenerator>();
+      XElement snapshot = Model.DestinationType == StorageTypes.Snapshot ? CreateSnapshot(provider) : null;
       for (int index = 0; index < provider.Tables.Count && !cancelRequested; index++)
       {
         DbTable table = provider.Tables[index];
+        if (snapshot != null)
+        {
+          snapshot.Add(new XElement("Table", new XAttribute("Name", table.Name), provider.GetCreateTableScript(table, provider.QuoteName(table.Name)) + ";"));
+          OnProgress(ProcessType.Store, (index + 1) * 100.0 / provider.Tables.Count);
+          continue;
+        }
         WriteScript(structure, "Table", table.Name, provider.GetCreateTableScript(table, provider.QuoteName(table.Name)) + ";");
         if (Model.IncludeData)
         {
@@ -111,6 +120,15 @@ namespace Devart.SytaTor.Compare
         }
         OnProgress(ProcessType.Store, (index + 1) * 100.0 / provider.Tables.Count);
       }
+      if (snapshot != null && !cancelRequested)
+        snapshot.Save(Model.DestinationPath);
+    }
+
+    private XElement CreateSnapshot(DatabaseMetadataProvider provider)
+    {
+      using (System.Data.Common.DbConnection connection = provider.CreateConnection())
+        return new XElement("Snapshot", new XAttribute("Server", connection.DataSource), new XAttribute("ServerVersion", connection.ServerVersion),
+          new XAttribute("Database", Model.Database), new XAttribute("Date", DateTime.Now.ToString("o", CultureInfo.InvariantCulture)));
     }
 
     private void WriteScript(Dictionary<string, ScriptsFolderTypeStructure> structure, string type, string objectName, string script)

@@ -7,12 +7,17 @@ using DbColumn = Devart.SytaTor.DbObjects.DbColumn;
 
 namespace Devart.SytaTor.Compare
 {
-  public class DatabaseMetadataProvider : IMetadataProvider
+  public class DatabaseMetadataProvider : IDatabaseMetadataProvider
   {
     public DatabaseMetadataProvider(IDataConnectionSupport connectionSupport, string schemaName)
     {
       ConnectionSupport = connectionSupport;
       SchemaName = schemaName;
+    }
+
+    public DatabaseMetadataProvider(string schemaName, IDataConnectionSupport connectionSupport)
+      : this(connectionSupport, schemaName)
+    {
     }
 
     public StorageTypes Type

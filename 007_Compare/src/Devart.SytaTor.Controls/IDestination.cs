@@ -1,4 +1,4 @@
-using Devart.Shell.Controls;
+using Devart.Shell;
 using Devart.SytaTor.Compare;
 
 namespace Devart.SytaTor.Controls

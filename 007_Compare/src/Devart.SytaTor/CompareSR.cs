@@ -510,5 +510,20 @@ namespace Devart.SytaTor
     {
       get { return "Creates a new schema comparison"; }
     }
+
+    public static string NotAvailable
+    {
+      get { return "N/A"; }
+    }
+
+    public static string SchemaSnapshotFiles
+    {
+      get { return "Schema Snapshot Files (*{0})|*{0}|All Files (*.*)|*.*"; }
+    }
+
+    public static string CompareWorkingFolderNotAllowed
+    {
+      get { return "A working folder can't be compared."; }
+    }
   }
 }

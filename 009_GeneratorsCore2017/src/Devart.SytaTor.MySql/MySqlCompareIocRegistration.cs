@@ -3,6 +3,7 @@ using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.CommandLineSettingsEditor;
 using Devart.SytaTor.Compare.ConsoleMode;
 using Devart.SytaTor.Compare.Wizards;
+using Devart.SytaTor.Controls;
 
 namespace Devart.SytaTor.MySql
 {
@@ -34,6 +35,11 @@ namespace Devart.SytaTor.MySql
       provider.Register<SnapshotCmdEditorModel, SnapshotCmdEditorModel>();
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
       provider.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
+      provider.Register<MySqlDatabaseDestinationPresenter, IDatabaseDestinationPresenter>();
+      provider.Register<ScriptFolderMetadataProvider, IScriptFolderMetadataProvider>();
+      provider.Register<SnapshotMetadataProvider, SnapshotMetadataProvider>();
+      provider.Register<ScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
+      provider.Register<DatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
     }
   }
 }

@@ -6,7 +6,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-  public class ComboBoxEdit : ComboBox, ISupportInitialize, BaseEdit
+  public partial class ComboBoxEdit : ComboBox, ISupportInitialize, BaseEdit
   {
     private readonly RepositoryItemComboBox properties;
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
 {
-  public class XtraUserControl : UserControl
+  public partial class XtraUserControl : UserControl
   {
   }
 }

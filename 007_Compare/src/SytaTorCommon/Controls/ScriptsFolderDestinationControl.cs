@@ -41,7 +41,7 @@ namespace Devart.SytaTor.Controls
         }
 
 
-        public event EventHandler<SytaTor.PropertyChangedEventArgs<DestinationProperty>> BindablePropertyChanged;
+        public event EventHandler<PropertyChangedEventArgs<DestinationProperty>> BindablePropertyChanged;
 
         protected ScriptFolderMetadataProvider ScriptsFolderMetadataProvider
         {
@@ -60,7 +60,7 @@ namespace Devart.SytaTor.Controls
 
         protected internal virtual void OnPropertyChanged(DestinationProperty property, object sender = null)
         {
-            BindablePropertyChanged?.Invoke(sender ?? this, new SytaTor.PropertyChangedEventArgs<DestinationProperty>(property));
+            BindablePropertyChanged?.Invoke(sender ?? this, new PropertyChangedEventArgs<DestinationProperty>(property));
         }
 
         protected virtual void LoadServerVersionsItems()

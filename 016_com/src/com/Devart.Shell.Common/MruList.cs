@@ -24,6 +24,11 @@ namespace Devart.Shell.Common
         itemList.RemoveRange(MaxCount, itemList.Count - MaxCount);
     }
 
+    public void RemoveItem(string item)
+    {
+      ItemList.Remove(item);
+    }
+
     public void LoadFromRegistry(RegistryKey key, string subKeyName)
     {
       itemList.Clear();

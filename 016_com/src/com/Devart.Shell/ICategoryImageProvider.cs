@@ -6,5 +6,7 @@ namespace Devart.Shell
 	public interface ICategoryImageProvider
 	{
 		Image GetImage(Guid categoryId);
+
+		Image GetImage(ICategory category);
 	}
 }

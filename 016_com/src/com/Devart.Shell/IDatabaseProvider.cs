@@ -1,6 +1,9 @@
+using System;
+
 namespace Devart.Shell
 {
 	public interface IDatabaseProvider
 	{
+		Guid Guid { get; }
 	}
 }

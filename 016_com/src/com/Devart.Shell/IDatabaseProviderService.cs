@@ -6,5 +6,7 @@ namespace Devart.Shell
 	public interface IDatabaseProviderService : IService
 	{
 		IDatabaseProvider this[string name] { get; }
+
+		IDatabaseProvider this[int index] { get; }
 	}
 }

@@ -5,6 +5,8 @@ namespace Devart.Shell
 {
 	public interface IDialog : IDisposable
 	{
+		DialogResult ShowDialog();
+
 		DialogResult ShowDialog(IWin32Window owner);
 	}
 }

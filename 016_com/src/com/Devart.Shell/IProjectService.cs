@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace Devart.Shell
@@ -6,5 +7,7 @@ namespace Devart.Shell
 	public interface IProjectService : IService
 	{
 		event ProjectEventHandler ProjectRemoved;
+
+		IEnumerable<IProject> Projects { get; }
 	}
 }

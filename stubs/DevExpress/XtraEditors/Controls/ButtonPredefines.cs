@@ -5,6 +5,8 @@ namespace DevExpress.XtraEditors.Controls
   {
     Combo,
     Delete,
-    Glyph
+    Glyph,
+    Ellipsis,
+    Plus
   }
 }

@@ -1,7 +1,7 @@
 // Stand-in for DevExpress.XtraEditors.Controls.ImageComboBoxItem (DevExpress is not served): an item of an image combo box, shown by its description.
 namespace DevExpress.XtraEditors.Controls
 {
-  public class ImageComboBoxItem
+  public partial class ImageComboBoxItem
   {
     public ImageComboBoxItem(string description, object value, int imageIndex)
     {

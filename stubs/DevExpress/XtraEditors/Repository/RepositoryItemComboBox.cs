@@ -4,7 +4,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
 {
-  public class RepositoryItemComboBox : RepositoryItemButtonEdit
+  public partial class RepositoryItemComboBox : RepositoryItemButtonEdit
   {
     private ComboBox standalone;
 

@@ -6,6 +6,7 @@ using Devart.SytaTor.UI;
 using Devart.SytaTor.UI.Interfaces;
 using Devart.Shell;
 using Devart.Shell.Controls;
+using Devart.Shell.Common.Utils;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using Devart.SytaTor;
 using Devart.Shell;
 
@@ -73,7 +74,7 @@ namespace Devart.SytaTor.Compare
 		public static int Count(StorageTypes supportedTypes)
 		{
 			int count = 0;
-			foreach (StorageTypes storType in Enum.GetValues(typeof(StorageTypes)))
+			foreach (StorageTypes storType in Enum.GetValues(typeof(StorageTypes)).Cast<StorageTypes>().Distinct())
 			{
 				if ((supportedTypes & storType) != 0)
 					count++;

@@ -1,6 +1,6 @@
 using System;
 
-namespace Devart.Shell.Controls
+namespace Devart.Shell
 {
   public interface IBindablePropertyProvider<T>
   {

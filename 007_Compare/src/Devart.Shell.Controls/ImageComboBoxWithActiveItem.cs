@@ -1,0 +1,7 @@
+namespace Devart.Shell.Controls
+{
+  public class ImageComboBoxWithActiveItem : ComboBoxWithActiveItem
+  {
+    public bool UseBinding { get; set; }
+  }
+}

@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.Controls
+{
+  public interface IBackupDestinationControl : IDestination
+  {
+  }
+}

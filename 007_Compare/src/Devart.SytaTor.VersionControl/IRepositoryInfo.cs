@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.VersionControl
+{
+  public interface IRepositoryInfo
+  {
+    VersionControlType VersionControl { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.VersionControl
+{
+  public interface IRevisionInfo
+  {
+    string RevisionId { get; }
+  }
+}

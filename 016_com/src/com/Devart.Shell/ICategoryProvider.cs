@@ -1,0 +1,9 @@
+using System;
+
+namespace Devart.Shell
+{
+	public interface ICategoryProvider
+	{
+		ICategory GetCategory(Guid categoryId);
+	}
+}

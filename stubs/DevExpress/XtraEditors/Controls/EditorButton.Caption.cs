@@ -1,0 +1,17 @@
+// Stand-in for DevExpress.XtraEditors.Controls.EditorButton's other constructors (DevExpress is not served): a glyph button, or a button of a kind with its caption.
+namespace DevExpress.XtraEditors.Controls
+{
+  public partial class EditorButton
+  {
+    public EditorButton()
+      : this(ButtonPredefines.Glyph)
+    {
+    }
+
+    public EditorButton(ButtonPredefines kind, string caption)
+      : this(kind)
+    {
+      Caption = caption;
+    }
+  }
+}
