@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 
@@ -32,6 +33,18 @@ namespace Devart.Shell.Controls
     }
 
     public Func<bool, ICollection> ObjectsGetter { get; set; }
+
+    public new object EditValue
+    {
+      get { return base.EditValue; }
+      set
+      {
+        if (value != null && DropDownStyle == ComboBoxStyle.DropDownList && !Items.Contains(value))
+          Items.Add(value);
+        base.EditValue = value;
+        RaiseEditValueChanged();
+      }
+    }
 
     public void SetValue(object value)
     {
