@@ -31,10 +31,5 @@ namespace DevExpress.XtraEditors.Controls
     {
       items.RemoveAt(index);
     }
-
-    public void Clear()
-    {
-      items.Clear();
-    }
   }
 }
