@@ -17,6 +17,8 @@ namespace Tests.DataGeneration
 
     public Guid Provider => Devart.SytaTor.Constants.MySqlProviderId;
 
+    public DataConnectionFactory Factory => new DataConnectionFactory(Provider);
+
     public IServerInformation ServerInformation => null;
 
     public string ConnectionString { get; private set; }
@@ -26,6 +28,8 @@ namespace Tests.DataGeneration
     public string Database => throw new NotSupportedException();
 
     public object GetProperty(string propertyName, params object[] args) => throw new NotSupportedException();
+
+    public object DbObjectManager => throw new NotSupportedException();
 
     public bool IsOpen => true;
 

@@ -139,6 +139,8 @@ namespace Tests.Integration
     private class Editor : ICodeEditor
     {
       public IEditorSource EditorSource { get; set; }
+      public ICodeSource Source { get; set; }
+      public void SetProperty(string propertyName, object value) { }
       public Point CaretPosition { get; set; }
       public int LinesCount => 0;
       public int GetLineLength(int line) => 0;

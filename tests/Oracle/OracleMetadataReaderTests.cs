@@ -29,9 +29,13 @@ namespace Tests.Oracle
 
       public object GetProperty(string propertyName, params object[] args) => throw new NotSupportedException();
 
+      public object DbObjectManager => throw new NotSupportedException();
+
       public IDataConnection DataConnection => null;
 
       public Guid Provider => Devart.SytaTor.Constants.OracleProviderId;
+
+      public DataConnectionFactory Factory => new DataConnectionFactory(Provider);
 
       public IServerInformation ServerInformation => null;
 

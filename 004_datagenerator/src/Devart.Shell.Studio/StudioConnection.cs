@@ -18,7 +18,7 @@ namespace Devart.Shell.Studio
 
     public IDataConnectionSupport ConnectionSupport
     {
-      get { return new DataConnectionSupport(Provider, ConnectionString); }
+      get { return new DataConnectionSupport(Provider, ConnectionString) { DataConnection = this }; }
     }
 
     public override string ToString()

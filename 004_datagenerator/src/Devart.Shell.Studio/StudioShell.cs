@@ -145,11 +145,14 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<IWindowService>(windows);
       ServiceManager.RegisterService<IDocumentService>(documents);
       ServiceManager.RegisterService<ITextEditorService, TextEditorService>();
+      ServiceManager.RegisterService<Devart.Shell.LanguageService.ILanguageService>(new Devart.SytaTor.SqlComplete.SqlLanguageService());
       ServiceManager.RegisterService<IOptionService>(options);
       ServiceManager.RegisterService<IEventsService>(new EventsService());
       ServiceManager.RegisterService<IMessageService>(new MessageService { DefaultCaption = parameters.ApplicationName });
       ServiceManager.RegisterService<IWaitService>(new WaitService());
-      ServiceManager.RegisterService<IOutputService>(new OutputService());
+      OutputService output = new OutputService();
+      output.Window = new StudioToolWindow(windows, new OutputToolWindowControl(output));
+      ServiceManager.RegisterService<IOutputService>(output);
       ServiceManager.RegisterService<IStatusBarService>(new StatusBarService());
       ServiceManager.RegisterService<INotificationService>(new NotificationService());
       ServiceManager.RegisterService<IRecentFilesService>(new RecentFilesService(Path.Combine(ConfigFolder, "RecentFiles.xml")));

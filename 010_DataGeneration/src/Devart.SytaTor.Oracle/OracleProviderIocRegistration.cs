@@ -20,6 +20,7 @@ namespace Devart.SytaTor.Oracle
       provider.RegisterSingletone<CompareHelper, CompareHelper>();
       provider.RegisterSingletone<OracleDmlGenerator, IDmlGenerator>();
       provider.Register<DataDirectSynchronizationStrategy, DataDirectSynchronizationStrategy>();
+      provider.Register<OracleServerInformation, IServerInformation>();
     }
   }
 }

@@ -6,6 +6,11 @@ namespace Devart.SytaTor.Oracle
   {
     private readonly bool hasDbaPrivileges;
 
+    public OracleServerInformation()
+      : this(null, false)
+    {
+    }
+
     public OracleServerInformation(string serverVersion, bool hasDbaPrivileges)
     {
       Read(serverVersion);

@@ -26,6 +26,8 @@ namespace Devart.SytaTor.Integration
 
 		public IEditorSource EditorSource { get; set; }
 
+		public ICodeSource Source { get; set; }
+
 		protected abstract Control CreateHostControl();
 
 		protected abstract CoreEditorImplementation CreateEditorImplementation(Control hostControl, DTE2 dte, Guid editorLangService);

@@ -16,5 +16,10 @@ namespace Devart.Shell
     {
       get { return "&No"; }
     }
+
+    public static string Tables
+    {
+      get { return "Tables"; }
+    }
   }
 }

@@ -1,6 +1,6 @@
 namespace Devart.SytaTor.DbObjects.Oracle
 {
-  public class OracleSchema : DbObject
+  public class OracleSchema : DbObject, IContainerObject
   {
   }
 }

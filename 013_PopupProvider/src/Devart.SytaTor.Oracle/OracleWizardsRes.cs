@@ -281,5 +281,25 @@ namespace Devart.SytaTor.Oracle
     {
       get { return "&Parameter file:"; }
     }
+
+    public static string ExportQueryForm_lbFilter_Text
+    {
+      get { return "You can specify a query to filter the data rows from the exported tables. The query must be applicable to all of the tables."; }
+    }
+
+    public static string ExportQueryForm_btOK_Text
+    {
+      get { return "OK"; }
+    }
+
+    public static string ExportQueryForm_btCancel_Text
+    {
+      get { return "Cancel"; }
+    }
+
+    public static string ExportQueryForm_this_Text
+    {
+      get { return "Additional query"; }
+    }
   }
 }

@@ -2,6 +2,8 @@ namespace Devart.SytaTor
 {
   public sealed partial class HelpKeywords
   {
+    public static readonly string ExportAdditionalQuery = "Devart.SytaTor.Oracle.ExportAdditionalQuery";
+
     public static readonly string ExportExpFinish = "Devart.SytaTor.Oracle.ExportExpFinish";
 
     public static readonly string ExportExpOptions = "Devart.SytaTor.Oracle.ExportExpOptions";

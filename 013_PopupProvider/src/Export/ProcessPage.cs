@@ -16,7 +16,7 @@ namespace Devart.SytaTor.Wizards.Export
 
 		private Container components;
 		private DevExpress.XtraEditors.PanelControl panel1;
-		private axAnime.AxAnime axAnime;
+		private Devart.SytaTor.SchemaTools.Oracle.AnimationAxHost axAnime;
 		private DevExpress.XtraEditors.LabelControl lbProgress;
 		private bool fAnimeOk;
 		private bool _utilityExport = true;
@@ -39,7 +39,7 @@ namespace Devart.SytaTor.Wizards.Export
 				{
 					key.Close();
 
-					axAnime = new axAnime.AxAnime();
+					axAnime = new Devart.SytaTor.SchemaTools.Oracle.AnimationAxHost();
 
 					((System.ComponentModel.ISupportInitialize)(this.axAnime)).BeginInit();
 					this.SuspendLayout();

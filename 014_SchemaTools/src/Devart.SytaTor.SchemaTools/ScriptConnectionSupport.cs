@@ -24,6 +24,11 @@ namespace Devart.SytaTor.SchemaTools
 
     public Guid Provider { get; private set; }
 
+    public DataConnectionFactory Factory
+    {
+      get { return new DataConnectionFactory(Provider); }
+    }
+
     public string ConnectionString { get; private set; }
 
     public IServerInformation ServerInformation { get; private set; }
@@ -58,6 +63,11 @@ namespace Devart.SytaTor.SchemaTools
     public object GetProperty(string propertyName, params object[] args)
     {
       return DataConnectionQueries.GetProperty(connection, propertyName);
+    }
+
+    public object DbObjectManager
+    {
+      get { return ServiceManager.GetContainer(Provider).Resolve<Devart.SytaTor.DbObjects.IDbObjectCache>().GetManager(this); }
     }
 
     public void Dispose()

@@ -22,6 +22,14 @@ namespace Devart.SytaTor.Wizards
 
     public virtual IDataConnectionSupport ConnectionSupport { get; set; }
 
+    public override void SetProperty(string propertyName, object value)
+    {
+      if (propertyName == "ConnectionSupport")
+        ConnectionSupport = (IDataConnectionSupport)value;
+      else
+        base.SetProperty(propertyName, value);
+    }
+
     public bool IsConnectionTrackingSuppressed
     {
       get { return connectionTrackingSuppressed > 0; }

@@ -13,6 +13,7 @@ namespace Devart.SytaTor.SqlComplete.Core
     {
       builder.RegisterSingletone<SqlServerTypesTree, IServerTypesTree>();
       builder.RegisterSingletone<SqlServerCompleteOptionGroup, SqlCompleteOptionGroup>();
+      builder.Register<SqlCompleteWindowHostHelper, ISqlCompleteWindowHostHelper>();
     }
   }
 }

@@ -525,6 +525,11 @@ namespace Devart.SytaTor.Integration
             get { throw new NotImplementedException(); }
         }
 
+        public DataConnectionFactory Factory
+        {
+            get { return new DataConnectionFactory(Provider); }
+        }
+
         public bool ShowAllObjects
         {
             get
@@ -636,6 +641,11 @@ namespace Devart.SytaTor.Integration
         public object GetProperty(string propertyName, params object[] args)
         {
             throw new NotImplementedException();
+        }
+
+        public object DbObjectManager
+        {
+            get { throw new NotImplementedException(); }
         }
 
         public bool IsBusy

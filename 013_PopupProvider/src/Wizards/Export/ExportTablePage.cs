@@ -158,7 +158,7 @@ namespace Devart.SytaTor.Wizards.Export
       exportUtilityWizard.Tables = CreateQueryFromSelection(exportUtilityWizard.ClientVersionNumber < 92060, exportUtilityWizard.ConnectionSupport.Database, btnSelect.SelectedObjects, false);
 
       if(_frmQuery != null)
-        exportUtilityWizard.WhereOptions = _frmQuery.txtEx.Text;
+        exportUtilityWizard.WhereOptions = _frmQuery.edQuery.Text;
       else
         exportUtilityWizard.WhereOptions = string.Empty;
     }
@@ -177,7 +177,7 @@ namespace Devart.SytaTor.Wizards.Export
     {
       if (_frmQuery != null)
       {
-        if (_frmQuery.txtEx.Text.Length > 0)
+        if (_frmQuery.edQuery.Text.Length > 0)
           btQuery.Font = bold;
         else
           btQuery.Font = regular;
@@ -325,11 +325,11 @@ namespace Devart.SytaTor.Wizards.Export
     private void OnShowQuery(object sender, EventArgs e)
     {
       if(_frmQuery == null)
-        _frmQuery = new AdditionalSearchQERForm(exportUtilityWizard.ConnectionSupport);
-      string oldText = _frmQuery.txtEx.Text;
+        _frmQuery = new q3on.ExportQueryForm(exportUtilityWizard.ConnectionSupport);
+      string oldText = _frmQuery.edQuery.Text;
       if (_frmQuery.ShowDialog(this.FindForm()) == DialogResult.Cancel)
       {
-        _frmQuery.txtEx.Text = oldText;
+        _frmQuery.edQuery.Text = oldText;
         return;
       }
       UpdateQueryButtonFont();
@@ -422,7 +422,7 @@ namespace Devart.SytaTor.Wizards.Export
     private Font bold;
     private bool stateLoaded;
     private Devart.SytaTor.SchemaTools.Oracle.UtilityExportWizard exportUtilityWizard;
-    private AdditionalSearchQERForm _frmQuery = null;
+    private q3on.ExportQueryForm _frmQuery = null;
     private IDataConnectionHierarchy selectTableHierarchy;
     private EventHandler _showAllTablesChangedEventHandler;
     private EventHandler<NodeEventArgs> refreshStarted;

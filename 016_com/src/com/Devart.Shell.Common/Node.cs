@@ -90,7 +90,7 @@ namespace Devart.Shell.Common
 			get { return false; }
 		}
 
-		public bool IsAlwaysLeaf { get; protected set; }
+		public bool IsAlwaysLeaf { get; set; }
 
 		public bool IsExpanded { get; set; }
 

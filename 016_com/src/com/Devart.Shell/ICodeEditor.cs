@@ -7,6 +7,10 @@ namespace Devart.Shell
 	{
 		IEditorSource EditorSource { get; }
 
+		ICodeSource Source { get; set; }
+
+		void SetProperty(string propertyName, object value);
+
 		TextSpan? GetValidBreakpointSpan(IIocContainer container, Point point, bool exactly);
 	}
 }

@@ -12,6 +12,10 @@ namespace Devart.Shell
 
 		event EventHandler Canceled;
 
+		event EventHandler<NodeEventArgs> RefreshStarted;
+
+		event EventHandler<Devart.Shell.Common.Hierarchy.HierarchyAsyncErrorEventArgs> AsyncError;
+
 		INode AddObject(object instance);
 
 		void ModifyObject(object instance);

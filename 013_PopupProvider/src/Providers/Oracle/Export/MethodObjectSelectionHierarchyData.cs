@@ -3,10 +3,7 @@ using System.Collections;
 using System.Data;
 
 using Devart.SytaTor;
-using Devart.SytaTor.Common.Oracle;
-using Devart.SytaTor.DbObjectControllers;
 using Devart.SytaTor.DbObjects;
-using Devart.SytaTor.DbObjects.Providers;
 
 using Devart.Shell.Common.Hierarchy;
 

@@ -101,7 +101,7 @@ namespace Devart.Shell.Common.Utils {
 
     public static string GetDirectoryFromRegistry(string defaultValue, string registryKey , bool checkRegValEmpty = false) {
       string registryRoot = ServiceManager.Shell.GetRegistryRoot() + @"Folders\";
-      string result = null;
+      string result = defaultValue;
       RegistryKey keyDocuments = Registry.CurrentUser.OpenSubKey(registryRoot);
       if(keyDocuments != null) {
         result = Convert.ToString(keyDocuments.GetValue(registryKey, defaultValue), CultureInfo.InvariantCulture);

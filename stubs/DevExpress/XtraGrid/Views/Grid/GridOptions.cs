@@ -28,6 +28,10 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool RowAutoHeight { get; set; }
 
     public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+
+    public NewItemRowPosition NewItemRowPosition { get; set; }
+
+    public bool ShowDetailButtons { get; set; } = true;
   }
 
   public partial class GridOptionsBehavior
@@ -72,6 +76,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool EnableAppearanceFocusedCell { get; set; } = true;
 
     public bool InvertSelection { get; set; }
+
+    public bool EnableAppearanceFocusedRow { get; set; } = true;
   }
 
   public class GridOptionsCustomization

@@ -8,6 +8,7 @@ namespace Devart.SytaTor
   public class DataConnectionSupport : IDataConnectionSupport
   {
     private DbConnection connection;
+    private IServerInformation serverInformation;
     private IDbConnection freeConnection;
 
     public DataConnectionSupport(Guid provider, string connectionString)
@@ -16,16 +17,27 @@ namespace Devart.SytaTor
       ConnectionString = connectionString;
     }
 
-    public IDataConnection DataConnection
-    {
-      get { return null; }
-    }
+    public IDataConnection DataConnection { get; set; }
 
     public Guid Provider { get; private set; }
 
+    public DataConnectionFactory Factory
+    {
+      get { return new DataConnectionFactory(Provider); }
+    }
+
     public IServerInformation ServerInformation
     {
-      get { return null; }
+      get
+      {
+        IIocContainer container = ServiceManager.GetContainer(Provider);
+        if (serverInformation == null && container != null && container.IsRegistered<IServerInformation>())
+        {
+          Open();
+          serverInformation = (IServerInformation)container.Resolve(typeof(IServerInformation), new object[] { connection.ServerVersion, false });
+        }
+        return serverInformation;
+      }
     }
 
     public string ConnectionString { get; private set; }
@@ -69,6 +81,11 @@ namespace Devart.SytaTor
     {
       Open();
       return DataConnectionQueries.GetProperty(connection, propertyName);
+    }
+
+    public object DbObjectManager
+    {
+      get { return ServiceManager.GetContainer(Provider).Resolve<Devart.SytaTor.DbObjects.IDbObjectCache>().GetManager(this); }
     }
 
     public void Close()

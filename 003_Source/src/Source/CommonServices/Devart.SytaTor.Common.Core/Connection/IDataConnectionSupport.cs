@@ -8,6 +8,8 @@ namespace Devart.SytaTor
 
     Guid Provider { get; }
 
+    DataConnectionFactory Factory { get; }
+
     IServerInformation ServerInformation { get; }
 
     string ConnectionString { get; }
@@ -21,5 +23,7 @@ namespace Devart.SytaTor
     void Open();
 
     object GetProperty(string propertyName, params object[] args);
+
+    object DbObjectManager { get; }
   }
 }

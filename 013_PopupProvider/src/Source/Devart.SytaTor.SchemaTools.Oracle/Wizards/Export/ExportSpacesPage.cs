@@ -5,6 +5,7 @@ namespace Devart.SytaTor.Wizards.Export
     using Devart.SytaTor.Oracle;
     using Devart.Shell;
     using Devart.Shell.Common.Hierarchy;
+    using Devart.Shell.Common.Utils;
     using Devart.Shell.Wizards;
     using System;
     using System.Collections;

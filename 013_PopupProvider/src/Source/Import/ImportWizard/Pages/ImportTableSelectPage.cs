@@ -7,6 +7,7 @@ namespace Devart.SytaTor.Wizards.Export
   using Devart.SytaTor;
   using Devart.Shell;
   using Devart.Shell.Common.Hierarchy;
+  using Devart.Shell.Common.Utils;
   using Devart.Shell.Wizards;
   using Devart.SytaTor.DbObjects.Oracle;
   using Devart.SytaTor.Oracle;

@@ -2,6 +2,7 @@ namespace q3on
 {
     using Devart.SytaTor;
     using Devart.SytaTor.DeclarationRepository;
+    using Devart.SytaTor.SqlComplete;
     using Devart.SytaTor.Oracle;
     using Devart.Shell;
     using Devart.Shell.Controls;

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.DbObjects
+{
+  public interface IContainerObject
+  {
+    string Name { get; }
+  }
+}

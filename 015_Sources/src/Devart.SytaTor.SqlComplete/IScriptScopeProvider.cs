@@ -1,0 +1,6 @@
+namespace Devart.SytaTor.SqlComplete
+{
+  public interface IScriptScopeProvider
+  {
+  }
+}

@@ -1,0 +1,34 @@
+namespace Devart.SytaTor.SqlComplete
+{
+  using System.Linq;
+  using Devart.Shell;
+
+  public class SqlCompleteWindowHostHelper : ISqlCompleteWindowHostHelper
+  {
+    private readonly ICodeEditor editor;
+    private readonly ISqlCompleteEnvironmentDescriptor environment;
+
+    public SqlCompleteWindowHostHelper(ICodeEditor editor, ISqlCompleteEnvironmentDescriptor environment)
+    {
+      this.editor = editor;
+      this.environment = environment;
+    }
+
+    public IScriptScopeProvider ScopeProvider { get; private set; }
+
+    public void CreateAdapter(IScriptScopeProvider scopeProvider)
+    {
+      ScopeProvider = scopeProvider;
+      if (editor.Source != null && editor.Source.Moniker == null)
+        editor.Source.Moniker = environment.ActiveScope;
+      editor.SetProperty("SqlCompleteEnvironment", environment);
+      editor.SetProperty("SqlCompleteDatabase", environment.LegalScopes.Select(SqlCompleteUtils.GetServerScope).FirstOrDefault(d => d != null));
+    }
+
+    public void Dispose()
+    {
+      editor.SetProperty("SqlCompleteEnvironment", null);
+      ScopeProvider = null;
+    }
+  }
+}

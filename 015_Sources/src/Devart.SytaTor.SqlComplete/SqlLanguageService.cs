@@ -1,0 +1,13 @@
+namespace Devart.SytaTor.SqlComplete
+{
+  using Devart.Shell;
+  using Devart.Shell.LanguageService;
+
+  public class SqlLanguageService : ILanguageService
+  {
+    public ICodeSource CreateSource()
+    {
+      return new DbSource();
+    }
+  }
+}

@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.SqlComplete
+{
+  public class SqlScriptState : ISqlScriptState
+  {
+    public bool AnsiQuotes { get; set; }
+
+    public object Clone()
+    {
+      return MemberwiseClone();
+    }
+  }
+}

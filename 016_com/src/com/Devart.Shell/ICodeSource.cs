@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+	public interface ICodeSource
+	{
+		string Moniker { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Devart.Shell.LanguageService
+{
+  public interface ILanguageService
+  {
+    ICodeSource CreateSource();
+  }
+}

@@ -1,0 +1,8 @@
+namespace Devart.Shell.LanguageService
+{
+  public enum TextAction
+  {
+    None,
+    Completion
+  }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using Devart.Shell;
+using Devart.Shell.Studio;
+using Devart.SytaTor;
+using Devart.SytaTor.Oracle;
+using Devart.SytaTor.SchemaTools.Oracle;
+using Devart.SytaTor.Wizards.Export;
+using Xunit;
+
+namespace Tests.Oracle
+{
+  public class UtilityExportWizardTests
+  {
+    [Fact]
+    public void ExportUtilityWizardWritesTheParfileOfItsModeAndReportsThatExpCannotStart()
+    {
+      string folder = Path.Combine(Path.GetTempPath(), "sytator_i20_" + Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(Path.Combine(folder, "bin"));
+      File.WriteAllText(Path.Combine(folder, "bin", "exp.exe"), string.Empty);
+      File.Copy(typeof(Devart.Data.Oracle.OracleConnection).Assembly.Location, Path.Combine(folder, "oci.dll"));
+      string oracleHome = Environment.GetEnvironmentVariable("ORACLE_HOME");
+      Environment.SetEnvironmentVariable("ORACLE_HOME", folder);
+      try
+      {
+        TestHost.Run(() =>
+        {
+          using (UtilityExportWizard wizard = new UtilityExportWizard())
+          {
+            wizard.SetProperty("ConnectionSupport", new StudioConnection { Name = "hr", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString }.ConnectionSupport);
+            Assert.Equal("sytator", wizard.UserId);
+            Assert.Equal("127.0.0.1", wizard.Server);
+            string parfile = Path.Combine(folder, "exp.par");
+            wizard.SetPaths(Path.Combine(folder, "exp.dmp"), parfile);
+
+            wizard.Mode = Modes.User;
+            wizard.Users = "\"HR\"";
+            wizard.ExportParameters = Parameters.Rows | Parameters.Grants;
+            wizard.Finish();
+            string[] lines = File.ReadAllLines(parfile);
+            Assert.Equal("USERID='sytator/sytator@127.0.0.1'", lines[0]);
+            Assert.Contains("OWNER=(\"HR\")", lines);
+            Assert.Contains("ROWS=Y", lines);
+            Assert.Contains("GRANTS=Y", lines);
+            Assert.Contains("INDEXES=N", lines);
+            Assert.StartsWith(string.Format(OracleSR.ExpFailCompleteLabel, OracleSR.ErrorStartExportUtility), wizard.LabelText);
+            Assert.True(ServiceManager.Output.Window.Visible);
+            Assert.Contains(OracleSR.ExportStarted, ((OutputToolWindowControl)((IToolWindow)ServiceManager.Output.Window).HostedControl).OutputText);
+          }
+        });
+      }
+      finally
+      {
+        Environment.SetEnvironmentVariable("ORACLE_HOME", oracleHome);
+        Directory.Delete(folder, true);
+      }
+    }
+  }
+}
