@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Devart.Shell;
 using Devart.Shell.Studio;
 using Devart.SytaTor;
@@ -13,7 +14,7 @@ namespace Tests.Oracle
   public class UtilityExportWizardTests
   {
     [Fact]
-    public void ExportUtilityWizardWritesTheParfileOfItsModeAndReportsThatExpCannotStart()
+    public void ExportUtilityWizardWritesTheParfileOfEachModeAndReportsThatExpCannotStart()
     {
       string folder = Path.Combine(Path.GetTempPath(), "sytator_i20_" + Guid.NewGuid().ToString("N"));
       Directory.CreateDirectory(Path.Combine(folder, "bin"));
@@ -25,27 +26,32 @@ namespace Tests.Oracle
       {
         TestHost.Run(() =>
         {
-          using (UtilityExportWizard wizard = new UtilityExportWizard())
+          string parfile = Path.Combine(folder, "exp.par");
+          foreach (Modes mode in new[] { Modes.User, Modes.Full, Modes.Table })
           {
-            wizard.SetProperty("ConnectionSupport", new StudioConnection { Name = "hr", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString }.ConnectionSupport);
-            Assert.Equal("sytator", wizard.UserId);
-            Assert.Equal("127.0.0.1", wizard.Server);
-            string parfile = Path.Combine(folder, "exp.par");
-            wizard.SetPaths(Path.Combine(folder, "exp.dmp"), parfile);
-
-            wizard.Mode = Modes.User;
-            wizard.Users = "\"HR\"";
-            wizard.ExportParameters = Parameters.Rows | Parameters.Grants;
-            wizard.Finish();
-            string[] lines = File.ReadAllLines(parfile);
-            Assert.Equal("USERID='sytator/sytator@127.0.0.1'", lines[0]);
-            Assert.Contains("OWNER=(\"HR\")", lines);
-            Assert.Contains("ROWS=Y", lines);
-            Assert.Contains("GRANTS=Y", lines);
-            Assert.Contains("INDEXES=N", lines);
-            Assert.StartsWith(string.Format(OracleSR.ExpFailCompleteLabel, OracleSR.ErrorStartExportUtility), wizard.LabelText);
-            Assert.True(ServiceManager.Output.Window.Visible);
-            Assert.Contains(OracleSR.ExportStarted, ((OutputToolWindowControl)((IToolWindow)ServiceManager.Output.Window).HostedControl).OutputText);
+            using (UtilityExportWizard wizard = new UtilityExportWizard())
+            {
+              wizard.SetProperty("ConnectionSupport", new StudioConnection { Name = "hr", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString }.ConnectionSupport);
+              Assert.Equal("sytator", wizard.UserId);
+              Assert.Equal("127.0.0.1", wizard.Server);
+              wizard.SetPaths(Path.Combine(folder, "exp.dmp"), parfile);
+              wizard.Mode = mode;
+              wizard.Users = "\"HR\"";
+              wizard.Tables = "\"HR\".\"EMP\"";
+              wizard.WhereOptions = "WHERE ROWNUM < 10";
+              wizard.ExportParameters = Parameters.Rows | Parameters.Grants;
+              wizard.Finish();
+              string[] lines = File.ReadAllLines(parfile);
+              Assert.Equal("USERID='sytator/sytator@127.0.0.1'", lines[0]);
+              Assert.Equal(mode == Modes.Full ? "FULL=Y" : mode == Modes.User ? "OWNER=(\"HR\")" : "TABLES=(\"HR\".\"EMP\")", lines[1]);
+              Assert.Equal(mode == Modes.Table, lines.Contains("QUERY=\"WHERE ROWNUM < 10\""));
+              Assert.Contains("ROWS=Y", lines);
+              Assert.Contains("GRANTS=Y", lines);
+              Assert.Contains("INDEXES=N", lines);
+              Assert.StartsWith(string.Format(OracleSR.ExpFailCompleteLabel, OracleSR.ErrorStartExportUtility), wizard.LabelText);
+              Assert.True(ServiceManager.Output.Window.Visible);
+              Assert.Contains(OracleSR.ExportStarted, ((OutputToolWindowControl)((IToolWindow)ServiceManager.Output.Window).HostedControl).OutputText);
+            }
           }
         });
       }
