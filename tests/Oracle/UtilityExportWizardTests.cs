@@ -61,5 +61,28 @@ namespace Tests.Oracle
         Directory.Delete(folder, true);
       }
     }
+
+    [Fact]
+    public void QueryDialogHostsTheSqlEditorWithItsScopeAndCompletionHelper()
+    {
+      TestHost.Run(() =>
+      {
+        IDataConnectionSupport connection = new StudioConnection { Name = "hr", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString }.ConnectionSupport;
+        using (q3on.ExportQueryForm form = new q3on.ExportQueryForm(connection))
+        {
+          form.Show();
+          ICodeEditor editor = Assert.IsAssignableFrom<ICodeEditor>(form.edQuery);
+          Assert.Same(form, form.edQuery.Parent);
+          Assert.IsType<Devart.SytaTor.SqlComplete.DbSource>(editor.Source);
+          Assert.Equal(form.ActiveScope, editor.Source.Moniker);
+          Assert.Equal(new[] { form.ActiveScope, Devart.SytaTor.SqlComplete.SqlCompleteUtils.GetConnectionScopeMoniker(connection) }, form.LegalScopes);
+          Assert.Same(form, ((IPropertyProvider)editor).GetProperty("SqlCompleteEnvironment"));
+          Assert.Equal(connection.Database, Devart.SytaTor.SqlComplete.SqlCompleteUtils.GetServerScope(form.LegalScopes[1]));
+          form.edQuery.Text = "WHERE ROWNUM < 10";
+          form.Close();
+          Assert.Null(((IPropertyProvider)editor).GetProperty("SqlCompleteEnvironment"));
+        }
+      });
+    }
   }
 }

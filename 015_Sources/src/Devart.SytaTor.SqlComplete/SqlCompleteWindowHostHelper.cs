@@ -1,6 +1,5 @@
 namespace Devart.SytaTor.SqlComplete
 {
-  using System.Linq;
   using Devart.Shell;
 
   public class SqlCompleteWindowHostHelper : ISqlCompleteWindowHostHelper
@@ -22,7 +21,6 @@ namespace Devart.SytaTor.SqlComplete
       if (editor.Source != null && editor.Source.Moniker == null)
         editor.Source.Moniker = environment.ActiveScope;
       editor.SetProperty("SqlCompleteEnvironment", environment);
-      editor.SetProperty("SqlCompleteDatabase", environment.LegalScopes.Select(SqlCompleteUtils.GetServerScope).FirstOrDefault(d => d != null));
     }
 
     public void Dispose()
