@@ -13,15 +13,21 @@ namespace Tests.Oracle
 {
   public class UtilityExportWizardTests
   {
-    [Fact]
-    public void ExportUtilityWizardWritesTheParfileOfEachModeAndReportsThatExpCannotStart()
+    private static string CreateOracleHome(string utility)
     {
       string folder = Path.Combine(Path.GetTempPath(), "sytator_i20_" + Guid.NewGuid().ToString("N"));
       Directory.CreateDirectory(Path.Combine(folder, "bin"));
-      File.WriteAllText(Path.Combine(folder, "bin", "exp.exe"), string.Empty);
-      File.Copy(typeof(Devart.Data.Oracle.OracleConnection).Assembly.Location, Path.Combine(folder, "oci.dll"));
-      string oracleHome = Environment.GetEnvironmentVariable("ORACLE_HOME");
+      File.WriteAllText(Path.Combine(folder, "bin", utility), string.Empty);
+      File.Copy(typeof(Devart.Data.Oracle.OracleConnection).Assembly.Location, Path.Combine(folder, "bin", "oci.dll"));
       Environment.SetEnvironmentVariable("ORACLE_HOME", folder);
+      return folder;
+    }
+
+    [Fact]
+    public void ExportUtilityWizardWritesTheParfileOfEachModeAndReportsThatExpCannotStart()
+    {
+      string oracleHome = Environment.GetEnvironmentVariable("ORACLE_HOME");
+      string folder = CreateOracleHome("exp.exe");
       try
       {
         TestHost.Run(() =>
@@ -83,6 +89,42 @@ namespace Tests.Oracle
           Assert.Null(((IPropertyProvider)editor).GetProperty("SqlCompleteEnvironment"));
         }
       });
+    }
+
+    [Fact]
+    public void ImportUtilityWizardWritesTheParfileOfItsUsersAndReportsThatImpCannotStart()
+    {
+      string oracleHome = Environment.GetEnvironmentVariable("ORACLE_HOME");
+      string folder = CreateOracleHome("imp.exe");
+      try
+      {
+        TestHost.Run(() =>
+        {
+          using (ImportWizard wizard = new ImportWizard())
+          {
+            wizard.SetProperty("ConnectionSupport", new StudioConnection { Name = "hr", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString }.ConnectionSupport);
+            string parfile = Path.Combine(folder, "imp.par");
+            wizard.SetPaths(Path.Combine(folder, "exp.dmp"), parfile, string.Empty);
+            wizard.Mode = Modes.User;
+            wizard.FromUser = "HR";
+            wizard.ToUser = "SCOTT";
+            wizard.Options = Parameters.Rows | Parameters.Ignore;
+            wizard.Finish();
+            string[] lines = File.ReadAllLines(parfile);
+            Assert.Equal(new[] { "USERID='sytator/sytator@127.0.0.1'", "FROMUSER=HR", "TOUSER=SCOTT" }, lines.Take(3));
+            Assert.Contains("ROWS=Y", lines);
+            Assert.Contains("IGNORE=Y", lines);
+            Assert.Contains("GRANTS=N", lines);
+            Assert.StartsWith(string.Format(OracleSR.ImpFailCompleteLabel, OracleSR.ErrorStartImportUtility), wizard.ExecutionMessage);
+            Assert.Contains(OracleSR.ImportStarted, ((OutputToolWindowControl)((IToolWindow)ServiceManager.Output.Window).HostedControl).OutputText);
+          }
+        });
+      }
+      finally
+      {
+        Environment.SetEnvironmentVariable("ORACLE_HOME", oracleHome);
+        Directory.Delete(folder, true);
+      }
     }
   }
 }
