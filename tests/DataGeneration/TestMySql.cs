@@ -6,8 +6,11 @@ using Devart.SytaTor;
 
 namespace Tests.DataGeneration
 {
-  internal class TestConnectionSupport : IDataConnectionSupport
+  internal class TestConnectionSupport : IDataConnectionSupport, IDataConnectionModel
   {
+    public IDataConnectionModel DataConnectionModel { get { return this; } }
+    public string ServerIdentity { get { return string.Empty; } }
+
     public TestConnectionSupport(string connectionString)
     {
       ConnectionString = connectionString;

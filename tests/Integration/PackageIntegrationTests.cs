@@ -196,6 +196,8 @@ namespace Tests.Integration
       public ErrorCategory Category { get; set; }
       public string Description { get; set; }
       public string Moniker { get; set; }
+      public string Location { get; set; }
+      public System.Drawing.Rectangle Span { get; set; }
     }
 
     [Fact]

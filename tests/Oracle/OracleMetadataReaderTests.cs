@@ -16,8 +16,11 @@ namespace Tests.Oracle
   {
     private const string Schema = "sytator_i15_meta";
 
-    private class TestConnectionSupport : IDataConnectionSupport
+    private class TestConnectionSupport : IDataConnectionSupport, IDataConnectionModel
     {
+      public IDataConnectionModel DataConnectionModel { get { return this; } }
+      public string ServerIdentity { get { return string.Empty; } }
+
       public TestConnectionSupport(SchemaType schemaType)
       {
         SchemaType = schemaType;

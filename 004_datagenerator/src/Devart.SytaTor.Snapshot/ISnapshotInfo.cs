@@ -2,5 +2,6 @@ namespace Devart.SytaTor.Snapshot
 {
 	public interface ISnapshotInfo
 	{
+		string ServerName { get; }
 	}
 }

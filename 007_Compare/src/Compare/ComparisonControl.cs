@@ -24,6 +24,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare.UI;
 using Devart.SytaTor.Controls;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.UI;
 using Devart.SytaTor.Utils;
 using Devart.SytaTor.Utils.Report;

@@ -196,5 +196,15 @@ namespace Devart.Shell
     {
       get { return "Log files (*.log)|*.log|All files (*.*)|*.*"; }
     }
+
+    public static string Ready
+    {
+      get { return "Ready"; }
+    }
+
+    public static string Design
+    {
+      get { return "Design"; }
+    }
   }
 }

@@ -7,7 +7,7 @@ namespace Devart.SytaTor.Compare
 
   public delegate void WriteCustomTagDelegate(XmlWriter writer);
 
-  public delegate IDataConnectionSupport CreateConnectionDelegate(Guid provider, string connectionString);
+  public delegate IDataConnectionSupport CreateConnectionDelegate(IDataConnectionModel dataConnectionModel);
 
   public class CompareSerializationSettings
   {

@@ -106,8 +106,11 @@ namespace Devart.SytaTor.Compare
       if (element == null)
         return null;
       Guid provider = new Guid(element.GetAttribute("Provider"));
+      if (Devart.Shell.ServiceManager.GetContainer(provider) == null)
+        throw new InvalidProviderException(provider);
       string connectionString = element.GetAttribute("ConnectionString");
-      IDataConnectionSupport connectionSupport = settings.CreateConnection != null ? settings.CreateConnection(provider, connectionString) : new DataConnectionSupport(provider, connectionString);
+      DataConnectionSupport model = new DataConnectionSupport(provider, connectionString);
+      IDataConnectionSupport connectionSupport = settings.CreateConnection != null ? settings.CreateConnection(model) : model;
       return new DatabaseMetadataProvider(connectionSupport, element.GetAttribute("Database"));
     }
   }

@@ -5,6 +5,14 @@ namespace Devart.SytaTor.Compare
 {
   public static class CompareUtils
   {
+    public static bool ProcessError(ComparisonErrorEventArgs e, System.Windows.Forms.IWin32Window owner, IComparisonDocument document, bool ignoreErrors)
+    {
+      if (!ignoreErrors)
+        ignoreErrors = Devart.Shell.ServiceManager.Messages.AskQuestion(owner, CompareSR.ComparisonErrorIgnoreQuestion, e.Error.Message);
+      e.Ignore = ignoreErrors;
+      return ignoreErrors;
+    }
+
     public static string MergeRegularExpression(string value)
     {
       return string.Join("|", value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0));

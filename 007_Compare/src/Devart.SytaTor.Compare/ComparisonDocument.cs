@@ -318,7 +318,7 @@ namespace Devart.SytaTor.Compare
             if (Window != null && ServiceManager.Windows.ActiveWindow != Window)
                 Window.Show();
 
-            ComparisonControl.NavigateToError(error);
+            ComparisonControl.OpenError(error);
         }
 
         public void OnRemoveError(IError error)
@@ -408,6 +408,13 @@ namespace Devart.SytaTor.Compare
 
         internal bool SuppressPreviewUpdate { get; set; }
 
+        internal bool Updating { get; set; }
+
+        internal void ExternalSetModified()
+        {
+            SetModified(true);
+        }
+
         internal void RaiseUpdatePreview()
         {
             if (!SuppressPreviewUpdate && UpdatePreview != null)
@@ -431,7 +438,6 @@ namespace Devart.SytaTor.Compare
         #region IPersistProjectOptions Members
         public bool LoadProjectOptions(XmlTextReader reader)
         {
-            ComparisonControl.LoadObjectsCompareData(false);
             return true;
         }
 

@@ -9,6 +9,8 @@ namespace Devart.SytaTor.Compare
     SchemaComparison,
     DataComparison,
     Synchronization,
-    MergeOperation
+    MergeOperation,
+    Describe,
+    Compare = Comparison
   }
 }

@@ -4,10 +4,11 @@ using System.Linq;
 using System.Threading;
 using Devart.Shell;
 using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.Utils.Report;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseComparison<TObject> : IStorageComparison
+  public abstract class DatabaseComparison<TObject> : ComparisonOperation, IStorageComparison, IDisposable
   {
     private volatile bool isRunning;
     private volatile bool cancelRequested;
@@ -21,9 +22,11 @@ namespace Devart.SytaTor.Compare
       Result = new ComparisonResult<TObject>();
     }
 
-    public event EventHandler Done;
+    public event EventHandler<AsyncOperationEventArgs> Done;
 
-    public event EventHandler<ComparisonErrorEventArgs> Failed;
+    public event EventHandler<AsyncExceptionEventArgs> Failed;
+
+    public event EventHandler<ComparisonErrorEventArgs> Error;
 
     public event EventHandler<ProgressEventArgs> Progress;
 
@@ -46,6 +49,27 @@ namespace Devart.SytaTor.Compare
     public ICollection<string> ExcludedObjects { get; private set; }
 
     public ComparisonResult<TObject> Result { get; private set; }
+
+    public ReportBuilder ReportBuilder { get; set; }
+
+    public ComparisonStatusBarProvider StatusBarProvider { get; set; }
+
+    public bool UpdateStatusBar
+    {
+      get { return StatusBarProvider != null; }
+    }
+
+    public string Moniker { get; set; }
+
+    public virtual IList<string> SupportedObjectTypes
+    {
+      get { return new[] { "Table" }; }
+    }
+
+    public bool CheckProperties()
+    {
+      return IsMetadataProvidersValid;
+    }
 
     public bool IsRunning
     {
@@ -70,14 +94,24 @@ namespace Devart.SytaTor.Compare
 
     public void Start()
     {
+      Start(ComparisonOperationType.Compare, false);
+    }
+
+    public void Start(ComparisonOperationType operationType, bool synchronous)
+    {
+      OperationType = operationType;
       isRunning = true;
-      new Thread(() => Compare()) { IsBackground = true }.Start();
+      if (synchronous)
+        Compare();
+      else
+        new Thread(() => Compare()) { IsBackground = true }.Start();
     }
 
     public void Compare()
     {
       isRunning = true;
       cancelRequested = false;
+      CancelRequested = HasCompleted = false;
       try
       {
         ComparisonResult<TObject> result = new ComparisonResult<TObject>();
@@ -127,20 +161,23 @@ namespace Devart.SytaTor.Compare
             SetIncluded(comparisonObject, false);
           result.ComparisonObjects.Add(comparisonObject);
           result.SuccessfulObjectsCount++;
+          if (ReportBuilder != null)
+            ReportBuilder.AddLine(GetName(comparisonObject));
           if (Progress != null)
             Progress(this, new ProgressEventArgs(index + 1, pairs.Count));
         }
         Result = result;
+        HasCompleted = !cancelRequested;
         isRunning = false;
         if (Done != null)
-          Done(this, EventArgs.Empty);
+          Done(this, new AsyncOperationEventArgs(this));
       }
       catch (Exception ex)
       {
         isRunning = false;
         if (Failed == null)
           throw;
-        Failed(this, new ComparisonErrorEventArgs(ex, null));
+        Failed(this, new AsyncExceptionEventArgs(this, ex));
       }
     }
 
@@ -197,6 +234,12 @@ namespace Devart.SytaTor.Compare
     public void Cancel()
     {
       cancelRequested = true;
+      CancelRequested = true;
+    }
+
+    public void Dispose()
+    {
+      Cancel();
     }
   }
 }

@@ -7,7 +7,7 @@ using DbColumn = Devart.SytaTor.DbObjects.DbColumn;
 
 namespace Devart.SytaTor.Compare
 {
-  public class DatabaseMetadataProvider : IMetadataProvider
+  public class DatabaseMetadataProvider : IDatabaseMetadataProvider
   {
     public DatabaseMetadataProvider(IDataConnectionSupport connectionSupport, string schemaName)
     {

@@ -2,17 +2,40 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.IO;
+using System.Linq;
+using Devart.Shell;
 using Devart.Shell.Common.AsyncOperation;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseSynchronization<TObject> : AsyncOperation
+  public abstract class DatabaseSynchronization<TObject> : AsyncOperation, IDisposable
   {
     private DbConnection connection;
+    private volatile bool isInStartThread;
 
     public event EventHandler<OutputMessageEventArgs> Output;
 
     public event EventHandler<ComparisonErrorEventArgs> Error;
+
+    public event EventHandler<AsyncExceptionEventArgs> Failed;
+
+    public event EventHandler<ProgressEventArgs> Progress;
+
+    public event EventHandler<ComparisonProgressEventArgs> OperationProgress;
+
+    public IOptionGroup Options { get; set; }
+
+    public int ErrorCount { get; private set; }
+
+    public bool IsInStartThread
+    {
+      get { return isInStartThread; }
+    }
+
+    public virtual bool SupportsDetailedProgress
+    {
+      get { return false; }
+    }
 
     public DatabaseComparison<TObject> Comparison { get; private set; }
 
@@ -46,6 +69,45 @@ namespace Devart.SytaTor.Compare
       TargetSchema = TargetProvider.SchemaName;
     }
 
+    public void Invoke()
+    {
+      Start(true);
+    }
+
+    protected override void DoWork()
+    {
+      isInStartThread = true;
+      try
+      {
+        SynchronizeType synchronizeType = Options.GetValue<SynchronizeType>("SynchronizeType");
+        if (synchronizeType == SynchronizeType.ExecuteDataBase)
+          Synchronize(synchronizeType, null);
+        else
+          using (StreamWriter writer = new StreamWriter(Options.GetValue<string>(synchronizeType == SynchronizeType.ExecuteScript ? "SynchronizationEditorFileName" : "SynchronizationFileName")))
+            Synchronize(synchronizeType, writer);
+      }
+      catch (Exception ex)
+      {
+        if (Failed == null)
+          throw;
+        Failed(this, new AsyncExceptionEventArgs(this, ex));
+      }
+      finally
+      {
+        isInStartThread = false;
+      }
+    }
+
+    public string GetSynchronizationFileName(bool appendTime)
+    {
+      return (DocumentBaseName ?? TargetSchema) + (appendTime ? DateTime.Now.ToString("_yyyyMMdd_HHmmss", System.Globalization.CultureInfo.InvariantCulture) : string.Empty) + ".sql";
+    }
+
+    public void Dispose()
+    {
+      Cancel();
+    }
+
     public string GetScript()
     {
       StringWriter writer = new StringWriter();
@@ -58,17 +120,19 @@ namespace Devart.SytaTor.Compare
       bool direct = synchronizeType == SynchronizeType.Direct;
       IsDone = HasCompleted = false;
       CancelRequested = false;
+      ErrorCount = 0;
       ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter };
       if (direct)
         connection = TargetProvider.CreateConnection();
       try
       {
         builder.ProcessComment(string.Format("Synchronization of {0} with {1}", TargetSchema, SourceProvider.SchemaName), true);
-        foreach (string statement in GetStatements())
+        List<string> statements = GetStatements().ToList();
+        for (int index = 0; index < statements.Count && !CancelRequested; index++)
         {
-          if (CancelRequested)
-            break;
-          builder.ProcessCustomStatement(statement, null);
+          builder.ProcessCustomStatement(statements[index], null);
+          if (Progress != null)
+            Progress(this, new ProgressEventArgs(index + 1, statements.Count));
         }
       }
       finally
@@ -91,7 +155,14 @@ namespace Devart.SytaTor.Compare
     {
       if (Output != null)
         Output(this, new OutputMessageEventArgs(statement));
-      DataDirectSynchronizationStrategy.ExecuteStatement(connection, statement, this, Error, IgnoreAllErrors);
+      DataDirectSynchronizationStrategy.ExecuteStatement(connection, statement, this, CountError, IgnoreAllErrors);
+    }
+
+    private void CountError(object sender, ComparisonErrorEventArgs e)
+    {
+      ErrorCount++;
+      if (Error != null)
+        Error(sender, e);
     }
   }
 }

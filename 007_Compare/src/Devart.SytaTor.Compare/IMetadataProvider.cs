@@ -7,5 +7,7 @@ namespace Devart.SytaTor.Compare
     string SchemaName { get; }
 
     IDataConnectionSupport ConnectionSupport { get; }
+
+    bool IsOpen { get; }
   }
 }

@@ -22,6 +22,16 @@ namespace Devart.SytaTor.Compare
 
     public DbObject Target { get; private set; }
 
+    IDbObject IComparisonObject.Source
+    {
+      get { return Source; }
+    }
+
+    IDbObject IComparisonObject.Target
+    {
+      get { return Target; }
+    }
+
     public string Name
     {
       get { return (Source ?? Target).Name; }

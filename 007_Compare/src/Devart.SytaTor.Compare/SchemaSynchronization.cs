@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
@@ -8,7 +10,24 @@ namespace Devart.SytaTor.Compare
   {
     protected override IEnumerable<string> GetStatements()
     {
-      foreach (SchemaComparisonObject item in ComparisonObjects.Where(o => o.IncludeInScript))
+      return GetStatements(ComparisonObjects.Where(o => o.IncludeInScript));
+    }
+
+    public void WriteUpdateScript(TextWriter writer, IList<IComparisonObject> objects, IOptionGroup options)
+    {
+      ScriptBuilder builder = new ScriptBuilder(null) { ScriptWriter = writer };
+      foreach (string statement in GetStatements(objects != null ? objects.OfType<SchemaComparisonObject>() : ComparisonObjects.Where(o => o.IncludeInScript)))
+        builder.ProcessCustomStatement(statement, null);
+    }
+
+    public string GetTargetObjectFullName(SchemaComparisonObject comparisonObject)
+    {
+      return QualifiedName(comparisonObject.TargetName);
+    }
+
+    private IEnumerable<string> GetStatements(IEnumerable<SchemaComparisonObject> items)
+    {
+      foreach (SchemaComparisonObject item in items)
       {
         DbTable source = (DbTable)(SourceToTargetDirection ? item.Source : item.Target);
         DbTable target = (DbTable)(SourceToTargetDirection ? item.Target : item.Source);

@@ -74,6 +74,15 @@ namespace Devart.SytaTor.Controls
       Height = height;
     }
 
+    public int MinTop { get; set; }
+
+    protected override void OnLocationChanged(EventArgs e)
+    {
+      base.OnLocationChanged(e);
+      if (Top < MinTop)
+        Top = MinTop;
+    }
+
     public void Stop()
     {
       tmElapsed.Stop();

@@ -1,6 +1,6 @@
 namespace Devart.SytaTor.DbObjects
 {
-  public abstract class DbObject : IDbObject
+  public abstract class DbObject : IDbObject, Compare.IConnectionProvider
   {
     public string Name { get; set; }
 
@@ -17,6 +17,13 @@ namespace Devart.SytaTor.DbObjects
     }
 
     public IDataConnectionSupport ConnectionSupport { get; set; }
+
+    public virtual string ObjectType
+    {
+      get { return GetType().Name.Substring(2); }
+    }
+
+    public string Location { get; set; }
 
     public virtual string GetAlterText(IDbObject target, object options)
     {

@@ -10,6 +10,10 @@ namespace Devart.SytaTor.DbObjects
 
     IDataConnectionSupport ConnectionSupport { get; }
 
+    string ObjectType { get; }
+
+    string Location { get; }
+
     string GetAlterText(IDbObject target, object options);
   }
 }

@@ -10,5 +10,15 @@ namespace Devart.SytaTor.UI
     {
       get { return loadingCircle ?? (loadingCircle = new Bitmap(16, 16)); }
     }
+
+    public static Image DisableImage(Image image)
+    {
+      if (image == null)
+        return null;
+      Bitmap result = new Bitmap(image.Width, image.Height);
+      using (Graphics graphics = Graphics.FromImage(result))
+        System.Windows.Forms.ControlPaint.DrawImageDisabled(graphics, image, 0, 0, Color.Transparent);
+      return result;
+    }
   }
 }

@@ -26,5 +26,15 @@ namespace Devart.SytaTor
     {
       get { return "Save My Defaults"; }
     }
+
+    public static string SourceTargetPanelSmall_lbSource_Text
+    {
+      get { return "Source"; }
+    }
+
+    public static string SourceTargetPanelSmall_lbTarget_Text
+    {
+      get { return "Target"; }
+    }
   }
 }

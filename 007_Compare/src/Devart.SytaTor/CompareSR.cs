@@ -510,5 +510,90 @@ namespace Devart.SytaTor
     {
       get { return "Creates a new schema comparison"; }
     }
+
+    public static string GeneratedScriptOpenedIn
+    {
+      get { return "The generated synchronization script is opened in"; }
+    }
+
+    public static string SyncToTheFile
+    {
+      get { return "synchronization script is saved to the file"; }
+    }
+
+    public static string ComparisonDocument_LinkText1
+    {
+      get { return "The comparison was stopped. <href=\"restart\">Restart the comparison</href> or <href=\"change\">change its settings</href>."; }
+    }
+
+    public static string ComparisonDocument_LinkText2
+    {
+      get { return "The comparison has no source or target. <href=\"change\">Change the comparison settings</href>."; }
+    }
+
+    public static string ComparisonDocument_LinkText3
+    {
+      get { return "No differences to show. <href=\"restart\">Refresh the comparison</href> or <href=\"change\">change its settings</href>."; }
+    }
+
+    public static string InvalidCompareDocumentFileUnknown
+    {
+      get { return "The comparison document '{0}' has no valid source or target."; }
+    }
+
+    public static string ComparisonSyncFailed
+    {
+      get { return "The synchronization failed."; }
+    }
+
+    public static string ComparisonDocumentCannotBeReaden
+    {
+      get { return "The comparison document cannot be read."; }
+    }
+
+    public static string InvalidCompareDocumentFile
+    {
+      get { return "The comparison document '{0}' is invalid (line {1})."; }
+    }
+
+    public static string ComparisonDocumentOldFormat
+    {
+      get { return "The comparison document was saved in an older format; its settings are converted."; }
+    }
+
+    public static string ComparisonLoadingFailed
+    {
+      get { return "Loading the comparison failed: {0}"; }
+    }
+
+    public static string ObjectsExcludedByFilter
+    {
+      get { return "All objects are excluded by the filter."; }
+    }
+
+    public static string CantCloseWhenWizardOpen
+    {
+      get { return "The document '{0}' cannot be closed while its comparison wizard is open."; }
+    }
+
+    public static string DocumentCannotBeSaved
+    {
+      get { return "The comparison document cannot be saved: it has no valid source and target."; }
+    }
+
+    public static string ComparisonDocument_AskStopOperation
+    {
+      get { return "The comparison or synchronization is still running. Do you want to stop it?"; }
+    }
+
+    public static string SchemaComparisonPreviewWindow
+    {
+      get { return "Schema Comparison Script Preview"; }
+    }
+
+    public static string ComparisonErrorIgnoreQuestion
+    {
+      get { return "{0}\r\nDo you want to ignore this and all following errors?"; }
+    }
   }
 }

@@ -6,6 +6,10 @@ namespace Devart.SytaTor
     Identical,
     Different,
     Source,
-    Target
+    Target,
+    Superseded,
+    Match = Identical,
+    SourceOnly = Source,
+    TargetOnly = Target
   }
 }

@@ -6,5 +6,10 @@ namespace Devart.SytaTor
     {
       get { return "Enter a value."; }
     }
+
+    public static string DocumentUnknownProvider
+    {
+      get { return "The document was created for a database provider that {0} does not support."; }
+    }
   }
 }

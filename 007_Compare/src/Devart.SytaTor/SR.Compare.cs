@@ -6,5 +6,10 @@ namespace Devart.SytaTor
     {
       get { return "Do you want to cancel the operation?"; }
     }
+
+    public static string ErrorNavigationFailedExists
+    {
+      get { return "The error cannot be navigated to: the file it refers to does not exist."; }
+    }
   }
 }

@@ -7,6 +7,8 @@ namespace Devart.SytaTor
     Snapshot,
     ScriptsFolder,
     MySql,
-    PostgreSql
+    PostgreSql,
+    SourceControl,
+    ScriptFolder = ScriptsFolder
   }
 }

@@ -9,6 +9,10 @@ namespace Devart.SytaTor
     SynchronizationScript,
     ScriptToDatabase,
     DatabaseToScript,
-    MigrationScript
+    MigrationScript,
+    SynchronizeBothDatabases,
+    ExecuteDataBase = Direct,
+    ExecuteScript = Editor,
+    SaveScript = File
   }
 }

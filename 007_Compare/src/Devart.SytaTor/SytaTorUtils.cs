@@ -16,6 +16,11 @@ namespace Devart.SytaTor
       { "Data", new[] { "Data", "Data" } }
     };
 
+    public static T GetOptionValue<T>(Devart.Shell.IOptionGroup options, string name, T defaultValue)
+    {
+      return options != null && options.IsOptionSupported(name) ? options.GetValue<T>(name) : defaultValue;
+    }
+
     public static string GetStringResourceByType(string typeName)
     {
       return GetStringResourceByType(typeName, false);

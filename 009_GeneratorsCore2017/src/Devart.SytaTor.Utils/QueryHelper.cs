@@ -51,6 +51,14 @@ namespace Devart.SytaTor.Utils
       return connection;
     }
 
+    public static void OutputTextToSqlLog(Devart.SytaTor.Compare.OutputMessageType messageType, string text, bool isError, IDataConnectionSupport connectionSupport)
+    {
+      if (isError)
+        Devart.Shell.Common.Tracer.WriteErrorLine("{0}: {1}", messageType, text);
+      else
+        Devart.Shell.Common.Tracer.WriteInfoLine("{0}: {1}", messageType, text);
+    }
+
     private static DbCommand CreateCommand(DbConnection connection, string commandText, IDictionary<string, object> parameters)
     {
       DbCommand command = connection.CreateCommand();

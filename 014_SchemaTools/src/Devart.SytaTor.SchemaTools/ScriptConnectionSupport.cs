@@ -4,7 +4,7 @@ using Devart.Shell;
 
 namespace Devart.SytaTor.SchemaTools
 {
-  public class ScriptConnectionSupport : IDataConnectionSupport, IDisposable
+  public class ScriptConnectionSupport : IDataConnectionSupport, IDataConnectionModel, IDisposable
   {
     private readonly Restore restore;
     private DbConnection connection;
@@ -23,6 +23,16 @@ namespace Devart.SytaTor.SchemaTools
     }
 
     public Guid Provider { get; private set; }
+
+    public IDataConnectionModel DataConnectionModel
+    {
+      get { return this; }
+    }
+
+    public string ServerIdentity
+    {
+      get { return string.Empty; }
+    }
 
     public string ConnectionString { get; private set; }
 

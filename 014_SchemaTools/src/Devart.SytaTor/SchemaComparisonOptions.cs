@@ -11,6 +11,14 @@ namespace Devart.SytaTor
     private readonly Dictionary<string, object> values = new Dictionary<string, object>();
     private readonly List<IOptionGroup> groups = new List<IOptionGroup>();
 
+    public SchemaComparisonOptions()
+    {
+    }
+
+    public SchemaComparisonOptions(IIocContainer container)
+    {
+    }
+
     public void RegisterOptionGroup(IOptionGroup optionGroup)
     {
       groups.Add(optionGroup);

@@ -6,7 +6,7 @@ namespace DevExpress.Data
 {
   public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 
-  public class SelectionChangedEventArgs : EventArgs
+  public partial class SelectionChangedEventArgs : EventArgs
   {
     public SelectionChangedEventArgs(CollectionChangeAction action, int controllerRow)
     {

@@ -23,6 +23,8 @@ namespace DevExpress.Utils
 
     public int ImageIndex { get; set; } = -1;
 
+    public ContentAlignment ImageAlign { get; set; }
+
     public AppearanceOptions Options
     {
       get { return options; }

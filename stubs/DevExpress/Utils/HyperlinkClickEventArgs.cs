@@ -10,5 +10,7 @@ namespace DevExpress.Utils
     public string Link { get; set; }
 
     public string Text { get; set; }
+
+    public System.Windows.Forms.MouseEventArgs MouseArgs { get; set; }
   }
 }

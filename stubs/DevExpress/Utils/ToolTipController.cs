@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.Utils
 {
-  public class ToolTipController : ToolTip
+  public partial class ToolTipController : ToolTip
   {
     public ToolTipController()
     {

@@ -57,7 +57,7 @@ namespace DevExpress.XtraEditors
       base.OnClick(e);
       System.Text.RegularExpressions.Match link = System.Text.RegularExpressions.Regex.Match(Text ?? string.Empty, "<href=([^>]*)>(.*?)</href>");
       if (AllowHtmlString && link.Success && HyperlinkClick != null)
-        HyperlinkClick(this, new HyperlinkClickEventArgs { Link = link.Groups[1].Value, Text = link.Groups[2].Value });
+        HyperlinkClick(this, new HyperlinkClickEventArgs { Link = link.Groups[1].Value, Text = link.Groups[2].Value, MouseArgs = e as MouseEventArgs ?? new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
     }
 
     public DashStyle LineStyle { get; set; }

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
 {
-  public class SplitContainerControl : SplitContainer
+  public partial class SplitContainerControl : SplitContainer
   {
     public SplitContainerControl()
     {

@@ -27,7 +27,7 @@ namespace Devart.Shell.Common.Utils
 			get { return scaleFactor.Value; }
 		}
 
-		public static int Scale(int value)
+		public static int Scale(this int value)
 		{
 			return (int)Math.Round(value * ScaleFactor);
 		}

@@ -7,5 +7,9 @@ namespace Devart.Shell
 		string Description { get; }
 
 		string Moniker { get; }
+
+		string Location { get; }
+
+		System.Drawing.Rectangle Span { get; }
 	}
 }

@@ -8,5 +8,9 @@ namespace Devart.Shell
 		IWindow Window { get; }
 
 		void RemoveErrors(string moniker);
+
+		void Add(IError error);
+
+		void RemoveErrors(IErrorProvider errorProvider);
 	}
 }

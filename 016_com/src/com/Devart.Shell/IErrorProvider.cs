@@ -2,5 +2,6 @@ namespace Devart.Shell
 {
 	public interface IErrorProvider
 	{
+		void NavigateToError(IError error);
 	}
 }

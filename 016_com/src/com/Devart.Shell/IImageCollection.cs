@@ -2,5 +2,6 @@ namespace Devart.Shell
 {
 	public interface IImageCollection
 	{
+		int Count { get; }
 	}
 }

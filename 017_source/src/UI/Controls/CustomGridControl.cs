@@ -3,7 +3,7 @@ using Devart.Shell.UI.XtraGrid;
 
 namespace Devart.Shell.Controls
 {
-	public class CustomGridControl : DGridControl
+	public class CustomGridControl : DGridControl, ITextSearchProvider
 	{
 		public int CurrentPageOffset { get; set; }
 
@@ -12,6 +12,26 @@ namespace Devart.Shell.Controls
 		public DevExpress.XtraBars.PopupMenu PopupMenu { get; set; }
 
 		public bool UseDisabledStatePainter { get; set; }
+
+		public bool CanShowMenu
+		{
+			get { return Enabled; }
+		}
+
+		public int ItemCount
+		{
+			get { return (MainView as DevExpress.XtraGrid.Views.Base.ColumnView)?.RowCount ?? 0; }
+		}
+
+		public ITextSearchProvider NextTarget
+		{
+			get { return null; }
+		}
+
+		public ITextSearchProvider SearchTarget
+		{
+			get { return this; }
+		}
 
 		protected override void RegisterAvailableViewsCore(InfoCollection collection)
 		{

@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.Registrator;
 
 namespace DevExpress.XtraEditors.Repository
 {
-  public partial class RepositoryItem : ISupportInitialize
+  public partial class RepositoryItem : ISupportInitialize, IComponent
   {
     private bool readOnly;
     private bool autoHeight = true;

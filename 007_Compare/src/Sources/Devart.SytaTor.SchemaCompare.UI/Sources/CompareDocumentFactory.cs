@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Devart.SytaTor.Hints;
 using Devart.Shell;
 using Devart.Shell.Common.Utils;
 

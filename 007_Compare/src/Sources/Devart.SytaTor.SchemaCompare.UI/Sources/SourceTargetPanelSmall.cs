@@ -4,8 +4,8 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using Devart.Shell.Controls;
 using ComparerRes= Devart.SytaTor.CompareRes;
-using Devart.SytaTor.Hints;
 using Devart.Shell;
+using Devart.Shell.Common.Utils;
 
 namespace Devart.SytaTor.Compare
 {

@@ -14,7 +14,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-  public abstract class ColumnView : BaseView
+  public abstract partial class ColumnView : BaseView
   {
     private readonly GridColumnCollection columns;
     private readonly List<GridColumn> visibleColumns = new List<GridColumn>();
@@ -126,7 +126,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public GridColumn FocusedColumn
     {
       get { return focusedColumn; }
-      set { focusedColumn = value; }
+      set { SetFocusedColumn(value); }
     }
 
     public int SelectedRowsCount
@@ -433,7 +433,7 @@ namespace DevExpress.XtraGrid.Views.Base
     internal void SetFocusedRowFromGrid(int rowHandle, GridColumn column)
     {
       if (column != null)
-        focusedColumn = column;
+        SetFocusedColumn(column);
       DoChangeFocusedRowInternal(rowHandle, true);
     }
 
@@ -477,6 +477,7 @@ namespace DevExpress.XtraGrid.Views.Base
     {
       if (dataUpdateCount > 0 || dataController.IsUpdateLocked)
         return;
+      int oldCount = rows.Count;
       rows.Clear();
       if (list != null)
       {
@@ -493,7 +494,7 @@ namespace DevExpress.XtraGrid.Views.Base
           {
             foreach (GridColumn column in sorted)
             {
-              int result = CompareValues(GetListSourceValue(a.row, column), GetListSourceValue(b.row, column));
+              int result = CompareRowValues(column, a.row, b.row, GetListSourceValue(a.row, column), GetListSourceValue(b.row, column));
               if (result != 0)
                 return column.SortOrder == ColumnSortOrder.Descending ? -result : result;
             }
@@ -507,6 +508,8 @@ namespace DevExpress.XtraGrid.Views.Base
       if (!IsValidRowHandle(focusedRowHandle))
         focusedRowHandle = rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
       LayoutChanged();
+      if (oldCount != rows.Count)
+        RowCountChanged?.Invoke(this, EventArgs.Empty);
     }
 
     private bool FitsFilters(int listIndex)
@@ -552,7 +555,7 @@ namespace DevExpress.XtraGrid.Views.Base
       return properties != null && !string.IsNullOrEmpty(column.FieldName) ? properties.Find(column.FieldName, false) : null;
     }
 
-    private static int CompareValues(object a, object b)
+    internal static int CompareValues(object a, object b)
     {
       if (a is DBNull)
         a = null;

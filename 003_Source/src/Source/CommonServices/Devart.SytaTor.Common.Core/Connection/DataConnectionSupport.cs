@@ -5,7 +5,7 @@ using Devart.Shell;
 
 namespace Devart.SytaTor
 {
-  public class DataConnectionSupport : IDataConnectionSupport
+  public class DataConnectionSupport : IDataConnectionSupport, IDataConnectionModel
   {
     private DbConnection connection;
     private IDbConnection freeConnection;
@@ -29,6 +29,21 @@ namespace Devart.SytaTor
     }
 
     public string ConnectionString { get; private set; }
+
+    public IDataConnectionModel DataConnectionModel
+    {
+      get { return this; }
+    }
+
+    public string ServerIdentity
+    {
+      get
+      {
+        DbConnectionStringBuilder builder = new DbConnectionStringBuilder { ConnectionString = ConnectionString };
+        object host;
+        return builder.TryGetValue("Host", out host) || builder.TryGetValue("Server", out host) || builder.TryGetValue("Data Source", out host) ? Convert.ToString(host) : string.Empty;
+      }
+    }
 
     public SchemaType SchemaType { get; set; }
 

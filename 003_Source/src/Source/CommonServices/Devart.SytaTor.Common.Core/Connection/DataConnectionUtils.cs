@@ -21,6 +21,11 @@ namespace Devart.SytaTor
       return Connections.Where(c => c.Provider == provider);
     }
 
+    public static IDataConnection CreateDocumentConnection(IDataConnectionModel connectionModel, string documentName, ConnectionCreationOptions options)
+    {
+      return Connections.FirstOrDefault(c => c.Provider == connectionModel.Provider && c.ConnectionSupport != null && string.Equals(c.ConnectionSupport.ConnectionString, connectionModel.ConnectionString, StringComparison.OrdinalIgnoreCase));
+    }
+
     public static DbCommand CreateCommand(this IDataConnectionSupport connectionSupport, string commandText)
     {
       DbCommand command = ServiceManager.GetContainer(connectionSupport.Provider).Resolve<DbProviderFactory>().CreateCommand();

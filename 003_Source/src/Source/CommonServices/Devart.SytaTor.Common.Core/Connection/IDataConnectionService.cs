@@ -1,7 +1,16 @@
+using System;
+using System.Collections.Generic;
+
 namespace Devart.SytaTor
 {
   public interface IDataConnectionService
   {
     IDataConnection FindConnection(IDataConnectionModel connectionModel);
+
+    IDataConnection FindConnection(IDataConnectionModel connectionModel, string name);
+
+    IEnumerable<IDataConnection> GetConnections();
+
+    event EventHandler<ConnectionEventArgs> ConnectionRemoved;
   }
 }

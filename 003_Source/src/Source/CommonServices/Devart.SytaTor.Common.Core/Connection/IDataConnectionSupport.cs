@@ -18,6 +18,10 @@ namespace Devart.SytaTor
 
     string Database { get; }
 
+    IDataConnectionModel DataConnectionModel { get; }
+
+    string ServerIdentity { get; }
+
     void Open();
 
     object GetProperty(string propertyName, params object[] args);

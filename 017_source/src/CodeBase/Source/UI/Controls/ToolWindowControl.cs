@@ -14,7 +14,7 @@ namespace Devart.Shell.Controls
 {
 	/// <summary>
 	/// </summary>
-	public class ToolWindowControl : SkinableContainer, IToolWindowControl
+	public class ToolWindowControl : SkinableContainer, IToolWindowControl, ICommandTarget
 	{
 		#region Constructor and Destructor
 		/// <summary>

@@ -12,6 +12,8 @@ namespace Devart.Shell.Controls
 	{
 		private readonly Dictionary<GridColumn, BaseCheckController> checkColumns = new Dictionary<GridColumn, BaseCheckController>();
 		private readonly Dictionary<GridColumn, Dictionary<int, BaseCheckController>> groupCheckColumns = new Dictionary<GridColumn, Dictionary<int, BaseCheckController>>();
+
+		public object Images { get; set; }
 		private bool simulateMultiCheck;
 		private int multiCheckLock;
 

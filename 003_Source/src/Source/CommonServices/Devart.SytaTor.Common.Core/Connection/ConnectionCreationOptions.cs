@@ -1,0 +1,7 @@
+namespace Devart.SytaTor
+{
+  public enum ConnectionCreationOptions
+  {
+    Default
+  }
+}

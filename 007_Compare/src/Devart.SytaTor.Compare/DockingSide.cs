@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum DockingSide
+  {
+    Left,
+    Top,
+    Right,
+    Bottom
+  }
+}

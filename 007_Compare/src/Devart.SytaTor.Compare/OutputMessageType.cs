@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum OutputMessageType
+  {
+    Information,
+    Start,
+    Finish
+  }
+}
