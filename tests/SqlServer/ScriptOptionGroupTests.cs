@@ -40,7 +40,7 @@ namespace Tests.SqlServer
       IocContainer root = new IocContainer();
       root.SetDefaultNativeContainer();
       IIocContainerBuilder sql = root.CreateContainer(Devart.SytaTor.Constants.SqlProviderId);
-      sql.Register(typeof(SchemaComparisonOptions), typeof(ISchemaComparisonOptions));
+      sql.Register(typeof(Devart.SytaTor.SchemaComparisonOptions), typeof(ISchemaComparisonOptions));
       sql.RegisterSingletone(typeof(SqlComparisonService), typeof(IComparisonService));
       ServiceManager.RegisterService<IIocContainer>(root);
       try

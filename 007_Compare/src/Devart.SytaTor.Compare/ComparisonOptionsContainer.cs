@@ -52,11 +52,10 @@ namespace Devart.SytaTor.Compare
 
     public object Clone()
     {
-      return new ComparisonOptionsContainer
-      {
-        ComparisonOptions = (IOptionGroup)ComparisonOptions?.Clone(),
-        SynchronizationOptions = (IOptionGroup)SynchronizationOptions?.Clone()
-      };
+      ComparisonOptionsContainer clone = (ComparisonOptionsContainer)MemberwiseClone();
+      clone.ComparisonOptions = (IOptionGroup)ComparisonOptions?.Clone();
+      clone.SynchronizationOptions = (IOptionGroup)SynchronizationOptions?.Clone();
+      return clone;
     }
   }
 }

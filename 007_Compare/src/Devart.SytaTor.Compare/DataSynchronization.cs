@@ -8,6 +8,11 @@ namespace Devart.SytaTor.Compare
 {
   public class DataSynchronization : DatabaseSynchronization<DataComparisonObject>
   {
+    protected override IOptionGroup CreateOptions()
+    {
+      return new DataComparisonOptions(null);
+    }
+
     protected override IEnumerable<string> GetStatements()
     {
       IDmlGenerator dmlGenerator = ServiceManager.GetContainer(TargetProvider.ConnectionSupport.Provider).Resolve<IDmlGenerator>();

@@ -1,18 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using Devart.Shell;
 using Devart.Shell.Common.AsyncOperation;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseSynchronization<TObject> : AsyncOperation
+  public abstract class DatabaseSynchronization<TObject> : AsyncOperation, IStorageSynchronization
   {
     private DbConnection connection;
 
     public event EventHandler<OutputMessageEventArgs> Output;
 
     public event EventHandler<ComparisonErrorEventArgs> Error;
+
+    public event EventHandler<ProgressEventArgs> Progress;
+
+    public IOptionGroup Options { get; set; }
+
+    public IErrorProvider ErrorProvider { get; set; }
 
     public DatabaseComparison<TObject> Comparison { get; private set; }
 
@@ -34,6 +43,16 @@ namespace Devart.SytaTor.Compare
       get { return (DatabaseMetadataProvider)(SourceToTargetDirection ? Comparison.TargetProvider : Comparison.SourceProvider); }
     }
 
+    IMetadataProvider IStorageSynchronization.SourceProvider
+    {
+      get { return SourceProvider; }
+    }
+
+    IMetadataProvider IStorageSynchronization.TargetProvider
+    {
+      get { return TargetProvider; }
+    }
+
     public IList<TObject> ComparisonObjects
     {
       get { return Comparison.Result.ComparisonObjects; }
@@ -44,6 +63,31 @@ namespace Devart.SytaTor.Compare
       Comparison = (DatabaseComparison<TObject>)comparison;
       SourceToTargetDirection = comparison.SourceToTargetDirection;
       TargetSchema = TargetProvider.SchemaName;
+      if (Options == null)
+        Options = comparison.Options as ComparisonOptionsContainer ?? CreateOptions();
+    }
+
+    protected abstract IOptionGroup CreateOptions();
+
+    public string GetSynchronizationFileName(bool appendTimestamp)
+    {
+      string name = string.IsNullOrEmpty(DocumentBaseName) ? SourceProvider.SchemaName + "_" + TargetSchema : DocumentBaseName;
+      if (appendTimestamp)
+        name += "_" + DateTime.Now.ToString(Options.GetValue<string>("TimeStampFormat"), CultureInfo.InvariantCulture);
+      return name;
+    }
+
+    protected override void DoWork()
+    {
+      SynchronizeType synchronizeType = Options.GetValue<SynchronizeType>("SynchronizeType");
+      if (synchronizeType == SynchronizeType.Direct)
+      {
+        Synchronize(synchronizeType, null);
+        return;
+      }
+      string fileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName");
+      using (StreamWriter writer = new StreamWriter(fileName))
+        Synchronize(synchronizeType, writer);
     }
 
     public string GetScript()
@@ -64,11 +108,12 @@ namespace Devart.SytaTor.Compare
       try
       {
         builder.ProcessComment(string.Format("Synchronization of {0} with {1}", TargetSchema, SourceProvider.SchemaName), true);
-        foreach (string statement in GetStatements())
+        List<string> statements = GetStatements().ToList();
+        for (int i = 0; i < statements.Count && !CancelRequested; i++)
         {
-          if (CancelRequested)
-            break;
-          builder.ProcessCustomStatement(statement, null);
+          builder.ProcessCustomStatement(statements[i], null);
+          if (Progress != null)
+            Progress(this, new ProgressEventArgs(i + 1, statements.Count) { Data = statements[i] });
         }
       }
       finally

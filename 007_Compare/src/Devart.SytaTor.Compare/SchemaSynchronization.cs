@@ -1,11 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
+using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
   public class SchemaSynchronization : DatabaseSynchronization<SchemaComparisonObject>
   {
+    protected override IOptionGroup CreateOptions()
+    {
+      return new SchemaComparisonOptions(null);
+    }
+
     protected override IEnumerable<string> GetStatements()
     {
       foreach (SchemaComparisonObject item in ComparisonObjects.Where(o => o.IncludeInScript))

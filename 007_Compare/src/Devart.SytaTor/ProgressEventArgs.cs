@@ -14,6 +14,8 @@ namespace Devart.SytaTor
 
     public int Total { get; private set; }
 
+    public object Data { get; set; }
+
     public double Progress
     {
       get { return Total > 0 ? Position * 100.0 / Total : 0; }

@@ -9,6 +9,21 @@ namespace Devart.SytaTor
     SynchronizationScript,
     ScriptToDatabase,
     DatabaseToScript,
-    MigrationScript
+    MigrationScript,
+    None,
+    DoNotSynchronize = None,
+    ExecuteDataBase = Direct,
+    Database = Direct,
+    Synchronize = Direct,
+    SynchronousUpdateProvidersMetadata = Direct,
+    Schema = Direct,
+    SynchronizeBothDatabases = Direct,
+    ExecuteScript = Editor,
+    ScriptAndOpenEditor = Editor,
+    Script = Editor,
+    SaveScript = File,
+    ScriptToFile = File,
+    SaveToDisk = File,
+    GenerateSynchronizationScript = File
   }
 }

@@ -34,6 +34,7 @@ namespace Devart.SytaTor.MySql
       provider.Register<SnapshotCmdEditorModel, SnapshotCmdEditorModel>();
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
       provider.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
+      provider.Register<CompareProviderSpecifics, CompareProviderSpecifics>();
     }
   }
 }

@@ -14,7 +14,6 @@ using Devart.SytaTor.Controls;
 using Devart.Shell;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Utils;
-using Devart.Shell.Images;
 using Devart.Shell.Wizards;
 using Microsoft.Win32;
 

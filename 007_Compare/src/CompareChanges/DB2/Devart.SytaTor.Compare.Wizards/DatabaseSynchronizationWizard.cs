@@ -7,7 +7,6 @@ using Devart.Shell.Wizards;
 using Devart.SytaTor;
 using Devart.SytaTor.Utils;
 using Devart.SytaTor.Wizards;
-using Devart.Collections;
 using Devart.Shell.Common.OptionGroup;
 using Devart.Shell.Common.Utils;
 using Devart.SytaTor.Compare.Cache;

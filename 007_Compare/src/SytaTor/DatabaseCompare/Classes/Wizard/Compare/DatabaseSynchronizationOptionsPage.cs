@@ -4,23 +4,15 @@ using System.Drawing;
 using System.Windows.Forms;
 using Devart.Shell;
 using Devart.Shell.Common;
-using Devart.Shell.Diff;
 using DevExpress.XtraEditors;
 
 using Devart.Shell.Wizards;
 using Devart.Shell.Controls;
 using Devart.Shell.Common.Utils;
-using Devart.Shell.Helpers;
 using Devart.SytaTor;
 using Devart.SytaTor.Wizards;
-using Devart.SytaTor.UI.Controls;
-using Devart.Shell.Common.Resources;
 using Devart.SytaTor.DbObjects;
-using Devart.SytaTor.Common.Resources;
-using Devart.SytaTor.Base;
 using Devart.SytaTor.Compare;
-using Devart.SytaTor.Compare.Wizards.BranchedTasks;
-using Devart.SytaTor.Compare.UI.Controls;
 using Devart.Common;
 
 namespace Devart.SytaTor.Compare.Wizards
