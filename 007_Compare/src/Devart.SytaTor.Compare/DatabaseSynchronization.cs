@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Devart.Shell;
@@ -8,7 +9,7 @@ using Devart.Shell.Common.AsyncOperation;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseSynchronization<TObject> : AsyncOperation, IDisposable
+  public abstract class DatabaseSynchronization<TObject> : AsyncOperation, IStorageSynchronization, IDisposable
   {
     private DbConnection connection;
     private volatile bool isInStartThread;
@@ -17,13 +18,11 @@ namespace Devart.SytaTor.Compare
 
     public event EventHandler<ComparisonErrorEventArgs> Error;
 
-    public event EventHandler<AsyncExceptionEventArgs> Failed;
-
     public event EventHandler<ProgressEventArgs> Progress;
 
-    public event EventHandler<ComparisonProgressEventArgs> OperationProgress;
+    public event EventHandler<AsyncExceptionEventArgs> Failed;
 
-    public IOptionGroup Options { get; set; }
+    public event EventHandler<ComparisonProgressEventArgs> OperationProgress;
 
     public int ErrorCount { get; private set; }
 
@@ -36,6 +35,10 @@ namespace Devart.SytaTor.Compare
     {
       get { return false; }
     }
+
+    public IOptionGroup Options { get; set; }
+
+    public IErrorProvider ErrorProvider { get; set; }
 
     public DatabaseComparison<TObject> Comparison { get; private set; }
 
@@ -57,6 +60,16 @@ namespace Devart.SytaTor.Compare
       get { return (DatabaseMetadataProvider)(SourceToTargetDirection ? Comparison.TargetProvider : Comparison.SourceProvider); }
     }
 
+    IMetadataProvider IStorageSynchronization.SourceProvider
+    {
+      get { return SourceProvider; }
+    }
+
+    IMetadataProvider IStorageSynchronization.TargetProvider
+    {
+      get { return TargetProvider; }
+    }
+
     public IList<TObject> ComparisonObjects
     {
       get { return Comparison.Result.ComparisonObjects; }
@@ -67,11 +80,28 @@ namespace Devart.SytaTor.Compare
       Comparison = (DatabaseComparison<TObject>)comparison;
       SourceToTargetDirection = comparison.SourceToTargetDirection;
       TargetSchema = TargetProvider.SchemaName;
+      if (Options == null)
+        Options = comparison.Options as ComparisonOptionsContainer ?? CreateOptions();
+    }
+
+    protected abstract IOptionGroup CreateOptions();
+
+    public string GetSynchronizationFileName(bool appendTimestamp)
+    {
+      string name = string.IsNullOrEmpty(DocumentBaseName) ? SourceProvider.SchemaName + "_" + TargetSchema : DocumentBaseName;
+      if (appendTimestamp)
+        name += "_" + DateTime.Now.ToString(Options.GetValue<string>("TimeStampFormat"), CultureInfo.InvariantCulture);
+      return name;
     }
 
     public void Invoke()
     {
       Start(true);
+    }
+
+    public void Dispose()
+    {
+      Cancel();
     }
 
     protected override void DoWork()
@@ -80,11 +110,14 @@ namespace Devart.SytaTor.Compare
       try
       {
         SynchronizeType synchronizeType = Options.GetValue<SynchronizeType>("SynchronizeType");
-        if (synchronizeType == SynchronizeType.ExecuteDataBase)
+        if (synchronizeType == SynchronizeType.Direct)
+        {
           Synchronize(synchronizeType, null);
-        else
-          using (StreamWriter writer = new StreamWriter(Options.GetValue<string>(synchronizeType == SynchronizeType.ExecuteScript ? "SynchronizationEditorFileName" : "SynchronizationFileName")))
-            Synchronize(synchronizeType, writer);
+          return;
+        }
+        string fileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName");
+        using (StreamWriter writer = new StreamWriter(fileName))
+          Synchronize(synchronizeType, writer);
       }
       catch (Exception ex)
       {
@@ -96,16 +129,6 @@ namespace Devart.SytaTor.Compare
       {
         isInStartThread = false;
       }
-    }
-
-    public string GetSynchronizationFileName(bool appendTime)
-    {
-      return (DocumentBaseName ?? TargetSchema) + (appendTime ? DateTime.Now.ToString("_yyyyMMdd_HHmmss", System.Globalization.CultureInfo.InvariantCulture) : string.Empty) + ".sql";
-    }
-
-    public void Dispose()
-    {
-      Cancel();
     }
 
     public string GetScript()
@@ -128,11 +151,11 @@ namespace Devart.SytaTor.Compare
       {
         builder.ProcessComment(string.Format("Synchronization of {0} with {1}", TargetSchema, SourceProvider.SchemaName), true);
         List<string> statements = GetStatements().ToList();
-        for (int index = 0; index < statements.Count && !CancelRequested; index++)
+        for (int i = 0; i < statements.Count && !CancelRequested; i++)
         {
-          builder.ProcessCustomStatement(statements[index], null);
+          builder.ProcessCustomStatement(statements[i], null);
           if (Progress != null)
-            Progress(this, new ProgressEventArgs(index + 1, statements.Count));
+            Progress(this, new ProgressEventArgs(i + 1, statements.Count) { Data = statements[i] });
         }
       }
       finally

@@ -8,6 +8,11 @@ namespace Devart.SytaTor.Compare
 {
   public class SchemaSynchronization : DatabaseSynchronization<SchemaComparisonObject>
   {
+    protected override IOptionGroup CreateOptions()
+    {
+      return new SchemaComparisonOptions(null);
+    }
+
     protected override IEnumerable<string> GetStatements()
     {
       return GetStatements(ComparisonObjects.Where(o => o.IncludeInScript));

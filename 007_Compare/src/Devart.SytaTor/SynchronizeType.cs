@@ -10,9 +10,20 @@ namespace Devart.SytaTor
     ScriptToDatabase,
     DatabaseToScript,
     MigrationScript,
-    SynchronizeBothDatabases,
+    None,
+    DoNotSynchronize = None,
     ExecuteDataBase = Direct,
+    Database = Direct,
+    Synchronize = Direct,
+    SynchronousUpdateProvidersMetadata = Direct,
+    Schema = Direct,
+    SynchronizeBothDatabases = Direct,
     ExecuteScript = Editor,
-    SaveScript = File
+    ScriptAndOpenEditor = Editor,
+    Script = Editor,
+    SaveScript = File,
+    ScriptToFile = File,
+    SaveToDisk = File,
+    GenerateSynchronizationScript = File
   }
 }

@@ -11,14 +11,6 @@ namespace Devart.SytaTor
     private readonly Dictionary<string, object> values = new Dictionary<string, object>();
     private readonly List<IOptionGroup> groups = new List<IOptionGroup>();
 
-    public SchemaComparisonOptions()
-    {
-    }
-
-    public SchemaComparisonOptions(IIocContainer container)
-    {
-    }
-
     public void RegisterOptionGroup(IOptionGroup optionGroup)
     {
       groups.Add(optionGroup);
