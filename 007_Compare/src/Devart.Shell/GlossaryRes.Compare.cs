@@ -196,5 +196,15 @@ namespace Devart.Shell
     {
       get { return "Log files (*.log)|*.log|All files (*.*)|*.*"; }
     }
+
+    public static string RetryButton
+    {
+      get { return "Retry"; }
+    }
+
+    public static string IgnoreAllErrors
+    {
+      get { return "Ignore All"; }
+    }
   }
 }

@@ -14,5 +14,10 @@ namespace Devart.SytaTor.Compare
     {
       return value.IndexOfAny(new[] { '*', '?', '[' }) >= 0;
     }
+
+    public static bool HasObjectCustomQuery(IComparisonObject comparisonObject)
+    {
+      return !(comparisonObject.Source is IDbTable) || !(comparisonObject.Target is IDbTable);
+    }
   }
 }

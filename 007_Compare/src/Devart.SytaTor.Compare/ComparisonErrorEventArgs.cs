@@ -15,5 +15,14 @@ namespace Devart.SytaTor.Compare
     public string Statement { get; private set; }
 
     public bool Ignore { get; set; }
+
+    public string ErrorMessage
+    {
+      get { return Error.Message; }
+    }
+
+    public bool Handled { get; set; }
+
+    public ErrorAction Action { get; set; }
   }
 }

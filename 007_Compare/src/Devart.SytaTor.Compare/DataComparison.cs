@@ -8,6 +8,8 @@ namespace Devart.SytaTor.Compare
 {
   public class DataComparison : DatabaseComparison<DataComparisonObject>, IDataComparison
   {
+    public const string NoKeyDescription = "The table has no comparison key.";
+
     protected override int DescribeTaskIndex
     {
       get { return -1; }
@@ -32,7 +34,7 @@ namespace Devart.SytaTor.Compare
       result.KeyColumns.AddRange(SchemaComparison.GetPrimaryKey(source));
       if (result.KeyColumns.Count == 0 || !result.KeyColumns.All(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)))
       {
-        result.ValidityDescription = "The table has no comparison key.";
+        result.ValidityDescription = NoKeyDescription;
         return result;
       }
       result.CompareColumns.AddRange(source.Columns.Cast<DbColumn>().Select(c => c.Name)

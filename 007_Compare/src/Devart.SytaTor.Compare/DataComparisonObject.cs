@@ -20,6 +20,16 @@ namespace Devart.SytaTor.Compare
 
     public DbTable Target { get; private set; }
 
+    IDbObject IComparisonObject.Source
+    {
+      get { return Source; }
+    }
+
+    IDbObject IComparisonObject.Target
+    {
+      get { return Target; }
+    }
+
     public string Name
     {
       get { return (Source ?? Target).Name; }

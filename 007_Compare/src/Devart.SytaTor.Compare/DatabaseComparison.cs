@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Devart.Shell;
+using Devart.Shell.Common.AsyncOperation;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseComparison<TObject> : IStorageComparison
+  public abstract class DatabaseComparison<TObject> : AsyncOperation, IStorageComparison
   {
     private volatile bool isRunning;
     private volatile bool cancelRequested;
@@ -17,13 +18,16 @@ namespace Devart.SytaTor.Compare
     {
       SourceToTargetDirection = true;
       Mapper = new ComparisonObjectMapper();
+      Mapper.ObjectFactory = (source, target) => (IComparisonObject)CompareTables((DbTable)source, (DbTable)target);
       ExcludedObjects = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
       Result = new ComparisonResult<TObject>();
     }
 
-    public event EventHandler Done;
+    public new event EventHandler<AsyncOperationEventArgs> Done;
 
-    public event EventHandler<ComparisonErrorEventArgs> Failed;
+    public event EventHandler<AsyncExceptionEventArgs> Failed;
+
+    public event EventHandler<ComparisonErrorEventArgs> Error;
 
     public event EventHandler<ProgressEventArgs> Progress;
 
@@ -99,24 +103,7 @@ namespace Devart.SytaTor.Compare
           });
         if (MappingTaskIndex >= 0)
           OnOperationProgress(new ComparisonProgressEventArgs(MappingTaskIndex));
-        Dictionary<string, DbTable> targetTables = new Dictionary<string, DbTable>(StringComparer.OrdinalIgnoreCase);
-        foreach (DbTable table in target.Tables)
-          targetTables[table.Name] = table;
-        List<KeyValuePair<DbTable, DbTable>> pairs = new List<KeyValuePair<DbTable, DbTable>>();
-        foreach (DbTable table in source.Tables)
-        {
-          DbTable targetTable;
-          string targetName = Mapper.GetTargetName(table.Name);
-          targetTables.TryGetValue(targetName, out targetTable);
-          targetTables.Remove(targetName);
-          pairs.Add(new KeyValuePair<DbTable, DbTable>(table, targetTable));
-        }
-        foreach (DbTable table in target.Tables)
-        {
-          if (targetTables.ContainsKey(table.Name))
-            pairs.Add(new KeyValuePair<DbTable, DbTable>(null, table));
-        }
-        pairs.Sort((x, y) => string.Compare((x.Key ?? x.Value).Name, (y.Key ?? y.Value).Name, StringComparison.OrdinalIgnoreCase));
+        List<KeyValuePair<DbTable, DbTable>> pairs = GetTablePairs(source.Tables, target.Tables);
         skipRequested = false;
         for (int index = 0; index < pairs.Count && !cancelRequested && !skipRequested; index++)
         {
@@ -132,15 +119,112 @@ namespace Devart.SytaTor.Compare
         }
         Result = result;
         isRunning = false;
+        HasCompleted = true;
         if (Done != null)
-          Done(this, EventArgs.Empty);
+          Done(this, new AsyncOperationEventArgs(this));
       }
       catch (Exception ex)
       {
         isRunning = false;
         if (Failed == null)
           throw;
-        Failed(this, new ComparisonErrorEventArgs(ex, null));
+        Failed(this, new AsyncExceptionEventArgs(this, ex));
+      }
+    }
+
+    private List<KeyValuePair<DbTable, DbTable>> GetTablePairs(IEnumerable<DbTable> sourceTables, IEnumerable<DbTable> targetTables)
+    {
+      Dictionary<string, DbTable> unpaired = new Dictionary<string, DbTable>(StringComparer.OrdinalIgnoreCase);
+      foreach (DbTable table in targetTables)
+        unpaired[table.Name] = table;
+      List<KeyValuePair<DbTable, DbTable>> pairs = new List<KeyValuePair<DbTable, DbTable>>();
+      foreach (DbTable table in sourceTables)
+      {
+        DbTable targetTable;
+        string targetName = Mapper.GetTargetName(table.Name);
+        unpaired.TryGetValue(targetName, out targetTable);
+        unpaired.Remove(targetName);
+        pairs.Add(new KeyValuePair<DbTable, DbTable>(table, targetTable));
+      }
+      foreach (DbTable table in targetTables)
+      {
+        if (unpaired.ContainsKey(table.Name))
+          pairs.Add(new KeyValuePair<DbTable, DbTable>(null, table));
+      }
+      pairs.Sort((x, y) => string.Compare((x.Key ?? x.Value).Name, (y.Key ?? y.Value).Name, StringComparison.OrdinalIgnoreCase));
+      return pairs;
+    }
+
+    public void Map(ResetMapType resetMapType)
+    {
+      Mapper.ResetMapType = resetMapType;
+      if (resetMapType == ResetMapType.Common)
+        Mapper.Mappings.Clear();
+      isRunning = true;
+      cancelRequested = false;
+      CancelRequested = HasCompleted = false;
+      try
+      {
+        DatabaseMetadataProvider source = (DatabaseMetadataProvider)SourceProvider;
+        DatabaseMetadataProvider target = (DatabaseMetadataProvider)TargetProvider;
+        if (!Describe(source) || !Describe(target))
+          return;
+        Mapper.ComparisonObjects.Clear();
+        Mapper.SourceUnmappedObjects.Clear();
+        Mapper.TargetUnmappedObjects.Clear();
+        foreach (KeyValuePair<DbTable, DbTable> pair in GetTablePairs(source.Tables, target.Tables))
+        {
+          if (pair.Key == null || pair.Value == null)
+            (pair.Key != null ? Mapper.SourceUnmappedObjects : Mapper.TargetUnmappedObjects).Add(pair.Key ?? pair.Value);
+          else
+          {
+            IComparisonObject comparisonObject = (IComparisonObject)CompareTables(pair.Key, pair.Value);
+            comparisonObject.IncludeInComparison = !ExcludedObjects.Contains(pair.Key.Name);
+            Mapper.ComparisonObjects.Add(comparisonObject);
+          }
+        }
+        Mapper.MappingDone = !cancelRequested;
+        HasCompleted = true;
+      }
+      catch (Exception ex)
+      {
+        if (Failed == null)
+          throw;
+        Failed(this, new AsyncExceptionEventArgs(this, ex));
+      }
+      finally
+      {
+        isRunning = false;
+        IsDone = true;
+        if (Done != null)
+          Done(this, new AsyncOperationEventArgs(this));
+      }
+    }
+
+    public void Remap(ResetMapType resetMapType)
+    {
+      Map(resetMapType);
+    }
+
+    private bool Describe(DatabaseMetadataProvider provider)
+    {
+      while (true)
+      {
+        try
+        {
+          provider.Open();
+          return true;
+        }
+        catch (Exception ex)
+        {
+          ComparisonErrorEventArgs args = new ComparisonErrorEventArgs(ex, null);
+          if (Error != null)
+            Error(this, args);
+          if (!args.Handled)
+            throw;
+          if (args.Action != ErrorAction.RetryMapping)
+            return args.Action != ErrorAction.CancelMapping;
+        }
       }
     }
 
@@ -154,6 +238,8 @@ namespace Devart.SytaTor.Compare
 
     public IList<string> GetExcludedObjectNames()
     {
+      if (Result.ComparisonObjects.Count == 0 && Mapper.MappingDone)
+        return Mapper.ComparisonObjects.Where(o => !o.IncludeInComparison).Select(o => o.Source.Name).ToList();
       return Result.ComparisonObjects.Count > 0 ? Result.ComparisonObjects.Where(o => !IsIncluded(o)).Select(GetName).ToList() : ExcludedObjects.ToList();
     }
 
@@ -194,9 +280,10 @@ namespace Devart.SytaTor.Compare
         Output(this, new OutputMessageEventArgs(message));
     }
 
-    public void Cancel()
+    public override void Cancel()
     {
       cancelRequested = true;
+      base.Cancel();
     }
   }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
@@ -7,5 +8,13 @@ namespace Devart.SytaTor.Compare
     string TargetName { get; }
 
     IList<string> ColumnNames { get; }
+
+    IDbObject Source { get; }
+
+    IDbObject Target { get; }
+
+    bool Unmapped { get; }
+
+    bool IncludeInComparison { get; set; }
   }
 }

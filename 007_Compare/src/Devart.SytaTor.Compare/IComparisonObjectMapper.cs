@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
@@ -8,9 +10,25 @@ namespace Devart.SytaTor.Compare
 
     IDictionary<string, string> Mappings { get; }
 
+    IList<IComparisonObject> ComparisonObjects { get; }
+
+    IList<IDbObject> SourceUnmappedObjects { get; }
+
+    IList<IDbObject> TargetUnmappedObjects { get; }
+
+    bool MappingDone { get; set; }
+
+    Func<IDbObject, IDbObject, IComparisonObject> ObjectFactory { get; set; }
+
     void MapComparisonObject(string sourceName, string targetName);
 
+    IComparisonObject MapComparisonObject(IDbObject source, IDbObject target, bool customMapped);
+
     void UnMapComparisonObject(string sourceName);
+
+    void UnMapComparisonObject(IComparisonObject comparisonObject, bool remap);
+
+    void ValidateObject(IComparisonObject comparisonObject);
 
     string GetTargetName(string sourceName);
 

@@ -22,6 +22,27 @@ namespace Devart.SytaTor.Compare
 
     public DbObject Target { get; private set; }
 
+    IDbObject IComparisonObject.Source
+    {
+      get { return Source; }
+    }
+
+    IDbObject IComparisonObject.Target
+    {
+      get { return Target; }
+    }
+
+    public bool Unmapped
+    {
+      get { return Source == null || Target == null; }
+    }
+
+    public bool IncludeInComparison
+    {
+      get { return IncludeInScript; }
+      set { IncludeInScript = value; }
+    }
+
     public string Name
     {
       get { return (Source ?? Target).Name; }

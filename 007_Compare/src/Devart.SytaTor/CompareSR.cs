@@ -510,5 +510,60 @@ namespace Devart.SytaTor
     {
       get { return "Creates a new schema comparison"; }
     }
+
+    public static string DataComparisonMappingPage__UnmappedObjects
+    {
+      get { return "{0} object(s) are not mapped."; }
+    }
+
+    public static string DataComparisonMappingPage_UnmapCustomQuery
+    {
+      get { return "The objects to unmap include custom queries. Do you want to unmap them?"; }
+    }
+
+    public static string DataComparisonMappingPage_RestoreDefaultMapping
+    {
+      get { return "Do you want to restore the default mapping?"; }
+    }
+
+    public static string DataComparisonMappingPage_Mapping
+    {
+      get { return "Mapping objects..."; }
+    }
+
+    public static string ComparisonDescribeErrorQuestion
+    {
+      get { return "Do you want to cancel the mapping?"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_Refresh
+    {
+      get { return "Refresh"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_MapObjects
+    {
+      get { return "Map Objects"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_UnmapObjects
+    {
+      get { return "Unmap"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_Reset
+    {
+      get { return "Reset"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_InvalidOnly
+    {
+      get { return "Show Invalid Only"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_MapColumns
+    {
+      get { return "Map Columns"; }
+    }
   }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Devart.SytaTor.Compare;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.DataGeneration
 {
@@ -14,5 +15,22 @@ namespace Devart.SytaTor.DataGeneration
     public string TargetName { get; private set; }
 
     public IList<string> ColumnNames { get; private set; }
+
+    public IDbObject Source
+    {
+      get { return null; }
+    }
+
+    public IDbObject Target
+    {
+      get { return null; }
+    }
+
+    public bool Unmapped
+    {
+      get { return false; }
+    }
+
+    public bool IncludeInComparison { get; set; }
   }
 }

@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum ErrorAction
+  {
+    CancelMapping,
+    RetryMapping,
+    SkipObject,
+    ContinueMapping
+  }
+}

@@ -1,0 +1,310 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
+using Devart.Shell.Controls;
+using Devart.Shell;
+using Devart.Shell.Wizards;
+
+namespace Devart.SytaTor.Compare.Wizards
+{
+  public abstract class DatabaseComparisonMappingPage : WizardPage
+  {
+    public const string ColumnInclude = "columnInclude";
+    public const string ColumnIncluded = "columnIncluded";
+    public const string ColumnSource = "columnSource";
+    public const string ColumnTarget = "columnTarget";
+    public const string ColumnValid = "columnValid";
+
+    protected readonly CustomGridControl gridControl;
+    protected readonly CheckColumnGridView gridView;
+    protected readonly BarManager barManager;
+    protected readonly BarButtonItem biRefresh;
+    protected readonly BarButtonItem biMapTables;
+    protected readonly BarButtonItem biUnmapTables;
+    protected readonly BarButtonItem biRestore;
+    protected readonly BarCheckItem biFilter;
+    private readonly Dictionary<string, BarItem> toolBarItems = new Dictionary<string, BarItem>();
+    private readonly DataTable dataTable = new DataTable();
+    private readonly ProgressBarControl progressBar;
+    private readonly LabelControl lbInfo;
+    protected readonly LabelControl lbLoading;
+    private IStorageComparison comparison;
+
+    protected DatabaseComparisonMappingPage(IWizard wizard) : base(wizard)
+    {
+      dataTable.Columns.Add(ColumnInclude, typeof(object));
+      dataTable.Columns.Add(ColumnIncluded, typeof(bool));
+      dataTable.Columns.Add(ColumnSource, typeof(string));
+      dataTable.Columns.Add(ColumnTarget, typeof(string));
+      dataTable.Columns.Add(ColumnValid, typeof(bool));
+      gridView = new CheckColumnGridView();
+      gridControl = new CustomGridControl { Dock = DockStyle.Fill, MainView = gridView, DataSource = dataTable };
+      gridView.Columns[ColumnInclude].Visible = false;
+      gridView.AddCheckColumn(gridView.Columns[ColumnIncluded]);
+      gridView.CheckChanged += OnGridCheckChanged;
+      gridView.DoubleClick += (s, e) => Raise(MapColumns);
+      progressBar = new ProgressBarControl { Dock = DockStyle.Bottom, Visible = false };
+      lbInfo = new LabelControl { Dock = DockStyle.Bottom, Visible = false };
+      lbLoading = new LabelControl { Dock = DockStyle.Top, Visible = false };
+      Controls.Add(gridControl);
+      Controls.Add(lbLoading);
+      Controls.Add(lbInfo);
+      Controls.Add(progressBar);
+      barManager = new BarManager { Form = this };
+      barManager.BeginInit();
+      biRefresh = AddToolBarButton<BarButtonItem>("biRefresh", CompareSR.DatabaseComparisonMappingPage_Refresh, OnRefresh);
+      biMapTables = AddToolBarButton<BarButtonItem>("biMapTables", CompareSR.DatabaseComparisonMappingPage_MapObjects, (s, e) => Raise(MapTablesClick));
+      biUnmapTables = AddToolBarButton<BarButtonItem>("biUnmapTables", CompareSR.DatabaseComparisonMappingPage_UnmapObjects, (s, e) => Raise(UnMapTablesClick));
+      biRestore = AddToolBarButton<BarButtonItem>("biRestore", CompareSR.DatabaseComparisonMappingPage_Reset, (s, e) => Raise(ResetClick));
+      AddToolBarButton<BarButtonItem>("biMapColumns", CompareSR.DatabaseComparisonMappingPage_MapColumns, (s, e) => Raise(MapColumns));
+      biFilter = AddToolBarButton<BarCheckItem>("biFilter", CompareSR.DatabaseComparisonMappingPage_InvalidOnly, (s, e) => UpdateFilter());
+      Bar bar = new Bar(barManager, "Mapping") { DockStyle = BarDockStyle.Top };
+      foreach (BarItem item in toolBarItems.Values)
+        bar.LinksPersistInfo.Add(new LinkPersistInfo(item));
+      barManager.EndInit();
+    }
+
+    public event EventHandler MapColumns;
+
+    public new event EventHandler Refresh;
+
+    public event EventHandler ResetClick;
+
+    public event EventHandler MapTablesClick;
+
+    public event EventHandler UnMapTablesClick;
+
+    public event EventHandler UnMapAllInvalidClick;
+
+    public event EventHandler UnMapAllButThisClick;
+
+    public event EventHandler ObjectMapClick;
+
+    public CheckColumnGridView GridView
+    {
+      get { return gridView; }
+    }
+
+    public DataTable DataTable
+    {
+      get { return dataTable; }
+    }
+
+    public ProgressBarControl ProgressBar
+    {
+      get { return progressBar; }
+    }
+
+    public bool ViewObjectsFullName { get; set; }
+
+    public bool SourceToTarget { get; set; }
+
+    protected IStorageComparison Comparison
+    {
+      get { return comparison; }
+    }
+
+    protected abstract string ObjectsNotFoundLabelText { get; }
+
+    public IComparisonObject SelectedComparisonObject
+    {
+      get
+      {
+        DataRow row = gridView.GetDataRow(gridView.FocusedRowHandle);
+        return row != null ? (IComparisonObject)row[ColumnInclude] : null;
+      }
+      set { SelectObject(value); }
+    }
+
+    public void LoadState(bool reload, IStorageComparison storageComparison)
+    {
+      comparison = storageComparison;
+      if (reload)
+        dataTable.Rows.Clear();
+    }
+
+    public void BeginMapping()
+    {
+      gridControl.Enabled = false;
+      progressBar.Position = 0;
+      progressBar.Visible = true;
+      ShowLoadingText(CompareSR.DataComparisonMappingPage_Mapping);
+    }
+
+    public void EndMapping()
+    {
+      gridControl.Enabled = true;
+    }
+
+    public void BeginWait()
+    {
+      Cursor = Cursors.WaitCursor;
+    }
+
+    public void EndWait()
+    {
+      Cursor = Cursors.Default;
+    }
+
+    public void EnableToolBarButton(string name, bool enabled)
+    {
+      BarItem item;
+      if (toolBarItems.TryGetValue(name, out item))
+        item.Enabled = enabled;
+    }
+
+    public void DisplayInfoString(bool visible, string text)
+    {
+      lbInfo.Text = text;
+      lbInfo.Visible = visible;
+    }
+
+    public void ShowLoadingText(string text)
+    {
+      lbLoading.Text = text ?? ObjectsNotFoundLabelText;
+      lbLoading.Visible = true;
+    }
+
+    public void HideLoadingText()
+    {
+      lbLoading.Visible = false;
+    }
+
+    public void FillGrid(IList<IComparisonObject> comparisonObjects)
+    {
+      gridView.BeginDataUpdate();
+      try
+      {
+        dataTable.Rows.Clear();
+        foreach (IComparisonObject comparisonObject in comparisonObjects)
+          AddRow(comparisonObject);
+      }
+      finally
+      {
+        gridView.EndDataUpdate();
+      }
+      if (dataTable.Rows.Count > 0)
+        HideLoadingText();
+    }
+
+    public void UpdateFilter()
+    {
+      gridView.ActiveFilterString = biFilter.Checked ? "[" + ColumnValid + "] = False" : string.Empty;
+    }
+
+    public new void UpdateButtons()
+    {
+      base.UpdateButtons();
+    }
+
+    public virtual void UpdateValidity(IComparisonObject comparisonObject)
+    {
+      DataRow row = FindRow(comparisonObject);
+      if (row != null)
+        FillNewRow(row, comparisonObject);
+    }
+
+    public void AddDataRow(int rowHandle, ICollection<DataRow> rows, bool invalidOnly, ref int focusedRowHandle, ref int nextFocusedRowHandle)
+    {
+      DataRow row = gridView.GetDataRow(rowHandle);
+      if (row == null || invalidOnly && !Validity(row, true))
+        return;
+      rows.Add(row);
+      if (rowHandle <= focusedRowHandle)
+        nextFocusedRowHandle = Math.Max(nextFocusedRowHandle - 1, 0);
+    }
+
+    public void CutGridItem(IComparisonObject comparisonObject)
+    {
+      DataRow row = FindRow(comparisonObject);
+      if (row != null)
+        dataTable.Rows.Remove(row);
+    }
+
+    public void AddGridItem(IComparisonObject comparisonObject, bool showDialog)
+    {
+      AddRow(comparisonObject);
+      SelectObject(comparisonObject);
+      if (showDialog)
+        Raise(MapColumns);
+    }
+
+    protected virtual void FillNewRow(DataRow newRow, IComparisonObject comparisonObject)
+    {
+      newRow[ColumnInclude] = comparisonObject;
+      newRow[ColumnIncluded] = comparisonObject.IncludeInComparison;
+      newRow[ColumnSource] = ViewObjectsFullName ? comparisonObject.Source.FullName : comparisonObject.Source.Name;
+      newRow[ColumnTarget] = ViewObjectsFullName ? comparisonObject.Target.FullName : comparisonObject.Target.Name;
+      newRow[ColumnValid] = IsValid(comparisonObject);
+    }
+
+    protected virtual bool IsValid(IComparisonObject comparisonObject)
+    {
+      return true;
+    }
+
+    protected virtual bool Validity(DataRow dataRow, bool invalidOnly)
+    {
+      return !(bool)dataRow[ColumnValid];
+    }
+
+    protected virtual void SelectObject(IComparisonObject comparisonObject)
+    {
+      DataRow row = FindRow(comparisonObject);
+      if (row == null)
+        return;
+      int rowHandle = gridView.GetRowHandle(dataTable.Rows.IndexOf(row));
+      gridView.ClearSelection();
+      gridView.FocusedRowHandle = rowHandle;
+      gridView.SelectRow(rowHandle);
+    }
+
+    private void AddRow(IComparisonObject comparisonObject)
+    {
+      DataRow row = dataTable.NewRow();
+      FillNewRow(row, comparisonObject);
+      dataTable.Rows.Add(row);
+    }
+
+    private DataRow FindRow(IComparisonObject comparisonObject)
+    {
+      foreach (DataRow row in dataTable.Rows)
+      {
+        if (row.RowState != DataRowState.Deleted && row[ColumnInclude] == comparisonObject)
+          return row;
+      }
+      return null;
+    }
+
+    private T AddToolBarButton<T>(string name, string caption, ItemClickEventHandler click) where T : BarItem, new()
+    {
+      T item = new T { Name = name, Caption = caption, Manager = barManager };
+      item.ItemClick += click;
+      barManager.Items.Add(item);
+      toolBarItems[name] = item;
+      return item;
+    }
+
+    private void OnRefresh(object sender, ItemClickEventArgs e)
+    {
+      Raise(Refresh);
+    }
+
+    private void OnGridCheckChanged(object sender, CheckChangedEventArgs e)
+    {
+      DataRow row = gridView.GetDataRow(e.RowHandle);
+      if (row != null)
+        ((IComparisonObject)row[ColumnInclude]).IncludeInComparison = e.CheckState == CheckState.Checked;
+    }
+
+    private void Raise(EventHandler handler)
+    {
+      if (handler != null)
+        handler(this, EventArgs.Empty);
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Compare.Wizards
+{
+  public enum ObjectsMapMode
+  {
+    Selected,
+    All,
+    AllButSelected
+  }
+}
