@@ -194,6 +194,8 @@ namespace Devart.Shell.Wizards
 
     public virtual object GetProperty(string propertyName)
     {
+      if (propertyName == "Modified")
+        return Modified;
       return propertyName == "Caption" ? Caption : null;
     }
 
