@@ -58,7 +58,7 @@ namespace Tests.Compare
           controller.Initialize(wizard, page, comparison, ServiceManager.Messages);
           controller.Load(false);
 
-          Assert.Equal(new[] { "customers", "items", "notes" }, page.DataTable.Rows.Cast<DataRow>().Select(r => (string)r[DatabaseComparisonMappingPage.ColumnTarget]));
+          Assert.Equal(new[] { "customers:customers", "items:items", "notes:notes" }, page.DataTable.Rows.Cast<DataRow>().Select(r => r[DatabaseComparisonMappingPage.ColumnObjectName] + ":" + ((IComparisonObject)r[DatabaseComparisonMappingPage.ColumnInclude]).Target.Name));
           Assert.Equal(new[] { "orders" }, comparison.Mapper.SourceUnmappedObjects.Select(o => o.Name));
           Assert.Equal(new[] { "legacy" }, comparison.Mapper.TargetUnmappedObjects.Select(o => o.Name));
           DataComparisonObject[] objects = page.DataTable.Rows.Cast<DataRow>().Select(r => (DataComparisonObject)r[DatabaseComparisonMappingPage.ColumnInclude]).ToArray();
@@ -66,12 +66,12 @@ namespace Tests.Compare
           Assert.Null(objects[1].ValidityDescription);
           Assert.Equal(DataComparison.NoKeyDescription, objects[2].ValidityDescription);
 
-          page.GridView.SetRowCellValue(1, page.GridView.Columns[DatabaseComparisonMappingPage.ColumnIncluded], false);
+          page.GridView.SetRowCellValue(1, page.GridView.Columns[DatabaseComparisonMappingPage.ColumnCachedInclude], false);
           page.GridView.FocusedRowHandle = 0;
           page.GridView.SelectRow(0);
           page.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == CompareSR.DatabaseComparisonMappingPage_UnmapObjects).PerformClick();
 
-          Assert.Equal(new[] { "items", "notes" }, page.DataTable.Rows.Cast<DataRow>().Select(r => (string)r[DatabaseComparisonMappingPage.ColumnTarget]));
+          Assert.Equal(new[] { "items", "notes" }, page.DataTable.Rows.Cast<DataRow>().Select(r => (string)r[DatabaseComparisonMappingPage.ColumnObjectName]));
           Assert.Equal(new[] { "orders", "customers" }, comparison.Mapper.SourceUnmappedObjects.Select(o => o.Name));
           Assert.Equal(CompareOperationType.GridRebuild, controller.Operations);
           comparison.Compare();

@@ -565,5 +565,20 @@ namespace Devart.SytaTor
     {
       get { return "Map Columns"; }
     }
+
+    public static string DatabaseComparisonMappingPage_UnmapAllButThis
+    {
+      get { return "Unmap All But This"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_Objects
+    {
+      get { return "Objects"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_Valid
+    {
+      get { return "Valid"; }
+    }
   }
 }

@@ -14,37 +14,55 @@ namespace Devart.SytaTor.Compare.Wizards
   public abstract class DatabaseComparisonMappingPage : WizardPage
   {
     public const string ColumnInclude = "columnInclude";
-    public const string ColumnIncluded = "columnIncluded";
-    public const string ColumnSource = "columnSource";
-    public const string ColumnTarget = "columnTarget";
+    public const string ColumnCachedInclude = "columnCachedInclude";
+    public const string ColumnObjectName = "columnObjectName";
+    public const string ColumnColumns = "columnColumns";
     public const string ColumnValid = "columnValid";
+    public const string ColumnAutoMapped = "columnAutoMapped";
+    public const string ColumnFullyMapped = "columnFullyMapped";
 
-    protected readonly CustomGridControl gridControl;
-    protected readonly CheckColumnGridView gridView;
-    protected readonly BarManager barManager;
-    protected readonly BarButtonItem biRefresh;
-    protected readonly BarButtonItem biMapTables;
-    protected readonly BarButtonItem biUnmapTables;
-    protected readonly BarButtonItem biRestore;
-    protected readonly BarCheckItem biFilter;
+    protected readonly DataTable dataTable = new DataTable();
+    protected CustomGridControl gridControl;
+    protected CheckColumnGridView gridView;
+    protected BarManager barManager;
+    protected BarButtonItem biRefresh;
+    protected BarButtonItem biMapTables;
+    protected BarButtonItem biUnmapTables;
+    protected BarButtonItem biRestore;
+    protected BarButtonItem biMapColumns;
+    protected BarCheckItem biFilter;
+    protected PopupMenu popupMenu;
+    protected BarButtonItem miEditObjectsMapping;
+    protected BarButtonItem miEdit;
+    protected BarButtonItem miUnmap;
+    protected BarButtonItem miUnMapAllButThis;
+    protected BarButtonItem miRefresh;
+    protected LabelControl lbLoading;
     private readonly Dictionary<string, BarItem> toolBarItems = new Dictionary<string, BarItem>();
-    private readonly DataTable dataTable = new DataTable();
-    private readonly ProgressBarControl progressBar;
-    private readonly LabelControl lbInfo;
-    protected readonly LabelControl lbLoading;
+    private ProgressBarControl progressBar;
+    private LabelControl lbInfo;
     private IStorageComparison comparison;
 
     protected DatabaseComparisonMappingPage(IWizard wizard) : base(wizard)
     {
+      InitializeComponent();
+      InitializeGrid();
+      InitializeStrings();
+      InitializePopupMenu();
+      barManager.EndInit();
+    }
+
+    protected virtual void InitializeComponent()
+    {
       dataTable.Columns.Add(ColumnInclude, typeof(object));
-      dataTable.Columns.Add(ColumnIncluded, typeof(bool));
-      dataTable.Columns.Add(ColumnSource, typeof(string));
-      dataTable.Columns.Add(ColumnTarget, typeof(string));
+      dataTable.Columns.Add(ColumnCachedInclude, typeof(bool));
+      dataTable.Columns.Add(ColumnObjectName, typeof(string));
+      dataTable.Columns.Add(ColumnColumns, typeof(object));
       dataTable.Columns.Add(ColumnValid, typeof(bool));
+      dataTable.Columns.Add(ColumnAutoMapped, typeof(bool));
+      dataTable.Columns.Add(ColumnFullyMapped, typeof(bool));
       gridView = new CheckColumnGridView();
-      gridControl = new CustomGridControl { Dock = DockStyle.Fill, MainView = gridView, DataSource = dataTable };
-      gridView.Columns[ColumnInclude].Visible = false;
-      gridView.AddCheckColumn(gridView.Columns[ColumnIncluded]);
+      gridControl = new CustomGridControl { Dock = DockStyle.Fill, MainView = gridView };
       gridView.CheckChanged += OnGridCheckChanged;
       gridView.DoubleClick += (s, e) => Raise(MapColumns);
       progressBar = new ProgressBarControl { Dock = DockStyle.Bottom, Visible = false };
@@ -56,16 +74,49 @@ namespace Devart.SytaTor.Compare.Wizards
       Controls.Add(progressBar);
       barManager = new BarManager { Form = this };
       barManager.BeginInit();
-      biRefresh = AddToolBarButton<BarButtonItem>("biRefresh", CompareSR.DatabaseComparisonMappingPage_Refresh, OnRefresh);
-      biMapTables = AddToolBarButton<BarButtonItem>("biMapTables", CompareSR.DatabaseComparisonMappingPage_MapObjects, (s, e) => Raise(MapTablesClick));
-      biUnmapTables = AddToolBarButton<BarButtonItem>("biUnmapTables", CompareSR.DatabaseComparisonMappingPage_UnmapObjects, (s, e) => Raise(UnMapTablesClick));
-      biRestore = AddToolBarButton<BarButtonItem>("biRestore", CompareSR.DatabaseComparisonMappingPage_Reset, (s, e) => Raise(ResetClick));
-      AddToolBarButton<BarButtonItem>("biMapColumns", CompareSR.DatabaseComparisonMappingPage_MapColumns, (s, e) => Raise(MapColumns));
-      biFilter = AddToolBarButton<BarCheckItem>("biFilter", CompareSR.DatabaseComparisonMappingPage_InvalidOnly, (s, e) => UpdateFilter());
+      biRefresh = AddToolBarButton<BarButtonItem>("biRefresh", (s, e) => Raise(Refresh));
+      biMapTables = AddToolBarButton<BarButtonItem>("biMapTables", (s, e) => Raise(MapTablesClick));
+      biUnmapTables = AddToolBarButton<BarButtonItem>("biUnmapTables", (s, e) => Raise(UnMapTablesClick));
+      biRestore = AddToolBarButton<BarButtonItem>("biRestore", (s, e) => Raise(ResetClick));
+      biMapColumns = AddToolBarButton<BarButtonItem>("biMapColumns", (s, e) => Raise(MapColumns));
+      biFilter = AddToolBarButton<BarCheckItem>("biFilter", (s, e) => UpdateFilter());
       Bar bar = new Bar(barManager, "Mapping") { DockStyle = BarDockStyle.Top };
       foreach (BarItem item in toolBarItems.Values)
         bar.LinksPersistInfo.Add(new LinkPersistInfo(item));
-      barManager.EndInit();
+      popupMenu = new PopupMenu(barManager);
+      miEditObjectsMapping = AddMenuItem((s, e) => Raise(ObjectMapClick));
+      miEdit = AddMenuItem((s, e) => Raise(MapColumns));
+      miUnmap = AddMenuItem((s, e) => Raise(UnMapTablesClick));
+      miUnMapAllButThis = AddMenuItem((s, e) => Raise(UnMapAllButThisClick));
+      miRefresh = AddMenuItem((s, e) => Raise(Refresh));
+    }
+
+    protected virtual void InitializeGrid()
+    {
+      gridControl.DataSource = dataTable;
+      gridView.Columns[ColumnInclude].Visible = false;
+      gridView.Columns[ColumnColumns].Visible = false;
+      gridView.Columns[ColumnAutoMapped].Visible = false;
+      gridView.Columns[ColumnFullyMapped].Visible = false;
+      gridView.AddCheckColumn(gridView.Columns[ColumnCachedInclude]);
+    }
+
+    protected virtual void InitializeStrings()
+    {
+      biRefresh.Caption = miRefresh.Caption = CompareSR.DatabaseComparisonMappingPage_Refresh;
+      biMapTables.Caption = miEditObjectsMapping.Caption = CompareSR.DatabaseComparisonMappingPage_MapObjects;
+      biUnmapTables.Caption = miUnmap.Caption = CompareSR.DatabaseComparisonMappingPage_UnmapObjects;
+      biRestore.Caption = CompareSR.DatabaseComparisonMappingPage_Reset;
+      biMapColumns.Caption = miEdit.Caption = CompareSR.DatabaseComparisonMappingPage_MapColumns;
+      biFilter.Caption = CompareSR.DatabaseComparisonMappingPage_InvalidOnly;
+      miUnMapAllButThis.Caption = CompareSR.DatabaseComparisonMappingPage_UnmapAllButThis;
+      gridView.Columns[ColumnObjectName].Caption = CompareSR.DatabaseComparisonMappingPage_Objects;
+      gridView.Columns[ColumnValid].Caption = CompareSR.DatabaseComparisonMappingPage_Valid;
+    }
+
+    protected virtual void InitializePopupMenu()
+    {
+      gridView.PopupMenuShowing += (s, e) => popupMenu.ShowPopup(gridControl.PointToScreen(e.Point));
     }
 
     public event EventHandler MapColumns;
@@ -236,9 +287,8 @@ namespace Devart.SytaTor.Compare.Wizards
     protected virtual void FillNewRow(DataRow newRow, IComparisonObject comparisonObject)
     {
       newRow[ColumnInclude] = comparisonObject;
-      newRow[ColumnIncluded] = comparisonObject.IncludeInComparison;
-      newRow[ColumnSource] = ViewObjectsFullName ? comparisonObject.Source.FullName : comparisonObject.Source.Name;
-      newRow[ColumnTarget] = ViewObjectsFullName ? comparisonObject.Target.FullName : comparisonObject.Target.Name;
+      newRow[ColumnCachedInclude] = comparisonObject.IncludeInComparison;
+      newRow[ColumnObjectName] = ViewObjectsFullName ? comparisonObject.Source.FullName : comparisonObject.Source.Name;
       newRow[ColumnValid] = IsValid(comparisonObject);
     }
 
@@ -280,18 +330,26 @@ namespace Devart.SytaTor.Compare.Wizards
       return null;
     }
 
-    private T AddToolBarButton<T>(string name, string caption, ItemClickEventHandler click) where T : BarItem, new()
+    protected void OnMapColumns()
     {
-      T item = new T { Name = name, Caption = caption, Manager = barManager };
+      Raise(MapColumns);
+    }
+
+    private T AddToolBarButton<T>(string name, ItemClickEventHandler click) where T : BarItem, new()
+    {
+      T item = new T { Name = name, Manager = barManager };
       item.ItemClick += click;
       barManager.Items.Add(item);
       toolBarItems[name] = item;
       return item;
     }
 
-    private void OnRefresh(object sender, ItemClickEventArgs e)
+    private BarButtonItem AddMenuItem(ItemClickEventHandler click)
     {
-      Raise(Refresh);
+      BarButtonItem item = new BarButtonItem { Manager = barManager };
+      item.ItemClick += click;
+      barManager.Items.Add(item);
+      return item;
     }
 
     private void OnGridCheckChanged(object sender, CheckChangedEventArgs e)
