@@ -206,5 +206,15 @@ namespace Devart.Shell
     {
       get { return "Design"; }
     }
+
+    public static string RetryButton
+    {
+      get { return "Retry"; }
+    }
+
+    public static string IgnoreAllErrors
+    {
+      get { return "Ignore All"; }
+    }
   }
 }

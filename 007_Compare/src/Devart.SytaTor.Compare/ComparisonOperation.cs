@@ -1,13 +1,9 @@
-using Devart.Shell;
+using Devart.Shell.Common.AsyncOperation;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class ComparisonOperation : IAsyncOperation
+  public abstract class ComparisonOperation : AsyncOperation
   {
     public ComparisonOperationType OperationType { get; protected set; }
-
-    public bool CancelRequested { get; protected set; }
-
-    public bool HasCompleted { get; protected set; }
   }
 }

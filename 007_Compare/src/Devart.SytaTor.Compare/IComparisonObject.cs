@@ -12,5 +12,9 @@ namespace Devart.SytaTor.Compare
     IDbObject Source { get; }
 
     IDbObject Target { get; }
+
+    bool Unmapped { get; }
+
+    bool IncludeInComparison { get; set; }
   }
 }

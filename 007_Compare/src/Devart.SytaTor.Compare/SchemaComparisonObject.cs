@@ -32,6 +32,17 @@ namespace Devart.SytaTor.Compare
       get { return Target; }
     }
 
+    public bool Unmapped
+    {
+      get { return Source == null || Target == null; }
+    }
+
+    public bool IncludeInComparison
+    {
+      get { return IncludeInScript; }
+      set { IncludeInScript = value; }
+    }
+
     public string Name
     {
       get { return (Source ?? Target).Name; }

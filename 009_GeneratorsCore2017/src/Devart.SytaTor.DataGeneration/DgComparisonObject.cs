@@ -25,5 +25,12 @@ namespace Devart.SytaTor.DataGeneration
     {
       get { return null; }
     }
+
+    public bool Unmapped
+    {
+      get { return false; }
+    }
+
+    public bool IncludeInComparison { get; set; }
   }
 }
