@@ -15,6 +15,11 @@ namespace Devart.SytaTor.Compare
       SchemaName = schemaName;
     }
 
+    public DatabaseMetadataProvider(string schemaName, IDataConnectionSupport connectionSupport)
+      : this(connectionSupport, schemaName)
+    {
+    }
+
     public StorageTypes Type
     {
       get { return StorageTypes.Database; }

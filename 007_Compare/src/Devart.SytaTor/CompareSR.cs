@@ -665,5 +665,20 @@ namespace Devart.SytaTor
     {
       get { return "Valid"; }
     }
+
+    public static string NotAvailable
+    {
+      get { return "N/A"; }
+    }
+
+    public static string SchemaSnapshotFiles
+    {
+      get { return "Schema Snapshot Files (*{0})|*{0}|All Files (*.*)|*.*"; }
+    }
+
+    public static string CompareWorkingFolderNotAllowed
+    {
+      get { return "A working folder can't be compared."; }
+    }
   }
 }

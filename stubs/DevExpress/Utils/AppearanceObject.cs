@@ -4,7 +4,7 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
-  public class AppearanceObject
+  public partial class AppearanceObject
   {
     private readonly AppearanceOptions options = new AppearanceOptions();
     private readonly TextOptions textOptions = new TextOptions();
@@ -22,8 +22,6 @@ namespace DevExpress.Utils
     public object ImageList { get; set; }
 
     public int ImageIndex { get; set; } = -1;
-
-    public ContentAlignment ImageAlign { get; set; }
 
     public AppearanceOptions Options
     {
