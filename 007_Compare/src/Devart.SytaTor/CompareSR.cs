@@ -510,5 +510,15 @@ namespace Devart.SytaTor
     {
       get { return "Creates a new schema comparison"; }
     }
+
+    public static string ViewDataInDataViewer
+    {
+      get { return "View Data in Data Viewer"; }
+    }
+
+    public static string ViewDiff
+    {
+      get { return "View Difference"; }
+    }
   }
 }

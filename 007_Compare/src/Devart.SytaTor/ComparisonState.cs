@@ -6,6 +6,9 @@ namespace Devart.SytaTor
     Identical,
     Different,
     Source,
-    Target
+    Target,
+    Insert = Source,
+    Delete = Target,
+    Change = Different
   }
 }

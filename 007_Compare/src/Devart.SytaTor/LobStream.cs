@@ -15,6 +15,11 @@ namespace Devart.SytaTor
 
     public bool IsBinary { get; private set; }
 
+    public Stream OpenStream()
+    {
+      return new MemoryStream(ToArray(), false);
+    }
+
     public override string ToString()
     {
       return IsBinary ? DataString : Encoding.UTF8.GetString(ToArray());

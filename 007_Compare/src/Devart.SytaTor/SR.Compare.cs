@@ -6,5 +6,10 @@ namespace Devart.SytaTor
     {
       get { return "Do you want to cancel the operation?"; }
     }
+
+    public static string FindCmdText
+    {
+      get { return "Find"; }
+    }
   }
 }

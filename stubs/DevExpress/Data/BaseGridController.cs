@@ -1,7 +1,7 @@
 // Stand-in for DevExpress.Data.BaseGridController (DevExpress is not served): the row counts of a grid view's data and its update lock.
 namespace DevExpress.Data
 {
-  public abstract class BaseGridController
+  public abstract partial class BaseGridController
   {
     private int lockCount;
 

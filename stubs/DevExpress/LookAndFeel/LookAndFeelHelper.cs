@@ -5,7 +5,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.LookAndFeel
 {
-  public static class LookAndFeelHelper
+  public static partial class LookAndFeelHelper
   {
     public static AppearanceDefault GetHighlightSearchAppearance(ISkinProvider provider, bool useDefault)
     {

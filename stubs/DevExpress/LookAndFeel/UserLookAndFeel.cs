@@ -3,7 +3,7 @@ using DevExpress.Skins;
 
 namespace DevExpress.LookAndFeel
 {
-  public class UserLookAndFeel : ISkinProvider
+  public partial class UserLookAndFeel : ISkinProvider
   {
     public ActiveLookAndFeelStyle ActiveStyle
     {

@@ -411,7 +411,10 @@ namespace DevExpress.XtraGrid
       if (mainView == null)
         return;
       using (var cache = new GraphicsCache(e.Graphics))
+      {
         mainView.Painter.Draw(mainView.CreateDrawArgsInternal(new DXPaintEventArgs(e.Graphics, e.ClipRectangle), cache));
+        (mainView as GridView)?.DrawView(cache);
+      }
     }
   }
 }

@@ -7,8 +7,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Registrator;
 using DevExpress.XtraGrid.Views.Base;
 using Devart.Common;
-using Devart.Common.DataGrid;
-using Devart.Common.Grid;
 
 using Devart.SytaTor.Compare;
 using Devart.Shell;

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Devart.Common;
-using Devart.Common.Grid;
 using DevExpress.LookAndFeel;
 using DevExpress.Mvvm.Native;
 using DevExpress.Utils.Menu;

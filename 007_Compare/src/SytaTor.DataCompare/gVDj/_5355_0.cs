@@ -1,9 +1,7 @@
 using System.Runtime.CompilerServices;
 
 using Devart.Common;
-using Devart.Common.Grid;
 using Devart.Data;
-using Devart.SytaTor.Interfaces;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 

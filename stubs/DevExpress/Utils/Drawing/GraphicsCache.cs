@@ -9,7 +9,7 @@ using DevExpress.Utils.Paint;
 
 namespace DevExpress.Utils.Drawing
 {
-  public class GraphicsCache : IDisposable
+  public partial class GraphicsCache : IDisposable
   {
     private readonly Dictionary<Color, SolidBrush> brushes = new Dictionary<Color, SolidBrush>();
     private ScaleHelper scaleDPI;

@@ -3,7 +3,7 @@ using System;
 
 namespace DevExpress.Utils.Menu
 {
-  public class DXMenuItem
+  public partial class DXMenuItem
   {
     public DXMenuItem(string caption, EventHandler click)
     {

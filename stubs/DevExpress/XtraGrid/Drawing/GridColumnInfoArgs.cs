@@ -27,5 +27,7 @@ namespace DevExpress.XtraGrid.Drawing
     public int StartRow { get; set; }
 
     public int RowCount { get; set; } = 1;
+
+    public bool AllowRightBorder { get; set; } = true;
   }
 }

@@ -4,7 +4,7 @@ using DevExpress.XtraGrid.Views.Grid;
 
 namespace DevExpress.XtraGrid.Menu
 {
-  public class GridViewMenu : DXPopupMenu
+  public partial class GridViewMenu : DXPopupMenu
   {
     public GridViewMenu(GridView view)
     {

@@ -14,7 +14,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-  public abstract class ColumnView : BaseView
+  public abstract partial class ColumnView : BaseView
   {
     private readonly GridColumnCollection columns;
     private readonly List<GridColumn> visibleColumns = new List<GridColumn>();
@@ -608,6 +608,16 @@ namespace DevExpress.XtraGrid.Views.Base
       public override int VisibleListSourceRowCount
       {
         get { return view.rows.Count; }
+      }
+
+      public override int CurrentControllerRow
+      {
+        get { return view.FocusedRowHandle; }
+      }
+
+      public override int GetListSourceRowIndex(int controllerRow)
+      {
+        return view.GetDataSourceRowIndex(controllerRow);
       }
 
       protected override void OnEndUpdate(bool refresh)

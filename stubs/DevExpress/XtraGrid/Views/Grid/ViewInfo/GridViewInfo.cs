@@ -11,7 +11,7 @@ using DevExpress.XtraGrid.Views.Base.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-  public class GridViewInfo : BaseViewInfo
+  public partial class GridViewInfo : BaseViewInfo
   {
     private readonly GridViewAppearances paintAppearance = new GridViewAppearances();
     private readonly GridViewRects viewRects;
@@ -146,6 +146,11 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public int ColumnPanelWidth
     {
       get { return owner.ClientBounds.Width; }
+    }
+
+    public Rectangle Rows
+    {
+      get { return new Rectangle(owner.ClientBounds.X, owner.ClientBounds.Y + owner.ColumnRowHeight, owner.ClientBounds.Width, Math.Max(0, owner.ClientBounds.Height - owner.ColumnRowHeight)); }
     }
   }
 

@@ -16,7 +16,7 @@ using Devart.SytaTor.DataEditor;
 using Devart.SytaTor.DataEditor.XtraGrid;
 using Devart.SytaTor.DataEditor.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Base;
-using Devart.SytaTor.IntelliSense;
+using Devart.SytaTor.Compare.Cache;
 using Devart.Shell.Controls;
 
 namespace Devart.SytaTor.Compare

@@ -1,8 +1,6 @@
 using Devart.Shell.Controls;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
-using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
 
 namespace Devart.SytaTor.Compare
 {
@@ -18,7 +16,7 @@ namespace Devart.SytaTor.Compare
 
 		public override BaseViewInfo CreateViewInfo(BaseView view)
 		{
-			return new gVDj.Wvgo((CheckColumnGridView)view);
+			return new CompareGridViewInfo((CheckColumnGridView)view);
 		}
 	}
 }

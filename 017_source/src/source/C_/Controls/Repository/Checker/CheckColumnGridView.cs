@@ -57,9 +57,14 @@ namespace Devart.Shell.Controls
 		{
 			if (column != null && !this.checkColumns.ContainsKey(column))
 			{
-				this.checkColumns.Add(column, new ColumnCheckController(column));
+				this.checkColumns.Add(column, this.CreateCheckController(column));
 				this.UpdateCheckStates(column);
 			}
+		}
+
+		protected virtual BaseCheckController CreateCheckController(GridColumn column)
+		{
+			return new ColumnCheckController(column);
 		}
 
 		public void AddGroupCheckColumn(GridColumn column)

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.DataEditor
+{
+	public interface IRepositoryItemLobEdit
+	{
+		bool DisplayIcon { get; set; }
+	}
+}
