@@ -7,6 +7,10 @@ namespace Devart.SytaTor
     Different,
     Source,
     Target,
+    Superseded,
+    Match = Identical,
+    SourceOnly = Source,
+    TargetOnly = Target,
     Insert = Source,
     Delete = Target,
     Change = Different

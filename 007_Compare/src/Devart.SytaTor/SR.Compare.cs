@@ -11,5 +11,10 @@ namespace Devart.SytaTor
     {
       get { return "Find"; }
     }
+
+    public static string ErrorNavigationFailedExists
+    {
+      get { return "The error cannot be navigated to: the file it refers to does not exist."; }
+    }
   }
 }
