@@ -25,6 +25,7 @@ namespace Tests.Controls
       public string Group { get; }
       public string Text => Name;
       public int ImageId => 0;
+      public string ToolTip => null;
       public System.Drawing.Image Image => null;
       public bool Enabled { get; set; }
       public bool Visible { get; set; }

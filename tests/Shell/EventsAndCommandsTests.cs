@@ -21,6 +21,7 @@ namespace Tests.Shell
       public string Group { get; }
       public string Text => Name;
       public int ImageId => 0;
+      public string ToolTip => null;
       public System.Drawing.Image Image => null;
       public bool Enabled { get; set; }
       public bool Visible { get; set; }

@@ -36,5 +36,15 @@ namespace Devart.SytaTor
     {
       get { return "Target"; }
     }
+
+    public static string DataComparisonControl_btFind_ToolTip
+    {
+      get { return "Find"; }
+    }
+
+    public static string DataComparisonControl_btVisibleColumns_ToolTip
+    {
+      get { return "Visible columns"; }
+    }
   }
 }

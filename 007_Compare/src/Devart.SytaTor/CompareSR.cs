@@ -605,5 +605,25 @@ namespace Devart.SytaTor
     {
       get { return "{0}\r\nDo you want to ignore this and all following errors?"; }
     }
+
+    public static string LockKeyColumnsToolTip
+    {
+      get { return "Lock key columns"; }
+    }
+
+    public static string HideUnmodifiedColumnsToolTip
+    {
+      get { return "Hide unmodified columns"; }
+    }
+
+    public static string HideEmptyColumnsToolTip
+    {
+      get { return "Hide empty columns"; }
+    }
+
+    public static string DataCompareToolWindowCmdToolTip
+    {
+      get { return "Show or hide the record details"; }
+    }
   }
 }

@@ -43,5 +43,10 @@ namespace Devart.SytaTor
       string[] names;
       return typeName != null && TypeNames.TryGetValue(typeName, out names) ? names[plural ? 1 : 0] : typeName;
     }
+
+    public static string GetShortcut(string context, Devart.Shell.ICommand command)
+    {
+      return string.Empty;
+    }
   }
 }

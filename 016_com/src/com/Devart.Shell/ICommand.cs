@@ -19,6 +19,11 @@ namespace Devart.Shell
 			get;
 		}
 
+		string ToolTip
+		{
+			get;
+		}
+
 		int ImageId
 		{
 			get;
