@@ -66,7 +66,7 @@ namespace Tests.Compare
         Assert.Equal(ComparisonState.Target, states["legacy"]);
         Assert.Equal(ComparisonState.Source, states["orders"]);
         SchemaComparisonObject customers = comparison.Result.ComparisonObjects.Single(o => o.Name == "customers");
-        Assert.Equal(new[] { "balance:Identical", "email:Source", "id:Identical", "name:Different", "phone:Target" }, customers.Children.Select(c => c.Name + ":" + c.State).OrderBy(c => c));
+        Assert.Equal(new[] { Tuple.Create("balance", ComparisonState.Identical), Tuple.Create("email", ComparisonState.Source), Tuple.Create("id", ComparisonState.Identical), Tuple.Create("name", ComparisonState.Different), Tuple.Create("phone", ComparisonState.Target) }, customers.Children.Select(c => Tuple.Create(c.Name, c.State)).OrderBy(c => c.Item1));
 
         SchemaSynchronization synchronization = Container.Resolve<SchemaSynchronization>();
         synchronization.Initialize(comparison);

@@ -511,6 +511,16 @@ namespace Devart.SytaTor
       get { return "Creates a new schema comparison"; }
     }
 
+    public static string ViewDataInDataViewer
+    {
+      get { return "View Data in Data Viewer"; }
+    }
+
+    public static string ViewDiff
+    {
+      get { return "View Difference"; }
+    }
+
     public static string GeneratedScriptOpenedIn
     {
       get { return "The generated synchronization script is opened in"; }
@@ -679,6 +689,26 @@ namespace Devart.SytaTor
     public static string CompareWorkingFolderNotAllowed
     {
       get { return "A working folder can't be compared."; }
+    }
+
+    public static string LockKeyColumnsToolTip
+    {
+      get { return "Lock key columns"; }
+    }
+
+    public static string HideUnmodifiedColumnsToolTip
+    {
+      get { return "Hide unmodified columns"; }
+    }
+
+    public static string HideEmptyColumnsToolTip
+    {
+      get { return "Hide empty columns"; }
+    }
+
+    public static string DataCompareToolWindowCmdToolTip
+    {
+      get { return "Show or hide the record details"; }
     }
   }
 }

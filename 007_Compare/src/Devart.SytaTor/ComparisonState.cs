@@ -10,6 +10,9 @@ namespace Devart.SytaTor
     Superseded,
     Match = Identical,
     SourceOnly = Source,
-    TargetOnly = Target
+    TargetOnly = Target,
+    Insert = Source,
+    Delete = Target,
+    Change = Different
   }
 }
