@@ -14,7 +14,7 @@ namespace Devart.SytaTor.Compare
     protected override SchemaComparisonObject CompareTables(DbTable source, DbTable target)
     {
       if (source == null || target == null)
-        return new SchemaComparisonObject("Table", source, target, source != null ? ComparisonState.Source : ComparisonState.Target);
+        return new SchemaComparisonObject("Table", source, target, source != null ? ComparisonState.Source : ComparisonState.Target) { WarningMessage = source == null ? string.Format(CompareSR.SchemaComparison_DataLossWarning, target.Name) : null };
 
       List<SchemaComparisonObject> columns = new List<SchemaComparisonObject>();
       List<DbColumn> targetColumns = target.Columns.Cast<DbColumn>().ToList();
@@ -29,10 +29,13 @@ namespace Devart.SytaTor.Compare
           columns.Add(new SchemaComparisonObject("Column", column, targetColumn, GetColumnDefinition(column) == GetColumnDefinition(targetColumn) ? ComparisonState.Identical : ComparisonState.Different));
         }
       }
-      columns.AddRange(targetColumns.Select(c => new SchemaComparisonObject("Column", null, c, ComparisonState.Target)));
+      columns.AddRange(targetColumns.Select(c => new SchemaComparisonObject("Column", null, c, ComparisonState.Target) { WarningMessage = string.Format(CompareSR.SchemaComparison_DataLossWarning, target.Name + "." + c.Name) }));
       bool keysEqual = GetPrimaryKey(source).SequenceEqual(GetPrimaryKey(target), StringComparer.OrdinalIgnoreCase);
       SchemaComparisonObject result = new SchemaComparisonObject("Table", source, target, keysEqual && columns.All(c => c.State == ComparisonState.Identical) ? ComparisonState.Identical : ComparisonState.Different);
       result.Children.AddRange(columns);
+      result.WarningMessage = string.Join(Environment.NewLine, columns.Select(c => c.WarningMessage).Where(m => m != null));
+      if (result.WarningMessage.Length == 0)
+        result.WarningMessage = null;
       return result;
     }
 

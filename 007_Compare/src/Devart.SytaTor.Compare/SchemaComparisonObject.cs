@@ -46,6 +46,13 @@ namespace Devart.SytaTor.Compare
 
     public bool IncludeInScript { get; set; }
 
+    public bool AllowToggleOperation
+    {
+      get { return State != ComparisonState.Identical; }
+    }
+
+    public string WarningMessage { get; set; }
+
     public List<SchemaComparisonObject> Children { get; private set; }
 
     public SyncActions Operation

@@ -510,5 +510,10 @@ namespace Devart.SytaTor
     {
       get { return "Creates a new schema comparison"; }
     }
+
+    public static string SchemaComparison_DataLossWarning
+    {
+      get { return "The data of {0} will be lost"; }
+    }
   }
 }

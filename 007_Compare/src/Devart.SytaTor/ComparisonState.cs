@@ -3,7 +3,8 @@ namespace Devart.SytaTor
   public enum ComparisonState
   {
     Unknown,
-    Identical,
+    Equal,
+    Identical = Equal,
     Different,
     Source,
     Target

@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors
 {
-  public class CheckEdit : CheckBox, ISupportInitialize
+  public partial class CheckEdit : CheckBox, ISupportInitialize
   {
     private readonly RepositoryItemCheckEdit properties;
     private readonly ErrorImageOptions errorImageOptions = new ErrorImageOptions();
@@ -17,7 +17,7 @@ namespace DevExpress.XtraEditors
     public CheckEdit()
     {
       AutoCheck = false;
-      properties = RepositoryItem.Create(this, EditorTypeName, CreateProperties);
+      properties = RepositoryItem.Create(this, EditorClassInfo, CreateProperties);
       properties.PropertiesChanged += (s, e) => OnPropertiesChanged();
       OnPropertiesChanged();
     }
@@ -42,10 +42,17 @@ namespace DevExpress.XtraEditors
       get { return viewInfo ?? (viewInfo = new CheckEditViewInfo(properties)); }
     }
 
-    public object EditValue
+    public virtual object EditValue
     {
-      get { return Checked; }
-      set { Checked = Convert.ToBoolean(value); }
+      get { return boundValue ?? Checked; }
+      set
+      {
+        boundValue = value == null || value is DBNull || value is bool || value is CheckState ? null : value;
+        if (boundValue == null)
+          Checked = Convert.ToBoolean(value);
+        else
+          base.CheckState = properties.GetCheckState(value);
+      }
     }
 
     public virtual void Toggle()

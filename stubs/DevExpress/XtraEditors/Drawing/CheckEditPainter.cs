@@ -1,7 +1,7 @@
 // Stand-in for DevExpress.XtraEditors.Drawing.CheckEditPainter (DevExpress is not served): the painter of a check editor; plain.
 namespace DevExpress.XtraEditors.Drawing
 {
-  public class CheckEditPainter : BaseEditPainter
+  public partial class CheckEditPainter : BaseEditPainter
   {
   }
 }

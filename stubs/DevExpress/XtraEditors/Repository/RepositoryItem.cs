@@ -114,11 +114,7 @@ namespace DevExpress.XtraEditors.Repository
 
     internal static T Create<T>(Control owner, string editorTypeName, Func<T> createDefault) where T : RepositoryItem
     {
-      EditorClassInfo info = string.IsNullOrEmpty(editorTypeName) ? null : EditorRegistrationInfo.Default.Editors[editorTypeName];
-      T item = info != null && typeof(T).IsAssignableFrom(info.PropertiesType) ? (T)info.CreateRepositoryItem() : createDefault();
-      item.OwnerEdit = owner;
-      item.OnOwnerEditChanged();
-      return item;
+      return Create(owner, string.IsNullOrEmpty(editorTypeName) ? null : EditorRegistrationInfo.Default.Editors[editorTypeName], createDefault);
     }
   }
 }

@@ -1,7 +1,7 @@
 // Stand-in for DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit (DevExpress is not served): the caption, auto width and grayed state of a CheckEdit.
 namespace DevExpress.XtraEditors.Repository
 {
-  public class RepositoryItemCheckEdit : RepositoryItem
+  public partial class RepositoryItemCheckEdit : RepositoryItem
   {
     private string caption;
     private bool autoWidth;

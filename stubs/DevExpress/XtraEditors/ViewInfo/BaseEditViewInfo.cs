@@ -8,21 +8,21 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
-  public class BaseEditViewInfo
+  public partial class BaseEditViewInfo : BaseStyleControlViewInfo
   {
     private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
     private readonly AppearanceObject paintAppearance = new AppearanceObject();
     private object editValue;
     private string displayText;
 
-    public BaseEditViewInfo(RepositoryItem item)
+    public BaseEditViewInfo(RepositoryItem item) : base(null)
     {
       Item = item;
     }
 
     public RepositoryItem Item { get; private set; }
 
-    public AppearanceObject PaintAppearance
+    public new AppearanceObject PaintAppearance
     {
       get { return paintAppearance; }
     }

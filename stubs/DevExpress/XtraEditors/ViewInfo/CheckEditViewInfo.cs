@@ -17,15 +17,7 @@ namespace DevExpress.XtraEditors.ViewInfo
 
     public CheckState CheckState
     {
-      get
-      {
-        object value = EditValue;
-        if (value == null || value is DBNull)
-          return CheckState.Indeterminate;
-        if (value is CheckState)
-          return (CheckState) value;
-        return Convert.ToBoolean(value) ? CheckState.Checked : CheckState.Unchecked;
-      }
+      get { return (Item as RepositoryItemCheckEdit ?? RepositoryItemCheckEdit.Default).GetCheckState(EditValue); }
     }
 
     public CheckObjectInfoArgs CheckInfo

@@ -8,30 +8,21 @@ using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
-using DevExpress.Utils.Controls;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Drawing;
-using DevExpress.XtraGrid.Scrolling;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Devart.Data;
-using Devart.Data.Schema;
 using Devart.SytaTor.UI;
-using Devart.SytaTor.UI.Docking;
-using Devart.SytaTor.UI.Docking.Controls.Panels;
 using Devart.Common;
-using Devart.Common.Script.Differences;
 using Devart.Shell;
 using Devart.Shell.Common.Utils;
-using Devart.Shell.Common.Xtra;
 using Devart.Shell.Controls;
-using Devart.Shell.Interfaces;
-using Devart.SytaTor.UI.Docking.Customization;
 namespace Devart.SytaTor.Compare
 {
     public class SchemaCompareGridView : CheckColumnGridView

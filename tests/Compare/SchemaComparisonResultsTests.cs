@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.SytaTor;
+using Devart.SytaTor.Compare;
+using gVDj;
+using Tests.DataGeneration;
+using Xunit;
+using static Tests.DataGeneration.TestMySql;
+
+namespace Tests.Compare
+{
+  public class SchemaComparisonResultsTests : IDisposable
+  {
+    private const string Source = "sytator_i17s_source";
+    private const string Target = "sytator_i17s_target";
+
+    public SchemaComparisonResultsTests()
+    {
+      Execute(
+        "DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target,
+        "CREATE DATABASE " + Source, "CREATE DATABASE " + Target,
+        "CREATE TABLE " + Source + ".accounts (id INT NOT NULL PRIMARY KEY, name VARCHAR(50) NOT NULL)",
+        "CREATE TABLE " + Target + ".accounts (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NOT NULL, note TEXT NULL)",
+        "CREATE TABLE " + Source + ".same (id INT NOT NULL PRIMARY KEY)",
+        "CREATE TABLE " + Target + ".same (id INT NOT NULL PRIMARY KEY)",
+        "CREATE TABLE " + Target + ".old_log (id INT NOT NULL PRIMARY KEY)");
+    }
+
+    public void Dispose()
+    {
+      Execute("DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target);
+    }
+
+    private static IIocContainer Container
+    {
+      get { return ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container; }
+    }
+
+    private static SchemaComparison Compare()
+    {
+      SchemaComparison comparison = Container.Resolve<SchemaComparison>();
+      TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
+      comparison.SourceProvider = new DatabaseMetadataProvider(connection, Source);
+      comparison.TargetProvider = new DatabaseMetadataProvider(connection, Target);
+      comparison.Compare();
+      return comparison;
+    }
+
+    [Fact]
+    public void TheIncludeCheckOfTheResultGridExcludesAnObjectFromTheScriptAndWarnsOfLostData()
+    {
+      TestHost.Run(() =>
+      {
+        SchemaComparison comparison = Compare();
+        SchemaComparisonObject oldLog = comparison.Result.ComparisonObjects.Single(o => o.Name == "old_log");
+        SchemaComparisonObject same = comparison.Result.ComparisonObjects.Single(o => o.Name == "same");
+        Assert.Contains("old_log", oldLog.WarningMessage);
+        Assert.Contains("accounts.note", comparison.Result.ComparisonObjects.Single(o => o.Name == "accounts").WarningMessage);
+
+        IncludeCheckEdit edit = new IncludeCheckEdit();
+        edit.EditValue = oldLog;
+        Assert.Equal(CheckState.Checked, edit.CheckState);
+        edit.Toggle();
+        Assert.False(oldLog.IncludeInScript);
+        Assert.Equal(CheckState.Unchecked, edit.CheckState);
+        edit.EditValue = same;
+        edit.Toggle();
+        Assert.False(same.IncludeInScript);
+
+        SchemaSynchronization synchronization = Container.Resolve<SchemaSynchronization>();
+        synchronization.Initialize(comparison);
+        string script = synchronization.GetScript();
+        Assert.DoesNotContain("old_log", script);
+        Assert.Contains("DROP COLUMN `note`", script);
+      });
+    }
+  }
+}
