@@ -21,8 +21,9 @@ namespace Tests.Compare
       Execute(
         "DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target,
         "CREATE DATABASE " + Source, "CREATE DATABASE " + Target,
-        "CREATE TABLE " + Source + ".accounts (id INT NOT NULL PRIMARY KEY, name VARCHAR(50) NOT NULL)",
-        "CREATE TABLE " + Target + ".accounts (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NOT NULL, note TEXT NULL)",
+        "CREATE TABLE " + Source + ".accounts (id INT NOT NULL PRIMARY KEY, name VARCHAR(50) NOT NULL, email VARCHAR(50) NOT NULL)",
+        "CREATE TABLE " + Target + ".accounts (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NOT NULL, email VARCHAR(50) NULL, note TEXT NULL)",
+        "INSERT INTO " + Target + ".accounts VALUES (1, 'a', NULL, NULL), (2, 'b', 'b@x', NULL)",
         "CREATE TABLE " + Source + ".same (id INT NOT NULL PRIMARY KEY)",
         "CREATE TABLE " + Target + ".same (id INT NOT NULL PRIMARY KEY)",
         "CREATE TABLE " + Target + ".old_log (id INT NOT NULL PRIMARY KEY)");
@@ -74,6 +75,25 @@ namespace Tests.Compare
         string script = synchronization.GetScript();
         Assert.DoesNotContain("old_log", script);
         Assert.Contains("DROP COLUMN `note`", script);
+      });
+    }
+
+    [Fact]
+    public void AColumnThatBecomesNotNullIsAnIssueWhoseValueReplacesItsNullsWhenSynchronized()
+    {
+      TestHost.Run(() =>
+      {
+        SchemaComparison comparison = Compare();
+        SchemaSynchronization synchronization = Container.Resolve<SchemaSynchronization>();
+        synchronization.Initialize(comparison);
+        WarningInfo warning = synchronization.GetWarningList(true).Single();
+        Assert.Equal("accounts.email", warning.ObjectName);
+        Assert.Equal(3, synchronization.GetWarningList(false).Count);
+        warning.ResolveConfiguration.ResolvingType.CustomValue = " ";
+        Assert.NotNull(warning.ResolveConfiguration.CheckValid());
+        warning.ResolveConfiguration.ResolvingType.CustomValue = "'none'";
+        synchronization.Synchronize(SynchronizeType.Direct, null);
+        Assert.Equal(new[] { "1|none", "2|b@x" }, Query("SELECT id, email FROM " + Target + ".accounts ORDER BY id").Select(r => string.Join("|", r)));
       });
     }
   }

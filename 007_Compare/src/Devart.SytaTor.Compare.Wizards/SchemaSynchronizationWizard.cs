@@ -6,8 +6,8 @@ using System.Windows.Forms;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare.CommandLineSettingsEditor;
 using Devart.SytaTor.Compare.ConsoleMode;
-using Devart.SytaTor.DbSchema;
 using Devart.SytaTor.UI.CommandLineSettingsEditor;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
 

@@ -4,7 +4,7 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class SchemaComparisonObject : IComparisonObject
+  public class SchemaComparisonObject : ISchemaComparisonObject
   {
     public SchemaComparisonObject(string objectType, DbObject source, DbObject target, ComparisonState state)
     {
@@ -52,6 +52,20 @@ namespace Devart.SytaTor.Compare
     }
 
     public string WarningMessage { get; set; }
+
+    public bool IncludedAsDependency { get; set; }
+
+    public bool ExcludedByFilter { get; set; }
+
+    public bool CanIncludeInScript
+    {
+      get { return IncludeInScript && AllowToggleOperation; }
+    }
+
+    public bool IncludeInScriptByDefault
+    {
+      get { return State != ComparisonState.Identical; }
+    }
 
     public List<SchemaComparisonObject> Children { get; private set; }
 

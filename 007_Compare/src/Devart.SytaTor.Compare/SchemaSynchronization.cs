@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Devart.Shell;
@@ -14,7 +15,7 @@ namespace Devart.SytaTor.Compare
 
     protected override IEnumerable<string> GetStatements()
     {
-      foreach (SchemaComparisonObject item in ComparisonObjects.Where(o => o.IncludeInScript))
+      foreach (SchemaComparisonObject item in ComparisonObjects.Where(o => o.IncludeInScript || o.IncludedAsDependency))
       {
         DbTable source = (DbTable)(SourceToTargetDirection ? item.Source : item.Target);
         DbTable target = (DbTable)(SourceToTargetDirection ? item.Target : item.Source);
@@ -50,10 +51,81 @@ namespace Devart.SytaTor.Compare
         else if (sourceColumn == null)
           yield return "ALTER TABLE " + table + " DROP COLUMN " + TargetProvider.QuoteName(targetColumn.Name);
         else
+        {
+          NullValuesResolveConfiguration nulls = GetNullValuesResolveConfiguration(target, sourceColumn, targetColumn);
+          if (nulls != null && nulls.ResolvingType == nulls.UpdateNulls)
+            yield return "UPDATE " + table + " SET " + TargetProvider.QuoteName(targetColumn.Name) + " = " + nulls.UpdateNulls.CustomValue + " WHERE " + TargetProvider.QuoteName(targetColumn.Name) + " IS NULL";
           yield return "ALTER TABLE " + table + " MODIFY COLUMN " + TargetProvider.GetColumnScript(sourceColumn);
+        }
       }
       if (keyChanged && SchemaComparison.GetPrimaryKey(source).Count > 0)
         yield return "ALTER TABLE " + table + " ADD PRIMARY KEY (" + GetKey(source) + ")";
     }
-  }
+  
+    private readonly Dictionary<string, NullValuesResolveConfiguration> nullValuesResolveConfigurations = new Dictionary<string, NullValuesResolveConfiguration>();
+
+    private NullValuesResolveConfiguration GetNullValuesResolveConfiguration(DbTable target, DbColumn sourceColumn, DbColumn targetColumn)
+    {
+      if (sourceColumn.Nullable || !targetColumn.Nullable)
+        return null;
+      string name = target.Name + "." + targetColumn.Name;
+      NullValuesResolveConfiguration configuration;
+      if (!nullValuesResolveConfigurations.TryGetValue(name, out configuration))
+        nullValuesResolveConfigurations[name] = configuration = new NullValuesResolveConfiguration(sourceColumn);
+      return configuration;
+    }
+
+    public ICollection<WarningInfo> GetWarningList(bool resolvableOnly)
+    {
+      List<WarningInfo> warnings = new List<WarningInfo>();
+      foreach (SchemaComparisonObject item in ComparisonObjects.Where(o => o.IncludeInScript))
+      {
+        DbTable source = (DbTable)(SourceToTargetDirection ? item.Source : item.Target);
+        DbTable target = (DbTable)(SourceToTargetDirection ? item.Target : item.Source);
+        if (source == null || target == null)
+        {
+          if (source == null && !resolvableOnly)
+            warnings.Add(new WarningInfo(target.Name, CompareSR.SchemaSynchronization_DataLoss, null));
+          continue;
+        }
+        foreach (SchemaComparisonObject column in item.Children.Where(c => c.IncludeInScript))
+        {
+          DbColumn sourceColumn = (DbColumn)(SourceToTargetDirection ? column.Source : column.Target);
+          DbColumn targetColumn = (DbColumn)(SourceToTargetDirection ? column.Target : column.Source);
+          if (sourceColumn == null && !resolvableOnly)
+            warnings.Add(new WarningInfo(target.Name + "." + targetColumn.Name, CompareSR.SchemaSynchronization_DataLoss, null));
+          else if (sourceColumn != null && targetColumn != null && GetNullValuesResolveConfiguration(target, sourceColumn, targetColumn) != null)
+            warnings.Add(new WarningInfo(target.Name + "." + targetColumn.Name, CompareSR.SchemaSynchronization_NotNullColumns, GetNullValuesResolveConfiguration(target, sourceColumn, targetColumn)));
+        }
+      }
+      return warnings;
+    }
+
+    public ICollection<ISchemaComparisonObject> GetAdditionalDependencies()
+    {
+      return ComparisonObjects.Where(o => !o.IncludeInScript && GetDependencyReasons(o).Count > 0).Cast<ISchemaComparisonObject>().ToList();
+    }
+
+    public bool IsDependencyCheckEnable(SchemaComparisonObject comparisonObject)
+    {
+      return !comparisonObject.IncludeInScript && comparisonObject.AllowToggleOperation;
+    }
+
+    public IDictionary<IDbObject, DependencyInfo> GetDependencyReasons(SchemaComparisonObject comparisonObject)
+    {
+      Dictionary<IDbObject, DependencyInfo> reasons = new Dictionary<IDbObject, DependencyInfo>();
+      DbTable referenced = (DbTable)(SourceToTargetDirection ? comparisonObject.Source : comparisonObject.Target);
+      if (referenced == null || (SourceToTargetDirection ? comparisonObject.Target : comparisonObject.Source) != null)
+        return reasons;
+      foreach (SchemaComparisonObject item in ComparisonObjects.Where(o => o.IncludeInScript && o != comparisonObject))
+      {
+        DbTable table = (DbTable)(SourceToTargetDirection ? item.Source : item.Target);
+        if (table == null)
+          continue;
+        foreach (DbForeignKey key in table.Constraints.OfType<DbForeignKey>().Where(k => string.Equals(k.ReferencedTableName, referenced.Name, StringComparison.OrdinalIgnoreCase)))
+          reasons[key] = new DependencyInfo { DependentObject = table };
+      }
+      return reasons;
+    }
+}
 }

@@ -515,5 +515,45 @@ namespace Devart.SytaTor
     {
       get { return "The data of {0} will be lost"; }
     }
+
+    public static string ResolvingType_UpdateNulls
+    {
+      get { return "Update NULL values"; }
+    }
+
+    public static string ResolvingType_UpdateNullsWarning
+    {
+      get { return "NULL values of the column are replaced with the value before it becomes NOT NULL"; }
+    }
+
+    public static string ResolvingType_UpdateNullsToolTip
+    {
+      get { return "The value that replaces the NULL values of the column"; }
+    }
+
+    public static string ResolvingType_LeaveNulls
+    {
+      get { return "Leave NULL values"; }
+    }
+
+    public static string ResolvingType_LeaveNullsWarning
+    {
+      get { return "The synchronization fails if the column holds NULL values"; }
+    }
+
+    public static string ResolvingType_ValueRequired
+    {
+      get { return "Enter the value that replaces NULL values"; }
+    }
+
+    public static string SchemaSynchronization_NotNullColumns
+    {
+      get { return "Columns that become NOT NULL"; }
+    }
+
+    public static string SchemaSynchronization_DataLoss
+    {
+      get { return "Objects whose data will be lost"; }
+    }
   }
 }

@@ -8,8 +8,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Devart.SytaTor;
-using Devart.SytaTor.Interfaces;
-using Devart.SytaTor.Resources;
 using Devart.Shell;
 using Devart.Shell.Controls;
 using Devart.Shell.Wizards;

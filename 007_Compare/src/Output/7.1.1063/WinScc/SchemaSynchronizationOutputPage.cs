@@ -5,7 +5,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Devart.SytaTor.Resources;
 using Devart.Shell;
 using Devart.Shell.Controls;
 using Devart.Shell.Wizards;
