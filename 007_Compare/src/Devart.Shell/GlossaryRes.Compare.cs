@@ -196,5 +196,25 @@ namespace Devart.Shell
     {
       get { return "Log files (*.log)|*.log|All files (*.*)|*.*"; }
     }
+
+    public static string Ready
+    {
+      get { return "Ready"; }
+    }
+
+    public static string Design
+    {
+      get { return "Design"; }
+    }
+
+    public static string RetryButton
+    {
+      get { return "Retry"; }
+    }
+
+    public static string IgnoreAllErrors
+    {
+      get { return "Ignore All"; }
+    }
   }
 }

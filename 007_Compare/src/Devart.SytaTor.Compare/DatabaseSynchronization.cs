@@ -9,15 +9,32 @@ using Devart.Shell.Common.AsyncOperation;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseSynchronization<TObject> : AsyncOperation, IStorageSynchronization
+  public abstract class DatabaseSynchronization<TObject> : AsyncOperation, IStorageSynchronization, IDisposable
   {
     private DbConnection connection;
+    private volatile bool isInStartThread;
 
     public event EventHandler<OutputMessageEventArgs> Output;
 
     public event EventHandler<ComparisonErrorEventArgs> Error;
 
     public event EventHandler<ProgressEventArgs> Progress;
+
+    public event EventHandler<AsyncExceptionEventArgs> Failed;
+
+    public event EventHandler<ComparisonProgressEventArgs> OperationProgress;
+
+    public int ErrorCount { get; private set; }
+
+    public bool IsInStartThread
+    {
+      get { return isInStartThread; }
+    }
+
+    public virtual bool SupportsDetailedProgress
+    {
+      get { return false; }
+    }
 
     public IOptionGroup Options { get; set; }
 
@@ -77,17 +94,41 @@ namespace Devart.SytaTor.Compare
       return name;
     }
 
+    public void Invoke()
+    {
+      Start(true);
+    }
+
+    public void Dispose()
+    {
+      Cancel();
+    }
+
     protected override void DoWork()
     {
-      SynchronizeType synchronizeType = Options.GetValue<SynchronizeType>("SynchronizeType");
-      if (synchronizeType == SynchronizeType.Direct)
+      isInStartThread = true;
+      try
       {
-        Synchronize(synchronizeType, null);
-        return;
+        SynchronizeType synchronizeType = Options.GetValue<SynchronizeType>("SynchronizeType");
+        if (synchronizeType == SynchronizeType.Direct)
+        {
+          Synchronize(synchronizeType, null);
+          return;
+        }
+        string fileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName");
+        using (StreamWriter writer = new StreamWriter(fileName))
+          Synchronize(synchronizeType, writer);
       }
-      string fileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName");
-      using (StreamWriter writer = new StreamWriter(fileName))
-        Synchronize(synchronizeType, writer);
+      catch (Exception ex)
+      {
+        if (Failed == null)
+          throw;
+        Failed(this, new AsyncExceptionEventArgs(this, ex));
+      }
+      finally
+      {
+        isInStartThread = false;
+      }
     }
 
     public string GetScript()
@@ -102,6 +143,7 @@ namespace Devart.SytaTor.Compare
       bool direct = synchronizeType == SynchronizeType.Direct;
       IsDone = HasCompleted = false;
       CancelRequested = false;
+      ErrorCount = 0;
       ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter };
       if (direct)
         connection = TargetProvider.CreateConnection();
@@ -136,7 +178,14 @@ namespace Devart.SytaTor.Compare
     {
       if (Output != null)
         Output(this, new OutputMessageEventArgs(statement));
-      DataDirectSynchronizationStrategy.ExecuteStatement(connection, statement, this, Error, IgnoreAllErrors);
+      DataDirectSynchronizationStrategy.ExecuteStatement(connection, statement, this, CountError, IgnoreAllErrors);
+    }
+
+    private void CountError(object sender, ComparisonErrorEventArgs e)
+    {
+      ErrorCount++;
+      if (Error != null)
+        Error(sender, e);
     }
   }
 }

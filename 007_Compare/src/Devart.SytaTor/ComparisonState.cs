@@ -3,10 +3,14 @@ namespace Devart.SytaTor
   public enum ComparisonState
   {
     Unknown,
-    Equal,
-    Identical = Equal,
+    Identical,
     Different,
     Source,
-    Target
+    Target,
+    Superseded,
+    Equal = Identical,
+    Match = Identical,
+    SourceOnly = Source,
+    TargetOnly = Target
   }
 }
