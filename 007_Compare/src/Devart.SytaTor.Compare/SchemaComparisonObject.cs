@@ -4,7 +4,7 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class SchemaComparisonObject : IComparisonObject
+  public class SchemaComparisonObject : ISchemaComparisonObject
   {
     public SchemaComparisonObject(string objectType, DbObject source, DbObject target, ComparisonState state)
     {
@@ -66,6 +66,27 @@ namespace Devart.SytaTor.Compare
     public ComparisonState State { get; private set; }
 
     public bool IncludeInScript { get; set; }
+
+    public bool AllowToggleOperation
+    {
+      get { return State != ComparisonState.Identical; }
+    }
+
+    public string WarningMessage { get; set; }
+
+    public bool IncludedAsDependency { get; set; }
+
+    public bool ExcludedByFilter { get; set; }
+
+    public bool CanIncludeInScript
+    {
+      get { return IncludeInScript && AllowToggleOperation; }
+    }
+
+    public bool IncludeInScriptByDefault
+    {
+      get { return State != ComparisonState.Identical; }
+    }
 
     public List<SchemaComparisonObject> Children { get; private set; }
 

@@ -8,6 +8,7 @@ namespace Devart.SytaTor
     Source,
     Target,
     Superseded,
+    Equal = Identical,
     Match = Identical,
     SourceOnly = Source,
     TargetOnly = Target,
