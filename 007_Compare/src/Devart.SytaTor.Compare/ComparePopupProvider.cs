@@ -9,7 +9,7 @@ using Devart.Shell.Common;
 
 namespace Devart.SytaTor.Compare
 {
-    internal abstract class ComparePopupProvider : PopupProvider
+    internal class ComparePopupProvider : PopupProvider
     {
         private IDbObject popupDbObject;
         private IPopupProvider popupProvider;

@@ -25,6 +25,14 @@ namespace Devart.SytaTor.DbObjects
 
     public string Location { get; set; }
 
+    public virtual void CopyTo(DbObject target, bool copyChildren)
+    {
+      target.Name = Name;
+      target.Owner = Owner;
+      target.ConnectionSupport = ConnectionSupport;
+      target.Location = Location;
+    }
+
     public virtual string GetAlterText(IDbObject target, object options)
     {
       throw new System.NotSupportedException(string.Format("{0} {1} is read without its definition and can't be scripted.", GetType().Name, Name));

@@ -1,0 +1,9 @@
+using Devart.Shell.Common;
+
+namespace Devart.SytaTor.Controls
+{
+  public abstract class FormPopupProvider : PopupProvider
+  {
+    protected abstract ShowPopupWindowForm CreatePopupWindow();
+  }
+}
