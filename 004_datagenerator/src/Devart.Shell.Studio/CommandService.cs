@@ -33,6 +33,22 @@ namespace Devart.Shell.Studio
       commands[Key(commandName, commandGroup)] = new StudioCommand(commandName, commandGroup, category, text, toolTip, imageId, behaviour);
     }
 
+    public bool Contains(string commandName, string commandGroup)
+    {
+      return commands.ContainsKey(Key(commandName, commandGroup));
+    }
+
+    public void AddGroup(string commandGroup)
+    {
+      if (!groups.ContainsKey(commandGroup))
+        groups[commandGroup] = Guid.Empty;
+    }
+
+    public bool ContainsGroup(string commandGroup)
+    {
+      return groups.ContainsKey(commandGroup);
+    }
+
     public void AddCommandsFilter(ICommandTarget filter)
     {
       filters.Add(filter);

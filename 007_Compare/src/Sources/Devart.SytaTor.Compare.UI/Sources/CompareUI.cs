@@ -2,10 +2,11 @@ using Devart.Shell;
 using Devart.Shell.Integration.Interfaces;
 using System;
 using System.Linq;
-using SR = Devart.SytaTor.CompareSR;
 
 namespace Devart.SytaTor.Compare
 {
+    using SR = Devart.SytaTor.CompareSR;
+
     public static class CompareUI
     {
         public static void SetupUI(ICommandsIntegration commands, CompareUIConsts uiConsts)
