@@ -12,6 +12,11 @@ namespace Devart.SytaTor.Integration
 {
   internal class SmsExplorerService : ISmsExplorerService, IExplorerService
   {
+    public Devart.Shell.Common.Hierarchy.IHierarchyWindow HierarchyWindow
+    {
+      get { return null; }
+    }
+
     private readonly IObjectExplorerService explorerService;
 
     public SmsExplorerService()

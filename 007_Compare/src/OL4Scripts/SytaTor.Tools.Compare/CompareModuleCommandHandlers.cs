@@ -8,6 +8,7 @@ using Devart.Shell.Core;
 using Devart.SytaTor.Compare.Wizards;
 using Devart.Shell.Common.Utils;
 using Devart.SytaTor.Wizards;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
@@ -48,23 +49,23 @@ namespace Devart.SytaTor.Compare
 
         protected void RegisterDataCompare(bool isIdeTypeStudio, string commandGroup)
         {
-            commandTarget.RegisterCommandHandlers("DataComparison", commandGroup, this.DataComparison_Invoke, this.Comparison_Update);
+            commandTarget.RegisterCommandHandlers("DataComparison", commandGroup, this.DataComparison_Invoke, Comparison_Update);
             commandTarget.RegisterCommandHandlers("OpenDataComparison", commandGroup, OpenDataComparison_Invoke, null);
 
             if (isIdeTypeStudio)
             {
-                commandTarget.RegisterCommandHandlers("DataComparisonMenu", "DatabaseCompare", this.DataComparison_Invoke, this.Comparison_Update);
+                commandTarget.RegisterCommandHandlers("DataComparisonMenu", "DatabaseCompare", this.DataComparison_Invoke, Comparison_Update);
             }
         }
 
         protected void RegisterSchemaCompare(bool isIdeTypeStudio, string commandGroup)
         {
-            commandTarget.RegisterCommandHandlers("SchemaComparison", commandGroup, this.SchemaComparison_Invoke, this.Comparison_Update);
+            commandTarget.RegisterCommandHandlers("SchemaComparison", commandGroup, this.SchemaComparison_Invoke, Comparison_Update);
             commandTarget.RegisterCommandHandlers("OpenSchemaComparison", commandGroup, OpenSchemaComparison_Invoke, null);
 
             if (isIdeTypeStudio)
             {
-                commandTarget.RegisterCommandHandlers("SchemaComparisonMenu", "DatabaseCompare", this.SchemaComparison_Invoke, this.Comparison_Update);
+                commandTarget.RegisterCommandHandlers("SchemaComparisonMenu", "DatabaseCompare", this.SchemaComparison_Invoke, Comparison_Update);
             }
         }
 

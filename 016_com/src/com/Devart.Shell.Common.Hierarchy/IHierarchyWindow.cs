@@ -3,5 +3,7 @@ namespace Devart.Shell.Common.Hierarchy
 	public interface IHierarchyWindow
 	{
 		bool IsNodeSelected(INode node);
+
+		System.Collections.Generic.IList<INode> SelectedNodes { get; }
 	}
 }

@@ -8,5 +8,7 @@ namespace Devart.Shell
 		IDatabaseProvider this[string name] { get; }
 
 		IDatabaseProvider this[int index] { get; }
+
+		int Count { get; }
 	}
 }

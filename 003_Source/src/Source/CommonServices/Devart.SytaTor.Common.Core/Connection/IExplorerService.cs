@@ -6,6 +6,8 @@ namespace Devart.SytaTor
   {
     IDataConnection CurrentConnection { get; }
 
+    Devart.Shell.Common.Hierarchy.IHierarchyWindow HierarchyWindow { get; }
+
     event EventHandler<ConnectionEventArgs> CurrentConnectionChanged;
 
     event DataObjectCreatedEventHandler DataObjectCreated;

@@ -1,0 +1,8 @@
+using Devart.Shell;
+
+namespace Devart.SytaTor.Compare.Wizards
+{
+  public interface ISchemaComparisonWizard : IWizard
+  {
+  }
+}
