@@ -151,6 +151,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<IWaitService>(new WaitService());
       ServiceManager.RegisterService<IOutputService>(new OutputService());
       ServiceManager.RegisterService<IStatusBarService>(new StatusBarService());
+      ServiceManager.RegisterService<IErrorListService>(new ErrorListService());
       ServiceManager.RegisterService<INotificationService>(new NotificationService());
       ServiceManager.RegisterService<IRecentFilesService>(new RecentFilesService(Path.Combine(ConfigFolder, "RecentFiles.xml")));
       ServiceManager.RegisterService<IModuleManager>(moduleManager);
