@@ -3,14 +3,16 @@ namespace Devart.SytaTor
   public enum ComparisonState
   {
     Unknown,
-    Identical,
+    Match,
+    Identical = Match,
     Different,
     Source,
     Target,
     Superseded,
-    Equal = Identical,
-    Match = Identical,
     SourceOnly = Source,
-    TargetOnly = Target
+    TargetOnly = Target,
+    Insert = Source,
+    Delete = Target,
+    Change = Different
   }
 }

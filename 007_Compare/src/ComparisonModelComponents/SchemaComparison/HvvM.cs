@@ -86,7 +86,7 @@ namespace gVDj
 			}
 			if (schemaComparisonObject.Operation == SyncActions.None)
 			{
-				if (schemaComparisonObject.State == ComparisonState.Equal)
+				if (schemaComparisonObject.State == ComparisonState.Identical)
 				{
 					return;
 				}

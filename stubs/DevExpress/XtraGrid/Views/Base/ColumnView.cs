@@ -613,6 +613,16 @@ namespace DevExpress.XtraGrid.Views.Base
         get { return view.rows.Count; }
       }
 
+      public override int CurrentControllerRow
+      {
+        get { return view.FocusedRowHandle; }
+      }
+
+      public override int GetListSourceRowIndex(int controllerRow)
+      {
+        return view.GetDataSourceRowIndex(controllerRow);
+      }
+
       protected override void OnEndUpdate(bool refresh)
       {
         if (refresh)
