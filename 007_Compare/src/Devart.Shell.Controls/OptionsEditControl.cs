@@ -31,14 +31,14 @@ namespace Devart.Shell.Controls
       pnFilter = new TableLayoutPanel { Name = "pnFilter", Dock = DockStyle.Top, AutoSize = true };
       pnFilter.Controls.Add(FilterControl);
       FilterControl.EditValueChanged += (s, e) => ApplyFilter();
-      grid.PropertyValueChanged += (s, e) => ValueChanged?.Invoke(this, e);
+      grid.PropertyValueChanged += (s, e) => ValueChanged?.Invoke(this, new OptionsEditGrid.SelectedItemChangedEventArgs(true, e.ChangedItem.PropertyDescriptor?.Name));
       defaultButtons.LoadDefaults += (s, e) => grid.Refresh();
       Controls.Add(grid);
       Controls.Add(pnFilter);
       Controls.Add(defaultButtons);
     }
 
-    public event EventHandler ValueChanged;
+    public event EventHandler<OptionsEditGrid.SelectedItemChangedEventArgs> ValueChanged;
 
     public TextEdit FilterControl { get; private set; }
 

@@ -196,5 +196,15 @@ namespace Devart.Shell
     {
       get { return "Log files (*.log)|*.log|All files (*.*)|*.*"; }
     }
+
+    public static string Output
+    {
+      get { return "Output"; }
+    }
+
+    public static string Options
+    {
+      get { return "Options"; }
+    }
   }
 }

@@ -46,6 +46,11 @@ namespace Devart.SytaTor.Compare
 
     public bool IncludeInComparison { get; set; }
 
+    public bool IncludeInScript
+    {
+      get { return IncludeInComparison && ComparisonResult != null; }
+    }
+
     public bool IncludeSourceRecords { get; set; }
 
     public bool IncludeDifferentRecords { get; set; }

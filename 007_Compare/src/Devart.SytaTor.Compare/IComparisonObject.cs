@@ -7,5 +7,9 @@ namespace Devart.SytaTor.Compare
     string TargetName { get; }
 
     IList<string> ColumnNames { get; }
+
+    bool IncludeInScript { get; }
+
+    bool IncludeInComparison { get; }
   }
 }

@@ -13,6 +13,7 @@ namespace Devart.SytaTor.Compare
       Target = target;
       State = state;
       IncludeInScript = state != ComparisonState.Identical;
+      IncludeInComparison = true;
       Children = new List<SchemaComparisonObject>();
     }
 
@@ -45,6 +46,8 @@ namespace Devart.SytaTor.Compare
     public ComparisonState State { get; private set; }
 
     public bool IncludeInScript { get; set; }
+
+    public bool IncludeInComparison { get; set; }
 
     public List<SchemaComparisonObject> Children { get; private set; }
 

@@ -510,5 +510,100 @@ namespace Devart.SytaTor
     {
       get { return "Creates a new schema comparison"; }
     }
+
+    public static string DatabaseSynchronizationWizardActionText
+    {
+      get { return "&Synchronize"; }
+    }
+
+    public static string SynchorizationWizardCancelButtonText
+    {
+      get { return "Cancel"; }
+    }
+
+    public static string DataSynchronizationWizardCaption
+    {
+      get { return "Data Synchronization Wizard"; }
+    }
+
+    public static string DataSynchronizationWizardConfirmation
+    {
+      get { return "The data of {0} will be changed. Do you want to continue?"; }
+    }
+
+    public static string SynchorizationDirectionDatabaseServerFormat
+    {
+      get { return "on {0}"; }
+    }
+
+    public static string DataSynchronizationError_NoStoragePath
+    {
+      get { return "Specify the folder to store the synchronization files."; }
+    }
+
+    public static string DataSynchronizationOutputPage_Description
+    {
+      get { return "Choose what to do with the synchronization script."; }
+    }
+
+    public static string DataSynchronizationOptionsPage_Description
+    {
+      get { return "Set the synchronization options."; }
+    }
+
+    public static string DatabaseSynchronizationAdditionalScriptsPage_Caption
+    {
+      get { return "Additional Scripts"; }
+    }
+
+    public static string DatabaseSynchronizationAdditionalScriptsPage_Description
+    {
+      get { return "Add scripts to execute before and after the synchronization."; }
+    }
+
+    public static string DataSynchronizationSummaryPage_Caption
+    {
+      get { return "Summary"; }
+    }
+
+    public static string DataSynchronizationSummaryPage_Description
+    {
+      get { return "Review the synchronization actions."; }
+    }
+
+    public static string BackupDirectoryEmpty
+    {
+      get { return "Specify the folder for the database backup."; }
+    }
+
+    public static string BackupFolderInvalid
+    {
+      get { return "The backup folder is invalid."; }
+    }
+
+    public static string SchemaSynchronizationOption_BackupPath
+    {
+      get { return "The folder where the backup of the target database is saved before the synchronization."; }
+    }
+
+    public static string ExecuteToDatabaseText
+    {
+      get { return "&Execute the script directly against the target database"; }
+    }
+
+    public static string ExecuteToScriptFolder
+    {
+      get { return "&Update the scripts folder"; }
+    }
+
+    public static string ExecuteToProjectText
+    {
+      get { return "&Update the project"; }
+    }
+
+    public static string WarningNoSelectedObjects
+    {
+      get { return "No objects are selected for synchronization."; }
+    }
   }
 }

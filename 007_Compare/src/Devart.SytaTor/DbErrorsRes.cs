@@ -6,5 +6,15 @@ namespace Devart.SytaTor
     {
       get { return "Enter a value."; }
     }
+
+    public static string FolderOrFileNameHasInvalidCharacters
+    {
+      get { return "The folder or file name has invalid characters: {0}"; }
+    }
+
+    public static string InvalidPath
+    {
+      get { return "The path is invalid."; }
+    }
   }
 }

@@ -21,5 +21,30 @@ namespace Devart.SytaTor
     {
       get { return "ScriptsFolderStructureOptionsForm"; }
     }
+
+    public static string DataSynchronizationOutputPage
+    {
+      get { return "DataSynchronizationOutputPage"; }
+    }
+
+    public static string DataSynchronizationOptionsPage
+    {
+      get { return "DataSynchronizationOptionsPage"; }
+    }
+
+    public static string DataSynchronizationAdditionalScriptsPage
+    {
+      get { return "DataSynchronizationAdditionalScriptsPage"; }
+    }
+
+    public static string DataSynchronizationSummaryPage
+    {
+      get { return "DataSynchronizationSummaryPage"; }
+    }
+
+    public static string DataGenerationPopulationOutputPage
+    {
+      get { return "DataGenerationPopulationOutputPage"; }
+    }
   }
 }

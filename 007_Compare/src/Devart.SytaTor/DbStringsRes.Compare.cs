@@ -6,5 +6,10 @@ namespace Devart.SytaTor
     {
       get { return "Text files (*.txt)|*.txt|All files (*.*)|*.*"; }
     }
+
+    public static string BinaryFileFilter
+    {
+      get { return "Backup files (*.bak)|*.bak|All files (*.*)|*.*"; }
+    }
   }
 }

@@ -1,9 +1,15 @@
 using System.Collections.Generic;
+using Devart.Shell;
 
 namespace Devart.SytaTor
 {
   public static class SytaTorUtils
   {
+    public static T GetOptionValue<T>(IOptionGroup options, string name, T defaultValue)
+    {
+      return options != null && options.IsOptionSupported(name) ? options.GetValue<T>(name) : defaultValue;
+    }
+
     private static readonly Dictionary<string, string[]> TypeNames = new Dictionary<string, string[]>
     {
       { "Table", new[] { "Table", "Tables" } },

@@ -9,10 +9,15 @@ namespace Devart.SytaTor.DataGeneration
     {
       TargetName = targetName;
       ColumnNames = columnNames;
+      IncludeInScript = IncludeInComparison = true;
     }
 
     public string TargetName { get; private set; }
 
     public IList<string> ColumnNames { get; private set; }
+
+    public bool IncludeInScript { get; private set; }
+
+    public bool IncludeInComparison { get; private set; }
   }
 }

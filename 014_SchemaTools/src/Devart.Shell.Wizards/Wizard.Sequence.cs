@@ -116,11 +116,25 @@ namespace Devart.Shell.Wizards
 
     public void ShowNextPage(bool forward)
     {
-      if (forward && !IsPageValid(CurrentPageId))
+      if (forward && (!SaveCurrentPage() || !IsPageValid(CurrentPageId)))
         return;
       int index = FindPage(Pages.IndexOf(CurrentPage), forward);
       if (index >= 0)
         ShowPage(index, forward);
+    }
+
+    private bool SaveCurrentPage()
+    {
+      try
+      {
+        CurrentPage.SaveState();
+        return true;
+      }
+      catch (MessageException e)
+      {
+        errorLabel.Text = e.Message;
+        return false;
+      }
     }
 
     private int FindPage(int from, bool forward)

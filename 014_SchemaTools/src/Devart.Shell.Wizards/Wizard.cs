@@ -95,12 +95,12 @@ namespace Devart.Shell.Wizards
       bool hasNext = FindPage(index, true) >= 0;
       BackButton.Enabled = FindPage(index, false) >= 0;
       NextButton.Enabled = canContinue && hasNext;
-      FinishButton.Enabled = canContinue && (!hasNext || IsNavigationSupported);
+      FinishButton.Enabled = canContinue && (!hasNext || AllowNavigation);
     }
 
     public bool Finish()
     {
-      if (CurrentPage != null && !IsPageValid(CurrentPageId) || !IsWizardValid() || !PreExecute())
+      if (CurrentPage != null && (!SaveCurrentPage() || !IsPageValid(CurrentPageId)) || !IsWizardValid() || !PreExecute())
         return false;
       try
       {

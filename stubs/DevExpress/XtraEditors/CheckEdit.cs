@@ -97,7 +97,7 @@ namespace DevExpress.XtraEditors
 
     private bool IsRadio
     {
-      get { return properties.CheckStyle == DevExpress.XtraEditors.Controls.CheckStyles.Radio && properties.RadioGroupIndex >= 0; }
+      get { return properties.RadioGroupIndex >= 0; }
     }
 
     protected override void OnCheckedChanged(EventArgs e)

@@ -10,7 +10,7 @@ using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors
 {
-  public class LabelControl : BaseStyleControl
+  public partial class LabelControl : BaseStyleControl
   {
     private readonly ImageOptions imageOptions = new ImageOptions();
     private LabelAutoSizeMode autoSizeMode;

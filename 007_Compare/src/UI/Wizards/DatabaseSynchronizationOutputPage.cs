@@ -14,6 +14,7 @@ using Devart.SytaTor.Controls;
 using Devart.Shell;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Utils;
+using Devart.Shell.Images;
 using Devart.Shell.Wizards;
 using Microsoft.Win32;
 
@@ -451,7 +452,7 @@ namespace Devart.SytaTor.Compare.Wizards
         }
 
         private void edFile_ButtonClick(object sender, EventArgs e) {
-            FileDialog dlg = new SaveFileDialog();
+            System.Windows.Forms.FileDialog dlg = new System.Windows.Forms.SaveFileDialog();
 
             string folder, filename;
             FileUtils.DecomposePath(edOutFile.Text, out folder, out filename);

@@ -13,6 +13,7 @@ namespace Devart.Shell
         VerticalAuto=8,
         VerticalRight=16,
         VerticalForced=24,
-        VerticalLeft=32
+        VerticalLeft=32,
+        Both = HorizontalAuto | VerticalAuto
     }
 }

@@ -13,7 +13,7 @@ namespace Devart.Shell
 			Controller = attribute != null ? (IOptionGroupController)Activator.CreateInstance(attribute.ControllerType) : new OptionGroupController();
 			Options = type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
 				.Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
-				.Select(p => new OptionInfo(p.Name)).ToList();
+				.Select(p => new OptionInfo(p)).ToList();
 		}
 
 		public IOptionGroupController Controller { get; private set; }

@@ -1,3 +1,5 @@
+using System.Reflection;
+
 namespace Devart.Shell
 {
 	public class OptionInfo
@@ -7,6 +9,14 @@ namespace Devart.Shell
 			Id = id;
 		}
 
+		public OptionInfo(MemberInfo memberInfo)
+			: this(memberInfo.Name)
+		{
+			MemberInfo = memberInfo;
+		}
+
 		public string Id { get; private set; }
+
+		public MemberInfo MemberInfo { get; private set; }
 	}
 }

@@ -5,6 +5,7 @@ namespace DevExpress.XtraEditors.Controls
   {
     Combo,
     Delete,
-    Glyph
+    Glyph,
+    Ellipsis
   }
 }

@@ -4,6 +4,7 @@ namespace DevExpress.XtraEditors.Controls
   public enum CheckStyles
   {
     Standard,
-    Radio
+    Radio,
+    UserDefined
   }
 }

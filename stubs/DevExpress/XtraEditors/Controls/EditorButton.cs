@@ -3,7 +3,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Controls
 {
-  public class EditorButton
+  public partial class EditorButton
   {
     private readonly EditorButtonImageOptions imageOptions = new EditorButtonImageOptions();
 

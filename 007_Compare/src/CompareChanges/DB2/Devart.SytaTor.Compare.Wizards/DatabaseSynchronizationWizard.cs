@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 using Devart.Shell;
@@ -17,7 +18,7 @@ namespace Devart.SytaTor.Compare.Wizards
 	/// <summary>
     /// DatabaseSynchronizationWizard - abstract database synchronization wizard.
     /// </summary>
-	public abstract class DatabaseSynchronizationWizard<TComparisonObject> : SytaTorWizard where TComparisonObject : class, IComparisonObject
+	public abstract partial class DatabaseSynchronizationWizard<TComparisonObject> : SytaTorWizard where TComparisonObject : class, IComparisonObject
 	{
         protected DatabaseSynchronization<TComparisonObject> databaseSynchronization;
         private bool fromSavedDocument;
@@ -171,7 +172,7 @@ namespace Devart.SytaTor.Compare.Wizards
         {
             get
             {
-                return this.databaseSynchronization.ComparisonObjects;
+                return this.databaseSynchronization.ComparisonObjects.Cast<IComparisonObject>().ToList();
             }
         }
 

@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+  public interface ILanguageService
+  {
+    void CreateEditorSource(ICodeEditor editor);
+  }
+}

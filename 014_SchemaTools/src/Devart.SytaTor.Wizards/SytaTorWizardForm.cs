@@ -1,0 +1,8 @@
+using Devart.Shell.Wizards;
+
+namespace Devart.SytaTor.Wizards
+{
+  public class SytaTorWizardForm : WizardForm
+  {
+  }
+}
