@@ -11,5 +11,15 @@ namespace Devart.SytaTor
     {
       get { return "The document was created for a database provider that {0} does not support."; }
     }
+
+    public static string FolderOrFileNameHasInvalidCharacters
+    {
+      get { return "The folder or file name has invalid characters: {0}"; }
+    }
+
+    public static string InvalidPath
+    {
+      get { return "The path is invalid."; }
+    }
   }
 }

@@ -34,6 +34,11 @@ namespace Devart.SytaTor.SchemaTools
       get { return string.Empty; }
     }
 
+    public DataConnectionFactory Factory
+    {
+      get { return new DataConnectionFactory(Provider); }
+    }
+
     public string ConnectionString { get; private set; }
 
     public IServerInformation ServerInformation { get; private set; }
@@ -68,6 +73,11 @@ namespace Devart.SytaTor.SchemaTools
     public object GetProperty(string propertyName, params object[] args)
     {
       return DataConnectionQueries.GetProperty(connection, propertyName);
+    }
+
+    public object DbObjectManager
+    {
+      get { return ServiceManager.GetContainer(Provider).Resolve<Devart.SytaTor.DbObjects.IDbObjectCache>().GetManager(this); }
     }
 
     public void Dispose()

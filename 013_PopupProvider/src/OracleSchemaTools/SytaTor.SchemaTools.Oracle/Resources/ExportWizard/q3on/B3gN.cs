@@ -2,6 +2,7 @@ namespace q3on
 {
     using Devart.SytaTor;
     using Devart.SytaTor.DeclarationRepository;
+    using Devart.SytaTor.SqlComplete;
     using Devart.SytaTor.Oracle;
     using Devart.Shell;
     using Devart.Shell.Controls;
@@ -39,7 +40,7 @@ namespace q3on
             codeEditor.SetProperty("AllowSplit", false);
             MiscUtils.SubstituteControl(codeEditor, ref edQuery, false);
             HelpKeyword = HelpKeywords.ExportAdditionalQuery;
-            ILanguageService service = ServiceManager.GetService<ILanguageService>();
+            Devart.Shell.LanguageService.ILanguageService service = ServiceManager.GetService<Devart.Shell.LanguageService.ILanguageService>();
             IDbSource source = (IDbSource) service.CreateSource();
             codeEditor.Source = source;
             codeEditor.Source.Moniker = "950AB5CF-457C-406b-885D-9ACB109E1346";
