@@ -216,5 +216,15 @@ namespace Devart.Shell
     {
       get { return "Ignore All"; }
     }
+
+    public static string Output
+    {
+      get { return "Output"; }
+    }
+
+    public static string Options
+    {
+      get { return "Options"; }
+    }
   }
 }

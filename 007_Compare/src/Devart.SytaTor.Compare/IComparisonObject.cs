@@ -16,5 +16,7 @@ namespace Devart.SytaTor.Compare
     bool Unmapped { get; }
 
     bool IncludeInComparison { get; set; }
+
+    bool IncludeInScript { get; }
   }
 }

@@ -3,13 +3,12 @@ namespace Devart.SytaTor
   public enum ComparisonState
   {
     Unknown,
-    Identical,
+    Match,
+    Identical = Match,
     Different,
     Source,
     Target,
     Superseded,
-    Equal = Identical,
-    Match = Identical,
     SourceOnly = Source,
     TargetOnly = Target,
     Insert = Source,

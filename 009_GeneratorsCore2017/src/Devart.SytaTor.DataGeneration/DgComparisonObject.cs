@@ -10,6 +10,7 @@ namespace Devart.SytaTor.DataGeneration
     {
       TargetName = targetName;
       ColumnNames = columnNames;
+      IncludeInScript = IncludeInComparison = true;
     }
 
     public string TargetName { get; private set; }
@@ -32,5 +33,7 @@ namespace Devart.SytaTor.DataGeneration
     }
 
     public bool IncludeInComparison { get; set; }
+
+    public bool IncludeInScript { get; private set; }
   }
 }

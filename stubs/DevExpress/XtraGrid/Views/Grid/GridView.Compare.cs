@@ -68,5 +68,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool AutoFocusNewRow { get; set; }
 
     public bool UseTabKey { get; set; }
+
+    public bool EnterMoveNextColumn { get; set; }
   }
 }
