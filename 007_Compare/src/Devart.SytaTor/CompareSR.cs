@@ -835,5 +835,10 @@ namespace Devart.SytaTor
     {
       get { return "No objects are selected for synchronization."; }
     }
+
+    public static string TextCompareToolWindowCmdToolTip
+    {
+      get { return "Show the object's DDL text compare in a tool window"; }
+    }
   }
 }

@@ -239,7 +239,7 @@ namespace Devart.SytaTor.Compare
 			btShowWhiteSpace.Pushed = compareControl.ShowWhiteSpaces;
 		}
 
-		private void SetButtonVisible(DevExpress.XtraEditors.CalculatorButton button, bool visible)
+		private void SetButtonVisible(TransparentButton button, bool visible)
 		{
 			bool flag = false;
 			if (button.Tag != null)

@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace DevExpress.Utils
 {
-  public class ImageOptions
+  public partial class ImageOptions
   {
     private Image image;
 

@@ -20,14 +20,9 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Devart.SytaTor.Compare;
-using Devart.SytaTor.Compare.Analysis;
-using Devart.SytaTor.Compare.ObjectsFilter;
-using Devart.SytaTor.Compare.Report;
 using Devart.SytaTor.Compare.Wizards;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.Repository;
-using Devart.SytaTor.ScriptSupport;
-using Devart.SytaTor.SynchronizationProgress;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
 using Devart.Shell.Common;
@@ -36,9 +31,10 @@ using Devart.Shell.Common.Document;
 using Devart.Shell.Common.Utils;
 using Devart.Shell.Controls;
 using Devart.Shell.Core.Interfaces.Services.Command;
-using Devart.Shell.UI.Common;
 using Devart.Shell.Wizards;
+using gVDj;
 using Microsoft.Win32;
+using APILib.Projects;
 
 namespace Devart.SytaTor.Compare
 {

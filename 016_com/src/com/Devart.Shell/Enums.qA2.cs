@@ -10,6 +10,7 @@ namespace Devart.Shell
 		WordWrap= 2,
 		Font = 4,
 		SymbolColoring= 8,
-		ShowWhiteSpaces= 16
+		ShowWhiteSpaces= 16,
+		ShowLineNumbers = LineNumbers
 	}
 }
