@@ -26,7 +26,9 @@ namespace Tests.Compare
         "INSERT INTO " + Target + ".accounts VALUES (1, 'a', NULL, NULL), (2, 'b', 'b@x', NULL)",
         "CREATE TABLE " + Source + ".same (id INT NOT NULL PRIMARY KEY)",
         "CREATE TABLE " + Target + ".same (id INT NOT NULL PRIMARY KEY)",
-        "CREATE TABLE " + Target + ".old_log (id INT NOT NULL PRIMARY KEY)");
+        "CREATE TABLE " + Target + ".old_log (id INT NOT NULL PRIMARY KEY)",
+        "CREATE TABLE " + Source + ".owners (id INT NOT NULL PRIMARY KEY)",
+        "CREATE TABLE " + Source + ".pets (id INT NOT NULL PRIMARY KEY, owner_id INT NOT NULL, CONSTRAINT fk_pets_owner FOREIGN KEY (owner_id) REFERENCES owners (id))");
     }
 
     public void Dispose()
@@ -94,6 +96,24 @@ namespace Tests.Compare
         warning.ResolveConfiguration.ResolvingType.CustomValue = "'none'";
         synchronization.Synchronize(SynchronizeType.Direct, null);
         Assert.Equal(new[] { "1|none", "2|b@x" }, Query("SELECT id, email FROM " + Target + ".accounts ORDER BY id").Select(r => string.Join("|", r)));
+      });
+    }
+
+    [Fact]
+    public void AnExcludedTableThatAnIncludedTableReferencesIsAnAdditionalDependencyAndIsScriptedWhenIncludedAsOne()
+    {
+      TestHost.Run(() =>
+      {
+        SchemaComparison comparison = Compare();
+        SchemaComparisonObject owners = comparison.Result.ComparisonObjects.Single(o => o.Name == "owners");
+        owners.IncludeInScript = false;
+        SchemaSynchronization synchronization = Container.Resolve<SchemaSynchronization>();
+        synchronization.Initialize(comparison);
+        Assert.Same(owners, synchronization.GetAdditionalDependencies().Single());
+        Assert.Equal("pets", synchronization.GetDependencyReasons(owners).Values.Single().DependentObject.Name);
+        Assert.DoesNotContain("`owners`", synchronization.GetScript());
+        owners.IncludedAsDependency = true;
+        Assert.Contains("CREATE TABLE `" + Target + "`.`owners`", synchronization.GetScript());
       });
     }
   }
