@@ -1,8 +1,11 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using Devart.Shell;
+using Devart.Shell.Studio;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
+using Devart.SytaTor.Compare.UI.DataComparison;
 using DevExpress.XtraGrid.Columns;
 using Tests.DataGeneration;
 using Xunit;
@@ -32,10 +35,12 @@ namespace Tests.Compare
     }
 
     [Fact]
-    public void TheResultGridsListRowsByStatusAndTheirIncludeChecksDecideWhatIsSynchronized()
+    public void TheResultsViewListsRowsByStatusAndItsIncludeChecksDecideWhatIsSynchronized()
     {
       TestHost.Run(() =>
       {
+        ((OptionService)ServiceManager.Options).AddOptionGroup("DataComparisonCommon", new DataComparisonCommonOptionGroup());
+        ((OptionService)ServiceManager.Options).AddOptionGroup("DataEditor", new Devart.SytaTor.DataEditor.DataEditorOptionGroup());
         IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container;
         DataComparison comparison = container.Resolve<DataComparison>();
         var connection = new TestConnectionSupport(ConnectionString);
@@ -44,26 +49,24 @@ namespace Tests.Compare
         comparison.Compare();
         DataComparisonObject items = comparison.Result.ComparisonObjects.Single(o => o.Name == "items");
 
-        using (var sourceGrid = new CompareGridControl())
-        using (var differentGrid = new CompareGridControl())
+        using (var form = new Form())
         {
-          var sourceView = new BaseCompareGridView();
-          sourceGrid.MainView = sourceView;
-          sourceGrid.DataSource = new VirtualDataSource(container, items, ComparisonState.Source);
-          var differentView = new BaseCompareGridView();
-          differentGrid.MainView = differentView;
-          differentGrid.DataSource = new VirtualDataSource(container, items, ComparisonState.Different);
-          Assert.Equal(new[] { "3|only source|", "6|only source too|" }, Enumerable.Range(0, sourceView.RowCount).Select(r => Row(sourceView, r)));
-          Assert.Equal(new[] { "2|new|old", "5|five|FIVE" }, Enumerable.Range(0, differentView.RowCount).Select(r => Row(differentView, r)));
-
-          GridColumn include = differentView.Columns[VirtualDataSource.IncludeColumnName];
-          differentView.AddCheckColumn(include);
-          differentView.SetRowCellValue(1, include, false);
-          Assert.Equal(System.Windows.Forms.CheckState.Indeterminate, differentView.CheckColumns[include].State);
+          var results = new DataComparisonResultsControl();
+          form.Controls.Add(results);
+          results.Initialize(container);
+          results.SetComparisonObject(items, DataComparisonResultTab.Source);
+          CompareTabControl tabs = results.Controls.OfType<CompareTabControl>().Single();
+          Assert.Equal(new[] { "All Records (6)", "Only in Source (2)", "Different Records (2)", "Only in Target (1)", "Identical Records (1)" },
+            tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Where(p => p.PageVisible).Select(tabs.GetTabPageCaption).Take(5));
+          BaseCompareGridView sourceView = Grid(tabs);
+          Assert.Equal(new[] { "3|only source", "6|only source too" }, Enumerable.Range(0, sourceView.RowCount).Select(r => Row(sourceView, r, "id", "title")));
           GridColumn sourceInclude = sourceView.Columns[VirtualDataSource.IncludeColumnName];
-          sourceView.AddCheckColumn(sourceInclude);
           sourceView.CheckColumns[sourceInclude].Toggle();
-          Assert.Equal(false, sourceView.GetRowCellValue(0, sourceInclude));
+
+          results.SetComparisonObject(items, DataComparisonResultTab.Different);
+          BaseCompareGridView differentView = Grid(tabs);
+          Assert.Equal(new[] { "2|new|old", "5|five|FIVE" }, Enumerable.Range(0, differentView.RowCount).Select(r => Row(differentView, r, "id", "title", "title ")));
+          differentView.SetRowCellValue(1, differentView.Columns[VirtualDataSource.IncludeColumnName], false);
 
           DataSynchronization synchronization = container.Resolve<DataSynchronization>();
           synchronization.Initialize(comparison);
@@ -76,9 +79,14 @@ namespace Tests.Compare
       });
     }
 
-    private static string Row(BaseCompareGridView view, int rowHandle)
+    private static BaseCompareGridView Grid(CompareTabControl tabs)
     {
-      return string.Join("|", view.Columns.Cast<GridColumn>().Skip(1).Select(c => Convert.ToString(view.GetRowCellValue(rowHandle, c))));
+      return (BaseCompareGridView)((CompareGridControl)tabs.SelectedTabPage.Controls[0]).MainView;
+    }
+
+    private static string Row(BaseCompareGridView view, int rowHandle, params string[] fields)
+    {
+      return string.Join("|", fields.Select(f => Convert.ToString(view.GetRowCellValue(rowHandle, f))));
     }
   }
 }

@@ -66,7 +66,7 @@ namespace Tests.Compare
         Assert.Equal(ComparisonState.Target, states["legacy"]);
         Assert.Equal(ComparisonState.Source, states["orders"]);
         SchemaComparisonObject customers = comparison.Result.ComparisonObjects.Single(o => o.Name == "customers");
-        Assert.Equal(new[] { "balance:Identical", "email:Source", "id:Identical", "name:Different", "phone:Target" }, customers.Children.Select(c => c.Name + ":" + c.State).OrderBy(c => c));
+        Assert.Equal(new[] { "balance:" + ComparisonState.Identical, "email:" + ComparisonState.Source, "id:" + ComparisonState.Identical, "name:" + ComparisonState.Different, "phone:" + ComparisonState.Target }, customers.Children.Select(c => c.Name + ":" + c.State).OrderBy(c => c));
 
         SchemaSynchronization synchronization = Container.Resolve<SchemaSynchronization>();
         synchronization.Initialize(comparison);

@@ -11,6 +11,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
 using Devart.Shell;
 using Devart.Shell.Common;
+using Devart.Shell.Common.Utils;
 using Devart.Shell.Controls;
 using Devart.Shell.Core.Interfaces.Services.Command;
 using Devart.Shell.UI.XtraBars;

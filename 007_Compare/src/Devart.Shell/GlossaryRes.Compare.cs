@@ -206,5 +206,25 @@ namespace Devart.Shell
     {
       get { return "Design"; }
     }
+
+    public static string Records
+    {
+      get { return "Records"; }
+    }
+
+    public static string Different
+    {
+      get { return "Different"; }
+    }
+
+    public static string Identical
+    {
+      get { return "Identical"; }
+    }
+
+    public static string Inconsistent
+    {
+      get { return "Inconsistent"; }
+    }
   }
 }

@@ -1,14 +1,24 @@
-using System.ComponentModel;
+using System;
+using System.Collections.Generic;
 using Devart.SytaTor.Compare.Cache;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class CachedDataSource : ITypedList
+  public abstract class CachedDataSource : VirtualDataSource
   {
-    public abstract ISyncRecordsStorage RecordsSelection { get; }
+    protected CachedDataSource(DataComparisonObject comparisonObject, IEnumerable<DataComparisonRecord> records)
+      : base(comparisonObject, records, false)
+    {
+    }
 
-    public abstract PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors);
+    public ISyncRecordsStorage RecordsSelection
+    {
+      get { return this; }
+    }
 
-    public abstract string GetListName(PropertyDescriptor[] listAccessors);
+    protected override VirtualDataSourcePropertyDescriptor CreateProperty(string name, Type propertyType, string originalColumnDataTypeName, Func<DataComparisonRecord, object> getValue, Action<DataComparisonRecord, object> setValue)
+    {
+      return new CachedPropertyDescriptor(name, propertyType, originalColumnDataTypeName, getValue, setValue);
+    }
   }
 }

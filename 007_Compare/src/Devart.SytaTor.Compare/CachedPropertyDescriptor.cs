@@ -4,8 +4,8 @@ namespace Devart.SytaTor.Compare
 {
   public class CachedPropertyDescriptor : VirtualDataSourcePropertyDescriptor
   {
-    public CachedPropertyDescriptor(string name, Type propertyType, string originalColumnDataTypeName, Func<DataComparisonRecord, object> getValue)
-      : base(name, propertyType, originalColumnDataTypeName, getValue, null)
+    public CachedPropertyDescriptor(string name, Type propertyType, string originalColumnDataTypeName, Func<DataComparisonRecord, object> getValue, Action<DataComparisonRecord, object> setValue)
+      : base(name, propertyType, originalColumnDataTypeName, getValue, setValue)
     {
     }
   }

@@ -18,6 +18,23 @@ namespace Devart.SytaTor.Compare
       return string.Join("|", value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0));
     }
 
+    public static string GetComparisonStateName(ComparisonState state)
+    {
+      switch (state)
+      {
+        case ComparisonState.Source:
+          return CompareSR.OnlySource;
+        case ComparisonState.Target:
+          return CompareSR.OnlyTarget;
+        case ComparisonState.Different:
+          return Devart.Shell.GlossaryRes.Different;
+        case ComparisonState.Identical:
+          return Devart.Shell.GlossaryRes.Identical;
+        default:
+          return Devart.Shell.GlossaryRes.Inconsistent;
+      }
+    }
+
     public static bool HasWildCard(string value)
     {
       return value.IndexOfAny(new[] { '*', '?', '[' }) >= 0;

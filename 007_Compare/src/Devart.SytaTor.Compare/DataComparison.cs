@@ -38,7 +38,7 @@ namespace Devart.SytaTor.Compare
       result.CompareColumns.AddRange(source.Columns.Cast<DbColumn>().Select(c => c.Name)
         .Where(c => !result.KeyColumns.Contains(c, StringComparer.OrdinalIgnoreCase) && targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)));
 
-      DataComparisonResult comparisonResult = new DataComparisonResult();
+      DataComparisonResult comparisonResult = new DataComparisonResult { KeyColumnCount = result.KeyColumns.Count };
       Dictionary<string, object[]> targetRows = new Dictionary<string, object[]>();
       foreach (object[] row in ((DatabaseMetadataProvider)TargetProvider).ReadRows(target.Name, result.ColumnNames))
         targetRows[GetKey(row, result.KeyColumns.Count)] = row;

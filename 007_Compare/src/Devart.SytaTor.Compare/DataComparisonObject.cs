@@ -4,7 +4,7 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class DataComparisonObject : IComparisonObject
+  public class DataComparisonObject : ComparisonObject<IDbTable>, IComparisonObject
   {
     public DataComparisonObject(DbTable source, DbTable target)
     {

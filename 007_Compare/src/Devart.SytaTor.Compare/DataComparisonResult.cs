@@ -12,6 +12,33 @@ namespace Devart.SytaTor.Compare
 
     public List<DataComparisonRecord> Records { get; private set; }
 
+    public int KeyColumnCount { get; set; }
+
+    public IList<bool[]> ColumnsDifferenceFlags
+    {
+      get { return GetRecords(ComparisonState.Different).Select(r => Enumerable.Range(KeyColumnCount, r.Source.Length - KeyColumnCount).Select(i => DataComparison.ToText(r.Source[i]) != DataComparison.ToText(r.Target[i])).ToArray()).ToList(); }
+    }
+
+    public int[] ColumnsChanges
+    {
+      get
+      {
+        IList<bool[]> flags = ColumnsDifferenceFlags;
+        int count = Records.Count > 0 ? (Records[0].Source ?? Records[0].Target).Length - KeyColumnCount : 0;
+        return Enumerable.Range(0, count).Select(i => flags.Count(f => f[i])).ToArray();
+      }
+    }
+
+    public bool HasRecordsToSynchronize
+    {
+      get { return Records.Any(r => r.State != ComparisonState.Identical); }
+    }
+
+    public long GetTotalRecords()
+    {
+      return Records.Count;
+    }
+
     public IEnumerable<DataComparisonRecord> GetRecords(ComparisonState state)
     {
       return Records.Where(r => r.State == state);

@@ -26,9 +26,9 @@ namespace Devart.SytaTor.Compare
     {
       ComparisonObject = comparisonObject;
       this.records = records.ToList();
-      var list = new List<PropertyDescriptor> { new VirtualDataSourcePropertyDescriptor(IncludeColumnName, typeof(bool), string.Empty, r => r.Included, (r, v) => r.Included = (bool)v) };
+      var list = new List<PropertyDescriptor> { CreateProperty(IncludeColumnName, typeof(bool), string.Empty, r => r.Included, (r, v) => r.Included = (bool)v) };
       if (withStatus)
-        list.Add(new VirtualDataSourcePropertyDescriptor(StatusColumnName, typeof(ComparisonState), string.Empty, r => r.State, null));
+        list.Add(CreateProperty(StatusColumnName, typeof(ComparisonState), string.Empty, r => r.State, null));
       int keyCount = comparisonObject.KeyColumns.Count;
       IList<string> names = comparisonObject.ColumnNames;
       for (int i = 0; i < names.Count; i++)
@@ -37,17 +37,22 @@ namespace Devart.SytaTor.Compare
         string typeName = GetTypeName(comparisonObject.Source ?? comparisonObject.Target, names[i]);
         if (i < keyCount)
         {
-          list.Add(new VirtualDataSourcePropertyDescriptor(names[i], typeof(object), typeName, r => (r.Source ?? r.Target)[index], null));
+          list.Add(CreateProperty(names[i], typeof(object), typeName, r => (r.Source ?? r.Target)[index], null));
           continue;
         }
-        list.Add(new VirtualDataSourcePropertyDescriptor(names[i], typeof(object), typeName, r => r.Source != null ? r.Source[index] : null, null));
-        list.Add(new VirtualDataSourcePropertyDescriptor(names[i] + " ", typeof(object), GetTypeName(comparisonObject.Target ?? comparisonObject.Source, names[i]), r => r.Target != null ? r.Target[index] : null, null));
+        list.Add(CreateProperty(names[i], typeof(object), typeName, r => r.Source != null ? r.Source[index] : null, null));
+        list.Add(CreateProperty(names[i] + " ", typeof(object), GetTypeName(comparisonObject.Target ?? comparisonObject.Source, names[i]), r => r.Target != null ? r.Target[index] : null, null));
       }
       FixedColumnsCount = keyCount + (withStatus ? 2 : 1);
       properties = new PropertyDescriptorCollection(list.ToArray());
     }
 
     public DataComparisonObject ComparisonObject { get; private set; }
+
+    protected virtual VirtualDataSourcePropertyDescriptor CreateProperty(string name, Type propertyType, string originalColumnDataTypeName, Func<DataComparisonRecord, object> getValue, Action<DataComparisonRecord, object> setValue)
+    {
+      return new VirtualDataSourcePropertyDescriptor(name, propertyType, originalColumnDataTypeName, getValue, setValue);
+    }
 
     public int FixedColumnsCount { get; private set; }
 

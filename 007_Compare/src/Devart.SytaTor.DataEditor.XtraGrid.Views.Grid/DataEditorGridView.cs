@@ -19,11 +19,6 @@ namespace Devart.SytaTor.DataEditor.XtraGrid.Views.Grid
 
 		public bool EnableBestFitColumns { get; set; }
 
-		public void ColumnsCustomization()
-		{
-			ColumnsCustomization(System.Drawing.Point.Empty);
-		}
-
 		protected override BaseCheckController CreateCheckController(GridColumn column)
 		{
 			return new HeaderCheckController(column);
@@ -89,6 +84,7 @@ namespace Devart.SytaTor.DataEditor.XtraGrid.Views.Grid
 
 			public override void Toggle()
 			{
+				view.UpdateCheckStates(Column);
 				((DataEditorGridView)view).OnCheckControllerToggle(this);
 			}
 		}

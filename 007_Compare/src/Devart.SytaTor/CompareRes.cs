@@ -46,5 +46,15 @@ namespace Devart.SytaTor
     {
       get { return "Visible columns"; }
     }
+
+    public static string DataComparisonResultsControl_lbSourceConflict_Text
+    {
+      get { return "Source"; }
+    }
+
+    public static string DataComparisonResultsControl_lbTargetConflict_Text
+    {
+      get { return "Target"; }
+    }
   }
 }

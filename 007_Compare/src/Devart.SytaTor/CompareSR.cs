@@ -625,5 +625,70 @@ namespace Devart.SytaTor
     {
       get { return "Show or hide the record details"; }
     }
+
+    public static string AllRecords
+    {
+      get { return "All Records"; }
+    }
+
+    public static string DifferentRecords
+    {
+      get { return "Different Records"; }
+    }
+
+    public static string OnlySource
+    {
+      get { return "Only in Source"; }
+    }
+
+    public static string OnlyTarget
+    {
+      get { return "Only in Target"; }
+    }
+
+    public static string IdenticalRecords
+    {
+      get { return "Identical Records"; }
+    }
+
+    public static string ConflictRecords
+    {
+      get { return "Conflict Records"; }
+    }
+
+    public static string ConflictSourceRecords
+    {
+      get { return "Conflict Source Records"; }
+    }
+
+    public static string ConflictTargetRecords
+    {
+      get { return "Conflict Target Records"; }
+    }
+
+    public static string ExcludeIncludeAll
+    {
+      get { return "Exclude or include all "; }
+    }
+
+    public static string Status
+    {
+      get { return "Status"; }
+    }
+
+    public static string With
+    {
+      get { return "with"; }
+    }
+
+    public static string DataSummaryChanges_Text
+    {
+      get { return "Changes"; }
+    }
+
+    public static string DataComparisonExcludedRowsDescription
+    {
+      get { return "{0} records are excluded from synchronization"; }
+    }
   }
 }

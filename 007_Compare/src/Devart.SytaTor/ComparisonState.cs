@@ -8,11 +8,18 @@ namespace Devart.SytaTor
     Source,
     Target,
     Superseded,
+    Inconsistent,
+    ConflictSource,
+    ConflictTarget,
+    All,
     Match = Identical,
     SourceOnly = Source,
     TargetOnly = Target,
+    OnlyInSource = Source,
     Insert = Source,
     Delete = Target,
-    Change = Different
+    Change = Different,
+    Equal = Identical,
+    FinalResult = All
   }
 }

@@ -7,5 +7,7 @@ namespace Devart.SytaTor
   public interface IDataViewService : IService
   {
     void ShowDataViewer();
+
+    void CloseLobProvider(Devart.SytaTor.Comparison.ILobDataProvider provider);
   }
 }

@@ -34,6 +34,9 @@ namespace Devart.SytaTor.MySql
       provider.Register<SnapshotCmdEditorModel, SnapshotCmdEditorModel>();
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
       provider.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
+      provider.Register<Compare.UI.DataComparison.Controllers.CompareGridValueFormatter, Compare.UI.DataComparison.Controllers.CompareGridValueFormatter>();
+      provider.Register<CompareController, CompareController>();
+      provider.Register<ConflictCompareController, ConflictCompareController>();
     }
   }
 }

@@ -4,7 +4,7 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
-  public class AppearanceObject
+  public partial class AppearanceObject
   {
     private readonly AppearanceOptions options = new AppearanceOptions();
     private readonly TextOptions textOptions = new TextOptions();

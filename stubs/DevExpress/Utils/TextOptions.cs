@@ -1,7 +1,7 @@
 // Stand-in for DevExpress.Utils.TextOptions (DevExpress is not served): alignment and trimming of an appearance's text.
 namespace DevExpress.Utils
 {
-  public class TextOptions
+  public partial class TextOptions
   {
     public HorzAlignment HAlignment { get; set; }
 

@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors
 {
-  public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
+  public class CheckedListBoxControl : BaseCheckedListBoxControl, ISupportInitialize
   {
     private readonly CheckedListBoxItemCollection items;
     private int raiseLock;
@@ -20,7 +20,7 @@ namespace DevExpress.XtraEditors
 
     public new event Controls.ItemCheckEventHandler ItemCheck;
 
-    public new CheckedListBoxItemCollection Items
+    public override CheckedListBoxItemCollection Items
     {
       get { return items; }
     }
@@ -29,11 +29,6 @@ namespace DevExpress.XtraEditors
     {
       get { return Sorted ? SortOrder.Ascending : SortOrder.None; }
       set { Sorted = value == SortOrder.Ascending; }
-    }
-
-    internal ObjectCollection BaseItems
-    {
-      get { return base.Items; }
     }
 
     public new void SetItemChecked(int index, bool value)
@@ -70,12 +65,12 @@ namespace DevExpress.XtraEditors
 
     private void RaiseItemCheck(int index)
     {
-      if (index >= 0 && index < base.Items.Count)
+      if (index >= 0 && index < BaseItems.Count)
         ItemCheck?.Invoke(this, new Controls.ItemCheckEventArgs(index, GetItemCheckState(index)));
     }
   }
 
-  public class CheckedListBoxItem
+  public partial class CheckedListBoxItem
   {
     public CheckedListBoxItem(object value)
     {
@@ -111,7 +106,9 @@ namespace DevExpress.XtraEditors
 
     public int Add(object value)
     {
-      return owner.BaseItems.Add(Wrap(value));
+      CheckedListBoxItem item = Wrap(value);
+      item.Owner = owner;
+      return owner.BaseItems.Add(item);
     }
 
     public int Add(object value, bool isChecked)

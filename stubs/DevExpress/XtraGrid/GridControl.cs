@@ -56,6 +56,7 @@ namespace DevExpress.XtraGrid
       grid.DataError += OnCellDataError;
       grid.EditingControlShowing += (sender, e) => (mainView as GridView)?.OnEditorShown();
       grid.MouseDown += (sender, e) => mainView?.RaiseMouseDown(e);
+      grid.GotFocus += (sender, e) => mainView?.RaiseGotFocus(e);
       grid.MouseUp += OnGridMouseUp;
       grid.DoubleClick += OnGridDoubleClick;
       grid.Paint += OnGridPaint;
@@ -77,6 +78,7 @@ namespace DevExpress.XtraGrid
         {
           dataSource = value;
           RefreshDataSource();
+          DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
       }
     }
@@ -189,7 +191,7 @@ namespace DevExpress.XtraGrid
         {
           var column = (GridColumn) gridColumn.Tag;
           gridColumn.HeaderText = column.Caption;
-          gridColumn.Width = column.Width;
+          gridColumn.Width = Math.Max(gridColumn.MinimumWidth, column.Width);
           gridColumn.ReadOnly = !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly;
           gridColumn.HeaderCell.SortGlyphDirection = column.SortOrder == ColumnSortOrder.Ascending ? SortOrder.Ascending : column.SortOrder == ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.None;
         }

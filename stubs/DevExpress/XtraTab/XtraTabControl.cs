@@ -4,7 +4,7 @@ using DevExpress.Accessibility;
 
 namespace DevExpress.XtraTab
 {
-  public class XtraTabControl : TabControl, IXtraTab
+  public partial class XtraTabControl : TabControl, IXtraTab
   {
     private BaseAccessible dxAccessible;
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraTab
 {
-  public class XtraTabPage : TabPage, IXtraTabPage
+  public partial class XtraTabPage : TabPage, IXtraTabPage
   {
   }
 }

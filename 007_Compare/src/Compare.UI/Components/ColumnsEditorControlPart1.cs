@@ -56,7 +56,7 @@ namespace Devart.SytaTor.Compare.UI
 			base.View.BeginUpdate();
 			try
 			{
-				foreach (CheckedListBoxItem item in (CollectionBase)((BaseCheckedListBoxControl)base.CheckedColumns).Items)
+				foreach (CheckedListBoxItem item in ((BaseCheckedListBoxControl)base.CheckedColumns).Items)
 				{
 					((ColumnItem)item.Value).SetVisible(item.CheckState == CheckState.Checked);
 				}

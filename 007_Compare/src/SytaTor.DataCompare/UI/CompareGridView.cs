@@ -45,7 +45,7 @@ namespace Devart.SytaTor.Compare
 		{
 			ICommand command = this.FindAndUpdateCommand("DataCompareHideEmptyColumns");
 			bool isNotEmptyColumnsHiden = command.Enabled && command.Checked;
-			AdvancedColumnsCustomizationForm customizationForm = new AdvancedColumnsCustomizationForm(
+			UI.CompareColumnsCustomizationForm customizationForm = new UI.CompareColumnsCustomizationForm(
 				this, false, isNotEmptyColumnsHiden, this.gridComparisonState);
 			customizationForm.ShowDialog();
 		}

@@ -6,6 +6,12 @@ namespace DevExpress.Utils.Drawing
 {
   public class ObjectPainter
   {
+    public static void DrawObject(GraphicsCache cache, ObjectPainter painter, ObjectInfoArgs info)
+    {
+      info.Graphics = cache.Graphics;
+      painter.DrawObject(info);
+    }
+
     public virtual void DrawObject(ObjectInfoArgs e)
     {
       if (e.Graphics != null && e.Bounds.Width > 0 && e.Bounds.Height > 0)

@@ -4,7 +4,7 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils.Paint
 {
-  public class XPaint
+  public partial class XPaint
   {
     public void DrawMultiColorString(GraphicsCache cache, Rectangle bounds, string text, string matchedText, AppearanceObject appearance, Color foreColor, Color backColor, bool useHotkeyPrefix, int matchedTextIndex)
     {

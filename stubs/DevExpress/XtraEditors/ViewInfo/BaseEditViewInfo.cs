@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
-  public class BaseEditViewInfo
+  public partial class BaseEditViewInfo
   {
     private readonly UserLookAndFeel lookAndFeel = new UserLookAndFeel();
     private readonly AppearanceObject paintAppearance = new AppearanceObject();

@@ -3,7 +3,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraGrid.Columns
 {
-  public class OptionsColumn
+  public partial class OptionsColumn
   {
     public bool AllowEdit { get; set; } = true;
 

@@ -5,7 +5,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Drawing
 {
-  public class GridColumnInfoArgs : ObjectInfoArgs
+  public partial class GridColumnInfoArgs : ObjectInfoArgs
   {
     private readonly GridColumnLayoutInfo info = new GridColumnLayoutInfo();
 

@@ -9,7 +9,7 @@ using DevExpress.XtraGrid.Views.Base.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-  public abstract class BaseView : Component, ISupportInitialize
+  public abstract partial class BaseView : Component, ISupportInitialize
   {
     private GridControl gridControl;
     private BaseViewInfo viewInfo;

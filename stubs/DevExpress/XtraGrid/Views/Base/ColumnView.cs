@@ -64,7 +64,7 @@ namespace DevExpress.XtraGrid.Views.Base
       get { return dataController; }
     }
 
-    public int RowCount
+    public override int RowCount
     {
       get { return rows.Count; }
     }
@@ -159,12 +159,12 @@ namespace DevExpress.XtraGrid.Views.Base
       RefreshRows();
     }
 
-    public void BeginDataUpdate()
+    public override void BeginDataUpdate()
     {
       dataUpdateCount++;
     }
 
-    public void EndDataUpdate()
+    public override void EndDataUpdate()
     {
       EndDataUpdateCore(false);
     }

@@ -6,6 +6,8 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
+  public delegate void CustomDrawEventHandler(object sender, CustomDrawEventArgs e);
+
   public class CustomDrawEventArgs : EventArgs
   {
     public CustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance)

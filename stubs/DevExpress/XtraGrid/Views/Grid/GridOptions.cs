@@ -11,7 +11,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     VisibleAlways
   }
 
-  public class GridOptionsView
+  public partial class GridOptionsView
   {
     public bool ShowAutoFilterRow { get; set; }
 

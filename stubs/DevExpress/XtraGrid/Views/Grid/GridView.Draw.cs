@@ -7,6 +7,12 @@ namespace DevExpress.XtraGrid.Views.Grid
   {
     public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
 
+    public event FooterCellCustomDrawEventHandler CustomDrawFooterCell;
+
+    public event DevExpress.Data.CustomSummaryEventHandler CustomSummaryCalculate;
+
+    public event DevExpress.XtraGrid.Views.Base.CustomDrawEventHandler CustomDrawEmptyForeground;
+
     protected virtual void Draw(GraphicsCache e)
     {
     }

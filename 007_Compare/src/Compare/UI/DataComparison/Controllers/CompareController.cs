@@ -23,6 +23,7 @@ using Devart.SytaTor.DataEditor.XtraGrid.Views.Grid;
 using Devart.SytaTor.DbObjects;
 using Devart.Shell;
 using Devart.Shell.Common;
+using Devart.Shell.Common.Utils;
 using Devart.Shell.Controls;
 using Devart.Shell.Core.Interfaces.Services.Command;
 

@@ -6,7 +6,7 @@ using DevExpress.XtraGrid.Drawing;
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-  public class GridCellInfo
+  public partial class GridCellInfo
   {
     public AppearanceObject Appearance { get; set; } = new AppearanceObject();
 

@@ -173,7 +173,7 @@ namespace Devart.SytaTor.Compare
 			vi.ErrorIconText = error;
 			vi.ShowErrorIcon = true;
 			vi.FillBackground = true;
-			vi.ErrorIcon = DXErrorProvider.DXErrorProvider.GetErrorIconInternal(DXErrorProvider.ErrorType.Critical);
+			vi.ErrorIcon = DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider.GetErrorIconInternal(DevExpress.XtraEditors.DXErrorProvider.ErrorType.Critical);
 		}
 
 		private void view_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)

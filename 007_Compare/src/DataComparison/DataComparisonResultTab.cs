@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.Compare.UI.DataComparison
+{
+	public enum DataComparisonResultTab
+	{
+		All,
+		Different,
+		Source,
+		Target,
+		Equal,
+		Conflict
+	}
+}

@@ -1,0 +1,6 @@
+namespace Devart.Shell.Common
+{
+  public interface ITargetSelection
+  {
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Comparison
+{
+	public interface IDiffLobDataProvider
+	{
+		ILobData DiffLobData { get; }
+	}
+}
