@@ -1,33 +1,13 @@
-// Stand-in for DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider (DevExpress is not served): the icons of the error kinds, the system ones.
-using System.Drawing;
+// Stand-in for DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider (DevExpress is not served): the WinForms error provider.
+using System.ComponentModel;
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-  public enum ErrorType
+  public partial class DXErrorProvider : System.Windows.Forms.ErrorProvider
   {
-    None,
-    Default,
-    Information,
-    Warning,
-    Critical
-  }
-
-  public class DXErrorProvider
-  {
-    public static Image GetErrorIconInternal(ErrorType errorType)
+    public DXErrorProvider(IContainer container)
+      : base(container)
     {
-      switch (errorType)
-      {
-        case ErrorType.Critical:
-        case ErrorType.Default:
-          return SystemIcons.Error.ToBitmap();
-        case ErrorType.Warning:
-          return SystemIcons.Warning.ToBitmap();
-        case ErrorType.Information:
-          return SystemIcons.Information.ToBitmap();
-        default:
-          return null;
-      }
     }
   }
 }
