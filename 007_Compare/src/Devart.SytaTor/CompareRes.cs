@@ -146,5 +146,15 @@ namespace Devart.SytaTor
     {
       get { return "{0} of {1} objects will be synchronized."; }
     }
+
+    public static string DataComparisonResultsControl_lbSourceConflict_Text
+    {
+      get { return "Source"; }
+    }
+
+    public static string DataComparisonResultsControl_lbTargetConflict_Text
+    {
+      get { return "Target"; }
+    }
   }
 }

@@ -35,6 +35,9 @@ namespace Devart.SytaTor.MySql
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
       provider.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
       provider.Register<CompareProviderSpecifics, CompareProviderSpecifics>();
+      provider.Register<Compare.UI.DataComparison.Controllers.CompareGridValueFormatter, Compare.UI.DataComparison.Controllers.CompareGridValueFormatter>();
+      provider.Register<CompareController, CompareController>();
+      provider.Register<ConflictCompareController, ConflictCompareController>();
     }
   }
 }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-  public class DXErrorProvider : System.Windows.Forms.ErrorProvider
+  public partial class DXErrorProvider : System.Windows.Forms.ErrorProvider
   {
     public DXErrorProvider(IContainer container)
       : base(container)
