@@ -3,16 +3,23 @@ namespace Devart.SytaTor
   public enum ComparisonState
   {
     Unknown,
-    Match,
-    Identical = Match,
+    Identical,
     Different,
     Source,
     Target,
     Superseded,
+    Inconsistent,
+    ConflictSource,
+    ConflictTarget,
+    All,
+    Match = Identical,
     SourceOnly = Source,
     TargetOnly = Target,
+    OnlyInSource = Source,
     Insert = Source,
     Delete = Target,
-    Change = Different
+    Change = Different,
+    Equal = Identical,
+    FinalResult = All
   }
 }

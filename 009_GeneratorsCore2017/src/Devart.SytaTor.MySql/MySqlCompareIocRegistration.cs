@@ -41,6 +41,9 @@ namespace Devart.SytaTor.MySql
       provider.Register<SnapshotMetadataProvider, SnapshotMetadataProvider>();
       provider.Register<ScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
       provider.Register<DatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
+      provider.Register<Compare.UI.DataComparison.Controllers.CompareGridValueFormatter, Compare.UI.DataComparison.Controllers.CompareGridValueFormatter>();
+      provider.Register<CompareController, CompareController>();
+      provider.Register<ConflictCompareController, ConflictCompareController>();
     }
   }
 }

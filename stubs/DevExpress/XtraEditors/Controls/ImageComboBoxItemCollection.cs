@@ -27,6 +27,11 @@ namespace DevExpress.XtraEditors.Controls
       return items.Add(item);
     }
 
+    public void AddRange(ImageComboBoxItem[] newItems)
+    {
+      items.AddRange(newItems);
+    }
+
     public void RemoveAt(int index)
     {
       items.RemoveAt(index);
