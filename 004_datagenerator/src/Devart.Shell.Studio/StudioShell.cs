@@ -154,6 +154,7 @@ namespace Devart.Shell.Studio
       output.Window = new StudioToolWindow(windows, new OutputToolWindowControl(output));
       ServiceManager.RegisterService<IOutputService>(output);
       ServiceManager.RegisterService<IStatusBarService>(new StatusBarService());
+      ServiceManager.RegisterService<IErrorListService>(new ErrorListService());
       ServiceManager.RegisterService<INotificationService>(new NotificationService());
       ServiceManager.RegisterService<IRecentFilesService>(new RecentFilesService(Path.Combine(ConfigFolder, "RecentFiles.xml")));
       ServiceManager.RegisterService<IModuleManager>(moduleManager);

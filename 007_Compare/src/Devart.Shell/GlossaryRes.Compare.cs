@@ -196,5 +196,55 @@ namespace Devart.Shell
     {
       get { return "Log files (*.log)|*.log|All files (*.*)|*.*"; }
     }
+
+    public static string Ready
+    {
+      get { return "Ready"; }
+    }
+
+    public static string Design
+    {
+      get { return "Design"; }
+    }
+
+    public static string RetryButton
+    {
+      get { return "Retry"; }
+    }
+
+    public static string IgnoreAllErrors
+    {
+      get { return "Ignore All"; }
+    }
+
+    public static string Output
+    {
+      get { return "Output"; }
+    }
+
+    public static string Options
+    {
+      get { return "Options"; }
+    }
+
+    public static string Records
+    {
+      get { return "Records"; }
+    }
+
+    public static string Different
+    {
+      get { return "Different"; }
+    }
+
+    public static string Identical
+    {
+      get { return "Identical"; }
+    }
+
+    public static string Inconsistent
+    {
+      get { return "Inconsistent"; }
+    }
   }
 }

@@ -4,7 +4,7 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class DataComparisonObject : IComparisonObject
+  public class DataComparisonObject : ComparisonObject<IDbTable>, IComparisonObject
   {
     public DataComparisonObject(DbTable source, DbTable target)
     {
@@ -19,6 +19,16 @@ namespace Devart.SytaTor.Compare
     public DbTable Source { get; private set; }
 
     public DbTable Target { get; private set; }
+
+    IDbObject IComparisonObject.Source
+    {
+      get { return Source; }
+    }
+
+    IDbObject IComparisonObject.Target
+    {
+      get { return Target; }
+    }
 
     public string Name
     {
@@ -45,6 +55,11 @@ namespace Devart.SytaTor.Compare
     }
 
     public bool IncludeInComparison { get; set; }
+
+    public bool IncludeInScript
+    {
+      get { return IncludeInComparison && ComparisonResult != null; }
+    }
 
     public bool IncludeSourceRecords { get; set; }
 

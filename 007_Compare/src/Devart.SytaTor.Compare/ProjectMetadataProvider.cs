@@ -21,6 +21,11 @@ namespace Devart.SytaTor.Compare
       get { return null; }
     }
 
+    public bool IsOpen
+    {
+      get { return Project != null; }
+    }
+
     public IDataConnectionSupport ConnectionSupport
     {
       get { return null; }

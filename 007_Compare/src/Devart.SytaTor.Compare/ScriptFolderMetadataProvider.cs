@@ -17,6 +17,11 @@ namespace Devart.SytaTor.Compare
 
     public string SchemaName { get; private set; }
 
+    public bool IsOpen
+    {
+      get { return !string.IsNullOrEmpty(FolderPath) && System.IO.Directory.Exists(FolderPath); }
+    }
+
     public IDataConnectionSupport ConnectionSupport
     {
       get { return null; }

@@ -28,6 +28,11 @@ namespace Devart.SytaTor.Compare
       get { return SnapshotInfo == null ? null : SnapshotInfo.DatabaseName; }
     }
 
+    public bool IsOpen
+    {
+      get { return SnapshotInfo != null; }
+    }
+
     public IDataConnectionSupport ConnectionSupport
     {
       get { return null; }

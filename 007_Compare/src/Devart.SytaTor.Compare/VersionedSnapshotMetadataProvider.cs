@@ -12,6 +12,11 @@ namespace Devart.SytaTor.Compare
 
     public string SchemaName { get; set; }
 
+    public bool IsOpen
+    {
+      get { return RepositoryInfo != null; }
+    }
+
     public IDataConnectionSupport ConnectionSupport
     {
       get { return null; }

@@ -511,6 +511,191 @@ namespace Devart.SytaTor
       get { return "Creates a new schema comparison"; }
     }
 
+    public static string ViewDataInDataViewer
+    {
+      get { return "View Data in Data Viewer"; }
+    }
+
+    public static string ViewDiff
+    {
+      get { return "View Difference"; }
+    }
+
+    public static string GeneratedScriptOpenedIn
+    {
+      get { return "The generated synchronization script is opened in"; }
+    }
+
+    public static string SyncToTheFile
+    {
+      get { return "synchronization script is saved to the file"; }
+    }
+
+    public static string ComparisonDocument_LinkText1
+    {
+      get { return "The comparison was stopped. <href=\"restart\">Restart the comparison</href> or <href=\"change\">change its settings</href>."; }
+    }
+
+    public static string ComparisonDocument_LinkText2
+    {
+      get { return "The comparison has no source or target. <href=\"change\">Change the comparison settings</href>."; }
+    }
+
+    public static string ComparisonDocument_LinkText3
+    {
+      get { return "No differences to show. <href=\"restart\">Refresh the comparison</href> or <href=\"change\">change its settings</href>."; }
+    }
+
+    public static string InvalidCompareDocumentFileUnknown
+    {
+      get { return "The comparison document '{0}' has no valid source or target."; }
+    }
+
+    public static string ComparisonSyncFailed
+    {
+      get { return "The synchronization failed."; }
+    }
+
+    public static string ComparisonDocumentCannotBeReaden
+    {
+      get { return "The comparison document cannot be read."; }
+    }
+
+    public static string InvalidCompareDocumentFile
+    {
+      get { return "The comparison document '{0}' is invalid (line {1})."; }
+    }
+
+    public static string ComparisonDocumentOldFormat
+    {
+      get { return "The comparison document was saved in an older format; its settings are converted."; }
+    }
+
+    public static string ComparisonLoadingFailed
+    {
+      get { return "Loading the comparison failed: {0}"; }
+    }
+
+    public static string ObjectsExcludedByFilter
+    {
+      get { return "All objects are excluded by the filter."; }
+    }
+
+    public static string CantCloseWhenWizardOpen
+    {
+      get { return "The document '{0}' cannot be closed while its comparison wizard is open."; }
+    }
+
+    public static string DocumentCannotBeSaved
+    {
+      get { return "The comparison document cannot be saved: it has no valid source and target."; }
+    }
+
+    public static string ComparisonDocument_AskStopOperation
+    {
+      get { return "The comparison or synchronization is still running. Do you want to stop it?"; }
+    }
+
+    public static string SchemaComparisonPreviewWindow
+    {
+      get { return "Schema Comparison Script Preview"; }
+    }
+
+    public static string ComparisonErrorIgnoreQuestion
+    {
+      get { return "{0}\r\nDo you want to ignore this and all following errors?"; }
+    }
+
+    public static string LockKeyColumnsToolTip
+    {
+      get { return "Lock key columns"; }
+    }
+
+    public static string HideUnmodifiedColumnsToolTip
+    {
+      get { return "Hide unmodified columns"; }
+    }
+
+    public static string HideEmptyColumnsToolTip
+    {
+      get { return "Hide empty columns"; }
+    }
+
+    public static string DataCompareToolWindowCmdToolTip
+    {
+      get { return "Show or hide the record details"; }
+    }
+
+    public static string DataComparisonMappingPage__UnmappedObjects
+    {
+      get { return "{0} object(s) are not mapped."; }
+    }
+
+    public static string DataComparisonMappingPage_UnmapCustomQuery
+    {
+      get { return "The objects to unmap include custom queries. Do you want to unmap them?"; }
+    }
+
+    public static string DataComparisonMappingPage_RestoreDefaultMapping
+    {
+      get { return "Do you want to restore the default mapping?"; }
+    }
+
+    public static string DataComparisonMappingPage_Mapping
+    {
+      get { return "Mapping objects..."; }
+    }
+
+    public static string ComparisonDescribeErrorQuestion
+    {
+      get { return "Do you want to cancel the mapping?"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_Refresh
+    {
+      get { return "Refresh"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_MapObjects
+    {
+      get { return "Map Objects"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_UnmapObjects
+    {
+      get { return "Unmap"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_Reset
+    {
+      get { return "Reset"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_InvalidOnly
+    {
+      get { return "Show Invalid Only"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_MapColumns
+    {
+      get { return "Map Columns"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_UnmapAllButThis
+    {
+      get { return "Unmap All But This"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_Objects
+    {
+      get { return "Objects"; }
+    }
+
+    public static string DatabaseComparisonMappingPage_Valid
+    {
+      get { return "Valid"; }
+    }
+
     public static string NotAvailable
     {
       get { return "N/A"; }
@@ -524,6 +709,216 @@ namespace Devart.SytaTor
     public static string CompareWorkingFolderNotAllowed
     {
       get { return "A working folder can't be compared."; }
+    }
+
+    public static string SchemaComparison_DataLossWarning
+    {
+      get { return "The data of {0} will be lost"; }
+    }
+
+    public static string ResolvingType_UpdateNulls
+    {
+      get { return "Update NULL values"; }
+    }
+
+    public static string ResolvingType_UpdateNullsWarning
+    {
+      get { return "NULL values of the column are replaced with the value before it becomes NOT NULL"; }
+    }
+
+    public static string ResolvingType_UpdateNullsToolTip
+    {
+      get { return "The value that replaces the NULL values of the column"; }
+    }
+
+    public static string ResolvingType_LeaveNulls
+    {
+      get { return "Leave NULL values"; }
+    }
+
+    public static string ResolvingType_LeaveNullsWarning
+    {
+      get { return "The synchronization fails if the column holds NULL values"; }
+    }
+
+    public static string ResolvingType_ValueRequired
+    {
+      get { return "Enter the value that replaces NULL values"; }
+    }
+
+    public static string SchemaSynchronization_NotNullColumns
+    {
+      get { return "Columns that become NOT NULL"; }
+    }
+
+    public static string SchemaSynchronization_DataLoss
+    {
+      get { return "Objects whose data will be lost"; }
+    }
+
+    public static string DatabaseSynchronizationWizardActionText
+    {
+      get { return "&Synchronize"; }
+    }
+
+    public static string SynchorizationWizardCancelButtonText
+    {
+      get { return "Cancel"; }
+    }
+
+    public static string DataSynchronizationWizardCaption
+    {
+      get { return "Data Synchronization Wizard"; }
+    }
+
+    public static string DataSynchronizationWizardConfirmation
+    {
+      get { return "The data of {0} will be changed. Do you want to continue?"; }
+    }
+
+    public static string SynchorizationDirectionDatabaseServerFormat
+    {
+      get { return "on {0}"; }
+    }
+
+    public static string DataSynchronizationError_NoStoragePath
+    {
+      get { return "Specify the folder to store the synchronization files."; }
+    }
+
+    public static string DataSynchronizationOutputPage_Description
+    {
+      get { return "Choose what to do with the synchronization script."; }
+    }
+
+    public static string DataSynchronizationOptionsPage_Description
+    {
+      get { return "Set the synchronization options."; }
+    }
+
+    public static string DatabaseSynchronizationAdditionalScriptsPage_Caption
+    {
+      get { return "Additional Scripts"; }
+    }
+
+    public static string DatabaseSynchronizationAdditionalScriptsPage_Description
+    {
+      get { return "Add scripts to execute before and after the synchronization."; }
+    }
+
+    public static string DataSynchronizationSummaryPage_Caption
+    {
+      get { return "Summary"; }
+    }
+
+    public static string DataSynchronizationSummaryPage_Description
+    {
+      get { return "Review the synchronization actions."; }
+    }
+
+    public static string BackupDirectoryEmpty
+    {
+      get { return "Specify the folder for the database backup."; }
+    }
+
+    public static string BackupFolderInvalid
+    {
+      get { return "The backup folder is invalid."; }
+    }
+
+    public static string SchemaSynchronizationOption_BackupPath
+    {
+      get { return "The folder where the backup of the target database is saved before the synchronization."; }
+    }
+
+    public static string ExecuteToDatabaseText
+    {
+      get { return "&Execute the script directly against the target database"; }
+    }
+
+    public static string ExecuteToScriptFolder
+    {
+      get { return "&Update the scripts folder"; }
+    }
+
+    public static string ExecuteToProjectText
+    {
+      get { return "&Update the project"; }
+    }
+
+    public static string WarningNoSelectedObjects
+    {
+      get { return "No objects are selected for synchronization."; }
+    }
+
+    public static string TextCompareToolWindowCmdToolTip
+    {
+      get { return "Show the object's DDL text compare in a tool window"; }
+    }
+
+    public static string AllRecords
+    {
+      get { return "All Records"; }
+    }
+
+    public static string DifferentRecords
+    {
+      get { return "Different Records"; }
+    }
+
+    public static string OnlySource
+    {
+      get { return "Only in Source"; }
+    }
+
+    public static string OnlyTarget
+    {
+      get { return "Only in Target"; }
+    }
+
+    public static string IdenticalRecords
+    {
+      get { return "Identical Records"; }
+    }
+
+    public static string ConflictRecords
+    {
+      get { return "Conflict Records"; }
+    }
+
+    public static string ConflictSourceRecords
+    {
+      get { return "Conflict Source Records"; }
+    }
+
+    public static string ConflictTargetRecords
+    {
+      get { return "Conflict Target Records"; }
+    }
+
+    public static string ExcludeIncludeAll
+    {
+      get { return "Exclude or include all "; }
+    }
+
+    public static string Status
+    {
+      get { return "Status"; }
+    }
+
+    public static string With
+    {
+      get { return "with"; }
+    }
+
+    public static string DataSummaryChanges_Text
+    {
+      get { return "Changes"; }
+    }
+
+    public static string DataComparisonExcludedRowsDescription
+    {
+      get { return "{0} records are excluded from synchronization"; }
     }
   }
 }

@@ -6,6 +6,20 @@ namespace Devart.SytaTor
     Identical,
     Different,
     Source,
-    Target
+    Target,
+    Superseded,
+    Inconsistent,
+    ConflictSource,
+    ConflictTarget,
+    All,
+    Match = Identical,
+    SourceOnly = Source,
+    TargetOnly = Target,
+    OnlyInSource = Source,
+    Insert = Source,
+    Delete = Target,
+    Change = Different,
+    Equal = Identical,
+    FinalResult = All
   }
 }

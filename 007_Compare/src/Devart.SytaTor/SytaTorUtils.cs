@@ -1,9 +1,15 @@
 using System.Collections.Generic;
+using Devart.Shell;
 
 namespace Devart.SytaTor
 {
   public static class SytaTorUtils
   {
+    public static T GetOptionValue<T>(IOptionGroup options, string name, T defaultValue)
+    {
+      return options != null && options.IsOptionSupported(name) ? options.GetValue<T>(name) : defaultValue;
+    }
+
     private static readonly Dictionary<string, string[]> TypeNames = new Dictionary<string, string[]>
     {
       { "Table", new[] { "Table", "Tables" } },
@@ -37,6 +43,11 @@ namespace Devart.SytaTor
     {
       string[] names;
       return typeName != null && TypeNames.TryGetValue(typeName, out names) ? names[plural ? 1 : 0] : typeName;
+    }
+
+    public static string GetShortcut(string context, Devart.Shell.ICommand command)
+    {
+      return string.Empty;
     }
   }
 }

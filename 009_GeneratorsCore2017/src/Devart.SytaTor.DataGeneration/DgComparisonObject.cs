@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Devart.SytaTor.Compare;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.DataGeneration
 {
@@ -9,10 +10,30 @@ namespace Devart.SytaTor.DataGeneration
     {
       TargetName = targetName;
       ColumnNames = columnNames;
+      IncludeInScript = IncludeInComparison = true;
     }
 
     public string TargetName { get; private set; }
 
     public IList<string> ColumnNames { get; private set; }
+
+    public IDbObject Source
+    {
+      get { return null; }
+    }
+
+    public IDbObject Target
+    {
+      get { return null; }
+    }
+
+    public bool Unmapped
+    {
+      get { return false; }
+    }
+
+    public bool IncludeInComparison { get; set; }
+
+    public bool IncludeInScript { get; private set; }
   }
 }

@@ -35,11 +35,15 @@ namespace Devart.SytaTor.MySql
       provider.Register<SnapshotCmdEditorModel, SnapshotCmdEditorModel>();
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
       provider.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
+      provider.Register<CompareProviderSpecifics, CompareProviderSpecifics>();
       provider.Register<MySqlDatabaseDestinationPresenter, IDatabaseDestinationPresenter>();
       provider.Register<ScriptFolderMetadataProvider, IScriptFolderMetadataProvider>();
       provider.Register<SnapshotMetadataProvider, SnapshotMetadataProvider>();
       provider.Register<ScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
       provider.Register<DatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
+      provider.Register<Compare.UI.DataComparison.Controllers.CompareGridValueFormatter, Compare.UI.DataComparison.Controllers.CompareGridValueFormatter>();
+      provider.Register<CompareController, CompareController>();
+      provider.Register<ConflictCompareController, ConflictCompareController>();
     }
   }
 }

@@ -3,7 +3,7 @@ namespace Devart.SytaTor.SqlComplete
   using Devart.Shell;
   using Devart.Shell.LanguageService;
 
-  public class SqlLanguageService : ILanguageService
+  public class SqlLanguageService : Devart.Shell.LanguageService.ILanguageService
   {
     public ICodeSource CreateSource()
     {

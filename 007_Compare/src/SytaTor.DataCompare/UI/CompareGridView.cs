@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Devart.Common;
-using Devart.Common.Grid;
 using DevExpress.LookAndFeel;
 using DevExpress.Mvvm.Native;
 using DevExpress.Utils.Menu;
@@ -46,7 +45,7 @@ namespace Devart.SytaTor.Compare
 		{
 			ICommand command = this.FindAndUpdateCommand("DataCompareHideEmptyColumns");
 			bool isNotEmptyColumnsHiden = command.Enabled && command.Checked;
-			AdvancedColumnsCustomizationForm customizationForm = new AdvancedColumnsCustomizationForm(
+			UI.CompareColumnsCustomizationForm customizationForm = new UI.CompareColumnsCustomizationForm(
 				this, false, isNotEmptyColumnsHiden, this.gridComparisonState);
 			customizationForm.ShowDialog();
 		}

@@ -452,7 +452,7 @@ namespace Devart.SytaTor.Compare.Wizards
         }
 
         private void edFile_ButtonClick(object sender, EventArgs e) {
-            FileDialog dlg = new SaveFileDialog();
+            System.Windows.Forms.FileDialog dlg = new System.Windows.Forms.SaveFileDialog();
 
             string folder, filename;
             FileUtils.DecomposePath(edOutFile.Text, out folder, out filename);

@@ -27,6 +27,16 @@ namespace DevExpress.XtraEditors.Controls
       return items.Add(item);
     }
 
+    public void AddRange(ImageComboBoxItem[] newItems)
+    {
+      items.AddRange(newItems);
+    }
+
+    public void Clear()
+    {
+      items.Clear();
+    }
+
     public void RemoveAt(int index)
     {
       items.RemoveAt(index);

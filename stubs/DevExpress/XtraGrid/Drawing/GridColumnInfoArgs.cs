@@ -5,7 +5,7 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Drawing
 {
-  public class GridColumnInfoArgs : ObjectInfoArgs
+  public partial class GridColumnInfoArgs : ObjectInfoArgs
   {
     private readonly GridColumnLayoutInfo info = new GridColumnLayoutInfo();
 
@@ -27,5 +27,7 @@ namespace DevExpress.XtraGrid.Drawing
     public int StartRow { get; set; }
 
     public int RowCount { get; set; } = 1;
+
+    public bool AllowRightBorder { get; set; } = true;
   }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 using Devart.Shell;
@@ -7,7 +8,6 @@ using Devart.Shell.Wizards;
 using Devart.SytaTor;
 using Devart.SytaTor.Utils;
 using Devart.SytaTor.Wizards;
-using Devart.Collections;
 using Devart.Shell.Common.OptionGroup;
 using Devart.Shell.Common.Utils;
 using Devart.SytaTor.Compare.Cache;
@@ -18,7 +18,7 @@ namespace Devart.SytaTor.Compare.Wizards
 	/// <summary>
     /// DatabaseSynchronizationWizard - abstract database synchronization wizard.
     /// </summary>
-	public abstract class DatabaseSynchronizationWizard<TComparisonObject> : SytaTorWizard where TComparisonObject : class, IComparisonObject
+	public abstract partial class DatabaseSynchronizationWizard<TComparisonObject> : SytaTorWizard where TComparisonObject : class, IComparisonObject
 	{
         protected DatabaseSynchronization<TComparisonObject> databaseSynchronization;
         private bool fromSavedDocument;
@@ -172,7 +172,7 @@ namespace Devart.SytaTor.Compare.Wizards
         {
             get
             {
-                return this.databaseSynchronization.ComparisonObjects;
+                return this.databaseSynchronization.ComparisonObjects.Cast<IComparisonObject>().ToList();
             }
         }
 

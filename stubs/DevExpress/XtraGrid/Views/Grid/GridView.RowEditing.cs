@@ -20,11 +20,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool ShowColumnHeaderHints { get; set; } = true;
   }
 
-  public class GridOptionsNavigation
-  {
-    public bool EnterMoveNextColumn { get; set; }
-  }
-
   public partial class GridView
   {
     public event RowObjectEventHandler RowUpdated;
@@ -34,8 +29,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public event EventHandler Click;
 
     public GridOptionsHint OptionsHint { get; } = new GridOptionsHint();
-
-    public GridOptionsNavigation OptionsNavigation { get; } = new GridOptionsNavigation();
 
     public void DeleteRow(int rowHandle)
     {

@@ -1,8 +1,17 @@
+using System;
+using System.Collections.Generic;
+
 namespace Devart.SytaTor
 {
   public interface IDataConnectionService
   {
     IDataConnection FindConnection(IDataConnectionModel connectionModel);
+
+    IDataConnection FindConnection(IDataConnectionModel connectionModel, string name);
+
+    IEnumerable<IDataConnection> GetConnections();
+
+    event EventHandler<ConnectionEventArgs> ConnectionRemoved;
 
     IDataConnection GetDefaultConnection(System.Guid provider);
   }

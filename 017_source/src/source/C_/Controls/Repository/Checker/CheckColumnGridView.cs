@@ -12,6 +12,8 @@ namespace Devart.Shell.Controls
 	{
 		private readonly Dictionary<GridColumn, BaseCheckController> checkColumns = new Dictionary<GridColumn, BaseCheckController>();
 		private readonly Dictionary<GridColumn, Dictionary<int, BaseCheckController>> groupCheckColumns = new Dictionary<GridColumn, Dictionary<int, BaseCheckController>>();
+
+		public object Images { get; set; }
 		private bool simulateMultiCheck;
 		private int multiCheckLock;
 
@@ -57,9 +59,14 @@ namespace Devart.Shell.Controls
 		{
 			if (column != null && !this.checkColumns.ContainsKey(column))
 			{
-				this.checkColumns.Add(column, new ColumnCheckController(column));
+				this.checkColumns.Add(column, this.CreateCheckController(column));
 				this.UpdateCheckStates(column);
 			}
+		}
+
+		protected virtual BaseCheckController CreateCheckController(GridColumn column)
+		{
+			return new ColumnCheckController(column);
 		}
 
 		public void AddGroupCheckColumn(GridColumn column)
