@@ -82,6 +82,12 @@ namespace Devart.SytaTor.Compare
       SynchronizeType synchronizeType = Options.GetValue<SynchronizeType>("SynchronizeType");
       if (synchronizeType == SynchronizeType.Direct)
       {
+        if (SytaTorUtils.GetOptionValue(Options, "BackupDatabase", false))
+          new DataSourceExport(new DataSourceExportModel
+          {
+            Connection = TargetProvider.ConnectionSupport, Database = TargetSchema, IncludeData = true, SourceType = StorageTypes.Database,
+            DestinationType = StorageTypes.ScriptsFolder, DestinationPath = Path.Combine(Options.GetValue<string>("BackupPathName"), TargetSchema)
+          }).Start(true);
         Synchronize(synchronizeType, null);
         return;
       }
@@ -102,13 +108,19 @@ namespace Devart.SytaTor.Compare
       bool direct = synchronizeType == SynchronizeType.Direct;
       IsDone = HasCompleted = false;
       CancelRequested = false;
-      ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter };
+      ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter, ExcludeComments = SytaTorUtils.GetOptionValue(Options, "ExcludeComments", false) };
       if (direct)
         connection = TargetProvider.CreateConnection();
       try
       {
         builder.ProcessComment(string.Format("Synchronization of {0} with {1}", TargetSchema, SourceProvider.SchemaName), true);
         List<string> statements = GetStatements().ToList();
+        if (statements.Count > 0 && SytaTorUtils.GetOptionValue(Options, "ExecuteAsSingleTransaction", false))
+        {
+          statements.Insert(0, "START TRANSACTION");
+          statements.Add("COMMIT");
+        }
+        statements = GetCustomScripts("Before").Concat(statements).Concat(GetCustomScripts("After")).ToList();
         for (int i = 0; i < statements.Count && !CancelRequested; i++)
         {
           builder.ProcessCustomStatement(statements[i], null);
@@ -126,6 +138,17 @@ namespace Devart.SytaTor.Compare
     }
 
     protected abstract IEnumerable<string> GetStatements();
+
+    private IEnumerable<string> GetCustomScripts(string position)
+    {
+      ExecuteCustomScriptType type = SytaTorUtils.GetOptionValue(Options, "ExecuteCustomScriptType" + position, ExecuteCustomScriptType.ExecuteCustomScriptTypeNone);
+      if ((type & ExecuteCustomScriptType.UseEmbeddedScript) == 0)
+        yield break;
+      string script = (type & ExecuteCustomScriptType.UseExternalScript) != 0
+        ? File.ReadAllText(Options.GetValue<string>("ExternalScript" + position)) : Options.GetValue<string>("EmbeddedScript" + position);
+      if (!string.IsNullOrWhiteSpace(script))
+        yield return script;
+    }
 
     protected string QualifiedName(string name)
     {

@@ -27,6 +27,8 @@ namespace Devart.SytaTor.Compare
       AddOption("EmbeddedScriptAfter", string.Empty);
       AddOption("ExternalScriptBefore", string.Empty);
       AddOption("ExternalScriptAfter", string.Empty);
+      AddOption("IncludeStatementUSEBefore", false);
+      AddOption("IncludeStatementUSEAfter", false);
     }
 
     public SynchronizeType SynchronizeType

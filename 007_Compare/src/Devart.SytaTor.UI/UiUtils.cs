@@ -10,5 +10,10 @@ namespace Devart.SytaTor.UI
     {
       get { return loadingCircle ?? (loadingCircle = new Bitmap(16, 16)); }
     }
+
+    public static int GetLargeStorageTypesImageIndex(StorageTypes storageType, bool source)
+    {
+      return -1;
+    }
   }
 }

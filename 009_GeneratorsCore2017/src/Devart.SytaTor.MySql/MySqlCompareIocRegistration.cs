@@ -35,6 +35,7 @@ namespace Devart.SytaTor.MySql
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
       provider.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
       provider.Register<CompareProviderSpecifics, CompareProviderSpecifics>();
+      provider.Register<DataSynchronizationWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
     }
   }
 }

@@ -9,5 +9,10 @@ namespace Devart.SytaTor.SqlComplete
     {
       return new DbSource();
     }
+
+    public void CreateEditorSource(ICodeEditor editor)
+    {
+      editor.Source = CreateSource();
+    }
   }
 }

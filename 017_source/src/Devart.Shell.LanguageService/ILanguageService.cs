@@ -6,5 +6,7 @@ namespace Devart.Shell.LanguageService
   public interface ILanguageService
   {
     ICodeSource CreateSource();
+
+    void CreateEditorSource(ICodeEditor editor);
   }
 }

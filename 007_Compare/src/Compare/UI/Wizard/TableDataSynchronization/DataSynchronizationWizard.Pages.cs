@@ -179,6 +179,26 @@ namespace Devart.SytaTor.Compare.Wizards
         }
 
         protected 
+        override Type
+        OutputPage
+        {
+            get
+            {
+                return typeof(DataSynchronizationOutputPage);
+            }
+        }
+
+        protected 
+        override Type
+        OptionsPage
+        {
+            get
+            {
+                return typeof(DataSynchronizationOptionsPage);
+            }
+        }
+
+        protected 
         override string
         WizardCaption
         {

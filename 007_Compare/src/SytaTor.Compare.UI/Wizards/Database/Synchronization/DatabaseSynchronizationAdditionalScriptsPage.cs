@@ -8,6 +8,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Devart.Shell;
 using Devart.Shell.Wizards;
+using Devart.Shell.LanguageService;
 using Devart.Shell.Controls;
 using Devart.SytaTor.UI;
 

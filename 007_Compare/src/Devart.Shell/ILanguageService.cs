@@ -1,7 +1,0 @@
-namespace Devart.Shell
-{
-  public interface ILanguageService
-  {
-    void CreateEditorSource(ICodeEditor editor);
-  }
-}
