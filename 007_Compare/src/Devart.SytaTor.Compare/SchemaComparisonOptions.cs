@@ -6,6 +6,7 @@ namespace Devart.SytaTor.Compare
   {
     public SchemaComparisonOptions(IIocContainer container)
     {
+      ComparisonOptions = new SchemaComparisonOptionGroup();
       SynchronizationOptions = new DatabaseSynchronizationOptionGroup();
       ScriptsFolderStructureOptions = new ScriptsFolderSynchronizationOptionGroup();
     }
