@@ -20,5 +20,10 @@ namespace Devart.SytaTor.UI
         System.Windows.Forms.ControlPaint.DrawImageDisabled(graphics, image, 0, 0, Color.Transparent);
       return result;
     }
+
+    public static int GetLargeStorageTypesImageIndex(StorageTypes storageType, bool source)
+    {
+      return -1;
+    }
   }
 }
