@@ -14,6 +14,11 @@ namespace Devart.Shell.Studio
 
     public string ApplicationName { get; set; }
 
+    public string ConfigFolderName
+    {
+      get { return ApplicationName ?? "SytaTor"; }
+    }
+
     public string MainFormCaption { get; set; }
 
     public Assembly DefaultLayoutResourceAssembly { get; set; }

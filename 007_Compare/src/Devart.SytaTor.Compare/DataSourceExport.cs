@@ -13,6 +13,7 @@ namespace Devart.SytaTor.Compare
   public class DataSourceExport
   {
     private volatile bool cancelRequested;
+    private SynchronizationContext context;
 
     public DataSourceExport(DataSourceExportModel model)
     {
@@ -50,6 +51,7 @@ namespace Devart.SytaTor.Compare
     {
       IsDone = false;
       cancelRequested = false;
+      context = wait ? null : SynchronizationContext.Current;
       Thread thread = new Thread(Run) { IsBackground = true };
       thread.Start();
       if (wait)
@@ -62,33 +64,39 @@ namespace Devart.SytaTor.Compare
       {
         if (Model.DestinationType != StorageTypes.ScriptsFolder && Model.DestinationType != StorageTypes.Snapshot)
         {
-          if (Error != null)
-            Error(this, new MessageErrorEventArgs(string.Format("Export to {0} is not supported.", Model.DestinationType)));
+          Raise(Error, new MessageErrorEventArgs(string.Format("Export to {0} is not supported.", Model.DestinationType)));
         }
         else
         {
           Export();
-          if (!cancelRequested && Completed != null)
-            Completed(this, new AsyncOperationEventArgs(null));
+          if (!cancelRequested)
+            Raise(Completed, new AsyncOperationEventArgs(null));
         }
       }
       catch (Exception ex)
       {
-        if (Failed != null)
-          Failed(this, new AsyncExceptionEventArgs(null, ex));
+        Raise(Failed, new AsyncExceptionEventArgs(null, ex));
       }
       finally
       {
         IsDone = true;
-        if (Done != null)
-          Done(this, new AsyncOperationEventArgs(null));
+        Raise(Done, new AsyncOperationEventArgs(null));
       }
     }
 
     private void OnProgress(ProcessType type, double progress)
     {
-      if (Progress != null)
-        Progress(this, new StorageProgressEventArgs(type, progress));
+      Raise(Progress, new StorageProgressEventArgs(type, progress));
+    }
+
+    private void Raise<T>(EventHandler<T> handler, T e) where T : EventArgs
+    {
+      if (handler == null)
+        return;
+      if (context != null)
+        context.Post(state => handler(this, e), null);
+      else
+        handler(this, e);
     }
 
     private void Export()

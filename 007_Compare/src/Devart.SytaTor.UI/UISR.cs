@@ -11,5 +11,15 @@ namespace Devart.SytaTor.UI
     {
       get { return "Schema comparison"; }
     }
+
+    public static string CreateSnapshot
+    {
+      get { return "Create Snapshot"; }
+    }
+
+    public static string CreateScriptsFolder
+    {
+      get { return "Create Scripts Folder"; }
+    }
   }
 }

@@ -191,5 +191,80 @@ namespace Devart.SytaTor
     {
       get { return "Scripts Folder Structure"; }
     }
+
+    public static string ComparisonCommandLineSettingsEditor_ArgumentsFile
+    {
+      get { return "Arguments file"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ComparisonOptions
+    {
+      get { return "Comparison options"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ComparisonProject
+    {
+      get { return "Comparison project"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ErrorCode
+    {
+      get { return "Return an error code"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_Execute
+    {
+      get { return "Execute the synchronization script"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_LogFile
+    {
+      get { return "Log file"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ObjectsFilter
+    {
+      get { return "Objects filter"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_Report
+    {
+      get { return "Report"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportFormat
+    {
+      get { return "Report format"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_ReportIncludeObjects
+    {
+      get { return "Include objects"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_Source
+    {
+      get { return "Source"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_Synchronization
+    {
+      get { return "Synchronization"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_SynchronizationFile
+    {
+      get { return "Synchronization file"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_SynchronizationOptions
+    {
+      get { return "Synchronization options"; }
+    }
+
+    public static string ComparisonCommandLineSettingsEditor_Target
+    {
+      get { return "Target"; }
+    }
   }
 }

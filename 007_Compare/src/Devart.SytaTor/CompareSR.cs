@@ -525,5 +525,16 @@ namespace Devart.SytaTor
     {
       get { return "A working folder can't be compared."; }
     }
+
+    public static string CmdSettingsEditorForm_btSave_Text { get { return "&Save..."; } }
+    public static string CmdSettingsEditorForm_btCopy_Text { get { return "&Copy"; } }
+    public static string CmdSettingsEditorForm_btClose_Text { get { return "Close"; } }
+    public static string CmdSettingsEditorForm_chkPause_Text { get { return "&Pause after the command completes"; } }
+    public static string CmdSettingsEditorForm_SaveFilter { get { return "Command files (*.bat)|*.bat|All files (*.*)|*.*"; } }
+    public static string DataSourceExportForm_Snapshot_lbDestinationPath_Text { get { return "Snapshot file name:"; } }
+    public static string DataSourceExportForm_ScriptSnapshot_Text { get { return "Create Scripts Folder or Snapshot"; } }
+    public static string SchemaSnapshotDescribingOperation { get { return "Describing the database objects..."; } }
+    public static string SchemaSnapshotStoringOperation { get { return "Storing the database objects..."; } }
+    public static string ConfirmDeleteFolderContent { get { return "The folder is not empty. Its contents will be deleted. Do you want to continue?"; } }
   }
 }

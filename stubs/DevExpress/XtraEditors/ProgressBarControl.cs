@@ -4,7 +4,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-  public class ProgressBarControl : ProgressBar
+  public partial class ProgressBarControl : ProgressBar
   {
     private readonly RepositoryItemProgressBar properties;
 

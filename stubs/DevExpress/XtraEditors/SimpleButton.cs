@@ -8,7 +8,7 @@ using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors
 {
-  public class SimpleButton : BaseStyleControl, IButtonControl
+  public partial class SimpleButton : BaseStyleControl, IButtonControl
   {
     private readonly ImageOptions imageOptions = new ImageOptions();
     private bool isDefault;

@@ -8,7 +8,6 @@ using Devart.SytaTor.Compare.ConsoleMode;
 using Devart.SytaTor.UI.CommandLineSettingsEditor;
 using Devart.SytaTor.UI.CommandLineSettingsEditor.ViewModels;
 using Devart.Shell;
-using Devart.Shell.Actions;
 
 namespace Devart.SytaTor.Compare.CommandLineSettingsEditor
 {
@@ -109,12 +108,12 @@ namespace Devart.SytaTor.Compare.CommandLineSettingsEditor
 				}
 				else
 				{
-					return new AttributeDependebcyCheker((BaseCommandLineParameters parameters) => parameters is Devart.SytaTor.Compare.ConsoleMode.CompareCommandLineParameters compareCommandLineParameters && compareCommandLineParameters.SourceProvider?.ServerInformation != null && compareCommandLineParameters.TargetProvider?.ServerInformation != null);
+					return new AttributeDependebcyCheker((BaseCommandLineParameters parameters) => parameters is Devart.SytaTor.Compare.ConsoleMode.CompareCommandLineParameters compareCommandLineParameters && compareCommandLineParameters.SourceProvider?.ConnectionSupport?.ServerInformation != null && compareCommandLineParameters.TargetProvider?.ConnectionSupport?.ServerInformation != null);
 				}
 			}
 			else
 			{
-				return new AttributeDependebcyCheker((BaseCommandLineParameters parameters) => parameters is Devart.SytaTor.Compare.ConsoleMode.CompareCommandLineParameters compareCommandLineParameters && compareCommandLineParameters.SourceProvider?.ServerInformation != null && compareCommandLineParameters.TargetProvider?.ServerInformation != null);
+				return new AttributeDependebcyCheker((BaseCommandLineParameters parameters) => parameters is Devart.SytaTor.Compare.ConsoleMode.CompareCommandLineParameters compareCommandLineParameters && compareCommandLineParameters.SourceProvider?.ConnectionSupport?.ServerInformation != null && compareCommandLineParameters.TargetProvider?.ConnectionSupport?.ServerInformation != null);
 			}
 			return null;
 		}
@@ -198,13 +197,13 @@ namespace Devart.SytaTor.Compare.CommandLineSettingsEditor
 			case "reportformat":
 				return new CmdAttributeEnumerableValueViewModel(base.Model, new ReportTypeAttributeEnumerableValueConverter());
 			case "includeobjects":
-				return new CmdAttributeEnumerableValueViewModel(base.Model, new SaveReportObjectTypesAttributeEnumerableValueConverter());
+				return new CmdAttributeEnumerableValueViewModel(base.Model, new ReportIncludeObjectsAttributeEnumerableValueConverter());
 			case "source":
 				return new CmdAttributeDialogValueViewModel(base.Model, new DestinationAttributeDialogValueConverter(true));
 			case "target":
 				return new CmdAttributeDialogValueViewModel(base.Model, new DestinationAttributeDialogValueConverter(false));
 			case "syncfile":
-				return new CmdAttributeDialogValueViewModel(base.Model, new ExportSynchronizationScriptAttributeDialogValueConverter());
+				return new CmdAttributeDialogValueViewModel(base.Model, new SynchronizationFileAttributeDialogValueConverter());
 			case "syncoptions":
 				return new CmdAttributeDialogValueViewModel(base.Model, new OptionsAttributeDialogValueConverter(false));
 			case "log":

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors.Controls
 {
-  public class ImageComboBoxItemCollection
+  public partial class ImageComboBoxItemCollection
   {
     private readonly ComboBox.ObjectCollection items;
 

@@ -42,6 +42,7 @@ namespace Devart.SytaTor.Compare {
       this.view = view;
       this.Container = container;
       sourceTypesSource = new List<StorageTypeItem>(StorageTypeItem.GetLocalizedItems(SupportedSources));
+      destinationTypesSource = new List<StorageTypeItem>(StorageTypeItem.GetLocalizedItems(SupportedDestinations));
       SubscribeViewEvents();
       Caption = CompareSR.DataSourceExportForm_ScriptSnapshot_Text;
       UpdateSafeDatabaseName();
@@ -299,9 +300,14 @@ namespace Devart.SytaTor.Compare {
       }
       finally {
         view.EndValidateSource();
-        view.GetExportButton().Enabled = isValid;
+        view.OkButton.Enabled = isValid;
         view.Error = error;
       }
+    }
+
+    public void OnUpdateOptionsVisibility() {
+      RefreshDestinationTypes();
+      OnPropertyChanged("CanDecryptObjects", "CanIncludeData", "CanChangeScriptsFolderStructure");
     }
 
     protected virtual bool IsValidViewModel(out string error) {
@@ -327,7 +333,7 @@ namespace Devart.SytaTor.Compare {
     }
 
     internal void RefillDestinationComboboxSource(bool sourcetype) {
-      ImageComboBoxEdit combo = sourcetype ? view.GetSourceCombo() : view.GetDestinationCombo();
+      ImageComboBoxEdit combo = sourcetype ? view.SourceTypeComboBox : view.DestinationTypeComboBox;
       combo.Properties.SmallImages = ServiceManager.Images.ImageList;
       combo.Properties.Items.Clear();
       (sourcetype ? sourceTypesSource : destinationTypesSource).ForEach(item => {
@@ -336,11 +342,11 @@ namespace Devart.SytaTor.Compare {
     }
 
     private void SubscribeViewEvents() {
-      view.GetExportButton().Click += OnExportClick;
-      view.GetCancelButton().Click += OnCancelClick;
-      view.GetEditScriptFolderStructureButton().Click += OnScriptsFolderSynchronizationClick;
-      view.GetDestinationPathEdit().ButtonClick += OnDestinationPathEditButtonClick;
-      view.GetDestinationPathEdit().KeyPress += OnPathEditKeyDown;
+      view.OkButton.Click += OnExportClick;
+      view.CancelDialogButton.Click += OnCancelClick;
+      view.ScriptsFolderStructureButton.Click += OnScriptsFolderSynchronizationClick;
+      view.PathEdit.ButtonClick += OnDestinationPathEditButtonClick;
+      view.PathEdit.KeyPress += OnPathEditKeyDown;
       view.FormClosing += OnFormClosing;
     }
 
@@ -486,17 +492,17 @@ namespace Devart.SytaTor.Compare {
       if (exportProcess.CancelRequested)
         return;
       int progress = (int) e.Progress;
-      if (e.Progress > view.GetProgressBar().Properties.Maximum)
-        view.GetProgressBar().Properties.Maximum = progress;
-      if (progress > view.GetProgressBar().Position)
-        view.GetProgressBar().Position = progress;
+      if (e.Progress > view.ProgressControl.Properties.Maximum)
+        view.ProgressControl.Properties.Maximum = progress;
+      if (progress > view.ProgressControl.Position)
+        view.ProgressControl.Position = progress;
 
       if (currentStage != e.Type) {
         if (currentStage == ProcessType.Connect)
-          view.GetProgressLabel().Visible = true;
+          view.OperationTypeLabel.Visible = true;
         currentStage = e.Type;
         if (e.Type != ProcessType.Connect)
-          view.GetProgressLabel().Text = GetOperationDescription(e.Type);
+          view.OperationTypeLabel.Text = GetOperationDescription(e.Type);
       }
     }
 
@@ -668,7 +674,7 @@ namespace Devart.SytaTor.Compare {
       OnPropertyChanged("DestinationTypeIndex");
       OnPropertyChanged("CanCompressSnapshot");
       OnPropertyChanged("PathLabelText");
-      view.GetDestinationPathEdit().Properties.NullValuePrompt = NullPathPrompt;
+      view.PathEdit.Properties.NullValuePrompt = NullPathPrompt;
       destinationTextChanged = false;
       UpdateDestinationPath(
         true);
