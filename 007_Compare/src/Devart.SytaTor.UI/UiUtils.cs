@@ -1,4 +1,6 @@
 using System.Drawing;
+using Devart.Shell;
+using Devart.SytaTor.Compare;
 
 namespace Devart.SytaTor.UI
 {
@@ -9,6 +11,11 @@ namespace Devart.SytaTor.UI
     public static Image LoadingCircle
     {
       get { return loadingCircle ?? (loadingCircle = new Bitmap(16, 16)); }
+    }
+
+    public static int GetLargeStorageTypesImageIndex(StorageTypes type, bool source)
+    {
+      return ServiceManager.Images.GetImageIndex((int)StorageTypeItem.GetSmallStorageTypesImage(type).Tag);
     }
   }
 }
