@@ -1,4 +1,6 @@
 using System.Drawing;
+using Devart.Shell;
+using Devart.SytaTor.Compare;
 
 namespace Devart.SytaTor.UI
 {
@@ -21,9 +23,9 @@ namespace Devart.SytaTor.UI
       return result;
     }
 
-    public static int GetLargeStorageTypesImageIndex(StorageTypes storageType, bool source)
+    public static int GetLargeStorageTypesImageIndex(StorageTypes type, bool source)
     {
-      return -1;
+      return ServiceManager.Images.GetImageIndex((int)StorageTypeItem.GetSmallStorageTypesImage(type).Tag);
     }
   }
 }

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors.Controls
 {
-  public class ImageComboBoxItemCollection
+  public partial class ImageComboBoxItemCollection
   {
     private readonly ComboBox.ObjectCollection items;
 
@@ -30,11 +30,6 @@ namespace DevExpress.XtraEditors.Controls
     public void AddRange(ImageComboBoxItem[] newItems)
     {
       items.AddRange(newItems);
-    }
-
-    public void Clear()
-    {
-      items.Clear();
     }
 
     public void RemoveAt(int index)
