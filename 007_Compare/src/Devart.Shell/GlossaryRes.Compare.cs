@@ -206,5 +206,15 @@ namespace Devart.Shell
     {
       get { return "Ignore All"; }
     }
+
+    public static string Ready
+    {
+      get { return "Ready"; }
+    }
+
+    public static string Design
+    {
+      get { return "Design"; }
+    }
   }
 }

@@ -5,10 +5,11 @@ using System.Threading;
 using Devart.Shell;
 using Devart.Shell.Common.AsyncOperation;
 using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.Utils.Report;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseComparison<TObject> : AsyncOperation, IStorageComparison
+  public abstract class DatabaseComparison<TObject> : ComparisonOperation, IStorageComparison, IDisposable
   {
     private volatile bool isRunning;
     private volatile bool cancelRequested;
@@ -51,6 +52,27 @@ namespace Devart.SytaTor.Compare
 
     public ComparisonResult<TObject> Result { get; private set; }
 
+    public ReportBuilder ReportBuilder { get; set; }
+
+    public ComparisonStatusBarProvider StatusBarProvider { get; set; }
+
+    public bool UpdateStatusBar
+    {
+      get { return StatusBarProvider != null; }
+    }
+
+    public string Moniker { get; set; }
+
+    public virtual IList<string> SupportedObjectTypes
+    {
+      get { return new[] { "Table" }; }
+    }
+
+    public bool CheckProperties()
+    {
+      return IsMetadataProvidersValid;
+    }
+
     public bool IsRunning
     {
       get { return isRunning; }
@@ -74,14 +96,24 @@ namespace Devart.SytaTor.Compare
 
     public void Start()
     {
+      Start(ComparisonOperationType.Compare, false);
+    }
+
+    public void Start(ComparisonOperationType operationType, bool synchronous)
+    {
+      OperationType = operationType;
       isRunning = true;
-      new Thread(() => Compare()) { IsBackground = true }.Start();
+      if (synchronous)
+        Compare();
+      else
+        new Thread(() => Compare()) { IsBackground = true }.Start();
     }
 
     public void Compare()
     {
       isRunning = true;
       cancelRequested = false;
+      CancelRequested = HasCompleted = false;
       try
       {
         ComparisonResult<TObject> result = new ComparisonResult<TObject>();
@@ -114,12 +146,14 @@ namespace Devart.SytaTor.Compare
             SetIncluded(comparisonObject, false);
           result.ComparisonObjects.Add(comparisonObject);
           result.SuccessfulObjectsCount++;
+          if (ReportBuilder != null)
+            ReportBuilder.AddLine(GetName(comparisonObject));
           if (Progress != null)
             Progress(this, new ProgressEventArgs(index + 1, pairs.Count));
         }
         Result = result;
+        HasCompleted = !cancelRequested;
         isRunning = false;
-        HasCompleted = true;
         if (Done != null)
           Done(this, new AsyncOperationEventArgs(this));
       }
@@ -284,6 +318,11 @@ namespace Devart.SytaTor.Compare
     {
       cancelRequested = true;
       base.Cancel();
+    }
+
+    public void Dispose()
+    {
+      Cancel();
     }
   }
 }

@@ -1,18 +1,44 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using Devart.Shell;
 using Devart.Shell.Common.AsyncOperation;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseSynchronization<TObject> : AsyncOperation
+  public abstract class DatabaseSynchronization<TObject> : AsyncOperation, IStorageSynchronization, IDisposable
   {
     private DbConnection connection;
+    private volatile bool isInStartThread;
 
     public event EventHandler<OutputMessageEventArgs> Output;
 
     public event EventHandler<ComparisonErrorEventArgs> Error;
+
+    public event EventHandler<ProgressEventArgs> Progress;
+
+    public event EventHandler<AsyncExceptionEventArgs> Failed;
+
+    public event EventHandler<ComparisonProgressEventArgs> OperationProgress;
+
+    public int ErrorCount { get; private set; }
+
+    public bool IsInStartThread
+    {
+      get { return isInStartThread; }
+    }
+
+    public virtual bool SupportsDetailedProgress
+    {
+      get { return false; }
+    }
+
+    public IOptionGroup Options { get; set; }
+
+    public IErrorProvider ErrorProvider { get; set; }
 
     public DatabaseComparison<TObject> Comparison { get; private set; }
 
@@ -34,6 +60,16 @@ namespace Devart.SytaTor.Compare
       get { return (DatabaseMetadataProvider)(SourceToTargetDirection ? Comparison.TargetProvider : Comparison.SourceProvider); }
     }
 
+    IMetadataProvider IStorageSynchronization.SourceProvider
+    {
+      get { return SourceProvider; }
+    }
+
+    IMetadataProvider IStorageSynchronization.TargetProvider
+    {
+      get { return TargetProvider; }
+    }
+
     public IList<TObject> ComparisonObjects
     {
       get { return Comparison.Result.ComparisonObjects; }
@@ -44,6 +80,55 @@ namespace Devart.SytaTor.Compare
       Comparison = (DatabaseComparison<TObject>)comparison;
       SourceToTargetDirection = comparison.SourceToTargetDirection;
       TargetSchema = TargetProvider.SchemaName;
+      if (Options == null)
+        Options = comparison.Options as ComparisonOptionsContainer ?? CreateOptions();
+    }
+
+    protected abstract IOptionGroup CreateOptions();
+
+    public string GetSynchronizationFileName(bool appendTimestamp)
+    {
+      string name = string.IsNullOrEmpty(DocumentBaseName) ? SourceProvider.SchemaName + "_" + TargetSchema : DocumentBaseName;
+      if (appendTimestamp)
+        name += "_" + DateTime.Now.ToString(Options.GetValue<string>("TimeStampFormat"), CultureInfo.InvariantCulture);
+      return name;
+    }
+
+    public void Invoke()
+    {
+      Start(true);
+    }
+
+    public void Dispose()
+    {
+      Cancel();
+    }
+
+    protected override void DoWork()
+    {
+      isInStartThread = true;
+      try
+      {
+        SynchronizeType synchronizeType = Options.GetValue<SynchronizeType>("SynchronizeType");
+        if (synchronizeType == SynchronizeType.Direct)
+        {
+          Synchronize(synchronizeType, null);
+          return;
+        }
+        string fileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName");
+        using (StreamWriter writer = new StreamWriter(fileName))
+          Synchronize(synchronizeType, writer);
+      }
+      catch (Exception ex)
+      {
+        if (Failed == null)
+          throw;
+        Failed(this, new AsyncExceptionEventArgs(this, ex));
+      }
+      finally
+      {
+        isInStartThread = false;
+      }
     }
 
     public string GetScript()
@@ -58,17 +143,19 @@ namespace Devart.SytaTor.Compare
       bool direct = synchronizeType == SynchronizeType.Direct;
       IsDone = HasCompleted = false;
       CancelRequested = false;
+      ErrorCount = 0;
       ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter };
       if (direct)
         connection = TargetProvider.CreateConnection();
       try
       {
         builder.ProcessComment(string.Format("Synchronization of {0} with {1}", TargetSchema, SourceProvider.SchemaName), true);
-        foreach (string statement in GetStatements())
+        List<string> statements = GetStatements().ToList();
+        for (int i = 0; i < statements.Count && !CancelRequested; i++)
         {
-          if (CancelRequested)
-            break;
-          builder.ProcessCustomStatement(statement, null);
+          builder.ProcessCustomStatement(statements[i], null);
+          if (Progress != null)
+            Progress(this, new ProgressEventArgs(i + 1, statements.Count) { Data = statements[i] });
         }
       }
       finally
@@ -91,7 +178,14 @@ namespace Devart.SytaTor.Compare
     {
       if (Output != null)
         Output(this, new OutputMessageEventArgs(statement));
-      DataDirectSynchronizationStrategy.ExecuteStatement(connection, statement, this, Error, IgnoreAllErrors);
+      DataDirectSynchronizationStrategy.ExecuteStatement(connection, statement, this, CountError, IgnoreAllErrors);
+    }
+
+    private void CountError(object sender, ComparisonErrorEventArgs e)
+    {
+      ErrorCount++;
+      if (Error != null)
+        Error(sender, e);
     }
   }
 }
