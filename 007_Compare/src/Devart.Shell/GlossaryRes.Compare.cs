@@ -197,16 +197,6 @@ namespace Devart.Shell
       get { return "Log files (*.log)|*.log|All files (*.*)|*.*"; }
     }
 
-    public static string RetryButton
-    {
-      get { return "Retry"; }
-    }
-
-    public static string IgnoreAllErrors
-    {
-      get { return "Ignore All"; }
-    }
-
     public static string Ready
     {
       get { return "Ready"; }
@@ -215,6 +205,16 @@ namespace Devart.Shell
     public static string Design
     {
       get { return "Design"; }
+    }
+
+    public static string RetryButton
+    {
+      get { return "Retry"; }
+    }
+
+    public static string IgnoreAllErrors
+    {
+      get { return "Ignore All"; }
     }
   }
 }

@@ -1,4 +1,3 @@
-using Devart.Shell;
 using Devart.Shell.Common.AsyncOperation;
 
 namespace Devart.SytaTor.Compare

@@ -152,8 +152,8 @@ namespace Devart.SytaTor.Compare
             Progress(this, new ProgressEventArgs(index + 1, pairs.Count));
         }
         Result = result;
-        HasCompleted = !cancelRequested;
         isRunning = false;
+        HasCompleted = !cancelRequested;
         if (Done != null)
           Done(this, new AsyncOperationEventArgs(this));
       }

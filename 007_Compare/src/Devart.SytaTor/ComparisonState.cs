@@ -3,12 +3,12 @@ namespace Devart.SytaTor
   public enum ComparisonState
   {
     Unknown,
-    Equal,
-    Identical = Equal,
+    Identical,
     Different,
     Source,
     Target,
     Superseded,
+    Equal = Identical,
     Match = Identical,
     SourceOnly = Source,
     TargetOnly = Target
