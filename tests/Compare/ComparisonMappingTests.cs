@@ -65,6 +65,8 @@ namespace Tests.Compare
           Assert.Equal(new[] { "id" }, objects[1].KeyColumns);
           Assert.Null(objects[1].ValidityDescription);
           Assert.Equal(DataComparison.NoKeyDescription, objects[2].ValidityDescription);
+          Assert.True(DataComparisonRepositoryItemIncludeEdit.EnabledFor(objects[1]));
+          Assert.False(DataComparisonRepositoryItemIncludeEdit.EnabledFor(objects[2]));
 
           page.GridView.SetRowCellValue(1, page.GridView.Columns[DatabaseComparisonMappingPage.ColumnCachedInclude], false);
           page.GridView.FocusedRowHandle = 0;

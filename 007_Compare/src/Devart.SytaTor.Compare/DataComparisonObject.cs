@@ -64,6 +64,11 @@ namespace Devart.SytaTor.Compare
 
     public string ValidityDescription { get; set; }
 
+    public ValidityType Validity
+    {
+      get { return ValidityDescription != null ? ValidityType.DifferentComparisonKeyFormat : ValidityType.None; }
+    }
+
     public string ErrorMessage { get; set; }
 
     public DataComparisonResult ComparisonResult { get; set; }
