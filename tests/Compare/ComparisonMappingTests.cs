@@ -31,6 +31,10 @@ namespace Tests.Compare
         "CREATE TABLE " + Target + ".items (id INT NOT NULL PRIMARY KEY, title VARCHAR(30) NULL)",
         "CREATE TABLE " + Source + ".notes (body VARCHAR(30) NULL)",
         "CREATE TABLE " + Target + ".notes (body VARCHAR(30) NULL)",
+        "CREATE TABLE " + Source + ".people (id INT NOT NULL PRIMARY KEY, email VARCHAR(30) NOT NULL, UNIQUE KEY email_key (email))",
+        "CREATE TABLE " + Target + ".people (id INT NOT NULL PRIMARY KEY, email VARCHAR(30) NOT NULL, UNIQUE KEY email_key (email))",
+        "INSERT INTO " + Source + ".people VALUES (1, 'ann@example.com')",
+        "INSERT INTO " + Target + ".people VALUES (2, 'ann@example.com')",
         "CREATE TABLE " + Source + ".orders (id INT NOT NULL PRIMARY KEY)",
         "CREATE TABLE " + Target + ".legacy (code CHAR(3) NOT NULL PRIMARY KEY)");
     }
@@ -58,7 +62,7 @@ namespace Tests.Compare
           controller.Initialize(wizard, page, comparison, ServiceManager.Messages);
           controller.Load(false);
 
-          Assert.Equal(new[] { "customers:customers", "items:items", "notes:notes" }, page.DataTable.Rows.Cast<DataRow>().Select(r => r[DatabaseComparisonMappingPage.ColumnObjectName] + ":" + ((IComparisonObject)r[DatabaseComparisonMappingPage.ColumnInclude]).Target.Name));
+          Assert.Equal(new[] { "customers:customers", "items:items", "notes:notes", "people:people" }, page.DataTable.Rows.Cast<DataRow>().Select(r => r[DatabaseComparisonMappingPage.ColumnObjectName] + ":" + ((IComparisonObject)r[DatabaseComparisonMappingPage.ColumnInclude]).Target.Name));
           Assert.Equal(new[] { "orders" }, comparison.Mapper.SourceUnmappedObjects.Select(o => o.Name));
           Assert.Equal(new[] { "legacy" }, comparison.Mapper.TargetUnmappedObjects.Select(o => o.Name));
           DataComparisonObject[] objects = page.DataTable.Rows.Cast<DataRow>().Select(r => (DataComparisonObject)r[DatabaseComparisonMappingPage.ColumnInclude]).ToArray();
@@ -67,18 +71,23 @@ namespace Tests.Compare
           Assert.Equal(DataComparison.NoKeyDescription, objects[2].ValidityDescription);
           Assert.True(DataComparisonRepositoryItemIncludeEdit.EnabledFor(objects[1]));
           Assert.False(DataComparisonRepositoryItemIncludeEdit.EnabledFor(objects[2]));
+          Assert.Equal(new[] { "PRIMARY", "email_key" }, objects[3].UniqueKeys.Keys);
+          objects[3].SetUniqueKey("email_key", true);
 
           page.GridView.SetRowCellValue(1, page.GridView.Columns[DatabaseComparisonMappingPage.ColumnCachedInclude], false);
           page.GridView.FocusedRowHandle = 0;
           page.GridView.SelectRow(0);
           page.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == CompareSR.DatabaseComparisonMappingPage_UnmapObjects).PerformClick();
 
-          Assert.Equal(new[] { "items", "notes" }, page.DataTable.Rows.Cast<DataRow>().Select(r => (string)r[DatabaseComparisonMappingPage.ColumnObjectName]));
+          Assert.Equal(new[] { "items", "notes", "people" }, page.DataTable.Rows.Cast<DataRow>().Select(r => (string)r[DatabaseComparisonMappingPage.ColumnObjectName]));
           Assert.Equal(new[] { "orders", "customers" }, comparison.Mapper.SourceUnmappedObjects.Select(o => o.Name));
           Assert.Equal(CompareOperationType.GridRebuild, controller.Operations);
           comparison.Compare();
           Assert.True(comparison.Result.ComparisonObjects.Where(o => o.Name == "customers").All(o => o.Unmapped));
           Assert.False(comparison.Result.ComparisonObjects.Single(o => o.Name == "items").IncludeInComparison);
+          DataComparisonObject people = comparison.Result.ComparisonObjects.Single(o => o.Name == "people");
+          Assert.Equal(new[] { "email" }, people.KeyColumns);
+          Assert.Equal(new[] { ComparisonState.Different }, people.ComparisonResult.Records.Select(r => r.State).ToArray());
         }
       });
     }

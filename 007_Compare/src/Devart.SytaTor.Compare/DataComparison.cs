@@ -31,14 +31,22 @@ namespace Devart.SytaTor.Compare
       if (result.Unmapped)
         return result;
       List<string> targetColumns = target.Columns.Cast<DbColumn>().Select(c => c.Name).ToList();
-      result.KeyColumns.AddRange(SchemaComparison.GetPrimaryKey(source));
-      if (result.KeyColumns.Count == 0 || !result.KeyColumns.All(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)))
+      Dictionary<string, IList<string>> keys = GetUniqueKeys(source).Where(k => k.Value.All(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase))).ToDictionary(k => k.Key, k => k.Value);
+      result.InitializeColumns(source.Columns.Cast<DbColumn>().Select(c => c.Name).Where(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)), keys);
+      DataComparisonObject mapped = Mapper.ComparisonObjects.OfType<DataComparisonObject>().FirstOrDefault(o => o.UniqueKey != null && o.Source.Name == source.Name && o.Target.Name == target.Name);
+      if (mapped != null)
+      {
+        if (mapped.UniqueKey == DataComparisonObject.CustomKey)
+          result.KeyColumns.AddRange(mapped.KeyColumns);
+        result.SetUniqueKey(mapped.UniqueKey, true);
+      }
+      else if (keys.Count > 0)
+        result.SetUniqueKey(keys.ContainsKey("PRIMARY") ? "PRIMARY" : keys.Keys.First(), true);
+      if (result.KeyColumns.Count == 0)
       {
         result.ValidityDescription = NoKeyDescription;
         return result;
       }
-      result.CompareColumns.AddRange(source.Columns.Cast<DbColumn>().Select(c => c.Name)
-        .Where(c => !result.KeyColumns.Contains(c, StringComparer.OrdinalIgnoreCase) && targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)));
 
       DataComparisonResult comparisonResult = new DataComparisonResult();
       Dictionary<string, object[]> targetRows = new Dictionary<string, object[]>();
@@ -77,6 +85,12 @@ namespace Devart.SytaTor.Compare
       comparisonObject.IncludeInComparison = included;
     }
 
+
+    public static IEnumerable<KeyValuePair<string, IList<string>>> GetUniqueKeys(DbTable table)
+    {
+      return table.Constraints.OfType<DbIndex>().Concat(table.Indexes.OfType<DbIndex>()).Where(i => i.Unique)
+        .Select(i => new KeyValuePair<string, IList<string>>(i.Name, i.Columns.Cast<DbColumn>().Select(c => c.Name).ToList()));
+    }
 
     private static string GetKey(object[] row, int keyCount)
     {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Devart.SytaTor.DbObjects;
@@ -6,12 +7,17 @@ namespace Devart.SytaTor.Compare
 {
   public class DataComparisonObject : IComparisonObject
   {
+    public const string CustomKey = "Columns";
+
+    private readonly List<string> columns = new List<string>();
+
     public DataComparisonObject(DbTable source, DbTable target)
     {
       Source = source;
       Target = target;
       KeyColumns = new List<string>();
       CompareColumns = new List<string>();
+      UniqueKeys = new Dictionary<string, IList<string>>(StringComparer.OrdinalIgnoreCase);
       IncludeInComparison = true;
       IncludeSourceRecords = IncludeDifferentRecords = IncludeTargetRecords = true;
     }
@@ -48,6 +54,33 @@ namespace Devart.SytaTor.Compare
     public List<string> KeyColumns { get; private set; }
 
     public List<string> CompareColumns { get; private set; }
+
+    public IDictionary<string, IList<string>> UniqueKeys { get; private set; }
+
+    public string UniqueKey { get; private set; }
+
+    public void InitializeColumns(IEnumerable<string> comparableColumns, IDictionary<string, IList<string>> uniqueKeys)
+    {
+      columns.AddRange(comparableColumns);
+      foreach (KeyValuePair<string, IList<string>> key in uniqueKeys)
+        UniqueKeys.Add(key);
+    }
+
+    public void SetUniqueKey(string key, bool updateColumns)
+    {
+      UniqueKey = key;
+      if (key != CustomKey)
+      {
+        KeyColumns.Clear();
+        KeyColumns.AddRange(UniqueKeys[key]);
+      }
+      if (updateColumns)
+      {
+        CompareColumns.Clear();
+        CompareColumns.AddRange(columns.Where(c => !KeyColumns.Contains(c, StringComparer.OrdinalIgnoreCase)));
+      }
+      ValidityDescription = KeyColumns.Count == 0 ? DataComparison.NoKeyDescription : null;
+    }
 
     public IList<string> ColumnNames
     {
