@@ -11,6 +11,9 @@ namespace Devart.SytaTor
     Equal = Identical,
     Match = Identical,
     SourceOnly = Source,
-    TargetOnly = Target
+    TargetOnly = Target,
+    Insert = Source,
+    Delete = Target,
+    Change = Different
   }
 }

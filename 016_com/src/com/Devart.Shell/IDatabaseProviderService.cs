@@ -6,5 +6,9 @@ namespace Devart.Shell
 	public interface IDatabaseProviderService : IService
 	{
 		IDatabaseProvider this[string name] { get; }
+
+		IDatabaseProvider this[int index] { get; }
+
+		int Count { get; }
 	}
 }

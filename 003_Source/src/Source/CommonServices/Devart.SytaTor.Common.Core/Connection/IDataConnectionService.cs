@@ -12,5 +12,7 @@ namespace Devart.SytaTor
     IEnumerable<IDataConnection> GetConnections();
 
     event EventHandler<ConnectionEventArgs> ConnectionRemoved;
+
+    IDataConnection GetDefaultConnection(System.Guid provider);
   }
 }
