@@ -33,7 +33,7 @@ namespace Tests.Compare
         "CREATE TABLE " + Target + ".notes (body VARCHAR(30) NULL)",
         "CREATE TABLE " + Source + ".people (id INT NOT NULL PRIMARY KEY, email VARCHAR(30) NOT NULL, UNIQUE KEY email_key (email))",
         "CREATE TABLE " + Target + ".people (id INT NOT NULL PRIMARY KEY, email VARCHAR(30) NOT NULL, UNIQUE KEY email_key (email))",
-        "INSERT INTO " + Source + ".people VALUES (1, 'ann@example.com')",
+        "INSERT INTO " + Source + ".people VALUES (1, 'ann@example.com'), (3, 'bob@example.com')",
         "INSERT INTO " + Target + ".people VALUES (2, 'ann@example.com')",
         "CREATE TABLE " + Source + ".orders (id INT NOT NULL PRIMARY KEY)",
         "CREATE TABLE " + Target + ".legacy (code CHAR(3) NOT NULL PRIMARY KEY)");
@@ -45,7 +45,7 @@ namespace Tests.Compare
     }
 
     [Fact]
-    public void TheMappingPageListsTheTablesMatchedByNameWithTheirKeysAndWhatItUnmapsOrExcludesIsNotCompared()
+    public void TheMappingPageListsTheTablesMatchedByNameWithTheirKeysAndWhatItUnmapsOrExcludesIsNotComparedAndAPairIsComparedByItsChosenKeyAndFilter()
     {
       TestHost.Run(() =>
       {
@@ -73,6 +73,7 @@ namespace Tests.Compare
           Assert.False(DataComparisonRepositoryItemIncludeEdit.EnabledFor(objects[2]));
           Assert.Equal(new[] { "PRIMARY", "email_key" }, objects[3].UniqueKeys.Keys);
           objects[3].SetUniqueKey("email_key", true);
+          objects[3].SourceSqlFilter = "id < 3";
 
           page.GridView.SetRowCellValue(1, page.GridView.Columns[DatabaseComparisonMappingPage.ColumnCachedInclude], false);
           page.GridView.FocusedRowHandle = 0;

@@ -33,8 +33,13 @@ namespace Devart.SytaTor.Compare
       List<string> targetColumns = target.Columns.Cast<DbColumn>().Select(c => c.Name).ToList();
       Dictionary<string, IList<string>> keys = GetUniqueKeys(source).Where(k => k.Value.All(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase))).ToDictionary(k => k.Key, k => k.Value);
       result.InitializeColumns(source.Columns.Cast<DbColumn>().Select(c => c.Name).Where(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)), keys);
-      DataComparisonObject mapped = Mapper.ComparisonObjects.OfType<DataComparisonObject>().FirstOrDefault(o => o.UniqueKey != null && o.Source.Name == source.Name && o.Target.Name == target.Name);
+      DataComparisonObject mapped = Mapper.ComparisonObjects.OfType<DataComparisonObject>().FirstOrDefault(o => o.Source.Name == source.Name && o.Target.Name == target.Name);
       if (mapped != null)
+      {
+        result.SourceSqlFilter = mapped.SourceSqlFilter;
+        result.TargetSqlFilter = mapped.TargetSqlFilter;
+      }
+      if (mapped != null && mapped.UniqueKey != null)
       {
         if (mapped.UniqueKey == DataComparisonObject.CustomKey)
           result.KeyColumns.AddRange(mapped.KeyColumns);
@@ -50,9 +55,9 @@ namespace Devart.SytaTor.Compare
 
       DataComparisonResult comparisonResult = new DataComparisonResult();
       Dictionary<string, object[]> targetRows = new Dictionary<string, object[]>();
-      foreach (object[] row in ((DatabaseMetadataProvider)TargetProvider).ReadRows(target.Name, result.ColumnNames))
+      foreach (object[] row in ((DatabaseMetadataProvider)TargetProvider).ReadRows(target.Name, result.ColumnNames, result.TargetSqlFilter))
         targetRows[GetKey(row, result.KeyColumns.Count)] = row;
-      foreach (object[] row in ((DatabaseMetadataProvider)SourceProvider).ReadRows(source.Name, result.ColumnNames))
+      foreach (object[] row in ((DatabaseMetadataProvider)SourceProvider).ReadRows(source.Name, result.ColumnNames, result.SourceSqlFilter))
       {
         string key = GetKey(row, result.KeyColumns.Count);
         object[] targetRow;

@@ -59,6 +59,10 @@ namespace Devart.SytaTor.Compare
 
     public string UniqueKey { get; private set; }
 
+    public string SourceSqlFilter { get; set; }
+
+    public string TargetSqlFilter { get; set; }
+
     public void InitializeColumns(IEnumerable<string> comparableColumns, IDictionary<string, IList<string>> uniqueKeys)
     {
       columns.AddRange(comparableColumns);

@@ -65,12 +65,14 @@ namespace Devart.SytaTor.Compare
       return Container.Resolve<ISchemaObjectNameConverter>().QuoteName(name);
     }
 
-    public IEnumerable<object[]> ReadRows(string table, IList<string> columns)
+    public IEnumerable<object[]> ReadRows(string table, IList<string> columns, string filter = null)
     {
       using (DbConnection connection = CreateConnection())
       using (DbCommand command = connection.CreateCommand())
       {
         command.CommandText = "SELECT " + string.Join(", ", columns.Select(QuoteName)) + " FROM " + QuoteName(table);
+        if (!string.IsNullOrEmpty(filter))
+          command.CommandText += " WHERE " + filter;
         using (DbDataReader reader = command.ExecuteReader())
         {
           while (reader.Read())
