@@ -74,11 +74,14 @@ namespace Tests.Compare
           Assert.Equal(new[] { "PRIMARY", "email_key" }, objects[3].UniqueKeys.Keys);
           objects[3].SetUniqueKey("email_key", true);
           objects[3].SourceSqlFilter = "id < 3";
+          ToolStripItem[] toolbar = page.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).ToArray();
+          toolbar.Single(i => i.Text == CompareSR.DatabaseComparisonMappingPage_Refresh).PerformClick();
+          Assert.NotSame(objects[3], page.DataTable.Rows[3][DatabaseComparisonMappingPage.ColumnInclude]);
 
           page.GridView.SetRowCellValue(1, page.GridView.Columns[DatabaseComparisonMappingPage.ColumnCachedInclude], false);
           page.GridView.FocusedRowHandle = 0;
           page.GridView.SelectRow(0);
-          page.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == CompareSR.DatabaseComparisonMappingPage_UnmapObjects).PerformClick();
+          toolbar.Single(i => i.Text == CompareSR.DatabaseComparisonMappingPage_UnmapObjects).PerformClick();
 
           Assert.Equal(new[] { "items", "notes", "people" }, page.DataTable.Rows.Cast<DataRow>().Select(r => (string)r[DatabaseComparisonMappingPage.ColumnObjectName]));
           Assert.Equal(new[] { "orders", "customers" }, comparison.Mapper.SourceUnmappedObjects.Select(o => o.Name));

@@ -203,9 +203,11 @@ namespace Devart.SytaTor.Compare
         DatabaseMetadataProvider target = (DatabaseMetadataProvider)TargetProvider;
         if (!Describe(source) || !Describe(target))
           return;
-        Mapper.ComparisonObjects.Clear();
+        if (resetMapType == ResetMapType.Common)
+          Mapper.ComparisonObjects.Clear();
         Mapper.SourceUnmappedObjects.Clear();
         Mapper.TargetUnmappedObjects.Clear();
+        List<IComparisonObject> mapped = new List<IComparisonObject>();
         foreach (KeyValuePair<DbTable, DbTable> pair in GetTablePairs(source.Tables, target.Tables))
         {
           if (pair.Key == null || pair.Value == null)
@@ -214,9 +216,12 @@ namespace Devart.SytaTor.Compare
           {
             IComparisonObject comparisonObject = (IComparisonObject)CompareTables(pair.Key, pair.Value);
             comparisonObject.IncludeInComparison = !ExcludedObjects.Contains(pair.Key.Name);
-            Mapper.ComparisonObjects.Add(comparisonObject);
+            mapped.Add(comparisonObject);
           }
         }
+        Mapper.ComparisonObjects.Clear();
+        foreach (IComparisonObject comparisonObject in mapped)
+          Mapper.ComparisonObjects.Add(comparisonObject);
         Mapper.MappingDone = !cancelRequested;
         HasCompleted = true;
       }
