@@ -242,6 +242,8 @@ namespace Tests.Compare
         DataComparison data = Compare<DataComparison>();
         data.SourceToTargetDirection = false;
         data.ExcludedObjects.Add("items");
+        data.Map(ResetMapType.BestMatches);
+        ((DataComparisonObject)data.Mapper.ComparisonObjects.Single(o => o.Source.Name == "items")).SourceSqlFilter = "id <> 3";
         using (XmlTextWriter writer = new XmlTextWriter(file, null))
           Container.Resolve<DataCompareSerializer>().Serialize(writer, new CompareSerializationSettings(data, null, null, null));
         DataComparison loadedData = Container.Resolve<DataComparison>();
@@ -250,6 +252,7 @@ namespace Tests.Compare
         Assert.False(loadedData.SourceToTargetDirection);
         loadedData.Compare();
         Assert.False(loadedData.Result.ComparisonObjects.Single(o => o.Name == "items").IncludeInComparison);
+        Assert.DoesNotContain(loadedData.Result.ComparisonObjects.Single(o => o.Name == "items").ComparisonResult.Records, r => r.State == ComparisonState.Source);
         using (XmlTextReader reader = new XmlTextReader(file))
           Assert.Throws<XmlSerializationException>(() => Container.Resolve<SchemaCompareSerializer>().Deserialize(reader, new CompareSerializationSettings(new SchemaComparison(), null, null, null)));
         File.Delete(file);

@@ -41,6 +41,7 @@ namespace Devart.SytaTor.Compare
         writer.WriteEndElement();
       }
       writer.WriteEndElement();
+      WriteObjects(writer, comparison);
       if (settings.WriteCustomTag != null)
       {
         writer.WriteStartElement("Custom");
@@ -49,6 +50,14 @@ namespace Devart.SytaTor.Compare
       }
       writer.WriteEndElement();
       writer.Flush();
+    }
+
+    protected virtual void WriteObjects(XmlWriter writer, IStorageComparison comparison)
+    {
+    }
+
+    protected virtual void ReadObjects(XmlElement root, IStorageComparison comparison)
+    {
     }
 
     private static void WriteProvider(XmlWriter writer, string name, IMetadataProvider provider)
@@ -83,6 +92,7 @@ namespace Devart.SytaTor.Compare
         comparison.ExcludedObjects.Clear();
         foreach (XmlElement excluded in root.SelectNodes("ExcludedObjects/Object"))
           comparison.ExcludedObjects.Add(excluded.GetAttribute("Name"));
+        ReadObjects(root, comparison);
         if (settings.ReadCustomTag != null && root["Custom"] != null)
         {
           foreach (XmlNode tag in root["Custom"].ChildNodes)

@@ -39,7 +39,7 @@ namespace Devart.SytaTor.Compare
         result.SourceSqlFilter = mapped.SourceSqlFilter;
         result.TargetSqlFilter = mapped.TargetSqlFilter;
       }
-      if (mapped != null && mapped.UniqueKey != null)
+      if (mapped != null && (mapped.UniqueKey == DataComparisonObject.CustomKey || mapped.UniqueKey != null && keys.ContainsKey(mapped.UniqueKey)))
       {
         if (mapped.UniqueKey == DataComparisonObject.CustomKey)
           result.KeyColumns.AddRange(mapped.KeyColumns);
