@@ -31,20 +31,33 @@ namespace Devart.SytaTor.Compare
       if (result.Unmapped)
         return result;
       List<string> targetColumns = target.Columns.Cast<DbColumn>().Select(c => c.Name).ToList();
-      result.KeyColumns.AddRange(SchemaComparison.GetPrimaryKey(source));
-      if (result.KeyColumns.Count == 0 || !result.KeyColumns.All(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)))
+      Dictionary<string, IList<string>> keys = GetUniqueKeys(source).Where(k => k.Value.All(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase))).ToDictionary(k => k.Key, k => k.Value);
+      result.InitializeColumns(source.Columns.Cast<DbColumn>().Select(c => c.Name).Where(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)), keys);
+      DataComparisonObject mapped = Mapper.ComparisonObjects.OfType<DataComparisonObject>().FirstOrDefault(o => o.Source.Name == source.Name && o.Target.Name == target.Name);
+      if (mapped != null)
+      {
+        result.SourceSqlFilter = mapped.SourceSqlFilter;
+        result.TargetSqlFilter = mapped.TargetSqlFilter;
+      }
+      if (mapped != null && (mapped.UniqueKey == DataComparisonObject.CustomKey || mapped.UniqueKey != null && keys.ContainsKey(mapped.UniqueKey)))
+      {
+        if (mapped.UniqueKey == DataComparisonObject.CustomKey)
+          result.KeyColumns.AddRange(mapped.KeyColumns);
+        result.SetUniqueKey(mapped.UniqueKey, true);
+      }
+      else if (keys.Count > 0)
+        result.SetUniqueKey(keys.ContainsKey("PRIMARY") ? "PRIMARY" : keys.Keys.First(), true);
+      if (result.KeyColumns.Count == 0)
       {
         result.ValidityDescription = NoKeyDescription;
         return result;
       }
-      result.CompareColumns.AddRange(source.Columns.Cast<DbColumn>().Select(c => c.Name)
-        .Where(c => !result.KeyColumns.Contains(c, StringComparer.OrdinalIgnoreCase) && targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)));
 
       DataComparisonResult comparisonResult = new DataComparisonResult { KeyColumnCount = result.KeyColumns.Count };
       Dictionary<string, object[]> targetRows = new Dictionary<string, object[]>();
-      foreach (object[] row in ((DatabaseMetadataProvider)TargetProvider).ReadRows(target.Name, result.ColumnNames))
+      foreach (object[] row in ((DatabaseMetadataProvider)TargetProvider).ReadRows(target.Name, result.ColumnNames, result.TargetSqlFilter))
         targetRows[GetKey(row, result.KeyColumns.Count)] = row;
-      foreach (object[] row in ((DatabaseMetadataProvider)SourceProvider).ReadRows(source.Name, result.ColumnNames))
+      foreach (object[] row in ((DatabaseMetadataProvider)SourceProvider).ReadRows(source.Name, result.ColumnNames, result.SourceSqlFilter))
       {
         string key = GetKey(row, result.KeyColumns.Count);
         object[] targetRow;
@@ -77,6 +90,12 @@ namespace Devart.SytaTor.Compare
       comparisonObject.IncludeInComparison = included;
     }
 
+
+    public static IEnumerable<KeyValuePair<string, IList<string>>> GetUniqueKeys(DbTable table)
+    {
+      return table.Constraints.OfType<DbIndex>().Concat(table.Indexes.OfType<DbIndex>()).Where(i => i.Unique)
+        .Select(i => new KeyValuePair<string, IList<string>>(i.Name, i.Columns.Cast<DbColumn>().Select(c => c.Name).ToList()));
+    }
 
     private static string GetKey(object[] row, int keyCount)
     {
