@@ -1,5 +1,6 @@
 // Stand-in for Devart.Data.Oracle.OracleCommand (dotConnect for Oracle), handing on to Npgsql.
 // CREATE DIRECTORY, which PostgreSQL lacks, adds the directory to sys.all_directories (setup.sql), as Oracle lists it there.
+// CREATE TABLE takes Oracle's type names (VARCHAR2, NUMBER, CLOB, ...) as their PostgreSQL kin, and HEXTORAW a bytea.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -11,6 +12,9 @@ namespace Devart.Data.Oracle
   public class OracleCommand : DbCommand, Devart.Common.ISqlExecutor
   {
     private static readonly Regex CreateDirectory = new Regex(@"^\s*CREATE\s+(?:OR\s+REPLACE\s+)?DIRECTORY\s+(?:""((?:[^""]|"""")+)""|([A-Za-z][\w$#]*))\s+AS\s+'((?:[^']|'')*)'\s*$", RegexOptions.IgnoreCase);
+    private static readonly Regex CreateTable = new Regex(@"^\s*CREATE\s+TABLE\b", RegexOptions.IgnoreCase);
+    private static readonly Regex OracleType = new Regex(@"(""(?:[^""]|"""")*"")|\b(NVARCHAR2|VARCHAR2|NUMBER|NCLOB|CLOB|BLOB|LONG\s+RAW|RAW|BINARY_FLOAT|BINARY_DOUBLE|DATE)\b", RegexOptions.IgnoreCase);
+    private static readonly Regex HexToRaw = new Regex(@"\bHEXTORAW\('([0-9A-Fa-f]*)'\)", RegexOptions.IgnoreCase);
     private readonly NpgsqlCommand inner = new NpgsqlCommand();
     private OracleConnection connection;
 
@@ -35,6 +39,33 @@ namespace Devart.Data.Oracle
           string name = m.Groups[1].Success ? m.Groups[1].Value.Replace("\"\"", "\"") : m.Groups[2].Value.ToUpperInvariant();
           return "INSERT INTO sys.all_directories VALUES ('" + name.Replace("'", "''") + "', '" + m.Groups[3].Value + "')";
         });
+        if (value != null && CreateTable.IsMatch(value))
+          inner.CommandText = OracleType.Replace(inner.CommandText, m => m.Groups[1].Success ? m.Value : GetPostgreSqlType(m.Groups[2].Value.ToUpperInvariant()));
+        if (value != null)
+          inner.CommandText = HexToRaw.Replace(inner.CommandText, "decode('$1', 'hex')");
+      }
+    }
+
+    private static string GetPostgreSqlType(string oracleType)
+    {
+      switch (oracleType)
+      {
+        case "NVARCHAR2":
+        case "VARCHAR2":
+          return "VARCHAR";
+        case "NUMBER":
+          return "NUMERIC";
+        case "NCLOB":
+        case "CLOB":
+          return "TEXT";
+        case "BINARY_FLOAT":
+          return "REAL";
+        case "BINARY_DOUBLE":
+          return "DOUBLE PRECISION";
+        case "DATE":
+          return "TIMESTAMP(0)";
+        default:
+          return "BYTEA";
       }
     }
 

@@ -34,6 +34,24 @@ namespace Devart.Data.Oracle
       set { this["Direct"] = value; }
     }
 
+    public int Port
+    {
+      get { return TryGetValue("Port", out object value) ? System.Convert.ToInt32(value) : 1521; }
+      set { this["Port"] = value; }
+    }
+
+    public string Sid
+    {
+      get { return TryGetValue("Sid", out object value) ? (string)value : null; }
+      set { this["Sid"] = value; }
+    }
+
+    public string ServiceName
+    {
+      get { return TryGetValue("Service Name", out object value) ? (string)value : null; }
+      set { this["Service Name"] = value; }
+    }
+
     public OracleConnectMode ConnectMode
     {
       get { return TryGetValue("Connect Mode", out object value) ? (OracleConnectMode)System.Enum.Parse(typeof(OracleConnectMode), value.ToString(), true) : OracleConnectMode.Default; }

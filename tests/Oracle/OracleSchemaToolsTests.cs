@@ -9,6 +9,7 @@ using Devart.Shell;
 using Devart.Shell.Core.CommandLine;
 using Devart.Shell.Studio;
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjects.Oracle;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.SchemaTools;
 using Devart.SytaTor.SchemaTools.Oracle;
@@ -252,6 +253,57 @@ namespace Tests.Oracle
       {
         TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "DROP SCHEMA IF EXISTS " + Schema + "2 CASCADE");
         File.Delete(script);
+      }
+    }
+
+    [Fact]
+    public void SchemaExportWritesTheTablesDdlAndDataThatSchemaImportRunsIntoAnotherSchema()
+    {
+      const string Schema = "sytator_i20_exp";
+      string ddl = Path.GetTempFileName();
+      string data = Path.GetTempFileName();
+      TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "CREATE SCHEMA " + Schema, "DROP SCHEMA IF EXISTS " + Schema + "2 CASCADE", "CREATE SCHEMA " + Schema + "2",
+        "CREATE TABLE " + Schema + ".\"EMP\" (\"ID\" NUMERIC(4) NOT NULL, \"NAME\" VARCHAR(30), \"HIRED\" TIMESTAMP(0))", "CREATE UNIQUE INDEX \"EMP_ID\" ON " + Schema + ".\"EMP\" (\"ID\")",
+        "INSERT INTO " + Schema + ".\"EMP\" VALUES (7, 'O''NEIL', NULL), (8, 'KING', NULL)");
+      int[] results = null;
+      try
+      {
+        TestHost.Run(() =>
+        {
+          IIocContainerBuilder builder = ((IIocContainerBuilder)ServiceManager.GetService<IIocContainer>()).CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
+          builder.Register<OracleRestore, Restore>();
+          builder.Register<OracleSchemaExport, SchemaExport>();
+          builder.Register<OracleServerInformation, IServerInformation>();
+          builder.RegisterSingletone<OracleDbObjectCache, Devart.SytaTor.DbObjects.IDbObjectCache>();
+          builder.RegisterSingletone<OracleProviderFactory, System.Data.Common.DbProviderFactory>();
+          OracleSchemaExportOptionGroup options = new OracleSchemaExportOptionGroup();
+          ((OptionService)ServiceManager.Options).AddOptionGroup("OracleSchemaExportWizard", options);
+          options.IncludeUseDatabase = options.IncludeConnectCommand = options.DisableConstraints = options.UseSchemaNamePrefix = false;
+          options.InsertCommit = true;
+          options.InsertCommitAfter = 1;
+          options.GeneateScriptType = GeneateScriptType.OnlySchema;
+          int schema = Run(new OracleSchemaExportCommandLineProvider(), "/schemaexport", "/connection:" + TestOracle.ConnectionString, "/schema:" + Schema, "/outputfile:" + ddl);
+          options.GeneateScriptType = GeneateScriptType.OnlyData;
+          int rows = Run(new OracleSchemaExportCommandLineProvider(), "/schemaexport", "/connection:" + TestOracle.ConnectionString, "/schema:" + Schema, "/outputfile:" + data);
+          results = new[] { schema, rows, Run(new OracleSchemaImportCommandLineProvider(), "/schemaimport", "/connection:" + TestOracle.ConnectionString, "/schema:" + Schema + "2", "/inputfile:" + ddl),
+            Run(new OracleSchemaImportCommandLineProvider(), "/schemaimport", "/connection:" + TestOracle.ConnectionString, "/schema:" + Schema + "2", "/inputfile:" + data) };
+        });
+        Assert.Equal(new[] { 0, 0, 0, 0 }, results);
+        Assert.Contains("CREATE TABLE \"EMP\" (\n  \"ID\" NUMBER(4) NOT NULL,\n  \"NAME\" VARCHAR2(30),\n  \"HIRED\" DATE\n);\nCREATE UNIQUE INDEX \"EMP_ID\" ON \"EMP\" (\"ID\");", File.ReadAllText(ddl).Replace("\r\n", "\n"));
+        Assert.DoesNotContain("INSERT", File.ReadAllText(ddl));
+        Assert.Contains("INSERT INTO \"EMP\"(\"ID\", \"NAME\", \"HIRED\") VALUES (7, 'O''NEIL', NULL);\nCOMMIT;", File.ReadAllText(data).Replace("\r\n", "\n"));
+        using (OracleConnection connection = new OracleConnection(TestOracle.ConnectionString))
+        {
+          connection.Open();
+          Assert.Equal("O'NEIL", new OracleCommand("SELECT \"NAME\" FROM " + Schema + "2.\"EMP\" WHERE \"ID\" = 7", connection).ExecuteScalar());
+          Assert.Equal(1L, new OracleCommand("SELECT count(*) FROM pg_indexes WHERE schemaname = '" + Schema + "2' AND indexname = 'EMP_ID'", connection).ExecuteScalar());
+        }
+      }
+      finally
+      {
+        TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "DROP SCHEMA IF EXISTS " + Schema + "2 CASCADE");
+        File.Delete(ddl);
+        File.Delete(data);
       }
     }
   }

@@ -12,6 +12,8 @@ namespace Devart.SytaTor
     EmbracingQuotes = 16,
     WordsAsIdents = 32,
     QuotedIdentifier = 64,
-    CaseSensitive = 128
+    CaseSensitive = 128,
+    AllowRestrictedSymbols = 256,
+    OnlySimpleCharacters = 512
   }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Devart.SytaTor.Compare
 {
   public class DmlColumnInfo
@@ -8,5 +10,9 @@ namespace Devart.SytaTor.Compare
     }
 
     public string Name { get; private set; }
+
+    public bool IsNumeric { get; set; }
+
+    public IDictionary<string, object> ExtendedProperties { get; } = new Dictionary<string, object>();
   }
 }

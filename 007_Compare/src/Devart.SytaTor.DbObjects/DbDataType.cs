@@ -16,6 +16,26 @@ namespace Devart.SytaTor.DbObjects
 
     public bool IsBinary { get; set; }
 
+    bool IDbColumnType.IsNumeric
+    {
+      get { return false; }
+    }
+
+    bool IDbColumnType.IsText
+    {
+      get { return false; }
+    }
+
+    bool IDbColumnType.IsString
+    {
+      get { return false; }
+    }
+
+    bool IDbColumnType.IsBlob
+    {
+      get { return false; }
+    }
+
     public List<string> Values { get; set; }
   }
 }

@@ -22,6 +22,20 @@ namespace Devart.SytaTor.DbObjects
 
     public ArrayList Constraints { get; private set; }
 
+    public override string ObjectType
+    {
+      get { return "Table"; }
+    }
+
+    public override IDbObject CloneTo(IDbObject parent)
+    {
+      DbTable table = (DbTable)base.CloneTo(parent);
+      table.Constraints = new ArrayList();
+      foreach (IDbObject constraint in Constraints)
+        table.Constraints.Add(constraint.CloneTo(table));
+      return table;
+    }
+
     public ArrayList Triggers { get; private set; }
 
     ICollection IDbTable.Triggers

@@ -9,5 +9,15 @@ namespace Devart.SytaTor.DbObjects
     int? Precision { get; }
 
     int? Scale { get; }
+
+    bool IsNumeric { get; }
+
+    bool IsBinary { get; }
+
+    bool IsText { get; }
+
+    bool IsString { get; }
+
+    bool IsBlob { get; }
   }
 }

@@ -8,8 +8,12 @@ namespace Devart.SytaTor.DbObjects
 
     string FullName { get; }
 
+    string ObjectType { get; }
+
     IDataConnectionSupport ConnectionSupport { get; }
 
     string GetAlterText(IDbObject target, object options);
+
+    IDbObject CloneTo(IDbObject parent);
   }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Devart.Shell;
 
 namespace Devart.SytaTor
 {
@@ -37,6 +38,11 @@ namespace Devart.SytaTor
     {
       string[] names;
       return typeName != null && TypeNames.TryGetValue(typeName, out names) ? names[plural ? 1 : 0] : typeName;
+    }
+
+    public static T GetOptionValue<T>(IOptionGroup options, string name)
+    {
+      return options != null && options.IsOptionSupported(name) ? options.GetValue<T>(name) : default(T);
     }
   }
 }

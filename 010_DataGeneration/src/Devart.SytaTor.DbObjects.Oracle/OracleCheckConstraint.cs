@@ -1,6 +1,6 @@
 namespace Devart.SytaTor.DbObjects.Oracle
 {
-  public class OracleCheckConstraint : DbCheckConstraint
+  public class OracleCheckConstraint : DbCheckConstraint, IOracleConstraint
   {
     public bool Enabled { get; set; }
   }

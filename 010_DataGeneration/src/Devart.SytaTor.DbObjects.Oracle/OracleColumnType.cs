@@ -4,7 +4,7 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.DbObjects.Oracle
 {
-  public class OracleColumnType : DbDataType
+  public class OracleColumnType : DbColumnType, IDbColumnType
   {
     private static readonly string[] numericTypes = { "NUMBER", "DECIMAL", "NUMERIC", "INTEGER", "INT", "SMALLINT" };
     private static readonly string[] floatTypes = { "FLOAT", "BINARY_FLOAT", "BINARY_DOUBLE", "REAL", "DOUBLE PRECISION" };
@@ -20,6 +20,8 @@ namespace Devart.SytaTor.DbObjects.Oracle
     {
       Name = name;
     }
+
+    public int DataLength { get; set; } = -1;
 
     public bool IsInteger
     {
@@ -76,7 +78,7 @@ namespace Devart.SytaTor.DbObjects.Oracle
       get { return false; }
     }
 
-    public bool IsKnownType
+    public override bool IsKnownType
     {
       get { return IsNumeric || IsFloat || IsString || IsText || IsBinary || IsDateTime || IsDateTimeOffset || IsTimeSpan; }
     }

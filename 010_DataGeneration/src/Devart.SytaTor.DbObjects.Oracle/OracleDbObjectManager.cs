@@ -95,7 +95,7 @@ namespace Devart.SytaTor.DbObjects.Oracle
         DbForeignKey key;
         if (!keys.TryGetValue(table.Name + "." + reader.GetString(1), out key))
         {
-          key = new DbForeignKey { Name = reader.GetString(1), ReferencedDatabaseName = reader.GetString(3), ReferencedTableName = reader.GetString(4), ConnectionSupport = ConnectionSupport };
+          key = new OracleForeignKey { Name = reader.GetString(1), ReferencedDatabaseName = reader.GetString(3), ReferencedTableName = reader.GetString(4), ConnectionSupport = ConnectionSupport };
           table.Constraints.Add(key);
           keys.Add(table.Name + "." + key.Name, key);
         }

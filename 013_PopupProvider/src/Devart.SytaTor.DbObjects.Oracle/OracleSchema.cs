@@ -2,5 +2,9 @@ namespace Devart.SytaTor.DbObjects.Oracle
 {
   public class OracleSchema : DbObject, IContainerObject
   {
+    public override string ObjectType
+    {
+      get { return "Schema"; }
+    }
   }
 }

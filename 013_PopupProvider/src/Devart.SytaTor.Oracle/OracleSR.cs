@@ -281,5 +281,10 @@ namespace Devart.SytaTor.Oracle
     {
       get { return "No messages in pipe '{0}' at {1}."; }
     }
+
+    public static string CommentUse
+    {
+      get { return "--\r\n-- Set current schema\r\n--\r\n"; }
+    }
   }
 }

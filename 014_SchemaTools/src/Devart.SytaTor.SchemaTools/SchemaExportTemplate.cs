@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Devart.Shell;
 
 namespace Devart.SytaTor.SchemaTools
@@ -5,6 +6,8 @@ namespace Devart.SytaTor.SchemaTools
   public class SchemaExportTemplate
   {
     public bool ExportAll { get; set; }
+
+    public Dictionary<string, List<string>> DatabaseObjects { get; } = new Dictionary<string, List<string>>();
 
     public string Database { get; set; }
 

@@ -49,7 +49,11 @@ namespace Devart.SytaTor.SchemaTools
     {
       connection = restore.CreateConnection(ConnectionString);
       connection.Open();
-      ServerInformation = new ScriptServerInformation(connection.ServerVersion, restore.IsAzure(connection));
+      IIocContainer container = ServiceManager.GetContainer(Provider);
+      if (container != null && container.IsRegistered<IServerInformation>())
+        ServerInformation = (IServerInformation)container.Resolve(typeof(IServerInformation), new object[] { connection.ServerVersion, false });
+      else
+        ServerInformation = new ScriptServerInformation(connection.ServerVersion, restore.IsAzure(connection));
     }
 
     public string Database

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.DbObjects.Oracle
+{
+  public class OracleForeignKey : DbForeignKey, IOracleConstraint
+  {
+    public bool Enabled { get; set; } = true;
+  }
+}

@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.SchemaTools
+{
+  public enum ReaderItemType
+  {
+    BeginTable,
+    BeginInsertRows,
+    Row,
+    EndCommit,
+    EndInsertRows,
+    EndTable
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.SchemaTools
+{
+  public enum ScriptType
+  {
+    SchemaExport
+  }
+}
