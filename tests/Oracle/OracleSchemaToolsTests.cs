@@ -270,9 +270,10 @@ namespace Tests.Oracle
       {
         TestHost.Run(() =>
         {
-          IIocContainerBuilder builder = ((IIocContainerBuilder)ServiceManager.GetService<IIocContainer>()).CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
-          builder.Register<OracleRestore, Restore>();
-          builder.Register<OracleSchemaExport, SchemaExport>();
+          IIocContainerBuilder root = (IIocContainerBuilder)ServiceManager.GetService<IIocContainer>();
+          new IocModuleRegistration().Register(root);
+          Assert.IsNotType<OracleRestore>(((IIocContainer)root).Resolve<Restore>());
+          IIocContainerBuilder builder = root.CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
           builder.Register<OracleServerInformation, IServerInformation>();
           builder.RegisterSingletone<OracleDbObjectCache, Devart.SytaTor.DbObjects.IDbObjectCache>();
           builder.RegisterSingletone<OracleProviderFactory, System.Data.Common.DbProviderFactory>();

@@ -1,14 +1,16 @@
 using Devart.SytaTor.SchemaTools;
+using Devart.SytaTor.SchemaTools.Oracle;
 using Devart.SytaTor.Wizards;
 using Devart.Shell;
 
 namespace Devart.SytaTor.Oracle
 {
-	[IocRegistration]
+	[IocRegistration(Feature = "SchemaTools")]
 	public class IocModuleRegistration : IIocModuleRegistration
 	{
-		public void Register(IIocContainerBuilder builder)
+		public void Register(IIocContainerBuilder container)
 		{
+			IIocContainerBuilder builder = container.CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
 			builder.Register<OracleSchemaExport, Devart.SytaTor.SchemaTools.SchemaExport>();
 			builder.Register<OracleRestore, Devart.SytaTor.SchemaTools.Restore>();
 
