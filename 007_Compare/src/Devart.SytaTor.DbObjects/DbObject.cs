@@ -33,6 +33,11 @@ namespace Devart.SytaTor.DbObjects
       target.Location = Location;
     }
 
+    public virtual IDbObject CloneTo(IDbObject parent)
+    {
+      return (IDbObject)MemberwiseClone();
+    }
+
     public virtual string GetAlterText(IDbObject target, object options)
     {
       throw new System.NotSupportedException(string.Format("{0} {1} is read without its definition and can't be scripted.", GetType().Name, Name));

@@ -8,12 +8,14 @@ namespace Devart.SytaTor.DbObjects
 
     string FullName { get; }
 
-    IDataConnectionSupport ConnectionSupport { get; }
-
     string ObjectType { get; }
+
+    IDataConnectionSupport ConnectionSupport { get; }
 
     string Location { get; }
 
     string GetAlterText(IDbObject target, object options);
+
+    IDbObject CloneTo(IDbObject parent);
   }
 }

@@ -49,5 +49,10 @@ namespace Devart.SytaTor
     {
       return string.Empty;
     }
+
+    public static T GetOptionValue<T>(IOptionGroup options, string name)
+    {
+      return options != null && options.IsOptionSupported(name) ? options.GetValue<T>(name) : default(T);
+    }
   }
 }
