@@ -38,6 +38,7 @@ namespace Devart.SytaTor.MySql
       provider.Register<Compare.UI.DataComparison.Controllers.CompareGridValueFormatter, Compare.UI.DataComparison.Controllers.CompareGridValueFormatter>();
       provider.Register<CompareController, CompareController>();
       provider.Register<ConflictCompareController, ConflictCompareController>();
+      provider.Register<DataSynchronizationWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
     }
   }
 }
