@@ -2,6 +2,6 @@ namespace Devart.SytaTor.Compare
 {
   public interface IScriptFolderMetadataProvider : IMetadataProvider
   {
-    string FolderPath { get; }
+    string FolderPath { get; set; }
   }
 }

@@ -3,6 +3,7 @@ using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.CommandLineSettingsEditor;
 using Devart.SytaTor.Compare.ConsoleMode;
 using Devart.SytaTor.Compare.Wizards;
+using Devart.SytaTor.Controls;
 
 namespace Devart.SytaTor.MySql
 {
@@ -24,12 +25,15 @@ namespace Devart.SytaTor.MySql
       provider.Register<SchemaComparisonSettingsStorage, SchemaComparisonSettingsStorage>();
       provider.Register<DataComparisonSettingsStorage, DataComparisonSettingsStorage>();
       provider.Register<DataSourceExport, DataSourceExport>();
+      provider.Register<DataSourceExportViewModel, DataSourceExportViewModel>();
+      provider.Register<DataSourceExportForm, IDataSourceExportForm>();
       provider.Register<SchemaComparison, ISchemaComparison>();
       provider.Register<DataComparison, IDataComparison>();
       provider.Register<CompareCommandLineGenerator, CompareCommandLineGenerator>();
       provider.Register<ScriptsFolderCommandLineGenerator, ScriptsFolderCommandLineGenerator>();
       provider.Register<ScriptsFolderCmdEditorModel, ScriptsFolderCmdEditorModel>();
       provider.Register<ScriptsFolderCmdEditorBuilder, ScriptsFolderCmdEditorBuilder>();
+      provider.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>();
       provider.Register<SnapshotCommandLineGenerator, SnapshotCommandLineGenerator>();
       provider.Register<SnapshotCmdEditorModel, SnapshotCmdEditorModel>();
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
@@ -39,6 +43,11 @@ namespace Devart.SytaTor.MySql
       provider.Register<CompareController, CompareController>();
       provider.Register<ConflictCompareController, ConflictCompareController>();
       provider.Register<DataSynchronizationWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
+      provider.Register<MySqlDatabaseDestinationPresenter, IDatabaseDestinationPresenter>();
+      provider.Register<ScriptFolderMetadataProvider, IScriptFolderMetadataProvider>();
+      provider.Register<SnapshotMetadataProvider, SnapshotMetadataProvider>();
+      provider.Register<ScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
+      provider.Register<DatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
     }
   }
 }

@@ -6,6 +6,7 @@ namespace DevExpress.XtraEditors.Controls
     Combo,
     Delete,
     Glyph,
-    Ellipsis
+    Ellipsis,
+    Plus
   }
 }
