@@ -30,5 +30,10 @@ namespace Devart.SytaTor.Compare
     {
       get { return null; }
     }
+
+    public bool IsOpen
+    {
+      get { return Project != null; }
+    }
   }
 }

@@ -27,6 +27,11 @@ namespace Devart.SytaTor.Compare
       get { return null; }
     }
 
+    public bool IsOpen
+    {
+      get { return SchemaName != null; }
+    }
+
     public void Load()
     {
       if (!Directory.Exists(FolderPath))

@@ -920,6 +920,7 @@ namespace Devart.SytaTor
     {
       get { return "{0} records are excluded from synchronization"; }
     }
+
     public static string CmdSettingsEditorForm_btSave_Text { get { return "&Save..."; } }
     public static string CmdSettingsEditorForm_btCopy_Text { get { return "&Copy"; } }
     public static string CmdSettingsEditorForm_btClose_Text { get { return "Close"; } }
