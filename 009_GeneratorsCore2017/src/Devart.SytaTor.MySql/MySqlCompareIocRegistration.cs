@@ -25,12 +25,15 @@ namespace Devart.SytaTor.MySql
       provider.Register<SchemaComparisonSettingsStorage, SchemaComparisonSettingsStorage>();
       provider.Register<DataComparisonSettingsStorage, DataComparisonSettingsStorage>();
       provider.Register<DataSourceExport, DataSourceExport>();
+      provider.Register<DataSourceExportViewModel, DataSourceExportViewModel>();
+      provider.Register<DataSourceExportForm, IDataSourceExportForm>();
       provider.Register<SchemaComparison, ISchemaComparison>();
       provider.Register<DataComparison, IDataComparison>();
       provider.Register<CompareCommandLineGenerator, CompareCommandLineGenerator>();
       provider.Register<ScriptsFolderCommandLineGenerator, ScriptsFolderCommandLineGenerator>();
       provider.Register<ScriptsFolderCmdEditorModel, ScriptsFolderCmdEditorModel>();
       provider.Register<ScriptsFolderCmdEditorBuilder, ScriptsFolderCmdEditorBuilder>();
+      provider.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>();
       provider.Register<SnapshotCommandLineGenerator, SnapshotCommandLineGenerator>();
       provider.Register<SnapshotCmdEditorModel, SnapshotCmdEditorModel>();
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
