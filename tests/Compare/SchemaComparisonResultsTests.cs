@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Devart.Shell;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
+using Devart.SytaTor.Compare.Wizards;
+using Devart.Shell.Controls;
+using DevExpress.XtraGrid.Views.Grid;
 using gVDj;
 using Tests.DataGeneration;
 using Xunit;
@@ -114,6 +118,29 @@ namespace Tests.Compare
         Assert.DoesNotContain("`owners`", synchronization.GetScript());
         owners.IncludedAsDependency = true;
         Assert.Contains("CREATE TABLE `" + Target + "`.`owners`", synchronization.GetScript());
+      });
+    }
+
+    [Fact]
+    public void TheSchemaSynchronizationWizardShowsItsIssuesPageWhenTheComparisonHasAnIssueAndEndsOnItsSummary()
+    {
+      TestHost.Run(() =>
+      {
+        SchemaSynchronization synchronization = Container.Resolve<SchemaSynchronization>();
+        synchronization.Initialize(Compare());
+        SchemaSynchronizationWizard wizard = Container.Resolve<SchemaSynchronizationWizard>();
+        wizard.SetDatabaseSynchronization(synchronization);
+        wizard.Options.SetValue("SynchronizationFileName", string.Empty);
+        wizard.IsModal = false;
+        wizard.Execute();
+        for (int step = 0; step < 3 && wizard.CurrentPageId != "PageSchemaSynchronizationIssues"; step++)
+          wizard.ShowNextPage(true);
+        Assert.Equal("PageSchemaSynchronizationIssues", wizard.CurrentPageId);
+        for (int step = 0; step < 3 && wizard.CurrentPageId != "PageDatabaseSynchronizationSummary"; step++)
+          wizard.ShowNextPage(true);
+        Assert.Equal("PageDatabaseSynchronizationSummary", wizard.CurrentPageId);
+        Assert.IsType<SchemaSynchronizationSummaryPage>(wizard.CurrentPage);
+        wizard.Close();
       });
     }
   }

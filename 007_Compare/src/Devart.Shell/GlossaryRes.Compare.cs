@@ -246,5 +246,20 @@ namespace Devart.Shell
     {
       get { return "Inconsistent"; }
     }
+
+    public static string Column
+    {
+      get { return "Column"; }
+    }
+
+    public static string Value
+    {
+      get { return "Value"; }
+    }
+
+    public static string Warning
+    {
+      get { return "Warning"; }
+    }
   }
 }

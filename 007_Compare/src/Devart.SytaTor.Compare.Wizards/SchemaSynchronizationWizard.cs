@@ -8,6 +8,7 @@ using Devart.SytaTor.Compare.CommandLineSettingsEditor;
 using Devart.SytaTor.Compare.ConsoleMode;
 using Devart.SytaTor.UI.CommandLineSettingsEditor;
 using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.UI;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
 
@@ -63,7 +64,7 @@ namespace Devart.SytaTor.Compare.Wizards
       return Sync.IsDependencyCheckEnable(comparisonObject);
     }
 
-    protected override bool AllowSaveToCommandLine
+    protected virtual bool AllowSaveToCommandLine
       => ServiceManager.Features.IsAvailable("SchemaComparerCmd")
       && ServiceManager.Shell.IdeType != IdeType.ShellOnly;
 

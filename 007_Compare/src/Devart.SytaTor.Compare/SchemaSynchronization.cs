@@ -7,7 +7,7 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class SchemaSynchronization : DatabaseSynchronization<SchemaComparisonObject>
+  public class SchemaSynchronization : DatabaseSynchronization<SchemaComparisonObject>, ISchemaSynchronization
   {
     protected override IOptionGroup CreateOptions()
     {
@@ -145,5 +145,16 @@ namespace Devart.SytaTor.Compare
       }
       return reasons;
     }
-}
+
+    public IStorageComparison ComparisonResult
+    {
+      get { return Comparison; }
+    }
+
+    public void Initialize(IStorageComparison comparison, IOptionGroup options, IMetadataProvider sourceProvider, IMetadataProvider targetProvider)
+    {
+      Initialize(comparison);
+      Options = options;
+    }
+  }
 }

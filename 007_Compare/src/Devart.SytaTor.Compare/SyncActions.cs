@@ -5,6 +5,7 @@ namespace Devart.SytaTor.Compare
     None,
     Create,
     Update,
-    Delete
+    Delete,
+    Skip = None
   }
 }

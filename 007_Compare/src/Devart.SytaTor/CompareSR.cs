@@ -931,5 +931,100 @@ namespace Devart.SytaTor
     public static string SchemaSnapshotDescribingOperation { get { return "Describing the database objects..."; } }
     public static string SchemaSnapshotStoringOperation { get { return "Storing the database objects..."; } }
     public static string ConfirmDeleteFolderContent { get { return "The folder is not empty. Its contents will be deleted. Do you want to continue?"; } }
+
+    public static string DatabaseSynchronizationOptionsPage_Description
+    {
+      get { return "Set up the synchronization options"; }
+    }
+
+    public static string DatabaseSynchronizationOutputPage_Description
+    {
+      get { return "Choose whether to run the synchronization script against the target, save it to a file or open it in an editor"; }
+    }
+
+    public static string SchemaSynchronizationOptionsPageCaption
+    {
+      get { return "Options"; }
+    }
+
+    public static string SchemaSynchronizationDependenciesPage_Caption
+    {
+      get { return "Dependencies"; }
+    }
+
+    public static string SchemaSynchronizationDependenciesPage_Description
+    {
+      get { return "Include the objects that the objects to synchronize depend on"; }
+    }
+
+    public static string SchemaSynchronizationIssuesPage_Caption
+    {
+      get { return "Issues"; }
+    }
+
+    public static string SchemaSynchronizationIssuesPage_Description
+    {
+      get { return "Choose how the synchronization resolves its issues"; }
+    }
+
+    public static string SchemaSynchronizationAddtionalScriptsPage_Caption
+    {
+      get { return "Additional Scripts"; }
+    }
+
+    public static string SchemaSynchronizationAddtionalScriptsPage_Description
+    {
+      get { return "Add scripts to run before and after the synchronization"; }
+    }
+
+    public static string DatabaseSynchronizationSummaryPage_Caption
+    {
+      get { return "Summary"; }
+    }
+
+    public static string DatabaseSynchronizationSummaryPage_Description
+    {
+      get { return "Review the synchronization action plan"; }
+    }
+
+    public static string DataSynchronizationOptions_AffectedFileReadOnly
+    {
+      get { return "The synchronization changes a read-only file."; }
+    }
+
+    public static string DataSynchronizationOptions_AffectedFileReadOnlyWarning
+    {
+      get { return "Turn on the option that allows changing read-only files to synchronize it."; }
+    }
+
+    public static string SchemaSynchronizationWizardCaption
+    {
+      get { return "Schema Synchronization Wizard"; }
+    }
+
+    public static string Action
+    {
+      get { return "Action"; }
+    }
+
+    public static string IssuesGroupFormat
+    {
+      get { return "({0} issues)"; }
+    }
+
+    public static string NotAvailableShort
+    {
+      get { return "N/A"; }
+    }
+
+    public static string DisabledDependencyAnalisys
+    {
+      get { return "Dependency analysis is turned off: the synchronization is not available."; }
+    }
+
+    public static string DatabaseSyncOutputPage_OverwriteSnapshot
+    {
+      get { return "Overwrite the snapshot"; }
+    }
   }
 }

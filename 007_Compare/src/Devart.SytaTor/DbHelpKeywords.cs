@@ -46,5 +46,40 @@ namespace Devart.SytaTor
     {
       get { return "DataGenerationPopulationOutputPage"; }
     }
+
+    public static string SchemaComparisonCommandLine
+    {
+      get { return "SchemaComparisonCommandLine"; }
+    }
+
+    public static string SchemaSynchronizationOutputPage
+    {
+      get { return "SchemaSynchronizationOutputPage"; }
+    }
+
+    public static string SchemaSynchronizationOptionsPage
+    {
+      get { return "SchemaSynchronizationOptionsPage"; }
+    }
+
+    public static string SchemaSynchronizationDependenciesPage
+    {
+      get { return "SchemaSynchronizationDependenciesPage"; }
+    }
+
+    public static string SchemaSynchronizationIssuesPage
+    {
+      get { return "SchemaSynchronizationIssuesPage"; }
+    }
+
+    public static string SchemaSynchronizationAdditionalScriptsPage
+    {
+      get { return "SchemaSynchronizationAdditionalScriptsPage"; }
+    }
+
+    public static string SchemaSynchronizationSummaryPage
+    {
+      get { return "SchemaSynchronizationSummaryPage"; }
+    }
   }
 }

@@ -17,6 +17,8 @@ namespace Devart.SytaTor.MySql
       provider.Register<SchemaComparison, SchemaComparison>();
       provider.Register<DataComparison, DataComparison>();
       provider.Register<SchemaSynchronization, SchemaSynchronization>();
+      provider.Register<SchemaSynchronization, ISchemaSynchronization>();
+      provider.Register<SchemaSynchronizationWizard, SchemaSynchronizationWizard>();
       provider.Register<DataSynchronization, DataSynchronization>();
       provider.Register<SchemaComparisonObjectMapper, SchemaComparisonObjectMapper>();
       provider.Register<DataComparisonObjectMapper, DataComparisonObjectMapper>();

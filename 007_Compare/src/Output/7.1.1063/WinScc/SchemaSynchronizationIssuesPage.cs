@@ -132,7 +132,7 @@ namespace Devart.SytaTor.Compare.Wizards
 						imageIndex = ServiceManager.Images.GetImageIndex(20, SkinColors.Dark);
 					}
 
-					this.comboBoxItems[type.Warning] = new ImageComboBoxItem(type.Warning, imageIndex);
+					this.comboBoxItems[type.Warning] = new ImageComboBoxItem((object)type.Warning, imageIndex);
 				}
 			}
 		}

@@ -69,7 +69,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public bool ShowGroupSortSummaryItems { get; set; } = true;
   }
 
-  public class GridOptionsSelection
+  public partial class GridOptionsSelection
   {
     public bool MultiSelect { get; set; }
 

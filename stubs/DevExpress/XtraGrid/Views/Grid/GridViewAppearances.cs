@@ -3,7 +3,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-  public class GridViewAppearances
+  public partial class GridViewAppearances
   {
     private readonly AppearanceObject row = new AppearanceObject { Font = System.Windows.Forms.Control.DefaultFont };
 

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Compare
+{
+  public interface ISchemaMapping
+  {
+    ISchemaMappingData MappingData { get; }
+  }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Devart.SytaTor.Compare
+{
+  public interface ISchemaMappingData
+  {
+    IDictionary<string, IList<SchemaMappingObject>> SchemasMap { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Compare
+{
+  public class SchemaMappingObject
+  {
+    public string TargetSchema { get; set; }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Devart.Shell.Wizards
+{
+  public partial class Wizard
+  {
+    public void UpdatePages()
+    {
+      UpdateButtons();
+    }
+  }
+}
