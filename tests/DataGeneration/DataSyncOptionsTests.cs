@@ -26,6 +26,8 @@ namespace Tests.DataGeneration
       public IDataConnectionSupport ConnectionSupport => null;
 
       public string Name => "localhost (sytator)";
+
+      public IDictionary<string, string> SecurityInfo => null;
     }
 
     [Fact]

@@ -24,7 +24,7 @@ namespace Tests.DataGeneration
 
     public IServerInformation ServerInformation => null;
 
-    public string ConnectionString { get; private set; }
+    public string ConnectionString { get; set; }
 
     public SchemaType SchemaType { get; set; }
 

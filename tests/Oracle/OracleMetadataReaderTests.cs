@@ -42,7 +42,7 @@ namespace Tests.Oracle
 
       public IServerInformation ServerInformation => null;
 
-      public string ConnectionString => TestOracle.ConnectionString;
+      public string ConnectionString { get => TestOracle.ConnectionString; set { } }
 
       public bool IsOpen => true;
 

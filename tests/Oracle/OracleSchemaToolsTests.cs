@@ -307,5 +307,64 @@ namespace Tests.Oracle
         File.Delete(data);
       }
     }
+
+    [Fact]
+    public void SchemaExportWizardWritesTheTablesTickedOnItsObjectsPageWithItsOptionsOnFinish()
+    {
+      const string Schema = "sytator_i20_wiz";
+      string ddl = Path.GetTempFileName();
+      TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "CREATE SCHEMA " + Schema,
+        "CREATE TABLE " + Schema + ".\"EMP\" (\"ID\" NUMERIC(4) NOT NULL)", "CREATE TABLE " + Schema + ".\"DEPT\" (\"ID\" NUMERIC(2) NOT NULL)");
+      StudioConnection connection = new StudioConnection { Name = "hr", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString };
+      string[] pages = null, tables = null;
+      bool finished = false;
+      try
+      {
+        TestHost.Run(() =>
+        {
+          IIocContainerBuilder root = (IIocContainerBuilder)ServiceManager.GetService<IIocContainer>();
+          new IocModuleRegistration().Register(root);
+          IIocContainerBuilder builder = root.CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
+          builder.Register<OracleServerInformation, IServerInformation>();
+          builder.RegisterSingletone<OracleDbObjectCache, Devart.SytaTor.DbObjects.IDbObjectCache>();
+          builder.RegisterSingletone<OracleProviderFactory, System.Data.Common.DbProviderFactory>();
+          OracleSchemaExportOptionGroup options = new OracleSchemaExportOptionGroup();
+          ((OptionService)ServiceManager.Options).AddOptionGroup("OracleSchemaExportWizard", options);
+          options.GeneateScriptType = GeneateScriptType.OnlySchema;
+          DataConnectionUtils.Connections.Add(connection);
+          using (OracleSchemaExportWizard wizard = new OracleSchemaExportWizard())
+          {
+            wizard.SetProperty("ConnectionSupport", connection.ConnectionSupport);
+            pages = wizard.Pages.Select(p => p.Id).ToArray();
+            wizard.ShowPage(0, true);
+            wizard.Pages[0].Controls.Find("edDatabase", true)[0].Text = Schema;
+            wizard.Pages[0].Controls.Find("edFileName", true)[0].Text = ddl;
+            wizard.ShowPage(1, true);
+            System.Windows.Forms.TreeView tree = wizard.Pages[1].Controls.Find("objectSelectControl", true)[0].Controls.OfType<System.Windows.Forms.TreeView>().Single();
+            tables = tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).OrderBy(n => n).ToArray();
+            tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => n.Text == "EMP").Checked = true;
+            wizard.ShowPage(2, true);
+            System.Windows.Forms.CheckedListBox ddlOptions = (System.Windows.Forms.CheckedListBox)wizard.Pages[2].Controls.Find("lbOptions", true)[0];
+            ddlOptions.SetItemChecked(ddlOptions.Items.IndexOf("GenerateComments"), true);
+            wizard.ShowPage(4, true);
+            finished = wizard.Finish();
+          }
+          Assert.True(options.GenerateComments);
+        });
+        Assert.Equal(new[] { "PageSchemaConnection", "PageSchemaMode", "PageDdlOptions", "PageProgress", "PageFinish" }, pages);
+        Assert.Equal(new[] { "DEPT", "EMP" }, tables);
+        Assert.True(finished);
+        string script = File.ReadAllText(ddl);
+        Assert.Contains("CREATE TABLE \"EMP\"", script);
+        Assert.DoesNotContain("DEPT", script);
+        Assert.Contains(OracleSR.CommentUse, script);
+      }
+      finally
+      {
+        DataConnectionUtils.Connections.Remove(connection);
+        TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE");
+        File.Delete(ddl);
+      }
+    }
   }
 }

@@ -13,6 +13,7 @@ namespace Devart.SytaTor
     private IHierarchy hierarchy;
     private string leftText;
     private string rightText;
+    private bool loading;
 
     public ObjectSelectControl()
     {
@@ -59,6 +60,8 @@ namespace Devart.SytaTor
     }
 
     public bool UseFullName { get; set; }
+
+    public Func<Devart.SytaTor.DbObjects.IDbObject, string> GetObjectNameFunc { get; set; }
 
     public Hashtable SelectedObjects
     {
@@ -114,12 +117,13 @@ namespace Devart.SytaTor
     {
       if (Lock != null)
         Lock(this, EventArgs.Empty);
+      loading = true;
       try
       {
         nodes.Clear();
         foreach (INode node in hierarchy.GetChildren(parent))
         {
-          TreeNode treeNode = nodes.Add(node.Text);
+          TreeNode treeNode = nodes.Add(GetObjectNameFunc != null && node.NodeObject is Devart.SytaTor.DbObjects.IDbObject ? GetObjectNameFunc((Devart.SytaTor.DbObjects.IDbObject)node.NodeObject) : node.Text);
           treeNode.Tag = node;
           if (!(node is Devart.Shell.Common.Node) || !((Devart.Shell.Common.Node)node).IsAlwaysLeaf)
             treeNode.Nodes.Add(string.Empty);
@@ -127,6 +131,7 @@ namespace Devart.SytaTor
       }
       finally
       {
+        loading = false;
         if (Unlock != null)
           Unlock(this, EventArgs.Empty);
       }
@@ -134,6 +139,8 @@ namespace Devart.SytaTor
 
     private void Hierarchy_Refreshed(object sender, EventArgs e)
     {
+      if (loading)
+        return;
       if (InvokeRequired)
         BeginInvoke(new MethodInvoker(() => LoadNodes(tree.Nodes, null)));
       else

@@ -21,6 +21,16 @@ namespace Devart.Shell.Studio
       get { return new DataConnectionSupport(Provider, ConnectionString) { DataConnection = this }; }
     }
 
+    public IDictionary<string, string> SecurityInfo
+    {
+      get
+      {
+        System.Data.Common.DbConnectionStringBuilder builder = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = ConnectionString };
+        object password;
+        return builder.TryGetValue("Password", out password) ? new Dictionary<string, string> { { "Password", (string)password } } : new Dictionary<string, string>();
+      }
+    }
+
     public override string ToString()
     {
       return Name;

@@ -69,6 +69,12 @@ namespace Devart.SytaTor.UI.CommandLineSettingsEditor
       RefreshView();
     }
 
+    public void Initialize(Devart.SytaTor.SchemaTools.SchemaExportCmdEditorBuilder builder)
+    {
+      tvAttributes.Visible = chkPause.Visible = btSave.Visible = false;
+      tbCommandLine.Text = builder.GetCmdText();
+    }
+
     public void RefreshView()
     {
       updating = true;

@@ -286,5 +286,75 @@ namespace Devart.SytaTor.Oracle
     {
       get { return "--\r\n-- Set current schema\r\n--\r\n"; }
     }
+
+    public static string WarningSchemaPrefixes
+    {
+      get { return "Objects of the schema are exported without the schema prefix."; }
+    }
+
+    public static string SchemaErrorNothingToBackup
+    {
+      get { return "There are no objects to export."; }
+    }
+
+    public static string SchemaExportErrorNoTablesForData
+    {
+      get { return "No tables are selected to export data."; }
+    }
+
+    public static string SchemaExportContentPage_Caption
+    {
+      get { return "Objects"; }
+    }
+
+    public static string SchemaExportContentPage_Description
+    {
+      get { return "Select the objects to export."; }
+    }
+
+    public static string SchemaExportProjectDialogFilter
+    {
+      get { return "Schema export projects (*.sep)|*.sep|All files (*.*)|*.*"; }
+    }
+
+    public static string SchemaExportWizardDdlExportingSchema
+    {
+      get { return "Exporting schema {0}"; }
+    }
+
+    public static string SchemaExportSelectSchemaToExport
+    {
+      get { return "Select the schema to export."; }
+    }
+
+    public static string SchemaExportConnectionPage_Caption
+    {
+      get { return "Connection"; }
+    }
+
+    public static string SchemaExportConnectionPage_Description
+    {
+      get { return "Select the connection, the schema and the output file."; }
+    }
+
+    public static string SchemaExportOptionsPage_Caption
+    {
+      get { return "Options"; }
+    }
+
+    public static string SchemaExportOptionsPage_Description
+    {
+      get { return "Set the DDL options of the script."; }
+    }
+
+    public static string SchemaExportProgressPage_Caption
+    {
+      get { return "Progress"; }
+    }
+
+    public static string SchemaExportFinishPage_Caption
+    {
+      get { return "Finish"; }
+    }
   }
 }

@@ -5,5 +5,9 @@ namespace Devart.SytaTor.SchemaTools
     public string OutputFile { get; set; }
 
     public string ProjectFile { get; set; }
+
+    public System.Guid ProviderId { get; set; }
+
+    public System.Windows.Forms.IWin32Window Parent { get; set; }
   }
 }

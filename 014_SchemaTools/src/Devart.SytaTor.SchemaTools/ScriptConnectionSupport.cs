@@ -39,7 +39,7 @@ namespace Devart.SytaTor.SchemaTools
       get { return new DataConnectionFactory(Provider); }
     }
 
-    public string ConnectionString { get; private set; }
+    public string ConnectionString { get; set; }
 
     public IServerInformation ServerInformation { get; private set; }
 

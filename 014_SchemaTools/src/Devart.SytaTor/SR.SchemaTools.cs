@@ -126,5 +126,30 @@ namespace Devart.SytaTor
 		{
 			get { return "Input/output error"; }
 		}
+
+		public static string DatabaseBackupStarted
+		{
+			get { return "Schema export started"; }
+		}
+
+		public static string DatabaseBackupFinished
+		{
+			get { return "Schema export finished"; }
+		}
+
+		public static string ErrorOptionsPage_Caption
+		{
+			get { return "Errors Handling"; }
+		}
+
+		public static string ErrorOptionsPage_Description
+		{
+			get { return "Specify how errors are handled."; }
+		}
+
+		public static string SchemaExportCaption
+		{
+			get { return "Schema Export"; }
+		}
 	}
 }

@@ -496,6 +496,11 @@ namespace Devart.SytaTor.Integration
             get { throw new NotImplementedException(); }
         }
 
+        public System.Collections.Generic.IDictionary<string, string> SecurityInfo
+        {
+            get { throw new NotImplementedException(); }
+        }
+
         public bool IsValid
         {
             get
@@ -573,6 +578,7 @@ namespace Devart.SytaTor.Integration
             {
                 return node.Connection.ConnectionString;
             }
+            set { throw new NotImplementedException(); }
         }
 
         public string Database

@@ -6,6 +6,7 @@ using Devart.SytaTor.Oracle;
 using Devart.SytaTor.SchemaTools;
 using Devart.SytaTor.Wizards;
 using Devart.SytaTor.UI.CommadLineSettingsEditor;
+using Devart.SytaTor.UI.CommandLineSettingsEditor;
 
 namespace Devart.SytaTor.SchemaTools.Oracle
 {

@@ -1,5 +1,6 @@
 using Devart.SytaTor;
 using Devart.SytaTor.SchemaTools;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.SchemaTools.Oracle
 {

@@ -9,6 +9,8 @@ namespace Devart.Shell
 
 		IDatabaseProvider this[int index] { get; }
 
+		IDatabaseProvider this[System.Guid provider] { get; }
+
 		int Count { get; }
 	}
 }

@@ -40,7 +40,7 @@ namespace Devart.SytaTor
       }
     }
 
-    public string ConnectionString { get; private set; }
+    public string ConnectionString { get; set; }
 
     public IDataConnectionModel DataConnectionModel
     {

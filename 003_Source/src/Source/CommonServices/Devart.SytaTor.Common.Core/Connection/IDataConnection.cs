@@ -9,5 +9,7 @@ namespace Devart.SytaTor
     string Name { get; }
 
     IDataConnectionSupport ConnectionSupport { get; }
+
+    System.Collections.Generic.IDictionary<string, string> SecurityInfo { get; }
   }
 }

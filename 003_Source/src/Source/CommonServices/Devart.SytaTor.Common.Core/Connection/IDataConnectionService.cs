@@ -14,5 +14,7 @@ namespace Devart.SytaTor
     event EventHandler<ConnectionEventArgs> ConnectionRemoved;
 
     IDataConnection GetDefaultConnection(System.Guid provider);
+
+    void AddConnection(IDataConnectionSupport connectionSupport);
   }
 }

@@ -12,7 +12,7 @@ namespace Devart.SytaTor
 
     IServerInformation ServerInformation { get; }
 
-    string ConnectionString { get; }
+    string ConnectionString { get; set; }
 
     SchemaType SchemaType { get; set; }
 
