@@ -112,7 +112,7 @@ namespace Devart.SytaTor.SchemaTools.Oracle
 				}
 				dataConnectionSupport = currentConnection.ConnectionSupport;
 			}
-			IWizard wizard = (export ? ((IWizard)new OracleUtilityExportWizard()) : ((IWizard)new ImportWizard()));
+			IWizard wizard = (export ? ((IWizard)new UtilityExportWizard()) : ((IWizard)new ImportWizard()));
 			try
 			{
 				wizard.SetProperty("ConnectionSupport", dataConnectionSupport);
