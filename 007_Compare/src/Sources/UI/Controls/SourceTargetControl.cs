@@ -295,7 +295,7 @@ namespace Devart.SytaTor.Controls
 
 		protected virtual void OnSwapClick()
 		{
-			DestinationChooseControl.SwapDestinations(this.sourceControl, this.targetControl);
+			DestinationChooseControl.Exchange(this.sourceControl, this.targetControl);
 			MappingChanged = true;
 			UpdateCopyButtonsState();
 			if (SwapClicked != null)

@@ -11,5 +11,26 @@ namespace Devart.SytaTor
         throw new OperationCanceledException();
       connectionSupport.Open();
     }
+
+    extension(IDataConnectionSupport connectionSupport)
+    {
+      public int ServerVersion
+      {
+        get { return connectionSupport.ServerInformation != null ? connectionSupport.ServerInformation.ServerVersionNumber : 0; }
+      }
+
+      public bool IsSameConnection(IDataConnectionSupport other)
+      {
+        return connectionSupport == other || other != null && connectionSupport.Provider == other.Provider && connectionSupport.ConnectionString == other.ConnectionString;
+      }
+    }
+
+    extension(Guid providerId)
+    {
+      public IIocContainer GetContainer()
+      {
+        return ServiceManager.GetContainer(providerId);
+      }
+    }
   }
 }

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.DbObjects
+{
+  public class DbDatabase : DbObject
+  {
+    public string CollationName { get; set; }
+  }
+}
