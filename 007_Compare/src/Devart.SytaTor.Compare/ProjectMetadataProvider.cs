@@ -30,6 +30,5 @@ namespace Devart.SytaTor.Compare
     {
       get { return null; }
     }
-
   }
 }
