@@ -14,6 +14,11 @@ namespace Devart.SytaTor.Compare
       return (source ? synchronization.SourceProvider : synchronization.TargetProvider).SchemaName;
     }
 
+    public virtual string GenerateComparisonFileName(IStorageComparison comparison)
+    {
+      return GetDatabaseName(comparison, true) + " vs " + GetDatabaseName(comparison, false);
+    }
+
     public virtual string GetServerName(IMetadataProvider provider)
     {
       if (provider.ConnectionSupport == null)

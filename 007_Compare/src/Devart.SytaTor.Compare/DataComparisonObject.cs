@@ -51,6 +51,13 @@ namespace Devart.SytaTor.Compare
       get { return Source == null || Target == null; }
     }
 
+    public bool CustomMapped
+    {
+      get { return !Unmapped && !string.Equals(Source.Name, Target.Name, StringComparison.OrdinalIgnoreCase); }
+    }
+
+    public bool CustomColumnMapped { get; set; }
+
     public List<string> KeyColumns { get; private set; }
 
     public List<string> CompareColumns { get; private set; }
@@ -108,7 +115,7 @@ namespace Devart.SytaTor.Compare
 
     public ValidityType Validity
     {
-      get { return ValidityDescription != null ? ValidityType.DifferentComparisonKeyFormat : ValidityType.None; }
+      get { return (ValidityDescription != null ? ValidityType.DifferentComparisonKeyFormat | ValidityType.MappingErrors : ValidityType.None) | (Source == null ? ValidityType.MissingInSource : ValidityType.None) | (Target == null ? ValidityType.MissingInTarget : ValidityType.None); }
     }
 
     public string ErrorMessage { get; set; }

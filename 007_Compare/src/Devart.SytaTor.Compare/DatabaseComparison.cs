@@ -56,6 +56,10 @@ namespace Devart.SytaTor.Compare
 
     public ComparisonStatusBarProvider StatusBarProvider { get; set; }
 
+    public IErrorProvider ErrorProvider { get; set; }
+
+    public ComparisonDescriber Describer { get; private set; }
+
     public bool UpdateStatusBar
     {
       get { return StatusBarProvider != null; }
@@ -201,8 +205,13 @@ namespace Devart.SytaTor.Compare
       {
         DatabaseMetadataProvider source = (DatabaseMetadataProvider)SourceProvider;
         DatabaseMetadataProvider target = (DatabaseMetadataProvider)TargetProvider;
+        Describer = new ComparisonDescriber();
         if (!Describe(source) || !Describe(target))
+        {
+          Describer.Canceled = true;
           return;
+        }
+        Describer.IsDone = true;
         if (resetMapType == ResetMapType.Common)
           Mapper.ComparisonObjects.Clear();
         Mapper.SourceUnmappedObjects.Clear();
@@ -238,6 +247,12 @@ namespace Devart.SytaTor.Compare
         if (Done != null)
           Done(this, new AsyncOperationEventArgs(this));
       }
+    }
+
+    public void ClearMap()
+    {
+      Mapper.ComparisonObjects.Clear();
+      Mapper.MappingDone = false;
     }
 
     public void Remap(ResetMapType resetMapType)

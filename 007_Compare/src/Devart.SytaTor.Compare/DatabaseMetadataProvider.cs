@@ -9,6 +9,10 @@ namespace Devart.SytaTor.Compare
 {
   public class DatabaseMetadataProvider : IDatabaseMetadataProvider
   {
+    public DatabaseMetadataProvider()
+    {
+    }
+
     public DatabaseMetadataProvider(IDataConnectionSupport connectionSupport, string schemaName)
     {
       ConnectionSupport = connectionSupport;
@@ -25,9 +29,9 @@ namespace Devart.SytaTor.Compare
       get { return StorageTypes.Database; }
     }
 
-    public string SchemaName { get; private set; }
+    public string SchemaName { get; set; }
 
-    public IDataConnectionSupport ConnectionSupport { get; private set; }
+    public IDataConnectionSupport ConnectionSupport { get; set; }
 
     public bool IsValid
     {

@@ -4,10 +4,14 @@ namespace Devart.SytaTor.Compare
   {
     StorageTypes Type { get; }
 
-    string SchemaName { get; }
+    string SchemaName { get; set; }
 
     IDataConnectionSupport ConnectionSupport { get; }
 
     bool IsOpen { get; }
+
+    bool IsValid { get; }
+
+    void Open();
   }
 }

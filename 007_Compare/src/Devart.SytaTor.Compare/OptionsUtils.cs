@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Devart.Shell;
@@ -7,6 +8,18 @@ namespace Devart.SytaTor.Compare
 {
   public static class OptionsUtils
   {
+    public static bool OptionsEqual(IOptionGroup options1, IOptionGroup options2)
+    {
+      ComparisonOptionsContainer container1 = options1 as ComparisonOptionsContainer;
+      ComparisonOptionsContainer container2 = options2 as ComparisonOptionsContainer;
+      if (container1 != null && container2 != null)
+        return OptionsEqual(container1.ComparisonOptions, container2.ComparisonOptions) && OptionsEqual(container1.SynchronizationOptions, container2.SynchronizationOptions);
+      OptionGroupBase group = options1 as OptionGroupBase;
+      if (group == null || options2 == null)
+        return options1 == options2;
+      return group.OptionNames.All(name => options2.IsOptionSupported(name) && Equals(options1.GetValue(name), options2.GetValue(name)));
+    }
+
     public static void SaveMyDefaults(Dictionary<string, IOptionGroup> options)
     {
       foreach (KeyValuePair<string, IOptionGroup> pair in options)

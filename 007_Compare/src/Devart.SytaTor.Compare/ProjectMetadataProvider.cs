@@ -16,9 +16,15 @@ namespace Devart.SytaTor.Compare
 
     public IDbProject Project { get; private set; }
 
-    public string SchemaName
+    public string SchemaName { get; set; }
+
+    public bool IsValid
     {
-      get { return null; }
+      get { return Project != null; }
+    }
+
+    public void Open()
+    {
     }
 
     public bool IsOpen

@@ -15,7 +15,17 @@ namespace Devart.SytaTor.Compare
 
     public string Collation { get; set; }
 
-    public string SchemaName { get; private set; }
+    public string SchemaName { get; set; }
+
+    public bool IsValid
+    {
+      get { return !string.IsNullOrEmpty(FolderPath); }
+    }
+
+    public void Open()
+    {
+      Load();
+    }
 
     public bool IsOpen
     {

@@ -26,6 +26,12 @@ namespace Devart.SytaTor.Compare
     public string SchemaName
     {
       get { return SnapshotInfo == null ? null : SnapshotInfo.DatabaseName; }
+      set { }
+    }
+
+    public bool IsValid
+    {
+      get { return !string.IsNullOrEmpty(SnapshotPath); }
     }
 
     public bool IsOpen

@@ -22,6 +22,16 @@ namespace Devart.SytaTor.Compare
       get { return null; }
     }
 
+    public bool IsValid
+    {
+      get { return RepositoryInfo != null; }
+    }
+
+    public void Open()
+    {
+      Load();
+    }
+
     public IRepositoryInfo RepositoryInfo { get; set; }
 
     public string RevisionId { get; set; }

@@ -9,6 +9,9 @@ namespace Devart.SytaTor.Compare
     TablesWithDifferentStructure = 1,
     DifferentComparisonKeyFormat = 2,
     IncompatibleColumns = 4,
-    TimestampColumnMapping = 8
+    TimestampColumnMapping = 8,
+    MissingInSource = 16,
+    MissingInTarget = 32,
+    MappingErrors = 64
   }
 }

@@ -22,6 +22,15 @@ namespace Devart.SytaTor.Compare
       get { return null; }
     }
 
+    public bool IsValid
+    {
+      get { return CheckValid(RepositoryInfo, FileInVersionControlPath); }
+    }
+
+    public void Open()
+    {
+    }
+
     public IRepositoryInfo RepositoryInfo { get; set; }
 
     public string RevisionId { get; set; }

@@ -50,6 +50,9 @@ namespace Devart.SytaTor.MySql
       provider.Register<CompareController, CompareController>();
       provider.Register<ConflictCompareController, ConflictCompareController>();
       provider.Register<DataSynchronizationWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
+      provider.Register<MySqlDataComparisonWizard, IDataComparisonWizard>();
+      provider.Register<DataComparisonWizardController, DataComparisonWizardController>();
+      provider.Register<DatabaseMetadataProvider, IDatabaseMetadataProvider>();
     }
   }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Devart.SytaTor.Controls;
-using Devart.SytaTor.Environment;
 using System.ComponentModel;
 
 using Devart.Shell.Wizards;

@@ -8,6 +8,7 @@ using Devart.Shell;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Document;
 using Devart.Shell.Common.Utils;
+using Devart.SytaTor.UI;
 
 namespace Devart.SytaTor.Compare.Wizards
 {
@@ -309,11 +310,11 @@ namespace Devart.SytaTor.Compare.Wizards
 
 
 			if (document.IsNew || schemasChanged || hasOptionsChanges || this.IsMappingChanged)
-				document.SetModified();
+				document.SetModified(true);
 
 			if ((CompareOperations & (CompareOperationType.Compare | CompareOperationType.Describe | CompareOperationType.Mapping)) == CompareOperationType.None)
 			{
-				wizard.Abort();
+				((Devart.Shell.Wizards.Wizard)wizard).Abort();
 				return;
 			}
 
@@ -462,7 +463,7 @@ namespace Devart.SytaTor.Compare.Wizards
 
 			var builder = CreateCmdEditorBuilder(container, parameters);
 			dataComparisonCmdEditor.Initialize(builder);
-			dataComparisonCmdEditor.SetHelpKeyword(Devart.SytaTor.Utils.DbHelpKeywords.DataComparisonCommandLine);
+			dataComparisonCmdEditor.SetHelpKeyword(DbHelpKeywords.DataComparisonCommandLine);
 			dataComparisonCmdEditor.ShowDialog();
 		}
 
@@ -558,9 +559,9 @@ namespace Devart.SytaTor.Compare.Wizards
 			{
 				if (engineItem.Unmapped) continue;
 				if (!engineItem.IncludeInComparison) continue;
-				if ((engineItem.Validity & (ComparisonObjectValidity.MissingInTarget |
-					ComparisonObjectValidity.MissingInSource |
-					ComparisonObjectValidity.MappingErrors)) != ComparisonObjectValidity.None)
+				if ((engineItem.Validity & (ValidityType.MissingInTarget |
+					ValidityType.MissingInSource |
+					ValidityType.MappingErrors)) != ValidityType.None)
 				{
 					if (!askedAboutErrors)
 					{

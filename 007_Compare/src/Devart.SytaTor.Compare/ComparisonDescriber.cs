@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Compare
+{
+  public class ComparisonDescriber
+  {
+    public bool IsDone { get; set; }
+
+    public bool Canceled { get; set; }
+  }
+}

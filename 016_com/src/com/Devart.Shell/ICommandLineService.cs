@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+	public interface ICommandLineService
+	{
+		object GetCommandLineProvider(string name);
+	}
+}
