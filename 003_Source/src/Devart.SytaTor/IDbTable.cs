@@ -6,5 +6,7 @@ namespace Devart.SytaTor
   public interface IDbTable : IDbObject
   {
     ICollection Triggers { get; }
+
+    IDbColumnCollection Columns { get; }
   }
 }

@@ -1,4 +1,5 @@
 using System.Data.Common;
+using System.Linq;
 
 namespace Devart.SytaTor.Compare
 {
@@ -12,6 +13,14 @@ namespace Devart.SytaTor.Compare
     public virtual string GetDatabaseName(IStorageSynchronization synchronization, bool source)
     {
       return (source ? synchronization.SourceProvider : synchronization.TargetProvider).SchemaName;
+    }
+
+    public virtual int GetDatabasesCount(ISchemaMappingProvider provider, bool source)
+    {
+      ISchemaMappingData data = provider.SchemaMapping != null ? provider.SchemaMapping.MappingData : null;
+      if (data == null)
+        return 1;
+      return source ? data.SchemasMap.Count : data.SchemasMap.Values.SelectMany(m => m).Select(m => m.TargetSchema).Distinct().Count();
     }
 
     public virtual string GenerateComparisonFileName(IStorageComparison comparison)

@@ -13,6 +13,41 @@ namespace Devart.SytaTor.Compare
       return ignoreErrors;
     }
 
+    public static bool HasComparisonBackup(IStorageComparison comparison)
+    {
+      return comparison.SourceProvider.Type == StorageTypes.Backup || comparison.TargetProvider.Type == StorageTypes.Backup;
+    }
+
+    public static bool ValidateCustomQuery(DataComparison comparison, bool isSource, IComparisonObject originalComparisonObject, string script, string name, ref string error, System.Threading.CancellationToken ct)
+    {
+      if (string.IsNullOrWhiteSpace(script) || string.IsNullOrWhiteSpace(name))
+      {
+        error = CompareSR.CustomQuery_EmptyQuery;
+        return false;
+      }
+      if (comparison.Mapper.ComparisonObjects.Any(o => o != originalComparisonObject && !o.Unmapped && string.Equals((isSource ? o.Source : o.Target).Name, name, StringComparison.OrdinalIgnoreCase)))
+      {
+        error = string.Format(CompareSR.CustomQuery_NameExists, name);
+        return false;
+      }
+      try
+      {
+        using (System.Data.Common.DbConnection connection = ((DatabaseMetadataProvider)(isSource ? comparison.SourceProvider : comparison.TargetProvider)).CreateConnection())
+        using (System.Data.Common.DbCommand command = connection.CreateCommand())
+        {
+          command.CommandText = script;
+          ct.ThrowIfCancellationRequested();
+          command.ExecuteReader(System.Data.CommandBehavior.SchemaOnly).Dispose();
+        }
+      }
+      catch (System.Data.Common.DbException exception)
+      {
+        error = exception.Message;
+        return false;
+      }
+      return true;
+    }
+
     public static string MergeRegularExpression(string value)
     {
       return string.Join("|", value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0));

@@ -1,10 +1,58 @@
 using System;
+using System.Collections.Generic;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class ComparisonObject<T>
+  public class ComparisonObject<T> : IComparisonObject where T : class
   {
     private bool canIncludeInScript = true;
+    private T source;
+    private T target;
+    private bool included;
+
+    public void Initialize(T source, T target, bool included)
+    {
+      this.source = source;
+      this.target = target;
+      this.included = included;
+    }
+
+    string IComparisonObject.TargetName
+    {
+      get { return ((IDbObject)(target ?? source)).Name; }
+    }
+
+    IList<string> IComparisonObject.ColumnNames
+    {
+      get { return new List<string>(); }
+    }
+
+    IDbObject IComparisonObject.Source
+    {
+      get { return (IDbObject)source; }
+    }
+
+    IDbObject IComparisonObject.Target
+    {
+      get { return (IDbObject)target; }
+    }
+
+    bool IComparisonObject.Unmapped
+    {
+      get { return source == null || target == null; }
+    }
+
+    bool IComparisonObject.IncludeInComparison
+    {
+      get { return included; }
+      set { included = value; }
+    }
+
+    bool IComparisonObject.IncludeInScript
+    {
+      get { return included; }
+    }
 
     public event EventHandler CanIncludeInScriptChanged;
 

@@ -9,7 +9,7 @@ using Devart.SytaTor.Utils.Report;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseComparison<TObject> : ComparisonOperation, IStorageComparison, IDisposable
+  public abstract partial class DatabaseComparison<TObject> : ComparisonOperation, IStorageComparison, IDisposable
   {
     private volatile bool isRunning;
     private volatile bool cancelRequested;

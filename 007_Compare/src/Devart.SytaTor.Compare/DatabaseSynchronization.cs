@@ -86,6 +86,12 @@ namespace Devart.SytaTor.Compare
 
     protected abstract IOptionGroup CreateOptions();
 
+    public void OnComparisonChanged(DatabaseComparison<TObject> oldComparison, DatabaseComparison<TObject> newComparison)
+    {
+      if (Comparison == oldComparison)
+        Options = newComparison.Options as ComparisonOptionsContainer ?? Options;
+    }
+
     public string GetSynchronizationFileName(bool appendTimestamp)
     {
       string name = string.IsNullOrEmpty(DocumentBaseName) ? SourceProvider.SchemaName + "_" + TargetSchema : DocumentBaseName;

@@ -11,6 +11,18 @@ namespace Devart.SytaTor.Compare
     private static readonly string[] LengthTypes = { "char", "varchar", "binary", "varbinary", "bit" };
     private static readonly string[] PrecisionTypes = { "decimal", "numeric" };
 
+    public SchemaComparison()
+    {
+      Options = new SchemaComparisonOptions(null);
+    }
+
+    public string ObjectTypeFilter { get; set; }
+
+    public void Clear()
+    {
+      ClearMap();
+    }
+
     protected override SchemaComparisonObject CompareTables(DbTable source, DbTable target)
     {
       if (source == null || target == null)
@@ -18,9 +30,12 @@ namespace Devart.SytaTor.Compare
 
       List<SchemaComparisonObject> columns = new List<SchemaComparisonObject>();
       List<DbColumn> targetColumns = target.Columns.Cast<DbColumn>().ToList();
+      SchemaComparisonObject mapped = Mapper == null ? null : Mapper.ComparisonObjects.OfType<SchemaComparisonObject>().FirstOrDefault(o => o.CustomMappedSubObjects && o.MappedSubObjects != null && o.Source.Name == source.Name && o.Target.Name == target.Name);
       foreach (DbColumn column in source.Columns)
       {
-        DbColumn targetColumn = targetColumns.FirstOrDefault(c => string.Equals(c.Name, column.Name, StringComparison.OrdinalIgnoreCase));
+        DbColumn targetColumn = mapped != null
+          ? mapped.MappedSubObjects.Where(c => c.Source.Name == column.Name).Select(c => targetColumns.FirstOrDefault(t => t.Name == c.Target.Name)).FirstOrDefault()
+          : targetColumns.FirstOrDefault(c => string.Equals(c.Name, column.Name, StringComparison.OrdinalIgnoreCase));
         if (targetColumn == null)
           columns.Add(new SchemaComparisonObject("Column", column, null, ComparisonState.Source));
         else
@@ -33,6 +48,8 @@ namespace Devart.SytaTor.Compare
       bool keysEqual = GetPrimaryKey(source).SequenceEqual(GetPrimaryKey(target), StringComparer.OrdinalIgnoreCase);
       SchemaComparisonObject result = new SchemaComparisonObject("Table", source, target, keysEqual && columns.All(c => c.State == ComparisonState.Identical) ? ComparisonState.Identical : ComparisonState.Different);
       result.Children.AddRange(columns);
+      result.MappedSubObjects = columns.Where(c => c.Source != null && c.Target != null).Cast<IComparisonObject>().ToList();
+      result.CustomMappedSubObjects = mapped != null;
       result.WarningMessage = string.Join(Environment.NewLine, columns.Select(c => c.WarningMessage).Where(m => m != null));
       if (result.WarningMessage.Length == 0)
         result.WarningMessage = null;

@@ -6,6 +6,11 @@ namespace Devart.SytaTor.Compare
 {
   public class SchemaComparisonObject : ISchemaComparisonObject
   {
+    public SchemaComparisonObject()
+    {
+      Children = new List<SchemaComparisonObject>();
+    }
+
     public SchemaComparisonObject(string objectType, DbObject source, DbObject target, ComparisonState state)
     {
       ObjectType = objectType;
@@ -17,6 +22,38 @@ namespace Devart.SytaTor.Compare
     }
 
     public string ObjectType { get; private set; }
+
+    public bool CustomMapped { get; set; }
+
+    public List<IComparisonObject> MappedSubObjects { get; set; }
+
+    public bool CustomMappedSubObjects { get; set; }
+
+    public void Initialize(DbObject source, DbObject target, bool included)
+    {
+      ObjectType = source is DbColumn ? "Column" : "Table";
+      Source = source;
+      Target = target;
+      State = target == null ? ComparisonState.Source : ComparisonState.Unknown;
+      IncludeInScript = included;
+    }
+
+    public string GetSourceObjectFullName(GetFullNamePurpose purpose)
+    {
+      return Source != null ? Source.FullName : null;
+    }
+
+    public string GetTargetObjectFullName(GetFullNamePurpose purpose)
+    {
+      return Target != null ? Target.FullName : null;
+    }
+
+    public string GetObjectFullName(GetFullNamePurpose purpose, IDbObject dbObject, SchemaSynchronizationOptionGroup options, string schemaName)
+    {
+      if (dbObject == null)
+        return null;
+      return options != null && !options.UseSchemaNamePrefix ? dbObject.Name : dbObject.FullName;
+    }
 
     public DbObject Source { get; private set; }
 

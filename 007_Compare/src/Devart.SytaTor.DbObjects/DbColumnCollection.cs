@@ -9,6 +9,11 @@ namespace Devart.SytaTor.DbObjects
       get { return (DbColumn)List[index]; }
     }
 
+    public int IndexOf(IDbColumn column)
+    {
+      return List.IndexOf(column);
+    }
+
     public void Add(DbColumn column)
     {
       List.Add(column);

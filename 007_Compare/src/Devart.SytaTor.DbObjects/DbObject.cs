@@ -6,6 +6,16 @@ namespace Devart.SytaTor.DbObjects
 
     public string Owner { get; set; }
 
+    public string SchemaName
+    {
+      get { return Owner; }
+    }
+
+    public string GetNameWithSchema()
+    {
+      return string.IsNullOrEmpty(Owner) ? Name : Owner + "." + Name;
+    }
+
     public string FullName
     {
       get { return string.IsNullOrEmpty(Owner) ? Name : Owner + "." + Name; }

@@ -18,6 +18,11 @@ namespace Devart.SytaTor.DbObjects
 
     public DbColumnCollection Columns { get; private set; }
 
+    IDbColumnCollection IDbTable.Columns
+    {
+      get { return Columns; }
+    }
+
     public ArrayList Indexes { get; private set; }
 
     public ArrayList Constraints { get; private set; }

@@ -4,5 +4,6 @@ namespace Devart.SytaTor.DbObjects
 {
   public interface IDbColumnCollection : ICollection
   {
+    int IndexOf(IDbColumn column);
   }
 }

@@ -6,6 +6,8 @@ namespace Devart.SytaTor.DbObjects
 
     string Owner { get; }
 
+    string SchemaName { get; }
+
     string FullName { get; }
 
     string ObjectType { get; }

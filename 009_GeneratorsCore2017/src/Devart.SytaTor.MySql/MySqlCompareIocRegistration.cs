@@ -53,6 +53,11 @@ namespace Devart.SytaTor.MySql
       provider.Register<MySqlDataComparisonWizard, IDataComparisonWizard>();
       provider.Register<DataComparisonWizardController, DataComparisonWizardController>();
       provider.Register<DatabaseMetadataProvider, IDatabaseMetadataProvider>();
+      provider.Register<SchemaComparisonWizard, ISchemaComparisonWizard>();
+      provider.Register<SchemaComparisonWizardController, SchemaComparisonWizardController>();
+      provider.Register<SchemaComparisonTableMappingPageController, SchemaComparisonTableMappingPageController>();
+      provider.Register<SchemaComparisonCustomColumnMappingForm, SchemaComparisonCustomColumnMappingForm>();
+      provider.Register<SchemaComparisonObject, SchemaComparisonObject>();
     }
   }
 }

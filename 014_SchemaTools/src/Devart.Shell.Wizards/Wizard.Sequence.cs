@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Devart.Shell.Wizards
@@ -118,6 +119,8 @@ namespace Devart.Shell.Wizards
     {
       if (forward && (!SaveCurrentPage() || !IsPageValid(CurrentPageId)))
         return;
+      if (forward)
+        CurrentPage.BeforeLeavePageAsync(CancellationToken.None).Wait();
       int index = FindPage(Pages.IndexOf(CurrentPage), forward);
       if (index >= 0)
         ShowPage(index, forward);

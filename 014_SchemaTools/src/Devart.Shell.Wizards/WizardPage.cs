@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace Devart.Shell.Wizards
 {
-  public class WizardPage : UserControl
+  public partial class WizardPage : UserControl
   {
     public WizardPage(IWizard wizard)
     {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraBars
 {
-  public class BarItem : Component
+  public partial class BarItem : Component
   {
     public BarItem()
     {

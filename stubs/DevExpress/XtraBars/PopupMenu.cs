@@ -7,7 +7,7 @@ using DevExpress.XtraBars.Forms;
 
 namespace DevExpress.XtraBars
 {
-  public class PopupMenu : Component, ISupportInitialize
+  public partial class PopupMenu : Component, ISupportInitialize
   {
     private readonly LinksInfo linksPersistInfo = new LinksInfo();
     private SubMenuControlForm form;

@@ -5,7 +5,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-  public class ButtonEdit : TextEdit
+  public partial class ButtonEdit : TextEdit
   {
     public event ButtonPressedEventHandler ButtonClick;
 

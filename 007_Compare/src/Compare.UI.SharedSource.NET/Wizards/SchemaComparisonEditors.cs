@@ -6,16 +6,13 @@ using DevExpress.Accessibility;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
-using DevExpress.Utils.Drawing.Helpers;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
 using System.Windows.Forms;
-using DevExpress.Utils.Drawing.DXPainters;
 using DevExpress.XtraEditors.Controls;
-using EditorsLocalizer = DevExpress.XtraEditors.Controls.Localizer;
 using Devart.Shell.Controls;
 
 namespace Devart.SytaTor.Compare.Wizards

@@ -47,6 +47,7 @@ namespace Devart.SytaTor.Compare.Wizards
       this.Components.Add(repositoryItemColumns);
 
       biFilter.Visibility = BarItemVisibility.Always;
+      Wizard.SetProperty("PageComparisonMapping", this);
     }
 
     protected override void InitializePopupMenu()

@@ -4,9 +4,9 @@ using DevExpress.XtraEditors;
 using Devart.Shell;
 using Devart.Shell.Controls;
 using Devart.Shell.Common;
+using Devart.Shell.Common.Utils;
 
 using Devart.SytaTor.Controls;
-using Devart.SytaTor.Environment;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.Utils;
 

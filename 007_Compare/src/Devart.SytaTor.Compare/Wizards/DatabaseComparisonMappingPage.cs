@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -31,6 +32,8 @@ namespace Devart.SytaTor.Compare.Wizards
     protected BarButtonItem biRestore;
     protected BarButtonItem biMapColumns;
     protected BarCheckItem biFilter;
+    protected BarCheckItem biFilterIncluded;
+    protected BarCheckItem biFilterExcluded;
     protected PopupMenu popupMenu;
     protected BarButtonItem miEditObjectsMapping;
     protected BarButtonItem miEdit;
@@ -42,6 +45,7 @@ namespace Devart.SytaTor.Compare.Wizards
     private ProgressBarControl progressBar;
     private LabelControl lbInfo;
     private IStorageComparison comparison;
+    private readonly IContainer components = new Container();
 
     protected DatabaseComparisonMappingPage(IWizard wizard) : base(wizard)
     {
@@ -80,6 +84,8 @@ namespace Devart.SytaTor.Compare.Wizards
       biRestore = AddToolBarButton<BarButtonItem>("biRestore", (s, e) => Raise(ResetClick));
       biMapColumns = AddToolBarButton<BarButtonItem>("biMapColumns", (s, e) => Raise(MapColumns));
       biFilter = AddToolBarButton<BarCheckItem>("biFilter", (s, e) => UpdateFilter());
+      biFilterIncluded = AddToolBarButton<BarCheckItem>("biFilterIncluded", (s, e) => UpdateFilter());
+      biFilterExcluded = AddToolBarButton<BarCheckItem>("biFilterExcluded", (s, e) => UpdateFilter());
       Bar bar = new Bar(barManager, "Mapping") { DockStyle = BarDockStyle.Top };
       foreach (BarItem item in toolBarItems.Values)
         bar.LinksPersistInfo.Add(new LinkPersistInfo(item));
@@ -109,6 +115,8 @@ namespace Devart.SytaTor.Compare.Wizards
       biRestore.Caption = CompareSR.DatabaseComparisonMappingPage_Reset;
       biMapColumns.Caption = miEdit.Caption = CompareSR.DatabaseComparisonMappingPage_MapColumns;
       biFilter.Caption = CompareSR.DatabaseComparisonMappingPage_InvalidOnly;
+      biFilterIncluded.Caption = CompareSR.DatabaseComparisonMappingPage_IncludedOnly;
+      biFilterExcluded.Caption = CompareSR.DatabaseComparisonMappingPage_ExcludedOnly;
       miUnMapAllButThis.Caption = CompareSR.DatabaseComparisonMappingPage_UnmapAllButThis;
       gridView.Columns[ColumnObjectName].Caption = CompareSR.DatabaseComparisonMappingPage_Objects;
       gridView.Columns[ColumnValid].Caption = CompareSR.DatabaseComparisonMappingPage_Valid;
@@ -135,6 +143,11 @@ namespace Devart.SytaTor.Compare.Wizards
 
     public event EventHandler ObjectMapClick;
 
+    protected IContainer Components
+    {
+      get { return components; }
+    }
+
     public CheckColumnGridView GridView
     {
       get { return gridView; }
@@ -160,6 +173,11 @@ namespace Devart.SytaTor.Compare.Wizards
     }
 
     protected abstract string ObjectsNotFoundLabelText { get; }
+
+    protected virtual string ManualMapLabelText
+    {
+      get { return null; }
+    }
 
     public IComparisonObject SelectedComparisonObject
     {
@@ -216,7 +234,7 @@ namespace Devart.SytaTor.Compare.Wizards
 
     public void ShowLoadingText(string text)
     {
-      lbLoading.Text = text ?? ObjectsNotFoundLabelText;
+      lbLoading.Text = text ?? (ManualMapLabelText != null ? ObjectsNotFoundLabelText + " " + ManualMapLabelText : ObjectsNotFoundLabelText);
       lbLoading.Visible = true;
     }
 
@@ -244,7 +262,12 @@ namespace Devart.SytaTor.Compare.Wizards
 
     public void UpdateFilter()
     {
-      gridView.ActiveFilterString = biFilter.Checked ? "[" + ColumnValid + "] = False" : string.Empty;
+      List<string> filters = new List<string>();
+      if (biFilter.Checked)
+        filters.Add("[" + ColumnValid + "] = False");
+      if (biFilterIncluded.Checked != biFilterExcluded.Checked)
+        filters.Add("[" + ColumnCachedInclude + "] = " + (biFilterIncluded.Checked ? "True" : "False"));
+      gridView.ActiveFilterString = string.Join(" AND ", filters);
     }
 
     public new void UpdateButtons()

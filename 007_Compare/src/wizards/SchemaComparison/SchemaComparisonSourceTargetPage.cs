@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using Devart;
 using Devart.SytaTor.Controls;
-using Devart.SytaTor.Forms;
-using Devart.SytaTor.Forms.CodeDom;
 using Devart.Shell;
 using Devart.Shell.UI;
 using Devart.Shell.Wizards;

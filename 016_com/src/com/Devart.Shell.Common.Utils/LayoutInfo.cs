@@ -11,6 +11,8 @@ namespace Devart.Shell.Common.Utils
 		Height = 4,
 		Size = 6,
 		LocationSize = Location | Size,
-		Layout = 7
+		Layout = 7,
+		CompareWizard = 8,
+		SourceTarget = 16
 	}
 }

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace Devart.Shell.Controls
 {
-	public static class WaitOverlayControl
+	public static partial class WaitOverlayControl
 	{
 		public static WaitOverlayControlHandle Show(Control owner, int delay = 0)
 		{

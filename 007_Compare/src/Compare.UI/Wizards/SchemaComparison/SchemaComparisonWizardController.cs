@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Devart.SytaTor.Compare.CommandLineSettingsEditor;
 using Devart.SytaTor.Compare.ConsoleMode;
 using Devart.SytaTor.Controls;
+using Devart.SytaTor.UI;
 using Devart.SytaTor.UI.CommandLineSettingsEditor;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
@@ -136,10 +137,10 @@ namespace Devart.SytaTor.Compare.Wizards
 			CompareCommandLineParameters cmdArgBuilder = new CompareCommandLineParameters
 			{
 				ComparisonType = ComparisonType.Schema,
-				DefaultComparisonOptions = bDocumentNotNew ? document.Comparison.Options.ComparisonOptions : null,
-				DefaultSynchronizationOptions = bDocumentNotNew ? document.Comparison.Options.SynchronizationOptions : null,
-				ComparisonOptions = schemaComparison.Options.ComparisonOptions,
-				SynchronizationOptions = schemaComparison.Options.SynchronizationOptions,
+				DefaultComparisonOptions = bDocumentNotNew ? ((ComparisonOptionsContainer)document.Comparison.Options).ComparisonOptions : null,
+				DefaultSynchronizationOptions = bDocumentNotNew ? ((ComparisonOptionsContainer)document.Comparison.Options).SynchronizationOptions : null,
+				ComparisonOptions = ((ComparisonOptionsContainer)schemaComparison.Options).ComparisonOptions,
+				SynchronizationOptions = ((ComparisonOptionsContainer)schemaComparison.Options).SynchronizationOptions,
 				SyncFile = (syncType != SynchronizeType.Script) ? synFile : null,
 				SynchronizeType = syncType,
 				CompFile = bDocumentNotNew ? document.FileName : null,

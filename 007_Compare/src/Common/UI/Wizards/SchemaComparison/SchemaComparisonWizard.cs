@@ -204,6 +204,7 @@ namespace Devart.SytaTor.Compare.Wizards
         {
             this.RegisterPage(typeof(SchemaComparisonSourceTargetPage), "PageSchemaComparisonSourceTarget", CompareSR.ComparisonSourceTargetPageCaption, CompareSR.ComparisonSourceTargetPageDescription, DbHelpKeywords.SchemaComparisonSourceTargetPage);
             this.RegisterPage(typeof(SchemaComparisonOptionsPage), "PageSchemaComparisonOptions", CompareSR.SchemaComparisonOptionsPageCaption, CompareSR.SchemaComparisonOptionsPageDescription, DbHelpKeywords.SchemaComparisonOptionsPage);
+            this.RegisterPage(typeof(SchemaComparisonTableMappingPage), "PageComparisonMapping", CompareSR.SchemaComparisonTableMappingPageCaption, CompareSR.SchemaComparisonTableMappingPageDescription, DbHelpKeywords.SchemaComparisonTableMappingPage);
         }
 
         protected override bool CanShowPage(bool forward, string currentPageId, string candidateId)
@@ -211,14 +212,14 @@ namespace Devart.SytaTor.Compare.Wizards
             if (this.ImmediateExecution)
                 return false;
             if (this.SelectedObject != null && this.CurrentPage == null)
-                return candidateId == "PageSchemaComparisonTableMapping";
+                return candidateId == "PageComparisonMapping";
             switch (candidateId)
             {
                 case "PageSchemaComparisonSourceTarget":
                     return true;
                 case "PageSchemaComparisonOptions":
                     return true;
-                case "PageSchemaComparisonMapping":
+                case "PageComparisonMapping":
                     return !this.CompareWithScripts();
                 default:
                     return false;
@@ -247,7 +248,7 @@ namespace Devart.SytaTor.Compare.Wizards
 
         private bool ValidateSourceTargetPage()
         {
-            this.ForcePagesReload("PageSchemaComparisonMapping");
+            this.ForcePagesReload("PageComparisonMapping");
             this.sourceTargetValidated = true;
             bool valid = ((SchemaComparisonSourceTargetPage)this.CurrentPage).IsPageValid && this.CheckConnectionsValid();
             if (!valid)
@@ -269,7 +270,7 @@ namespace Devart.SytaTor.Compare.Wizards
 
         protected override UISequenceSteps GetUISequenceStep(string pageId)
         {
-            if (pageId == "PageSchemaComparisonTableMapping")
+            if (pageId == "PageComparisonMapping")
                 return UISequenceSteps.Skip | UISequenceSteps.End;
             if (!this.ImmediateExecution)
                 return base.GetUISequenceStep(pageId);

@@ -55,7 +55,7 @@ namespace Devart.SytaTor.Compare.Wizards
         InitializeComparisonOptions()
 		{
 			var comparison = ((SchemaComparisonWizard)Wizard).SchemaComparison;
-			ComparisonOptions = comparison.Options.ComparisonOptions;
+			ComparisonOptions = ((ComparisonOptionsContainer)comparison.Options).ComparisonOptions;
             OptionsEditControl.ShowDescription = ShowDescriptions;
 		}
 

@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+  public static class Glyph
+  {
+    public const int ArrowDown = 1837;
+  }
+}

@@ -1,0 +1,8 @@
+using DevExpress.XtraEditors.Drawing;
+
+namespace Devart.SytaTor.Compare.Wizards
+{
+  internal class SchemaComparisonTableColumnEditorDrawPainter : ButtonEditPainter
+  {
+  }
+}

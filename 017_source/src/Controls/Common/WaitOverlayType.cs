@@ -1,0 +1,7 @@
+namespace Devart.Shell.Controls
+{
+	public enum WaitOverlayType
+	{
+		Default
+	}
+}
