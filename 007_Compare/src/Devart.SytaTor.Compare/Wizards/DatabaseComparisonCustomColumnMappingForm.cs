@@ -31,7 +31,6 @@ namespace Devart.SytaTor.Compare.Wizards
     protected List<IDbColumn> sourceUnMappedColumns;
     protected List<IDbColumn> targetUnMappedColumns;
     protected Dictionary<DbColumn, string> excludedByOptionsColumnsTemp;
-    protected IStorageComparison comparison;
 
     protected DatabaseComparisonCustomColumnMappingForm(IIocContainer container)
     {
@@ -44,7 +43,6 @@ namespace Devart.SytaTor.Compare.Wizards
 
     public virtual void Initialize(IStorageComparison dataComparison, IComparisonObject comparisonObject)
     {
-      comparison = dataComparison;
       comparisonObjectOriginal = comparisonObjectTemp = comparisonObject;
       InitializeComponent();
       FillColumnsGrid();
@@ -121,15 +119,19 @@ namespace Devart.SytaTor.Compare.Wizards
 
     protected void ResetMapping()
     {
-      SchemaComparisonObjectReset();
-      FillColumnsGrid();
+      IDbTable target = (IDbTable)comparisonObjectTemp.Target;
+      foreach (DataRow row in dtColumns.Rows)
+      {
+        DbColumn source = (DbColumn)row[colSource];
+        object column = GlossaryRes.None;
+        foreach (DbColumn targetColumn in target.Columns)
+        {
+          if (string.Equals(targetColumn.Name, source.Name, StringComparison.OrdinalIgnoreCase))
+            column = targetColumn;
+        }
+        row[colTarget] = column;
+      }
       btReset.Enabled = false;
-      modified = true;
-    }
-
-    private void SchemaComparisonObjectReset()
-    {
-      dtColumns.Clear();
     }
   }
 }
