@@ -31,7 +31,8 @@ namespace Tests.Compare
         "CREATE TABLE " + Target + ".accounts (id INT NOT NULL PRIMARY KEY, title VARCHAR(50) NOT NULL)",
         "CREATE TABLE " + Source + ".same (id INT NOT NULL PRIMARY KEY)",
         "CREATE TABLE " + Target + ".same (id INT NOT NULL PRIMARY KEY)",
-        "CREATE TABLE " + Source + ".orders (id INT NOT NULL PRIMARY KEY)");
+        "CREATE TABLE " + Source + ".orders (id INT NOT NULL PRIMARY KEY)",
+        "CREATE TABLE " + Target + ".old_orders (id INT NOT NULL PRIMARY KEY)");
     }
 
     public void Dispose()
@@ -80,7 +81,7 @@ namespace Tests.Compare
     }
 
     [Fact]
-    public void ThePagesHoldTheDatabasesTheOptionsAndTheMatchedTablesAndACustomColumnMappingReachesTheComparison()
+    public void ThePagesHoldTheDatabasesOptionsAndMatchedTablesAndTheMappingFormsMapTablesAndColumnsForTheComparison()
     {
       TestHost.Run(() =>
       {
@@ -103,6 +104,17 @@ namespace Tests.Compare
           SchemaComparisonTableMappingPage mappingPage = (SchemaComparisonTableMappingPage)wizard.CurrentPage;
           Assert.Equal(new[] { "accounts", "same" }, mappingPage.DataTable.Rows.Cast<DataRow>().Select(r => (string)r[DatabaseComparisonMappingPage.ColumnObjectName]));
           Assert.Equal(new[] { "orders" }, comparison.Mapper.SourceUnmappedObjects.Select(o => o.Name));
+          string mapped = null;
+          using (CustomQueriesMappingForm objects = Container.Resolve<CustomQueriesMappingForm>())
+          {
+            objects.Initialize(comparison, (source, target, keepOpen, replaced) => mapped = source.Name + ":" + target.Name, true, null, ShowObjectMappingFormMode.ShowAll);
+            objects.Show();
+            CustomQueryMappingControl.DataObjectsView[] views = All(objects).OfType<CustomQueryMappingControl.DataObjectsView>().ToArray();
+            foreach (CustomQueryMappingControl.DataObjectsView view in views)
+              view.SelectedObject = view.Items.Cast<IDbTable>().Single(t => t.Name == "orders" || t.Name == "old_orders");
+            objects.btOk.PerformClick();
+          }
+          Assert.Equal("orders:old_orders", mapped);
 
           SchemaComparisonObject accounts = (SchemaComparisonObject)mappingPage.DataTable.Rows[0][DatabaseComparisonMappingPage.ColumnInclude];
           using (SchemaComparisonCustomColumnMappingForm form = Container.Resolve<SchemaComparisonCustomColumnMappingForm>())

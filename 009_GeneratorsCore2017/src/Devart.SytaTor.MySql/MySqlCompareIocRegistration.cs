@@ -58,6 +58,8 @@ namespace Devart.SytaTor.MySql
       provider.Register<SchemaComparisonTableMappingPageController, SchemaComparisonTableMappingPageController>();
       provider.Register<SchemaComparisonCustomColumnMappingForm, SchemaComparisonCustomColumnMappingForm>();
       provider.Register<SchemaComparisonObject, SchemaComparisonObject>();
+      provider.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();
+      provider.Register<DbCustomQueryDescriber, DbCustomQueryDescriber>();
     }
   }
 }
