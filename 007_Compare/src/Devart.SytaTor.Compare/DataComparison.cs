@@ -10,6 +10,11 @@ namespace Devart.SytaTor.Compare
   {
     public const string NoKeyDescription = "The table has no comparison key.";
 
+    public DataComparison()
+    {
+      Options = new DataComparisonOptions(null);
+    }
+
     protected override int DescribeTaskIndex
     {
       get { return -1; }
