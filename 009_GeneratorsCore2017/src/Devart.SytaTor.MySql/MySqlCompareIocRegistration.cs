@@ -50,6 +50,16 @@ namespace Devart.SytaTor.MySql
       provider.Register<CompareController, CompareController>();
       provider.Register<ConflictCompareController, ConflictCompareController>();
       provider.Register<DataSynchronizationWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
+      provider.Register<MySqlDataComparisonWizard, IDataComparisonWizard>();
+      provider.Register<DataComparisonWizardController, DataComparisonWizardController>();
+      provider.Register<DatabaseMetadataProvider, IDatabaseMetadataProvider>();
+      provider.Register<SchemaComparisonWizard, ISchemaComparisonWizard>();
+      provider.Register<SchemaComparisonWizardController, SchemaComparisonWizardController>();
+      provider.Register<SchemaComparisonTableMappingPageController, SchemaComparisonTableMappingPageController>();
+      provider.Register<SchemaComparisonCustomColumnMappingForm, SchemaComparisonCustomColumnMappingForm>();
+      provider.Register<SchemaComparisonObject, SchemaComparisonObject>();
+      provider.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();
+      provider.Register<DbCustomQueryDescriber, DbCustomQueryDescriber>();
     }
   }
 }
