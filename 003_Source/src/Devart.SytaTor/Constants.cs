@@ -10,6 +10,8 @@ namespace Devart.SytaTor
 
     public static readonly Guid OracleProviderId = new Guid("3B7F0C52-9A1E-4D6B-8F24-C05E7A9D1B38");
 
+    public static readonly Guid OracleEventMonitorToolWindowId = new Guid("EBD84CA5-9008-41f3-BF8C-4E8A8DCF48F7");
+
     public static readonly string[] ExcludeSchemaList = { "SYS", "SYSTEM", "OUTLN", "DBSNMP", "XDB", "CTXSYS", "MDSYS", "ORDSYS", "WMSYS", "APPQOSSYS", "PUBLIC" };
 
     public const string Quote = "\"";

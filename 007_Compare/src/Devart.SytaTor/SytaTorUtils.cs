@@ -50,6 +50,14 @@ namespace Devart.SytaTor
       return string.Empty;
     }
 
+    public static IDataConnection GetCurrentConnection(bool openConnection)
+    {
+      IDataConnection connection = DataConnectionUtils.GetCurrentConnection();
+      if (openConnection && connection?.ConnectionSupport != null && !connection.ConnectionSupport.IsOpen)
+        connection.ConnectionSupport.Open();
+      return connection;
+    }
+
     public static T GetOptionValue<T>(IOptionGroup options, string name)
     {
       return options != null && options.IsOptionSupported(name) ? options.GetValue<T>(name) : default(T);

@@ -521,5 +521,35 @@ namespace Devart.SytaTor.Oracle
     {
       get { return "Import Utility"; }
     }
+
+    public static string UtilityExportMenuText
+    {
+      get { return "Export Utility..."; }
+    }
+
+    public static string UtilityExportMenuTooltip
+    {
+      get { return "Exports database objects with the Oracle Export utility (exp)"; }
+    }
+
+    public static string UtilityImportMenuText
+    {
+      get { return "Import Utility..."; }
+    }
+
+    public static string UtilityImportMenuTooltip
+    {
+      get { return "Imports database objects with the Oracle Import utility (imp)"; }
+    }
+
+    public static string EventMonitorCmdText
+    {
+      get { return "Event Monitor"; }
+    }
+
+    public static string EventMonitorCmdToolTip
+    {
+      get { return "Shows the Event Monitor window for DBMS_ALERT and DBMS_PIPE"; }
+    }
   }
 }

@@ -56,5 +56,30 @@ namespace Devart.SytaTor
     {
       get { return "Press Finish to run the script; the wizard closes when it has run."; }
     }
+
+    public static string ExpImpText
+    {
+      get { return "Export/Import"; }
+    }
+
+    public static string SchemaExportMenuText
+    {
+      get { return "Schema Export..."; }
+    }
+
+    public static string SchemaExportMenuTooltip
+    {
+      get { return "Exports the schema objects and data to a SQL script"; }
+    }
+
+    public static string SchemaImportMenuText
+    {
+      get { return "Schema Import..."; }
+    }
+
+    public static string SchemaImportMenuTooltip
+    {
+      get { return "Runs a SQL script of a schema export against a schema"; }
+    }
   }
 }

@@ -16,5 +16,7 @@ namespace Devart.SytaTor
     IDataConnection GetDefaultConnection(System.Guid provider);
 
     void AddConnection(IDataConnectionSupport connectionSupport);
+
+    IDataConnection PromptAndAddConnection(System.Guid provider, bool setDefault);
   }
 }

@@ -1,6 +1,7 @@
 using System.Runtime.InteropServices;
 using Devart.Shell;
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.Oracle;
 using Devart.SytaTor.SchemaTools;
 using Devart.SytaTor.Wizards.Export;
@@ -206,7 +207,7 @@ namespace Devart.SytaTor.SchemaTools.Oracle
 
 		private void EventMonitor_Invoke(ICommand command, ref CommandStatus status, object instance)
 		{
-			ServiceManager.Windows.FindToolWindow(Constants.OracleEventMonitorToolWindowId)?.Activate();
+			ServiceManager.Windows.FindToolWindow(Constants.OracleEventMonitorToolWindowId)?.Show();
 		}
 	}
 }

@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.SchemaTools
+{
+  public enum OutputType
+  {
+    ClipBoard,
+    NewDocument,
+    NewFile
+  }
+}
