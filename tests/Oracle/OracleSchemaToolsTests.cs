@@ -366,5 +366,36 @@ namespace Tests.Oracle
         File.Delete(ddl);
       }
     }
+
+    [Fact]
+    public void SchemaExportCommandOfTheModuleOpensTheSchemaExportWizardOnTheSchemaAndItsConnection()
+    {
+      StudioConnection connection = new StudioConnection { Name = "hr", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString };
+      object wizardConnection = null;
+      string schema = null;
+      try
+      {
+        TestHost.Run(() =>
+        {
+          new IocModuleRegistration().Register((IIocContainerBuilder)ServiceManager.GetService<IIocContainer>());
+          ((OptionService)ServiceManager.Options).AddOptionGroup("OracleSchemaExportWizard", new OracleSchemaExportOptionGroup());
+          DataConnectionUtils.Connections.Add(connection);
+          new OracleSchemaToolsModule().Attach(StudioShell.Current);
+          Tests.Studio.StudioCommandsTests.WhenShown(f => f is OracleSchemaExportWizard, f =>
+          {
+            wizardConnection = ((System.Windows.Forms.ComboBox)f.Controls.Find("cbConnection", true)[0]).SelectedItem;
+            schema = f.Controls.Find("edDatabase", true)[0].Text;
+            f.Close();
+          });
+          Assert.Equal(CommandStatus.Ok, StudioShell.Current.CommandTarget.InvokeCommand(ServiceManager.Commands.FindCommand("SchemaExport", "SchemaExport"), new OracleSchema { Name = "HR", ConnectionSupport = connection.ConnectionSupport }));
+        });
+        Assert.Equal("HR", schema);
+        Assert.Same(connection, wizardConnection);
+      }
+      finally
+      {
+        DataConnectionUtils.Connections.Remove(connection);
+      }
+    }
   }
 }
