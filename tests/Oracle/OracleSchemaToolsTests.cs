@@ -368,29 +368,34 @@ namespace Tests.Oracle
     }
 
     [Fact]
-    public void SchemaExportCommandOfTheModuleOpensTheSchemaExportWizardOnTheSchemaAndItsConnection()
+    public void SchemaExportCommandsOfTheModuleOpenTheSchemaExportWizardOnTheSchemaOrTheDefaultOracleConnection()
     {
       StudioConnection connection = new StudioConnection { Name = "hr", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString };
-      object wizardConnection = null;
-      string schema = null;
+      List<object> wizardConnections = new List<object>();
+      List<string> schemas = new List<string>();
       try
       {
         TestHost.Run(() =>
         {
-          new IocModuleRegistration().Register((IIocContainerBuilder)ServiceManager.GetService<IIocContainer>());
+          IIocContainerBuilder root = (IIocContainerBuilder)ServiceManager.GetService<IIocContainer>();
+          new IocModuleRegistration().Register(root);
+          root.CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
           ((OptionService)ServiceManager.Options).AddOptionGroup("OracleSchemaExportWizard", new OracleSchemaExportOptionGroup());
           DataConnectionUtils.Connections.Add(connection);
           new OracleSchemaToolsModule().Attach(StudioShell.Current);
-          Tests.Studio.StudioCommandsTests.WhenShown(f => f is OracleSchemaExportWizard, f =>
+          foreach (string command in new[] { "SchemaExport", "SchemaExportMenu" })
           {
-            wizardConnection = ((System.Windows.Forms.ComboBox)f.Controls.Find("cbConnection", true)[0]).SelectedItem;
-            schema = f.Controls.Find("edDatabase", true)[0].Text;
-            f.Close();
-          });
-          Assert.Equal(CommandStatus.Ok, StudioShell.Current.CommandTarget.InvokeCommand(ServiceManager.Commands.FindCommand("SchemaExport", "SchemaExport"), new OracleSchema { Name = "HR", ConnectionSupport = connection.ConnectionSupport }));
+            Tests.Studio.StudioCommandsTests.WhenShown(f => f is OracleSchemaExportWizard, f =>
+            {
+              wizardConnections.Add(((System.Windows.Forms.ComboBox)f.Controls.Find("cbConnection", true)[0]).SelectedItem);
+              schemas.Add(f.Controls.Find("edDatabase", true)[0].Text);
+              f.Close();
+            });
+            Assert.Equal(CommandStatus.Ok, StudioShell.Current.CommandTarget.InvokeCommand(ServiceManager.Commands.FindCommand(command, "SchemaExport"), new OracleSchema { Name = "HR", ConnectionSupport = connection.ConnectionSupport }));
+          }
         });
-        Assert.Equal("HR", schema);
-        Assert.Same(connection, wizardConnection);
+        Assert.Equal(new[] { "HR", "" }, schemas);
+        Assert.Equal(new object[] { connection, connection }, wizardConnections);
       }
       finally
       {

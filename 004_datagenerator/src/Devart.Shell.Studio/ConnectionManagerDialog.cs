@@ -48,7 +48,7 @@ namespace Devart.Shell.Studio
       StudioConnection connection = connectionList.SelectedItem as StudioConnection;
       if (connection == null)
         return;
-      DataConnectionUtils.Connections.Remove(connection);
+      ((DataConnectionService)ServiceManager.GetService<IDataConnectionService>()).RemoveConnection(connection);
       StudioCommands.SaveConnections();
       RefreshList();
     }

@@ -144,6 +144,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<ICommandBarService>(commandBars);
       ServiceManager.RegisterService<IWindowService>(windows);
       ServiceManager.RegisterService<IDocumentService>(documents);
+      ServiceManager.RegisterService<Devart.SytaTor.IDataConnectionService>(new DataConnectionService());
       ServiceManager.RegisterService<ITextEditorService, TextEditorService>();
       ServiceManager.RegisterService<Devart.Shell.LanguageService.ILanguageService>(new Devart.SytaTor.SqlComplete.SqlLanguageService());
       ServiceManager.RegisterService<IOptionService>(options);

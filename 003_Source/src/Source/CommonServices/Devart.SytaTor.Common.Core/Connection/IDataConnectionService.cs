@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace Devart.SytaTor
 {
+  [System.Runtime.InteropServices.Guid("02508E5B-660B-4A91-983E-A79B10A9495C")]
   public interface IDataConnectionService
   {
     IDataConnection FindConnection(IDataConnectionModel connectionModel);
