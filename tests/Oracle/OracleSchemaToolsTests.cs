@@ -366,5 +366,41 @@ namespace Tests.Oracle
         File.Delete(ddl);
       }
     }
+
+    [Fact]
+    public void SchemaExportCommandsOfTheModuleOpenTheSchemaExportWizardOnTheSchemaOrTheDefaultOracleConnection()
+    {
+      StudioConnection connection = new StudioConnection { Name = "hr", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString };
+      List<object> wizardConnections = new List<object>();
+      List<string> schemas = new List<string>();
+      try
+      {
+        TestHost.Run(() =>
+        {
+          IIocContainerBuilder root = (IIocContainerBuilder)ServiceManager.GetService<IIocContainer>();
+          new IocModuleRegistration().Register(root);
+          root.CreateContainer(Devart.SytaTor.Constants.OracleProviderId);
+          ((OptionService)ServiceManager.Options).AddOptionGroup("OracleSchemaExportWizard", new OracleSchemaExportOptionGroup());
+          DataConnectionUtils.Connections.Add(connection);
+          new OracleSchemaToolsModule().Attach(StudioShell.Current);
+          foreach (string command in new[] { "SchemaExport", "SchemaExportMenu" })
+          {
+            Tests.Studio.StudioCommandsTests.WhenShown(f => f is OracleSchemaExportWizard, f =>
+            {
+              wizardConnections.Add(((System.Windows.Forms.ComboBox)f.Controls.Find("cbConnection", true)[0]).SelectedItem);
+              schemas.Add(f.Controls.Find("edDatabase", true)[0].Text);
+              f.Close();
+            });
+            Assert.Equal(CommandStatus.Ok, StudioShell.Current.CommandTarget.InvokeCommand(ServiceManager.Commands.FindCommand(command, "SchemaExport"), new OracleSchema { Name = "HR", ConnectionSupport = connection.ConnectionSupport }));
+          }
+        });
+        Assert.Equal(new[] { "HR", "" }, schemas);
+        Assert.Equal(new object[] { connection, connection }, wizardConnections);
+      }
+      finally
+      {
+        DataConnectionUtils.Connections.Remove(connection);
+      }
+    }
   }
 }
