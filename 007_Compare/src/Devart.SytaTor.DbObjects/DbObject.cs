@@ -30,7 +30,13 @@ namespace Devart.SytaTor.DbObjects
 
     public virtual string ObjectType
     {
-      get { return GetType().Name.Substring(2); }
+      get
+      {
+        System.Type type = GetType();
+        while (type.Namespace != typeof(DbObject).Namespace)
+          type = type.BaseType;
+        return type.Name.Substring(2);
+      }
     }
 
     public string Location { get; set; }
