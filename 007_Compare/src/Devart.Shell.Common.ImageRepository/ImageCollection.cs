@@ -8,6 +8,15 @@ namespace Devart.Shell.Common.ImageRepository
   {
     private readonly ImageList images = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
 
+    public ImageCollection()
+    {
+    }
+
+    public ImageCollection(ImageList images)
+    {
+      this.images = images;
+    }
+
     public ImageList Images
     {
       get { return images; }

@@ -261,5 +261,45 @@ namespace Devart.Shell
     {
       get { return "Warning"; }
     }
+
+    public static string Create
+    {
+      get { return "Create"; }
+    }
+
+    public static string Drop
+    {
+      get { return "Drop"; }
+    }
+
+    public static string Equal
+    {
+      get { return "Equal"; }
+    }
+
+    public static string Error
+    {
+      get { return "Error"; }
+    }
+
+    public static string Operation
+    {
+      get { return "Operation"; }
+    }
+
+    public static string Type
+    {
+      get { return "Type"; }
+    }
+
+    public static string Unknown
+    {
+      get { return "Unknown"; }
+    }
+
+    public static string Update
+    {
+      get { return "Update"; }
+    }
   }
 }

@@ -70,6 +70,26 @@ namespace Devart.SytaTor.Compare
       }
     }
 
+    public static string GetOperationName(SyncActions operation)
+    {
+      switch (operation)
+      {
+        case SyncActions.Create:
+          return Devart.Shell.GlossaryRes.Create;
+        case SyncActions.Delete:
+          return Devart.Shell.GlossaryRes.Drop;
+        case SyncActions.Update:
+          return Devart.Shell.GlossaryRes.Update;
+        default:
+          return CompareSR.None;
+      }
+    }
+
+    public static string PrepareDocumentNameForReport(string documentName)
+    {
+      return string.Concat(System.IO.Path.GetFileNameWithoutExtension(documentName).Select(c => System.IO.Path.GetInvalidFileNameChars().Contains(c) ? '_' : c));
+    }
+
     public static bool HasWildCard(string value)
     {
       return value.IndexOfAny(new[] { '*', '?', '[' }) >= 0;

@@ -5,5 +5,10 @@ namespace Devart.SytaTor.Compare
     public bool IsDone { get; set; }
 
     public bool Canceled { get; set; }
+
+    public bool IsOutdated
+    {
+      get { return !IsDone || Canceled; }
+    }
   }
 }

@@ -138,6 +138,8 @@ namespace Devart.SytaTor.Compare
             get { return ComparisonControl.Synchronization; }
         }
 
+        private bool loading;
+
         public Guid Provider
         {
             get { return provider; }
@@ -292,8 +294,20 @@ namespace Devart.SytaTor.Compare
                 this.modified = modified;
                 base.SetModified(this.modified);
             }
-            if (modified)
+            if (modified && !loading)
                 RaiseUpdatePreview();
+        }
+
+        public void SetLoaded(bool loading)
+        {
+            this.loading = loading;
+        }
+
+        public Guid DocumentFactoryId { get; set; }
+
+        public void NotifySupportContextChanged()
+        {
+            OnPropertyChanged("SupportContext");
         }
         #region IErrorProvider Members
 

@@ -52,6 +52,7 @@ namespace Devart.SytaTor.Compare
     bool IComparisonObject.IncludeInScript
     {
       get { return included; }
+      set { included = value; }
     }
 
     public event EventHandler CanIncludeInScriptChanged;

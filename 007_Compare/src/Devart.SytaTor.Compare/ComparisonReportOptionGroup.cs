@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Microsoft.Win32;
 
 namespace Devart.SytaTor.Compare
 {
@@ -19,7 +20,15 @@ namespace Devart.SytaTor.Compare
     All,
     DifferentOnly,
     SelectedForSynchronization,
-    FilteredOnly
+    FilteredOnly,
+    SelectedOnly = SelectedForSynchronization
+  }
+
+  public enum GroupMode
+  {
+    NoGroups,
+    ByGroups,
+    ByGroupsAllowingModifications
   }
 
   public class ComparisonReportOptionGroup
@@ -35,6 +44,32 @@ namespace Devart.SytaTor.Compare
     public ReportType EnabledReports { get; set; }
 
     public ReportIncludeObjects IncludeObjects { get; set; }
+
+    public string FilePath { get; set; }
+
+    public bool CanIncludeComparisonSettings { get; set; }
+
+    public GroupMode GroupMode { get; set; }
+
+    public bool ViewReportAfterGeneration { get; set; }
+
+    public void Load(RegistryKey key)
+    {
+      if (key == null)
+        return;
+      FilePath = (string)key.GetValue("FilePath", FilePath);
+      ReportType = (ReportType)Enum.Parse(typeof(ReportType), (string)key.GetValue("ReportType", ReportType.ToString()));
+      ViewReportAfterGeneration = bool.Parse((string)key.GetValue("ViewReportAfterGeneration", ViewReportAfterGeneration.ToString()));
+    }
+
+    public void Save(RegistryKey key)
+    {
+      if (key == null)
+        return;
+      key.SetValue("FilePath", FilePath ?? string.Empty);
+      key.SetValue("ReportType", ReportType.ToString());
+      key.SetValue("ViewReportAfterGeneration", ViewReportAfterGeneration.ToString());
+    }
   }
 
   public class ComparisonReportFormatHelper

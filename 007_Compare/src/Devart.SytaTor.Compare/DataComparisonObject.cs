@@ -103,6 +103,7 @@ namespace Devart.SytaTor.Compare
     public bool IncludeInScript
     {
       get { return IncludeInComparison && ComparisonResult != null; }
+      set { IncludeInComparison = value; }
     }
 
     public bool IncludeSourceRecords { get; set; }

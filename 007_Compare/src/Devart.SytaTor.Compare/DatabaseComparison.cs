@@ -14,6 +14,7 @@ namespace Devart.SytaTor.Compare
     private volatile bool isRunning;
     private volatile bool cancelRequested;
     private volatile bool skipRequested;
+    private SynchronizationContext context;
 
     protected DatabaseComparison()
     {
@@ -107,6 +108,7 @@ namespace Devart.SytaTor.Compare
     {
       OperationType = operationType;
       isRunning = true;
+      context = synchronous ? null : SynchronizationContext.Current;
       if (synchronous)
         Compare();
       else
@@ -158,16 +160,27 @@ namespace Devart.SytaTor.Compare
         Result = result;
         isRunning = false;
         HasCompleted = !cancelRequested;
-        if (Done != null)
-          Done(this, new AsyncOperationEventArgs(this));
+        Raise(() => Done?.Invoke(this, new AsyncOperationEventArgs(this)));
       }
       catch (Exception ex)
       {
         isRunning = false;
         if (Failed == null)
           throw;
-        Failed(this, new AsyncExceptionEventArgs(this, ex));
+        Raise(() => Failed(this, new AsyncExceptionEventArgs(this, ex)));
       }
+      finally
+      {
+        context = null;
+      }
+    }
+
+    private void Raise(Action raise)
+    {
+      if (context != null)
+        context.Post(state => raise(), null);
+      else
+        raise();
     }
 
     private List<KeyValuePair<DbTable, DbTable>> GetTablePairs(IEnumerable<DbTable> sourceTables, IEnumerable<DbTable> targetTables)

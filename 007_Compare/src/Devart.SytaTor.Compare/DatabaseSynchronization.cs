@@ -31,6 +31,8 @@ namespace Devart.SytaTor.Compare
       get { return isInStartThread; }
     }
 
+    public bool IsInJobThread { get; private set; }
+
     public virtual bool SupportsDetailedProgress
     {
       get { return false; }
@@ -159,6 +161,7 @@ namespace Devart.SytaTor.Compare
       ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter, ExcludeComments = SytaTorUtils.GetOptionValue(Options, "ExcludeComments", false) };
       if (direct)
         connection = TargetProvider.CreateConnection();
+      IsInJobThread = true;
       try
       {
         builder.ProcessComment(string.Format("Synchronization of {0} with {1}", TargetSchema, SourceProvider.SchemaName), true);
@@ -179,6 +182,7 @@ namespace Devart.SytaTor.Compare
       finally
       {
         IsDone = HasCompleted = true;
+        IsInJobThread = false;
         if (connection != null)
           connection.Dispose();
         connection = null;

@@ -2,6 +2,7 @@ namespace Devart.SytaTor.Compare
 {
   public enum GetFullNamePurpose
   {
-    DisplayName
+    DisplayName,
+    CompareObjectsList
   }
 }

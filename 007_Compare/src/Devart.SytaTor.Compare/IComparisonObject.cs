@@ -17,6 +17,6 @@ namespace Devart.SytaTor.Compare
 
     bool IncludeInComparison { get; set; }
 
-    bool IncludeInScript { get; }
+    bool IncludeInScript { get; set; }
   }
 }

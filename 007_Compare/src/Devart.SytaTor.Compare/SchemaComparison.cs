@@ -50,10 +50,59 @@ namespace Devart.SytaTor.Compare
       result.Children.AddRange(columns);
       result.MappedSubObjects = columns.Where(c => c.Source != null && c.Target != null).Cast<IComparisonObject>().ToList();
       result.CustomMappedSubObjects = mapped != null;
+      columns.ForEach(c => c.Owner = result);
       result.WarningMessage = string.Join(Environment.NewLine, columns.Select(c => c.WarningMessage).Where(m => m != null));
       if (result.WarningMessage.Length == 0)
         result.WarningMessage = null;
       return result;
+    }
+
+    public FiltersCollection ObjectsFilter { get; set; }
+
+    public ProjectMetadataProvider ProjectProvider
+    {
+      get { return SourceProvider as ProjectMetadataProvider ?? TargetProvider as ProjectMetadataProvider; }
+    }
+
+    public bool IsProjectModified { get; set; }
+
+    public bool NeedRefresh
+    {
+      get { return !HasCompleted; }
+    }
+
+    public void ApplyObjectsFilter()
+    {
+      foreach (SchemaComparisonObject comparisonObject in Result.ComparisonObjects)
+        comparisonObject.ExcludedByFilter = ObjectsFilter != null && !ObjectsFilter.Contains(comparisonObject);
+    }
+
+    public void ResetObjectsFilter()
+    {
+      foreach (SchemaComparisonObject comparisonObject in Result.ComparisonObjects)
+        comparisonObject.ExcludedByFilter = false;
+    }
+
+    public IDictionary<string, string[]> GetObjectTypes(bool comparedOnly)
+    {
+      IEnumerable<string> types = comparedOnly ? Result.ComparisonObjects.Select(o => o.ObjectType) : SupportedObjectTypes;
+      return types.Distinct().ToDictionary(t => t, t => new[] { t });
+    }
+
+    public string GetDdlText(SchemaComparisonObject comparisonObject, bool isSource)
+    {
+      DbTable table = (DbTable)(isSource ? comparisonObject.Source : comparisonObject.Target);
+      if (table == null)
+        return string.Empty;
+      DatabaseMetadataProvider provider = (DatabaseMetadataProvider)(isSource ? SourceProvider : TargetProvider);
+      List<string> lines = provider.GetCreateTableScript(table, provider.QuoteName(table.Name)).Split('\n').ToList();
+      if (SytaTorUtils.GetOptionValue(Options, "SortColumnsAndConstraints", false) && lines.Count > 3)
+      {
+        List<string> body = lines.GetRange(1, lines.Count - 2).Select(l => l.TrimEnd(',')).ToList();
+        body = body.Where(l => !l.TrimStart().StartsWith("PRIMARY KEY", StringComparison.Ordinal)).OrderBy(l => l, StringComparer.OrdinalIgnoreCase).Concat(body.Where(l => l.TrimStart().StartsWith("PRIMARY KEY", StringComparison.Ordinal))).ToList();
+        lines = new[] { lines[0] }.Concat(body.Select((l, i) => i < body.Count - 1 ? l + "," : l)).Concat(new[] { lines[lines.Count - 1] }).ToList();
+      }
+      return string.Join(Environment.NewLine, lines) + (SytaTorUtils.GetOptionValue(Options, "UseDelimiter", false) ? ";" : string.Empty);
     }
 
     protected override bool IsIncluded(SchemaComparisonObject comparisonObject)

@@ -19,6 +19,29 @@ namespace Devart.SytaTor.Compare
       State = state;
       IncludeInScript = state != ComparisonState.Identical;
       Children = new List<SchemaComparisonObject>();
+      ResetOperation();
+    }
+
+    public SchemaComparisonObject Owner { get; set; }
+
+    public bool HasChildren
+    {
+      get { return Children.Count > 0; }
+    }
+
+    public string SourceType
+    {
+      get { return Source != null ? ObjectType : null; }
+    }
+
+    public string TargetType
+    {
+      get { return Target != null ? ObjectType : null; }
+    }
+
+    public bool IsModified
+    {
+      get { return Operation != DefaultOperation; }
     }
 
     public string ObjectType { get; private set; }
@@ -127,7 +150,24 @@ namespace Devart.SytaTor.Compare
 
     public List<SchemaComparisonObject> Children { get; private set; }
 
-    public SyncActions Operation
+    public SyncActions Operation { get; set; }
+
+    public void ResetOperation()
+    {
+      Operation = DefaultOperation;
+    }
+
+    public static SyncActions GetOperations(SchemaComparisonObject comparisonObject)
+    {
+      return comparisonObject == null ? SyncActions.None : SyncActions.None | comparisonObject.DefaultOperation;
+    }
+
+    public string GetObjectFullName(GetFullNamePurpose purpose, IDbObject dbObject)
+    {
+      return Owner != null ? Owner.Name + "." + dbObject.Name : dbObject.FullName;
+    }
+
+    private SyncActions DefaultOperation
     {
       get
       {

@@ -14,9 +14,21 @@ namespace Devart.SytaTor.Compare
       return new SchemaComparisonOptions(null);
     }
 
+    public SchemaSynchronizationStrategy SynchronizationStrategy { get; set; }
+
     protected override IEnumerable<string> GetStatements()
     {
-      return GetStatements(ComparisonObjects.Where(o => o.IncludeInScript || o.IncludedAsDependency));
+      return GetStatements(GetSyncActions());
+    }
+
+    public IList<SchemaComparisonObject> GetSyncActions()
+    {
+      return ComparisonObjects.Where(o => (o.IncludeInScript || o.IncludedAsDependency) && !o.ExcludedByFilter).ToList();
+    }
+
+    public void ClearContext()
+    {
+      nullValuesResolveConfigurations.Clear();
     }
 
     public void WriteUpdateScript(TextWriter writer, IList<IComparisonObject> objects, IOptionGroup options)

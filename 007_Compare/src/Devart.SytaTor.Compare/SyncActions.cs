@@ -1,11 +1,12 @@
 namespace Devart.SytaTor.Compare
 {
+  [System.Flags]
   public enum SyncActions
   {
     None,
-    Create,
-    Update,
-    Delete,
+    Create = 1,
+    Update = 2,
+    Delete = 4,
     Skip = None
   }
 }

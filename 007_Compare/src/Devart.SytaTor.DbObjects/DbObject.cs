@@ -33,7 +33,7 @@ namespace Devart.SytaTor.DbObjects
       get { return GetType().Name.Substring(2); }
     }
 
-    public string Location { get; set; }
+    public DbObjectLocation Location { get; set; }
 
     public virtual void CopyTo(DbObject target, bool copyChildren)
     {

@@ -14,7 +14,7 @@ namespace Devart.SytaTor.DbObjects
 
     IDataConnectionSupport ConnectionSupport { get; }
 
-    string Location { get; }
+    DbObjectLocation Location { get; }
 
     string GetAlterText(IDbObject target, object options);
 

@@ -23,6 +23,14 @@ namespace Devart.SytaTor.UI
       return result;
     }
 
+    public static void DrawImage(Graphics graphics, Image image, Rectangle bounds, bool disabled)
+    {
+      if (disabled)
+        System.Windows.Forms.ControlPaint.DrawImageDisabled(graphics, image, bounds.X, bounds.Y, Color.Transparent);
+      else
+        graphics.DrawImage(image, bounds);
+    }
+
     public static int GetLargeStorageTypesImageIndex(StorageTypes type, bool source)
     {
       return ServiceManager.Images.GetImageIndex((int)StorageTypeItem.GetSmallStorageTypesImage(type).Tag);

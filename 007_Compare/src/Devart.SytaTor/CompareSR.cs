@@ -1026,5 +1026,100 @@ namespace Devart.SytaTor
     {
       get { return "Overwrite the snapshot"; }
     }
+
+    public static string ComparisonReportGenerateSuccess
+    {
+      get { return "The comparison report has been generated."; }
+    }
+
+    public static string ComparisonSource
+    {
+      get { return "Source"; }
+    }
+
+    public static string ComparisonTarget
+    {
+      get { return "Target"; }
+    }
+
+    public static string ComparisonViewColumnTextFormat
+    {
+      get { return "{0} ({1} of {2} included)"; }
+    }
+
+    public static string ComparisonViewIdenticalColumnTextFormat
+    {
+      get { return "{0} ({1})"; }
+    }
+
+    public static string Comparison_EmptyDatabseName
+    {
+      get { return "The database name is empty."; }
+    }
+
+    public static string Comparison_ProjectModified
+    {
+      get { return "The project has been modified. Save it and refresh the comparison before synchronizing."; }
+    }
+
+    public static string GroupByObjectType
+    {
+      get { return "Object Type"; }
+    }
+
+    public static string NoGroups
+    {
+      get { return "No Groups"; }
+    }
+
+    public static string None
+    {
+      get { return "None"; }
+    }
+
+    public static string ObjectDoesNotExist
+    {
+      get { return "Object does not exist"; }
+    }
+
+    public static string ReceivedDataIsOutdated
+    {
+      get { return "The compared data is outdated. Refresh the comparison."; }
+    }
+
+    public static string SchemaCompareArrowButtonHint
+    {
+      get { return "Change the comparison direction"; }
+    }
+
+    public static string SchemaCompareTopPanelSection
+    {
+      get { return "{0} of {1} objects selected for synchronization"; }
+    }
+
+    public static string SchemaComparisonWizardChangePropertiesCaption
+    {
+      get { return "Edit Schema Comparison"; }
+    }
+
+    public static string SchemaComparison_ColumnIncludeToolTip
+    {
+      get { return "Include the object in the synchronization"; }
+    }
+
+    public static string SchemaComparison_ColumnOperationToolTip
+    {
+      get { return "The synchronization operation for the object"; }
+    }
+
+    public static string SourceOwner
+    {
+      get { return "Source Schema"; }
+    }
+
+    public static string TargetOwner
+    {
+      get { return "Target Schema"; }
+    }
   }
 }

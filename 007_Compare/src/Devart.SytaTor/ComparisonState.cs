@@ -20,6 +20,8 @@ namespace Devart.SytaTor
     Delete = Target,
     Change = Different,
     Equal = Identical,
-    FinalResult = All
+    FinalResult = All,
+    OnlySource = Source,
+    OnlyTarget = Target
   }
 }

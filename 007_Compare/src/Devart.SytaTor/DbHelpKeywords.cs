@@ -81,5 +81,15 @@ namespace Devart.SytaTor
     {
       get { return "SchemaSynchronizationSummaryPage"; }
     }
+
+    public static string DataComparisonProgress
+    {
+      get { return "DataComparisonProgress"; }
+    }
+
+    public static string SchemaComparison
+    {
+      get { return "SchemaComparison"; }
+    }
   }
 }

@@ -34,6 +34,6 @@ namespace Devart.SytaTor.DataGeneration
 
     public bool IncludeInComparison { get; set; }
 
-    public bool IncludeInScript { get; private set; }
+    public bool IncludeInScript { get; set; }
   }
 }

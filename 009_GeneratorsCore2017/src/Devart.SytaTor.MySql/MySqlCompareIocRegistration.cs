@@ -58,6 +58,12 @@ namespace Devart.SytaTor.MySql
       provider.Register<SchemaComparisonTableMappingPageController, SchemaComparisonTableMappingPageController>();
       provider.Register<SchemaComparisonCustomColumnMappingForm, SchemaComparisonCustomColumnMappingForm>();
       provider.Register<SchemaComparisonObject, SchemaComparisonObject>();
+      provider.Register<MySqlCodeFormatter, ICodeFormatter>();
+      provider.Register<MySqlSchemaComparisonControl, ComparisonControl<SchemaComparisonObject>>();
+      provider.Register<SchemaStreamSynchronizationStrategy, SchemaStreamSynchronizationStrategy>();
+      provider.Register<SchemaDirectSynchronizationStrategy, SchemaDirectSynchronizationStrategy>();
+      provider.Register<SchemaScriptFolderSynchronizationStrategy, SchemaScriptFolderSynchronizationStrategy>();
+      provider.Register<SchemaProjectSynchronizationStrategy, SchemaProjectSynchronizationStrategy>();
     }
   }
 }

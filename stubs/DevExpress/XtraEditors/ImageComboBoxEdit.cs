@@ -3,7 +3,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-  public class ImageComboBoxEdit : ComboBoxEdit
+  public partial class ImageComboBoxEdit : ComboBoxEdit
   {
     public override string EditorTypeName
     {

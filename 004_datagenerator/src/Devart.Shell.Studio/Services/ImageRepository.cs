@@ -17,6 +17,11 @@ namespace Devart.Shell.Studio
       get { return imageList; }
     }
 
+    public IImageCollection Images
+    {
+      get { return new Common.ImageRepository.ImageCollection(imageList); }
+    }
+
     public Size ImageSize
     {
       get { return imageList.ImageSize; }

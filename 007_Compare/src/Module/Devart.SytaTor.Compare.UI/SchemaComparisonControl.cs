@@ -35,9 +35,15 @@ using Devart.Shell.Wizards;
 using gVDj;
 using Microsoft.Win32;
 using APILib.Projects;
+using IProject = Devart.Shell.IProject;
+using Devart.Shell.LanguageService;
+using Devart.SytaTor.Compare.UI.Presenters;
+using Devart.SytaTor.Utils.Report;
 
 namespace Devart.SytaTor.Compare
 {
+	using TextSpan = Devart.Shell.Common.Utils.TextSpan;
+
 	public abstract class SchemaComparisonControl : ComparisonControl<SchemaComparisonObject>
 	{
 		private string groupMode = "Status";
@@ -76,7 +82,7 @@ namespace Devart.SytaTor.Compare
 		public SchemaComparisonControl(IIocContainer container)
 			: base(container)
 		{
-			this.mainView = (SchemaCompareGridView)((ComparisonControl<SchemaComparisonObject>)this).MainView;
+			this.mainView = (SchemaCompareGridView)this.MainView;
 			this.InitializeComponent();
 			this.InitializeFilterControl();
 			this.Components.Add(this.operationComboBox);
@@ -379,7 +385,7 @@ namespace Devart.SytaTor.Compare
 				});
 			}
 			SchemaSynchronizationWizard schemaSynchronizationWizard = base.Container.Resolve<SchemaSynchronizationWizard>(new object[0]);
-			schemaSynchronizationWizard.SetDatabaseSynchronization<SchemaComparisonObject>(base.Synchronization);
+			schemaSynchronizationWizard.SetDatabaseSynchronization(base.Synchronization);
 			DatabaseMetadataProvider databaseMetadataProvider = this.Comparison.TargetProvider as DatabaseMetadataProvider;
 			schemaSynchronizationWizard.ConnectionSupport = ((databaseMetadataProvider != null) ? databaseMetadataProvider.ConnectionSupport : null);
 			schemaSynchronizationWizard.DefaultFilePath = (base.Document.IsNew ? RegUtils.GetApplicationDocumentsDirectory(true) : Path.GetDirectoryName(base.Document.FileName));
@@ -951,12 +957,12 @@ namespace Devart.SytaTor.Compare
 
 		protected override IComparisonProgressViewPresenter CreateProgressViewPresenter(ComparisonOperationType operationType)
 		{
-			return new SchemaComparisonProgressViewPresenter(operationType, (SchemaComparison)this.Comparison);
+			return new ComparisonProgressPresenter(operationType, (SchemaComparison)this.Comparison);
 		}
 
 		protected override IComparisonProgressViewPresenter CreateProgressViewPresenter(SynchronizeType synchronizeType)
 		{
-			return new SchemaSynchronizationProgressViewPresenter(synchronizeType, (SchemaSynchronization)base.Synchronization);
+			return new SynchronizationProgressPresenter(synchronizeType, (SchemaSynchronization)base.Synchronization);
 		}
 
 		protected virtual string GetDdlText(SchemaComparisonObject comparisonObject, bool isSource)

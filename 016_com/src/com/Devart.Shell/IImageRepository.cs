@@ -8,6 +8,8 @@ namespace Devart.Shell
 	{
 		object ImageList { get; }
 
+		IImageCollection Images { get; }
+
 		Size ImageSize { get; }
 
 		Image GetImage(int imageId);

@@ -11,6 +11,8 @@ namespace Devart.Shell
 		public const string StartPageId					= "22FAD0BA-CC6D-49EE-9C0C-0A12BA977E93";
 
 		public static readonly Guid StartPage				= new Guid(StartPageId);
+
+		public static readonly Guid ScriptPreview			= new Guid("5B6A2C4E-0D3F-4C1B-9E7A-3F2D1C0B9A84");
 	}
 
 	internal class AddInConstants

@@ -450,7 +450,7 @@ namespace DevExpress.XtraGrid.Views.Base
       RefreshListSource();
     }
 
-    internal void RefreshListSource()
+    internal void RefreshListSource(bool populateColumns = true)
     {
       object dataSource = GridControl != null ? GridControl.DataSource : null;
       string dataMember = GridControl != null ? GridControl.DataMember : string.Empty;
@@ -460,7 +460,7 @@ namespace DevExpress.XtraGrid.Views.Base
       if (list is IBindingList)
         ((IBindingList)list).ListChanged += OnListChanged;
       properties = ListSourceHelper.GetItemProperties(list);
-      if (columns.Count == 0 && properties != null && properties.Count > 0)
+      if (populateColumns && columns.Count == 0 && properties != null && properties.Count > 0)
         PopulateColumns();
       RefreshRows();
     }
@@ -468,7 +468,7 @@ namespace DevExpress.XtraGrid.Views.Base
     private void OnListChanged(object sender, ListChangedEventArgs e)
     {
       if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
-        RefreshListSource();
+        RefreshListSource(false);
       else if (e.ListChangedType != ListChangedType.ItemChanged)
         RefreshRows();
     }

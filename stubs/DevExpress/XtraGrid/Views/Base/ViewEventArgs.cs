@@ -26,7 +26,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public object Value { get; private set; }
   }
 
-  public class CustomColumnDisplayTextEventArgs : EventArgs
+  public partial class CustomColumnDisplayTextEventArgs : EventArgs
   {
     public CustomColumnDisplayTextEventArgs(GridColumn column, object value, string displayText, int rowHandle)
     {

@@ -1,0 +1,7 @@
+namespace Devart.Shell
+{
+  public interface IListCommandLoadParams
+  {
+    string[] Items { get; set; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Compare
+{
+  public interface IAnsiQuotesSettingProvider
+  {
+    bool AnsiQuotes { get; }
+  }
+}

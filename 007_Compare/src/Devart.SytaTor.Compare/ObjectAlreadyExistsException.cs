@@ -1,0 +1,8 @@
+using System;
+
+namespace Devart.SytaTor.Compare
+{
+  public class ObjectAlreadyExistsException : Exception
+  {
+  }
+}

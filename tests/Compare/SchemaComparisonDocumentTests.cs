@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.Shell.Common.Document;
+using Devart.Shell.Studio;
+using Devart.SytaTor;
+using Devart.SytaTor.Compare;
+using Devart.SytaTor.Studio;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using Tests.DataGeneration;
+using Xunit;
+using static Tests.DataGeneration.TestMySql;
+
+namespace Tests.Compare
+{
+  public class SchemaComparisonDocumentTests : IDisposable
+  {
+    private const string Source = "sytator_i17k_source";
+    private const string Target = "sytator_i17k_target";
+
+    public SchemaComparisonDocumentTests()
+    {
+      Execute(
+        "DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target,
+        "CREATE DATABASE " + Source, "CREATE DATABASE " + Target,
+        "CREATE TABLE " + Source + ".customers (id INT NOT NULL PRIMARY KEY, name VARCHAR(50) NOT NULL)",
+        "CREATE TABLE " + Target + ".customers (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NOT NULL)",
+        "CREATE TABLE " + Source + ".same (id INT NOT NULL PRIMARY KEY)",
+        "CREATE TABLE " + Target + ".same (id INT NOT NULL PRIMARY KEY)",
+        "CREATE TABLE " + Source + ".orders (id INT NOT NULL PRIMARY KEY)",
+        "CREATE TABLE " + Target + ".old_log (id INT NOT NULL PRIMARY KEY)");
+    }
+
+    public void Dispose()
+    {
+      Execute("DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target);
+    }
+
+    private static ComparisonDocument<SchemaComparisonObject> CreateDocument(string moniker)
+    {
+      ((IFeaturesContainer)ServiceManager.Features).AddFeature("SchemaComparerUI");
+      if (ServiceManager.Options.GetOptionGroup("SchemaCompareDocument") == null)
+        ((OptionService)ServiceManager.Options).AddOptionGroup("SchemaCompareDocument", new SchemaCompareDocumentOptionGroup());
+      return (ComparisonDocument<SchemaComparisonObject>)new CompareDocumentFactory(Devart.SytaTor.Constants.MySqlProviderId).CreateDocument(moniker, new DocumentData());
+    }
+
+    private static void WaitFor(Func<bool> condition)
+    {
+      DateTime end = DateTime.Now.AddSeconds(30);
+      while (!condition() && DateTime.Now < end)
+        Application.DoEvents();
+      Assert.True(condition());
+    }
+
+    private static GridView MainView(Control control)
+    {
+      return (GridView)control.Controls.Cast<Control>().Select(c => c as GridControl != null ? ((GridControl)c).MainView : MainView(c)).FirstOrDefault(v => v != null);
+    }
+
+    [Fact]
+    public void ASchemaComparisonDocumentListsTheDifferingObjectsAndSavesAndOpensAgainWithItsSettings()
+    {
+      TestHost.Run(() =>
+      {
+        string file = Path.Combine(Path.GetTempPath(), "sytator_i17k.scomp");
+        ComparisonDocument<SchemaComparisonObject> document = CreateDocument(file);
+        SchemaComparison comparison = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container.Resolve<SchemaComparison>();
+        TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
+        comparison.SourceProvider = new DatabaseMetadataProvider(connection, Source);
+        comparison.TargetProvider = new DatabaseMetadataProvider(connection, Target);
+        document.Comparison = comparison;
+        Control control = (Control)document.CreateViewControl(document.Views.Find("Compare"));
+        control.CreateControl();
+        document.StartComparison(true);
+        GridView view = MainView(control);
+        WaitFor(() => document.Synchronization != null && view.DataRowCount > 0);
+        Assert.Equal(new[] { "customers", "old_log", "orders", "same" }, Enumerable.Range(0, view.DataRowCount).Select(i => ((SchemaComparisonObject)view.GetRowCellValue(i, "Object")).Name).OrderBy(n => n));
+        Assert.Equal(CompareSR.OnlySource, view.GetRowCellValue(Enumerable.Range(0, view.DataRowCount).Single(i => ((SchemaComparisonObject)view.GetRowCellValue(i, "Object")).Name == "orders"), "Status"));
+        Assert.Equal(GlossaryRes.Drop, view.GetRowCellValue(Enumerable.Range(0, view.DataRowCount).Single(i => ((SchemaComparisonObject)view.GetRowCellValue(i, "Object")).Name == "old_log"), "Operation"));
+
+        document.Save(file, 0, false);
+        StudioConnection saved = new StudioConnection { Name = "mysql", Provider = Devart.SytaTor.Constants.MySqlProviderId, ConnectionString = TestMySql.ConnectionString };
+        DataConnectionUtils.Connections.Add(saved);
+        ComparisonDocument<SchemaComparisonObject> opened = CreateDocument(file);
+        ((Control)opened.CreateViewControl(opened.Views.Find("Compare"))).CreateControl();
+        opened.Load(file);
+        opened.OnActivate();
+        WaitFor(() => opened.Comparison != null && opened.Comparison.TargetProvider != null);
+        Assert.Equal(Source, opened.Comparison.SourceProvider.SchemaName);
+        Assert.Equal(Target, opened.Comparison.TargetProvider.SchemaName);
+        DataConnectionUtils.Connections.Remove(saved);
+        File.Delete(file);
+      });
+    }
+  }
+}
