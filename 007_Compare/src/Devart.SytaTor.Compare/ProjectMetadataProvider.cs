@@ -31,9 +31,5 @@ namespace Devart.SytaTor.Compare
       get { return null; }
     }
 
-    public bool IsOpen
-    {
-      get { return Project != null; }
-    }
   }
 }

@@ -27,11 +27,6 @@ namespace Devart.SytaTor.Compare
       get { return null; }
     }
 
-    public bool IsOpen
-    {
-      get { return SchemaName != null; }
-    }
-
     public void Load()
     {
       if (!Directory.Exists(FolderPath))

@@ -22,11 +22,6 @@ namespace Devart.SytaTor.Compare
       get { return null; }
     }
 
-    public bool IsOpen
-    {
-      get { return SchemaName != null; }
-    }
-
     public IRepositoryInfo RepositoryInfo { get; set; }
 
     public string RevisionId { get; set; }
