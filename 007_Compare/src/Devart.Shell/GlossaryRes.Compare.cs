@@ -261,5 +261,10 @@ namespace Devart.Shell
     {
       get { return "Warning"; }
     }
+
+    public static string Objects
+    {
+      get { return "Objects"; }
+    }
   }
 }

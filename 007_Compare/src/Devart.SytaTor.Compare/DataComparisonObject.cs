@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
@@ -118,6 +119,53 @@ namespace Devart.SytaTor.Compare
     public int IncludedDifferentRecordCount
     {
       get { return IncludeDifferentRecords && ComparisonResult != null ? ComparisonResult.GetRecords(ComparisonState.Different).Count(r => r.Included) : 0; }
+    }
+
+    public ComparisonState State
+    {
+      get
+      {
+        if (Target == null)
+          return ComparisonState.Source;
+        if (Source == null)
+          return ComparisonState.Target;
+        if (ComparisonResult == null)
+          return ComparisonState.Unknown;
+        return ComparisonResult.HasRecordsToSynchronize ? ComparisonState.Different : ComparisonState.Identical;
+      }
+    }
+
+    public bool IsSourceFiltered
+    {
+      get { return !string.IsNullOrEmpty(SourceSqlFilter); }
+    }
+
+    public bool IsTargetFiltered
+    {
+      get { return !string.IsNullOrEmpty(TargetSqlFilter); }
+    }
+
+    public bool CustomMapped
+    {
+      get { return !Unmapped && !string.Equals(Source.Name, Target.Name, StringComparison.OrdinalIgnoreCase); }
+    }
+
+    public string GetObjectFullName(GetFullNamePurpose purpose, IDbObject dbObject, IOptionGroup options = null, object context = null)
+    {
+      if (dbObject == null)
+        return string.Empty;
+      bool useSchemaName = options == null || (bool)options.GetValue("UseSchemaNamePrefix");
+      return useSchemaName ? dbObject.FullName : dbObject.Name;
+    }
+
+    public string GetSourceObjectFullName(GetFullNamePurpose purpose)
+    {
+      return GetObjectFullName(purpose, Source);
+    }
+
+    public string GetTargetObjectFullName(GetFullNamePurpose purpose)
+    {
+      return GetObjectFullName(purpose, Target);
     }
 
     public bool IsIncluded(DataComparisonRecord record)

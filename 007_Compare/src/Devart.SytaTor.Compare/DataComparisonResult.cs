@@ -44,6 +44,13 @@ namespace Devart.SytaTor.Compare
       return Records.Where(r => r.State == state);
     }
 
+    public string CacheDirectory { get; set; }
+
+    public SyncRecordsStorage GetRecordsSelection(ComparisonState state)
+    {
+      return new SyncRecordsStorage(GetRecords(state));
+    }
+
     public int SourceRecordCount
     {
       get { return GetRecords(ComparisonState.Source).Count(); }

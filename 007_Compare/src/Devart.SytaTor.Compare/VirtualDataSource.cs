@@ -9,12 +9,11 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class VirtualDataSource : IList, ITypedList, ISyncRecordsStorage
+  public class VirtualDataSource : SyncRecordsStorage, IList, ITypedList
   {
     public const string IncludeColumnName = "{5A187EF9-D2FB-4B56-863A-C23A24D086AA}";
     public const string StatusColumnName = "{44BA8083-BA0C-42AA-98AD-7EB9EB0D97F8}";
 
-    private readonly List<DataComparisonRecord> records;
     private readonly PropertyDescriptorCollection properties;
 
     public VirtualDataSource(IIocContainer container, DataComparisonObject comparisonObject, ComparisonState state)
@@ -23,9 +22,9 @@ namespace Devart.SytaTor.Compare
     }
 
     protected VirtualDataSource(DataComparisonObject comparisonObject, IEnumerable<DataComparisonRecord> records, bool withStatus)
+      : base(records)
     {
       ComparisonObject = comparisonObject;
-      this.records = records.ToList();
       var list = new List<PropertyDescriptor> { CreateProperty(IncludeColumnName, typeof(bool), string.Empty, r => r.Included, (r, v) => r.Included = (bool)v) };
       if (withStatus)
         list.Add(CreateProperty(StatusColumnName, typeof(ComparisonState), string.Empty, r => r.State, null));
@@ -55,48 +54,6 @@ namespace Devart.SytaTor.Compare
     }
 
     public int FixedColumnsCount { get; private set; }
-
-    public long TotalCount
-    {
-      get { return records.Count; }
-    }
-
-    public long IncludedCount
-    {
-      get { return records.Count(r => r.Included); }
-    }
-
-    public long ExcludedCount
-    {
-      get { return records.Count(r => !r.Included); }
-    }
-
-    public bool AllIncluded
-    {
-      get { return records.All(r => r.Included); }
-      set { records.ForEach(r => r.Included = value); }
-    }
-
-    public bool AllExcluded
-    {
-      get { return records.All(r => !r.Included); }
-      set { records.ForEach(r => r.Included = !value); }
-    }
-
-    public bool IsRecordExcluded(int index)
-    {
-      return !records[index].Included;
-    }
-
-    public void IncludeRecord(int index)
-    {
-      records[index].Included = true;
-    }
-
-    public void ExcludeRecord(int index)
-    {
-      records[index].Included = false;
-    }
 
     private static string GetTypeName(DbTable table, string columnName)
     {

@@ -23,6 +23,17 @@ namespace Devart.SytaTor.UI
       return result;
     }
 
+    public static void DrawImage(Graphics graphics, Image image, Rectangle bounds, bool disabled)
+    {
+      if (!disabled)
+      {
+        graphics.DrawImage(image, bounds);
+        return;
+      }
+      using (Image disabledImage = DisableImage(image))
+        graphics.DrawImage(disabledImage, bounds);
+    }
+
     public static int GetLargeStorageTypesImageIndex(StorageTypes type, bool source)
     {
       return ServiceManager.Images.GetImageIndex((int)StorageTypeItem.GetSmallStorageTypesImage(type).Tag);

@@ -1026,5 +1026,40 @@ namespace Devart.SytaTor
     {
       get { return "Overwrite the snapshot"; }
     }
+
+    public static string ComparisonSource
+    {
+      get { return "Source"; }
+    }
+
+    public static string SourceOwner
+    {
+      get { return "Source Schema"; }
+    }
+
+    public static string ComparisonTarget
+    {
+      get { return "Target"; }
+    }
+
+    public static string TargetOwner
+    {
+      get { return "Target Schema"; }
+    }
+
+    public static string FilterCmdToolTip
+    {
+      get { return "Filter"; }
+    }
+
+    public static string OnlyInSourceRecords
+    {
+      get { return "only in source records"; }
+    }
+
+    public static string OnlyInTargetRecords
+    {
+      get { return "only in target records"; }
+    }
   }
 }

@@ -17,6 +17,11 @@ namespace Devart.Shell.Studio
       get { return imageList; }
     }
 
+    public IImageCollection Images
+    {
+      get { return new ImageListCollection(imageList); }
+    }
+
     public Size ImageSize
     {
       get { return imageList.ImageSize; }

@@ -22,7 +22,6 @@ using Devart.Shell.Controls;
 using Devart.Shell.Wizards;
 using Microsoft.Win32;
 using System.Data;
-using Devart.SytaTor.Compare.Report;
 using Devart.SytaTor.DbObjects;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
@@ -31,15 +30,10 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Card.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Devart.Shell.Services;
-using Devart.Shell.Utils;
 using Devart.Shell.Core.Interfaces;
 using Devart.Shell.Core.Interfaces.Services.Command;
-using Devart.Shell.Core.Interfaces.Services.Features;
-using Devart.Shell.Controls.Filter;
 using CheckState = System.Windows.Forms.CheckState;
 using Devart.Shell.Drawing;
 
@@ -1550,6 +1544,21 @@ namespace Devart.SytaTor.Compare
     public ITargetSelection TargetSelection
     {
       get { return instanceData.Target as ITargetSelection; }
+    }
+
+    public bool IsEmpty
+    {
+      get { return instanceData.Target.IsEmpty; }
+    }
+
+    public Rectangle ContentRect
+    {
+      get { return instanceData.Target.ContentRect; }
+    }
+
+    public Rectangle ScreenRect
+    {
+      get { return instanceData.Target.ScreenRect; }
     }
     public bool Find(IFindReplaceParameters parameters)
     {

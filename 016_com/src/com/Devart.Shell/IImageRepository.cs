@@ -10,6 +10,8 @@ namespace Devart.Shell
 
 		Size ImageSize { get; }
 
+		IImageCollection Images { get; }
+
 		Image GetImage(int imageId);
 
 		Image GetImage(int imageId, SkinColors backgroundColor);

@@ -36,7 +36,5 @@ namespace DevExpress.XtraEditors.Repository
     public DevExpress.XtraEditors.Controls.CheckStyles CheckStyle { get; set; }
 
     public int RadioGroupIndex { get; set; } = -1;
-
-    public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
   }
 }

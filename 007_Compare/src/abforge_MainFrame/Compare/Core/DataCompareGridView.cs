@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using Devart.SytaTor;
-using Devart.SytaTor.Compare.Core.Data;
 using Devart.SytaTor.UI;
 using Devart.SytaTor.Compare;
 using Devart.Shell;
@@ -22,8 +21,6 @@ using DevExpress.XtraGrid.Drawing;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Devart.SytaTor.UI.ColumnGridViewControllers;
-using Devart.SytaTor.Compare.Core.Data.Grid;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using Devart.Shell.Controls;
 

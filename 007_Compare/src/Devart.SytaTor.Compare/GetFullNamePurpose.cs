@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum GetFullNamePurpose
+  {
+    Display,
+    DisplayName,
+    CompareObjectsList,
+    NonQuotedForEditor
+  }
+}
