@@ -9,7 +9,7 @@ using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
-  public class DataDirectSynchronizationStrategy : IDataDirectSynchronizationStrategy
+  public class DataDirectSynchronizationStrategy : DataScriptSynchronizationStrategy, IDataDirectSynchronizationStrategy
   {
     private DbConnection connection;
     private ScriptBuilder scriptBuilder;
@@ -29,10 +29,6 @@ namespace Devart.SytaTor.Compare
 
     public string Name { get; set; }
 
-    public string SourceSchema { get; set; }
-
-    public string TargetSchema { get; set; }
-
     public bool CancelRequested
     {
       get { return cancelRequested; }
@@ -51,13 +47,7 @@ namespace Devart.SytaTor.Compare
       get { return scriptBuilder; }
     }
 
-    public bool SourceToTargetDirection { get; set; }
-
-    public IDictionary<IDbObject, IList<DependencyInfo>> TargetDependencies { get; set; }
-
-    public IMetadataProvider SourceProvider { get; set; }
-
-    public IMetadataProvider TargetProvider { get; set; }
+    public string Moniker { get; set; }
 
     private bool IsDirect
     {
@@ -68,6 +58,11 @@ namespace Devart.SytaTor.Compare
     {
       object value = Options != null && Options.IsOptionSupported(name) ? Options.GetValue(name) : null;
       return value is T ? (T)value : defaultValue;
+    }
+
+    public override void Synchronize(DataSynchronization synchronization)
+    {
+      synchronization.SynchronizeDirect();
     }
 
     public void Initialize(IDataSerializer serializer)

@@ -8,6 +8,18 @@ namespace Devart.SytaTor.Compare
 {
   public class DataSynchronization : DatabaseSynchronization<DataComparisonObject>
   {
+    public DataSynchronizationStrategy SynchronizationStrategy { get; set; }
+
+    protected override void Synchronize(SynchronizeType synchronizeType)
+    {
+      DataSynchronizationStrategy strategy = SynchronizationStrategy;
+      if (strategy == null && synchronizeType == SynchronizeType.Direct)
+        strategy = new DataDirectSynchronizationStrategy();
+      else if (strategy == null)
+        strategy = new DataFileSynchronizationStrategy { FileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName") };
+      strategy.Synchronize(this);
+    }
+
     protected override IOptionGroup CreateOptions()
     {
       return new DataComparisonOptions(null);

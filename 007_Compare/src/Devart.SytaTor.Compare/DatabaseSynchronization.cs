@@ -109,21 +109,7 @@ namespace Devart.SytaTor.Compare
       isInStartThread = true;
       try
       {
-        SynchronizeType synchronizeType = Options.GetValue<SynchronizeType>("SynchronizeType");
-        if (synchronizeType == SynchronizeType.Direct)
-        {
-          if (SytaTorUtils.GetOptionValue(Options, "BackupDatabase", false))
-            new DataSourceExport(new DataSourceExportModel
-            {
-              Connection = TargetProvider.ConnectionSupport, Database = TargetSchema, IncludeData = true, SourceType = StorageTypes.Database,
-              DestinationType = StorageTypes.ScriptsFolder, DestinationPath = Path.Combine(Options.GetValue<string>("BackupPathName"), TargetSchema)
-            }).Start(true);
-          Synchronize(synchronizeType, null);
-          return;
-        }
-        string fileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName");
-        using (StreamWriter writer = new StreamWriter(fileName))
-          Synchronize(synchronizeType, writer);
+        Synchronize(Options.GetValue<SynchronizeType>("SynchronizeType"));
       }
       catch (Exception ex)
       {
@@ -135,6 +121,29 @@ namespace Devart.SytaTor.Compare
       {
         isInStartThread = false;
       }
+    }
+
+    protected virtual void Synchronize(SynchronizeType synchronizeType)
+    {
+      if (synchronizeType == SynchronizeType.Direct)
+      {
+        SynchronizeDirect();
+        return;
+      }
+      string fileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName");
+      using (StreamWriter writer = new StreamWriter(fileName))
+        Synchronize(synchronizeType, writer);
+    }
+
+    public void SynchronizeDirect()
+    {
+      if (SytaTorUtils.GetOptionValue(Options, "BackupDatabase", false))
+        new DataSourceExport(new DataSourceExportModel
+        {
+          Connection = TargetProvider.ConnectionSupport, Database = TargetSchema, IncludeData = true, SourceType = StorageTypes.Database,
+          DestinationType = StorageTypes.ScriptsFolder, DestinationPath = Path.Combine(Options.GetValue<string>("BackupPathName"), TargetSchema)
+        }).Start(true);
+      Synchronize(SynchronizeType.Direct, null);
     }
 
     public string GetScript()
