@@ -39,6 +39,11 @@ namespace Devart.Shell.Studio
       get { return form.Visible; }
     }
 
+    public void ShowNoActivate()
+    {
+      form.Show();
+    }
+
     public void Show()
     {
       form.Show();

@@ -38,6 +38,11 @@ namespace Devart.Shell.Studio
 
     public IHelpContext HelpContext { get; set; }
 
+    public void ShowNoActivate()
+    {
+      Show();
+    }
+
     public void Show()
     {
       if (control.Parent == null)

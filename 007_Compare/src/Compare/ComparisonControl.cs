@@ -94,7 +94,7 @@ namespace Devart.SytaTor.Compare
         protected System.Windows.Forms.PictureBox pbFilter;
         protected DevExpress.XtraEditors.SplitContainerControl splitContainer;
         protected DataTable gridContent;
-        protected CustomGridControl grid;
+        protected Devart.SytaTor.DataEditor.XtraGrid.DataEditorGridControl grid;
         private WaitOverlayControlHandle overlayHandle;
 
         private SourceTargetPanelSmall detailsToolbar;
@@ -774,7 +774,7 @@ namespace Devart.SytaTor.Compare
         /// <param name="options">Comparison report options.</param>
         /// <returns>Report renderer.</returns>
         protected virtual IReportRenderer CreateRenderer(ComparisonReportOptionGroup options) {
-            return null;
+            return new FileReportRenderer(options.FilePath);
         }
 
         protected virtual void ShowProgressBar(bool show) {
@@ -2041,7 +2041,7 @@ namespace Devart.SytaTor.Compare
 
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            this.grid = new Devart.Shell.Controls.CustomGridControl();
+            this.grid = new Devart.SytaTor.DataEditor.XtraGrid.DataEditorGridControl();
             this.tooltipController = new DToolTipController(this.components);
             this.pbFilter = new System.Windows.Forms.PictureBox();
             this.splitContainer = new DevExpress.XtraEditors.SplitContainerControl();

@@ -7,6 +7,8 @@ namespace Devart.SytaTor.Compare.UI.DataComparison
 		Source,
 		Target,
 		Equal,
-		Conflict
+		Conflict,
+		SourceUnique = Source,
+		TargetUnique = Target
 	}
 }

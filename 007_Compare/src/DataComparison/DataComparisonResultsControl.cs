@@ -541,7 +541,7 @@ namespace Devart.SytaTor.Compare.UI.DataComparison
 			InitializeControllers(container);
 		}
 
-		public void SetComparisonObject(IComparisonObject selectedComparisonObject, DataComparisonResultTab? tabToSelect)
+		public void SetComparisonObject(IComparisonObject selectedComparisonObject, DataComparisonResultTab? tabToSelect = null)
 		{
 			this.SelectedComparisonObject = (DataComparisonObject)selectedComparisonObject;
 

@@ -7,5 +7,17 @@ namespace Devart.Shell.Common
     string Description { get; set; }
 
     string MatchTextLine { get; set; }
+
+    string LocationInfo { get; set; }
+
+    string DocumentView { get; }
+
+    System.Guid EditorFactoryId { get; }
+
+    Devart.Shell.SearchResultState State { get; set; }
+
+    ISearchable Target { get; }
+
+    string TempFileName { get; set; }
   }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Devart.Shell;
 
 namespace Devart.SytaTor.Compare
 {
@@ -43,6 +45,26 @@ namespace Devart.SytaTor.Compare
     public static bool HasObjectCustomQuery(IComparisonObject comparisonObject)
     {
       return !(comparisonObject.Source is IDbTable) || !(comparisonObject.Target is IDbTable);
+    }
+
+    public static IList<IError> CheckDataComparisonColumnsForErrors(IErrorProvider provider, DataComparisonObject comparisonObject, bool sourceToTarget, string moniker)
+    {
+      List<IError> errors = new List<IError>();
+      if (!string.IsNullOrEmpty(comparisonObject.ValidityDescription))
+        errors.Add(new ComparisonError(provider, ErrorCategory.Mapping, (sourceToTarget ? comparisonObject.Name : comparisonObject.TargetName) + ": " + comparisonObject.ValidityDescription, moniker, comparisonObject));
+      return errors;
+    }
+
+    public static string GetFullFilter(DataComparisonObject comparisonObject, bool sourceToTarget)
+    {
+      string source = comparisonObject.IsSourceFiltered ? GlossaryRes.Source + ": " + comparisonObject.SourceSqlFilter : null;
+      string target = comparisonObject.IsTargetFiltered ? GlossaryRes.Target + ": " + comparisonObject.TargetSqlFilter : null;
+      return string.Join(Environment.NewLine, (sourceToTarget ? new[] { source, target } : new[] { target, source }).Where(s => s != null));
+    }
+
+    public static void ShowNotSupportedMessage(IProductInfo productInfo, string feature)
+    {
+      ServiceManager.Messages.ShowInformation(ServiceManager.MainWindow, CompareSR.FeatureNotSupported, feature, productInfo.GetString(ProductInfoString.ProductName));
     }
   }
 }

@@ -38,6 +38,11 @@ namespace Devart.SytaTor.Compare
 
         private ComparisonControl<TComparisonObject> comparisonControl;
 
+        public Guid DocumentFactoryId
+        {
+            get { return provider; }
+        }
+
         public ComparisonDocument(IIocContainer container, string moniker, Guid provider, IDocumentData docData) : base(docData)
         {
             Tracer.WriteInfoLine("ComparisonDocument: Create.");

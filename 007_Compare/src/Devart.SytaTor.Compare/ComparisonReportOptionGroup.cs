@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Microsoft.Win32;
 
 namespace Devart.SytaTor.Compare
 {
@@ -11,7 +12,8 @@ namespace Devart.SytaTor.Compare
     Excel = 2,
     Xml = 4,
     XmlForMicrosoftExcel = 8,
-    Csv = 16
+    Csv = 16,
+    DataCompare = 32
   }
 
   public enum ReportIncludeObjects
@@ -35,6 +37,28 @@ namespace Devart.SytaTor.Compare
     public ReportType EnabledReports { get; set; }
 
     public ReportIncludeObjects IncludeObjects { get; set; }
+
+    public bool CanIncludeComparisonSettings { get; set; }
+
+    public bool CanIncludeIdenticalObjects { get; set; }
+
+    public string FilePath { get; set; }
+
+    public bool ViewReportAfterGeneration { get; set; }
+
+    public void Load(RegistryKey key)
+    {
+      if (key == null)
+        return;
+      FilePath = (string)key.GetValue("FilePath", FilePath);
+      ViewReportAfterGeneration = bool.Parse((string)key.GetValue("ViewReportAfterGeneration", ViewReportAfterGeneration.ToString()));
+    }
+
+    public void Save(RegistryKey key)
+    {
+      key.SetValue("FilePath", FilePath ?? string.Empty);
+      key.SetValue("ViewReportAfterGeneration", ViewReportAfterGeneration.ToString());
+    }
   }
 
   public class ComparisonReportFormatHelper

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using Devart.SytaTor.DbObjects;
 
@@ -9,6 +10,32 @@ namespace Devart.SytaTor.Compare
   public class DataComparison : DatabaseComparison<DataComparisonObject>, IDataComparison
   {
     public const string NoKeyDescription = "The table has no comparison key.";
+
+    private Dictionary<string, DataCompareCachedObject> cache;
+
+    public IList<string> SourceEnabledDdlTriggers { get; } = new List<string>();
+
+    public IList<string> TargetEnabledDdlTriggers { get; } = new List<string>();
+
+    public int SourceDdlTriggersCount
+    {
+      get { return SourceEnabledDdlTriggers.Count; }
+    }
+
+    public int TargetDdlTriggersCount
+    {
+      get { return TargetEnabledDdlTriggers.Count; }
+    }
+
+    public bool NeedGenerateObjectsFullName
+    {
+      get { return SourceProvider != null && TargetProvider != null && !string.Equals(SourceProvider.SchemaName, TargetProvider.SchemaName, StringComparison.OrdinalIgnoreCase); }
+    }
+
+    public void SetCache(Dictionary<string, DataCompareCachedObject> cache)
+    {
+      this.cache = cache;
+    }
 
     protected override int DescribeTaskIndex
     {
@@ -53,7 +80,7 @@ namespace Devart.SytaTor.Compare
         return result;
       }
 
-      DataComparisonResult comparisonResult = new DataComparisonResult { KeyColumnCount = result.KeyColumns.Count };
+      DataComparisonResult comparisonResult = new DataComparisonResult { KeyColumnCount = result.KeyColumns.Count, CacheDirectory = Path.Combine(Path.GetTempPath(), "SytaTor", "DataCompare") };
       Dictionary<string, object[]> targetRows = new Dictionary<string, object[]>();
       foreach (object[] row in ((DatabaseMetadataProvider)TargetProvider).ReadRows(target.Name, result.ColumnNames, result.TargetSqlFilter))
         targetRows[GetKey(row, result.KeyColumns.Count)] = row;
@@ -71,6 +98,12 @@ namespace Devart.SytaTor.Compare
         }
       }
       comparisonResult.Records.AddRange(targetRows.Values.Select(row => new DataComparisonRecord(ComparisonState.Target, null, row)));
+      DataCompareCachedObject cached;
+      if (cache != null && cache.TryGetValue(result.Name + result.ObjectType, out cached))
+        foreach (DataComparisonRecord record in comparisonResult.Records)
+          record.Included = record.State == ComparisonState.Source ? cached.IncludeSource
+            : record.State == ComparisonState.Target ? cached.IncludeTarget
+            : record.State == ComparisonState.Different ? cached.IncludeDifferent : record.Included;
       result.ComparisonResult = comparisonResult;
       return result;
     }

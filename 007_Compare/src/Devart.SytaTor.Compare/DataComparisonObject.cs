@@ -104,6 +104,29 @@ namespace Devart.SytaTor.Compare
     public bool IncludeInScript
     {
       get { return IncludeInComparison && ComparisonResult != null; }
+      set
+      {
+        if (ComparisonResult != null)
+          foreach (DataComparisonRecord record in ComparisonResult.Records)
+            record.Included = value;
+      }
+    }
+
+    public SyncDirection Direction { get; set; }
+
+    public bool HasRecords
+    {
+      get { return ComparisonResult != null && ComparisonResult.HasRecordsToSynchronize; }
+    }
+
+    public bool IsModified
+    {
+      get { return ComparisonResult != null && ComparisonResult.Records.Any(r => !r.Included); }
+    }
+
+    public string ObjectType
+    {
+      get { return (Source ?? Target).ObjectType; }
     }
 
     public bool IncludeSourceRecords { get; set; }
@@ -126,6 +149,16 @@ namespace Devart.SytaTor.Compare
     public int IncludedDifferentRecordCount
     {
       get { return IncludeDifferentRecords && ComparisonResult != null ? ComparisonResult.GetRecords(ComparisonState.Different).Count(r => r.Included) : 0; }
+    }
+
+    public int IncludedSourceRecordCount
+    {
+      get { return IncludeSourceRecords && ComparisonResult != null ? ComparisonResult.GetRecords(ComparisonState.Source).Count(r => r.Included) : 0; }
+    }
+
+    public int IncludedTargetRecordCount
+    {
+      get { return IncludeTargetRecords && ComparisonResult != null ? ComparisonResult.GetRecords(ComparisonState.Target).Count(r => r.Included) : 0; }
     }
 
     public ComparisonState State

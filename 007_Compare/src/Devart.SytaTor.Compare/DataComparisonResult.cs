@@ -14,6 +14,21 @@ namespace Devart.SytaTor.Compare
 
     public int KeyColumnCount { get; set; }
 
+    public int IncludedSourceRecordCount
+    {
+      get { return GetRecords(ComparisonState.Source).Count(r => r.Included); }
+    }
+
+    public int IncludedDifferentRecordCount
+    {
+      get { return GetRecords(ComparisonState.Different).Count(r => r.Included); }
+    }
+
+    public int IncludedTargetRecordCount
+    {
+      get { return GetRecords(ComparisonState.Target).Count(r => r.Included); }
+    }
+
     public IList<bool[]> ColumnsDifferenceFlags
     {
       get { return GetRecords(ComparisonState.Different).Select(r => Enumerable.Range(KeyColumnCount, r.Source.Length - KeyColumnCount).Select(i => DataComparison.ToText(r.Source[i]) != DataComparison.ToText(r.Target[i])).ToArray()).ToList(); }

@@ -3,12 +3,19 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Devart.Shell;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
   public class DataSynchronization : DatabaseSynchronization<DataComparisonObject>
   {
     public DataSynchronizationStrategy SynchronizationStrategy { get; set; }
+
+    public IList<string> TargetEnabledTriggers { get; set; }
+
+    public int TargetDdlTriggersCount { get; set; }
+
+    public IDictionary<IDbObject, IList<DependencyInfo>> TargetDependencies { get; set; }
 
     protected override void Synchronize(SynchronizeType synchronizeType)
     {

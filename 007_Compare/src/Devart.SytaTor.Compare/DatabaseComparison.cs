@@ -48,6 +48,8 @@ namespace Devart.SytaTor.Compare
 
     public IDictionary<IDbObject, IList<DependencyInfo>> TargetDependencies { get; set; }
 
+    public IDictionary<IDbObject, IList<DependencyInfo>> SourceDependencies { get; set; }
+
     public ICollection<string> ExcludedObjects { get; private set; }
 
     public ComparisonResult<TObject> Result { get; private set; }
@@ -289,6 +291,20 @@ namespace Devart.SytaTor.Compare
     protected abstract bool IsIncluded(TObject comparisonObject);
 
     protected abstract string GetName(TObject comparisonObject);
+
+    public void CopyTo(DatabaseComparison<TObject> comparison)
+    {
+      comparison.SourceProvider = SourceProvider;
+      comparison.TargetProvider = TargetProvider;
+      comparison.SourceToTargetDirection = SourceToTargetDirection;
+      comparison.Options = Options;
+      comparison.Mapper = Mapper;
+      comparison.TargetDependencies = TargetDependencies;
+      comparison.SourceDependencies = SourceDependencies;
+      comparison.Moniker = Moniker;
+      foreach (string name in ExcludedObjects)
+        comparison.ExcludedObjects.Add(name);
+    }
 
     public IList<string> GetExcludedObjectNames()
     {

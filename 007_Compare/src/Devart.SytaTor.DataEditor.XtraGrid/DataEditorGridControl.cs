@@ -125,7 +125,7 @@ namespace Devart.SytaTor.DataEditor.XtraGrid
 				{
 					findParameters = parameters;
 					if (IsMatch(view, rowHandle, column))
-						results.Add(new GridSearchResult(Moniker, rowHandle, column, view.GetRowCellDisplayText(rowHandle, column)));
+						results.Add(new GridSearchResult(Moniker, rowHandle, column, view.GetRowCellDisplayText(rowHandle, column)) { Target = this });
 				}
 			}
 			return results.MatchesCount > count;
@@ -211,6 +211,24 @@ namespace Devart.SytaTor.DataEditor.XtraGrid
 			public string Description { get; set; }
 
 			public string MatchTextLine { get; set; }
+
+			public string LocationInfo { get; set; }
+
+			public string DocumentView
+			{
+				get { return Target.DocumentView; }
+			}
+
+			public Guid EditorFactoryId
+			{
+				get { return Target.EditorFactoryId; }
+			}
+
+			public SearchResultState State { get; set; }
+
+			public ISearchable Target { get; set; }
+
+			public string TempFileName { get; set; }
 		}
 	}
 }

@@ -5,6 +5,11 @@ namespace Devart.SytaTor
 {
   public static class SytaTorUtils
   {
+    public static void ShowNotSupportedMessage(string feature)
+    {
+      Compare.CompareUtils.ShowNotSupportedMessage(ServiceManager.Shell.ProductInfo, feature);
+    }
+
     public static T GetOptionValue<T>(IOptionGroup options, string name, T defaultValue)
     {
       return options != null && options.IsOptionSupported(name) ? options.GetValue<T>(name) : defaultValue;

@@ -53,6 +53,11 @@ namespace Devart.SytaTor.MySql
       provider.Register<MySqlDataComparisonWizard, IDataComparisonWizard>();
       provider.Register<DataComparisonWizardController, DataComparisonWizardController>();
       provider.Register<DatabaseMetadataProvider, IDatabaseMetadataProvider>();
+      provider.Register<DataFileSynchronizationStrategy, DataFileSynchronizationStrategy>();
+      provider.Register<DataScriptFolderSynchronizationStrategy, DataScriptFolderSynchronizationStrategy>();
+      provider.Register<DataDirectSynchronizationStrategy, DataDirectSynchronizationStrategy>();
+      provider.Register<TypesCompatibility, TypesCompatibility>();
+      provider.Register<MySqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
     }
   }
 }

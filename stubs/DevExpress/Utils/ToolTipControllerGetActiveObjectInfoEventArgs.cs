@@ -7,7 +7,7 @@ namespace DevExpress.Utils
 {
   public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
 
-  public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
+  public partial class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
   {
     public ToolTipControllerGetActiveObjectInfoEventArgs(Control selectedControl, Point controlMousePosition)
     {

@@ -17,6 +17,16 @@ namespace Devart.Shell.Studio
 			errors.Add(error);
 		}
 
+		public void Add(IList<IError> errors)
+		{
+			this.errors.AddRange(errors);
+		}
+
+		public void RemoveErrors(Predicate<IError> criteria)
+		{
+			errors.RemoveAll(criteria);
+		}
+
 		public void RemoveErrors(string moniker)
 		{
 			errors.RemoveAll(e => string.Equals(e.Moniker, moniker, StringComparison.OrdinalIgnoreCase));

@@ -36,6 +36,8 @@ using Devart.Shell.Core.Interfaces;
 using Devart.Shell.Core.Interfaces.Services.Command;
 using CheckState = System.Windows.Forms.CheckState;
 using Devart.Shell.Drawing;
+using gVDj;
+using Devart.SytaTor.Utils.Report;
 
 namespace Devart.SytaTor.Compare
 {
@@ -444,13 +446,13 @@ namespace Devart.SytaTor.Compare
       {
         base.SetupGridContent();
 
-        gridContent.Columns.Add("{5A187EF9-D2FB-4B56-863A-C23A24D086AA}", typeof (DataCompareObject));
+        gridContent.Columns.Add("{5A187EF9-D2FB-4B56-863A-C23A24D086AA}", typeof (ComparisonObjectCheckable));
         gridContent.Columns.Add("Object", typeof (DataComparisonObject));
         gridContent.Columns.Add("SourceOwner", typeof (string));
         gridContent.Columns.Add("SourceObject", typeof (string));
-        gridContent.Columns.Add("InSource", typeof (ComparisonDataCell));
-        gridContent.Columns.Add("Different", typeof (ComparisonDataCell));
-        gridContent.Columns.Add("InTarget", typeof (ComparisonDataCell));
+        gridContent.Columns.Add("InSource", typeof (ComparisonStateCheckable));
+        gridContent.Columns.Add("Different", typeof (ComparisonStateCheckable));
+        gridContent.Columns.Add("InTarget", typeof (ComparisonStateCheckable));
         gridContent.Columns.Add("Equal", typeof (string));
         gridContent.Columns.Add("Conflict", typeof (string));
         gridContent.Columns.Add("TargetObject", typeof (string));
@@ -836,7 +838,7 @@ namespace Devart.SytaTor.Compare
         return;
 
       if (o.CompareColumns.Count == 0 &&
-        (o.Validity & ComparisonValidityFlags.ColumnMappingError) != ComparisonValidityFlags.ColumnMappingError)
+        (o.Validity & ValidityType.MappingErrors) != ValidityType.MappingErrors)
         return;
 
       string sourceObjectName = string.Empty;
@@ -848,22 +850,22 @@ namespace Devart.SytaTor.Compare
       {
         DbObject srcObject = (DbObject)o.Source;
         sourceObjectName = srcObject.Name;
-        sorceSchema = srcObject.SchemaName;
+        sorceSchema = srcObject.Owner;
       }
       if (o.Target != null)
       {
         DbObject trgObject = (DbObject)o.Target;
         targetObjectName = trgObject.Name;
-        targetSchema = trgObject.SchemaName;
+        targetSchema = trgObject.Owner;
       }
       gridContent.Rows.Add(
-        new DataCompareObject(o),
+        new ComparisonObjectCheckable(o),
         o,
         sorceSchema,
         sourceObjectName,
-        new ComparisonDataCell(o, ComparisonState.Target),
-        new ComparisonDataCell(o, ComparisonState.Different),
-        new ComparisonDataCell(o, ComparisonState.Source),
+        new ComparisonStateCheckable(o, ComparisonState.Target),
+        new ComparisonStateCheckable(o, ComparisonState.Different),
+        new ComparisonStateCheckable(o, ComparisonState.Source),
         !string.IsNullOrEmpty(o.ValidityDescription) || !string.IsNullOrEmpty(o.ErrorMessage)
           ? CompareSR.NA
           : o.ComparisonResult.EqualRecordCount.ToString("N0", CultureInfo.CurrentCulture),
@@ -1061,12 +1063,12 @@ namespace Devart.SytaTor.Compare
       controller.Document = Document;
       wizard.SetProperty("Caption", CompareSR.DataComparisonWizardChangePropertiesCaption);
       wizard.SetProperty("SelectedObject", selectedObject);
-      WizardResult result = wizard.Execute();
+      bool executed = wizard.Execute();
 
-      if (controller.CompareOperations != CompareOperationType.None && result.State != WizardResultState.Cancel)
+      if (controller.CompareOperations != CompareOperationType.None && executed)
         previousComparison.Dispose();
 
-      if (result.State == WizardResultState.Cancel && gridContent.Rows.Count == 0)
+      if (!executed && gridContent.Rows.Count == 0)
         ShowEmptyControl(true, false);
     }
 

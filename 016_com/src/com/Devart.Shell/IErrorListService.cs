@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace Devart.Shell
@@ -10,6 +12,10 @@ namespace Devart.Shell
 		void RemoveErrors(string moniker);
 
 		void Add(IError error);
+
+		void Add(IList<IError> errors);
+
+		void RemoveErrors(Predicate<IError> criteria);
 
 		void RemoveErrors(IErrorProvider errorProvider);
 	}

@@ -15,6 +15,8 @@ namespace Devart.Shell
 
 		void Show();
 
+		void ShowNoActivate();
+
 		bool Close();
 	}
 }

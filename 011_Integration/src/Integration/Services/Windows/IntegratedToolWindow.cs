@@ -76,6 +76,11 @@ namespace Devart.SytaTor.Integration.Services.Windows
 			TabPicture = image;
 		}
 
+		public void ShowNoActivate()
+		{
+			frame.ShowNoActivate();
+		}
+
 		public void Show()
 		{
 			frame.Show();

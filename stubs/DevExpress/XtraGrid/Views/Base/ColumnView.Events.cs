@@ -31,7 +31,7 @@ namespace DevExpress.XtraGrid.Views.Base
     {
       if (CustomColumnSort != null)
       {
-        CustomColumnSortEventArgs e = new CustomColumnSortEventArgs(column, listIndex1, listIndex2, value1, value2);
+        CustomColumnSortEventArgs e = new CustomColumnSortEventArgs(column, listIndex1, listIndex2, value1, value2) { RowObject1 = list[listIndex1], RowObject2 = list[listIndex2] };
         CustomColumnSort(this, e);
         if (e.Handled)
           return e.Result;

@@ -40,7 +40,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public ExceptionMode ExceptionMode { get; set; }
   }
 
-  public class CustomColumnSortEventArgs : EventArgs
+  public partial class CustomColumnSortEventArgs : EventArgs
   {
     public CustomColumnSortEventArgs(GridColumn column, int listSourceRowIndex1, int listSourceRowIndex2, object value1, object value2)
     {

@@ -92,6 +92,18 @@ namespace Devart.Shell.Controls
 			this.groupCheckColumns.Clear();
 		}
 
+		public void SetCellCheckState(GridColumn column, int rowHandle, CheckState state)
+		{
+			ICheckable checkable = GetRowCellValue(rowHandle, column) as ICheckable;
+			if (checkable == null)
+			{
+				SetRowCellValue(rowHandle, column, state == CheckState.Checked);
+				return;
+			}
+			checkable.CheckState = state;
+			UpdateCheckStates(column);
+		}
+
 		public virtual void UpdateCheckStates(GridColumn checkColumn)
 		{
 			BaseCheckController controller;

@@ -1,0 +1,10 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum SyncDirection
+  {
+    Left,
+    Right,
+    SourceToTarget = Left,
+    TargetToSource = Right
+  }
+}
