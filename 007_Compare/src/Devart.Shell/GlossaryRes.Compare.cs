@@ -277,11 +277,6 @@ namespace Devart.Shell
       get { return "Equal"; }
     }
 
-    public static string Error
-    {
-      get { return "Error"; }
-    }
-
     public static string Operation
     {
       get { return "Operation"; }
@@ -297,9 +292,9 @@ namespace Devart.Shell
       get { return "Unknown"; }
     }
 
-    public static string Update
+    public static string Objects
     {
-      get { return "Update"; }
+      get { return "Objects"; }
     }
   }
 }

@@ -12,7 +12,8 @@ namespace Devart.SytaTor.Compare
     Excel = 2,
     Xml = 4,
     XmlForMicrosoftExcel = 8,
-    Csv = 16
+    Csv = 16,
+    DataCompare = 32
   }
 
   public enum ReportIncludeObjects
@@ -45,9 +46,11 @@ namespace Devart.SytaTor.Compare
 
     public ReportIncludeObjects IncludeObjects { get; set; }
 
-    public string FilePath { get; set; }
-
     public bool CanIncludeComparisonSettings { get; set; }
+
+    public bool CanIncludeIdenticalObjects { get; set; }
+
+    public string FilePath { get; set; }
 
     public GroupMode GroupMode { get; set; }
 
@@ -58,16 +61,12 @@ namespace Devart.SytaTor.Compare
       if (key == null)
         return;
       FilePath = (string)key.GetValue("FilePath", FilePath);
-      ReportType = (ReportType)Enum.Parse(typeof(ReportType), (string)key.GetValue("ReportType", ReportType.ToString()));
       ViewReportAfterGeneration = bool.Parse((string)key.GetValue("ViewReportAfterGeneration", ViewReportAfterGeneration.ToString()));
     }
 
     public void Save(RegistryKey key)
     {
-      if (key == null)
-        return;
       key.SetValue("FilePath", FilePath ?? string.Empty);
-      key.SetValue("ReportType", ReportType.ToString());
       key.SetValue("ViewReportAfterGeneration", ViewReportAfterGeneration.ToString());
     }
   }

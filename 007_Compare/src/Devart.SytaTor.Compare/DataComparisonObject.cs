@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
@@ -103,7 +104,29 @@ namespace Devart.SytaTor.Compare
     public bool IncludeInScript
     {
       get { return IncludeInComparison && ComparisonResult != null; }
-      set { IncludeInComparison = value; }
+      set
+      {
+        if (ComparisonResult != null)
+          foreach (DataComparisonRecord record in ComparisonResult.Records)
+            record.Included = value;
+      }
+    }
+
+    public SyncDirection Direction { get; set; }
+
+    public bool HasRecords
+    {
+      get { return ComparisonResult != null && ComparisonResult.HasRecordsToSynchronize; }
+    }
+
+    public bool IsModified
+    {
+      get { return ComparisonResult != null && ComparisonResult.Records.Any(r => !r.Included); }
+    }
+
+    public string ObjectType
+    {
+      get { return (Source ?? Target).ObjectType; }
     }
 
     public bool IncludeSourceRecords { get; set; }
@@ -126,6 +149,58 @@ namespace Devart.SytaTor.Compare
     public int IncludedDifferentRecordCount
     {
       get { return IncludeDifferentRecords && ComparisonResult != null ? ComparisonResult.GetRecords(ComparisonState.Different).Count(r => r.Included) : 0; }
+    }
+
+    public int IncludedSourceRecordCount
+    {
+      get { return IncludeSourceRecords && ComparisonResult != null ? ComparisonResult.GetRecords(ComparisonState.Source).Count(r => r.Included) : 0; }
+    }
+
+    public int IncludedTargetRecordCount
+    {
+      get { return IncludeTargetRecords && ComparisonResult != null ? ComparisonResult.GetRecords(ComparisonState.Target).Count(r => r.Included) : 0; }
+    }
+
+    public ComparisonState State
+    {
+      get
+      {
+        if (Target == null)
+          return ComparisonState.Source;
+        if (Source == null)
+          return ComparisonState.Target;
+        if (ComparisonResult == null)
+          return ComparisonState.Unknown;
+        return ComparisonResult.HasRecordsToSynchronize ? ComparisonState.Different : ComparisonState.Identical;
+      }
+    }
+
+    public bool IsSourceFiltered
+    {
+      get { return !string.IsNullOrEmpty(SourceSqlFilter); }
+    }
+
+    public bool IsTargetFiltered
+    {
+      get { return !string.IsNullOrEmpty(TargetSqlFilter); }
+    }
+
+    public string GetObjectFullName(GetFullNamePurpose purpose, IDbObject dbObject, IOptionGroup options = null, object context = null)
+    {
+      if (dbObject == null)
+        return string.Empty;
+      bool useSchemaName = options == null || (bool)options.GetValue("UseSchemaNamePrefix");
+      return useSchemaName ? dbObject.FullName : dbObject.Name;
+    }
+
+    public string GetSourceObjectFullName(GetFullNamePurpose purpose)
+    {
+      return GetObjectFullName(purpose, Source);
+    }
+
+    public string GetTargetObjectFullName(GetFullNamePurpose purpose)
+    {
+      return GetObjectFullName(purpose, Target);
     }
 
     public bool IsIncluded(DataComparisonRecord record)

@@ -3,11 +3,30 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Devart.Shell;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.Compare
 {
   public class DataSynchronization : DatabaseSynchronization<DataComparisonObject>
   {
+    public DataSynchronizationStrategy SynchronizationStrategy { get; set; }
+
+    public IList<string> TargetEnabledTriggers { get; set; }
+
+    public int TargetDdlTriggersCount { get; set; }
+
+    public IDictionary<IDbObject, IList<DependencyInfo>> TargetDependencies { get; set; }
+
+    protected override void Synchronize(SynchronizeType synchronizeType)
+    {
+      DataSynchronizationStrategy strategy = SynchronizationStrategy;
+      if (strategy == null && synchronizeType == SynchronizeType.Direct)
+        strategy = new DataDirectSynchronizationStrategy();
+      else if (strategy == null)
+        strategy = new DataFileSynchronizationStrategy { FileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName") };
+      strategy.Synchronize(this);
+    }
+
     protected override IOptionGroup CreateOptions()
     {
       return new DataComparisonOptions(null);

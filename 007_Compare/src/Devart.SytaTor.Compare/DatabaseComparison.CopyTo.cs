@@ -23,6 +23,11 @@ namespace Devart.SytaTor.Compare
       foreach (IComparisonObject comparisonObject in Mapper.ComparisonObjects)
         comparison.Mapper.ComparisonObjects.Add(comparisonObject);
       comparison.Mapper.MappingDone = Mapper.MappingDone;
+      comparison.TargetDependencies = TargetDependencies;
+      comparison.SourceDependencies = SourceDependencies;
+      comparison.Moniker = Moniker;
+      foreach (string name in ExcludedObjects)
+        comparison.ExcludedObjects.Add(name);
     }
   }
 }

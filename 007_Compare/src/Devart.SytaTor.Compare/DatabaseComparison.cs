@@ -49,6 +49,8 @@ namespace Devart.SytaTor.Compare
 
     public IDictionary<IDbObject, IList<DependencyInfo>> TargetDependencies { get; set; }
 
+    public IDictionary<IDbObject, IList<DependencyInfo>> SourceDependencies { get; set; }
+
     public ICollection<string> ExcludedObjects { get; private set; }
 
     public ComparisonResult<TObject> Result { get; private set; }

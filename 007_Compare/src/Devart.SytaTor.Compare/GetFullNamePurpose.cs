@@ -2,7 +2,9 @@ namespace Devart.SytaTor.Compare
 {
   public enum GetFullNamePurpose
   {
+    Display,
     DisplayName,
-    CompareObjectsList
+    CompareObjectsList,
+    NonQuotedForEditor
   }
 }

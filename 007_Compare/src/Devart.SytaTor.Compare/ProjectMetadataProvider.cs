@@ -36,6 +36,5 @@ namespace Devart.SytaTor.Compare
     {
       get { return null; }
     }
-
   }
 }

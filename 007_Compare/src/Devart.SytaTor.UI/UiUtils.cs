@@ -25,10 +25,13 @@ namespace Devart.SytaTor.UI
 
     public static void DrawImage(Graphics graphics, Image image, Rectangle bounds, bool disabled)
     {
-      if (disabled)
-        System.Windows.Forms.ControlPaint.DrawImageDisabled(graphics, image, bounds.X, bounds.Y, Color.Transparent);
-      else
+      if (!disabled)
+      {
         graphics.DrawImage(image, bounds);
+        return;
+      }
+      using (Image disabledImage = DisableImage(image))
+        graphics.DrawImage(disabledImage, bounds);
     }
 
     public static int GetLargeStorageTypesImageIndex(StorageTypes type, bool source)

@@ -1027,11 +1027,6 @@ namespace Devart.SytaTor
       get { return "Overwrite the snapshot"; }
     }
 
-    public static string ComparisonReportGenerateSuccess
-    {
-      get { return "The comparison report has been generated."; }
-    }
-
     public static string ComparisonSource
     {
       get { return "Source"; }
@@ -1120,6 +1115,21 @@ namespace Devart.SytaTor
     public static string TargetOwner
     {
       get { return "Target Schema"; }
+    }
+
+    public static string FilterCmdToolTip
+    {
+      get { return "Filter"; }
+    }
+
+    public static string OnlyInSourceRecords
+    {
+      get { return "only in source records"; }
+    }
+
+    public static string OnlyInTargetRecords
+    {
+      get { return "only in target records"; }
     }
   }
 }

@@ -64,6 +64,11 @@ namespace Devart.SytaTor.MySql
       provider.Register<SchemaDirectSynchronizationStrategy, SchemaDirectSynchronizationStrategy>();
       provider.Register<SchemaScriptFolderSynchronizationStrategy, SchemaScriptFolderSynchronizationStrategy>();
       provider.Register<SchemaProjectSynchronizationStrategy, SchemaProjectSynchronizationStrategy>();
+      provider.Register<DataFileSynchronizationStrategy, DataFileSynchronizationStrategy>();
+      provider.Register<DataScriptFolderSynchronizationStrategy, DataScriptFolderSynchronizationStrategy>();
+      provider.Register<DataDirectSynchronizationStrategy, DataDirectSynchronizationStrategy>();
+      provider.Register<TypesCompatibility, TypesCompatibility>();
+      provider.Register<MySqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
     }
   }
 }

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.Utils.ToolTipControllerGetActiveObjectInfoEventArgs.Info (DevExpress is not served): the tool tip the handler gives.
+// Stand-in for DevExpress.Utils.ToolTipControllerGetActiveObjectInfoEventArgs (DevExpress is not served): the tool tip the handler chose.
 namespace DevExpress.Utils
 {
   public partial class ToolTipControllerGetActiveObjectInfoEventArgs

@@ -19,7 +19,7 @@ namespace Devart.Shell.Studio
 
     public IImageCollection Images
     {
-      get { return new Common.ImageRepository.ImageCollection(imageList); }
+      get { return new ImageListCollection(imageList); }
     }
 
     public Size ImageSize

@@ -1,9 +1,11 @@
+using System.Drawing;
+
 namespace Devart.Shell
 {
 	public interface IImageCollection
 	{
 		int Count { get; }
 
-		System.Drawing.Image this[int index] { get; }
+		Image this[int index] { get; }
 	}
 }

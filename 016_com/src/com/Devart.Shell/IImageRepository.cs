@@ -8,9 +8,9 @@ namespace Devart.Shell
 	{
 		object ImageList { get; }
 
-		IImageCollection Images { get; }
-
 		Size ImageSize { get; }
+
+		IImageCollection Images { get; }
 
 		Image GetImage(int imageId);
 

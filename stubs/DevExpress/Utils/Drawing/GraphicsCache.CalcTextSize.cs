@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.Utils.Drawing.GraphicsCache (DevExpress is not served): the size of a text drawn in a given width.
+// Stand-in for DevExpress.Utils.Drawing.GraphicsCache (DevExpress is not served): the size of a text drawn in a font and format within a width.
 using System.Drawing;
 
 namespace DevExpress.Utils.Drawing
@@ -7,7 +7,7 @@ namespace DevExpress.Utils.Drawing
   {
     public SizeF CalcTextSize(string text, Font font, StringFormat format, int maxWidth)
     {
-      return Graphics.MeasureString(text, font, maxWidth, format);
+      return Graphics.MeasureString(text ?? string.Empty, font, maxWidth, format);
     }
   }
 }

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraGrid.Views.Grid.GridOptionsView.ColumnAutoWidth (DevExpress is not served): kept; the columns keep the widths they are given.
+// Stand-in for DevExpress.XtraGrid.Views.Grid.GridOptionsView (DevExpress is not served): whether columns stretch to the view's width.
 namespace DevExpress.XtraGrid.Views.Grid
 {
   public partial class GridOptionsView

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo.Bounds (DevExpress is not served): the view's client area.
+// Stand-in for DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo (DevExpress is not served): the view's bounds and whether its rows overflow them.
 using System.Drawing;
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
@@ -8,6 +8,11 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public Rectangle Bounds
     {
       get { return ClientBounds; }
+    }
+
+    public ScrollBarPresence VScrollBarPresence
+    {
+      get { return View.DataRowCount * System.Math.Max(View.RowHeight, 20) > ClientBounds.Height ? ScrollBarPresence.Visible : ScrollBarPresence.Hidden; }
     }
   }
 }
