@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Devart.Shell;
 
 namespace Devart.SytaTor.Compare
 {
@@ -70,6 +72,26 @@ namespace Devart.SytaTor.Compare
       }
     }
 
+    public static string GetOperationName(SyncActions operation)
+    {
+      switch (operation)
+      {
+        case SyncActions.Create:
+          return Devart.Shell.GlossaryRes.Create;
+        case SyncActions.Delete:
+          return Devart.Shell.GlossaryRes.Drop;
+        case SyncActions.Update:
+          return Devart.Shell.GlossaryRes.Update;
+        default:
+          return CompareSR.None;
+      }
+    }
+
+    public static string PrepareDocumentNameForReport(string documentName)
+    {
+      return string.Concat(System.IO.Path.GetFileNameWithoutExtension(documentName).Select(c => System.IO.Path.GetInvalidFileNameChars().Contains(c) ? '_' : c));
+    }
+
     public static bool HasWildCard(string value)
     {
       return value.IndexOfAny(new[] { '*', '?', '[' }) >= 0;
@@ -78,6 +100,26 @@ namespace Devart.SytaTor.Compare
     public static bool HasObjectCustomQuery(IComparisonObject comparisonObject)
     {
       return !(comparisonObject.Source is IDbTable) || !(comparisonObject.Target is IDbTable);
+    }
+
+    public static IList<IError> CheckDataComparisonColumnsForErrors(IErrorProvider provider, DataComparisonObject comparisonObject, bool sourceToTarget, string moniker)
+    {
+      List<IError> errors = new List<IError>();
+      if (!string.IsNullOrEmpty(comparisonObject.ValidityDescription))
+        errors.Add(new ComparisonError(provider, ErrorCategory.Mapping, (sourceToTarget ? comparisonObject.Name : comparisonObject.TargetName) + ": " + comparisonObject.ValidityDescription, moniker, comparisonObject));
+      return errors;
+    }
+
+    public static string GetFullFilter(DataComparisonObject comparisonObject, bool sourceToTarget)
+    {
+      string source = comparisonObject.IsSourceFiltered ? GlossaryRes.Source + ": " + comparisonObject.SourceSqlFilter : null;
+      string target = comparisonObject.IsTargetFiltered ? GlossaryRes.Target + ": " + comparisonObject.TargetSqlFilter : null;
+      return string.Join(Environment.NewLine, (sourceToTarget ? new[] { source, target } : new[] { target, source }).Where(s => s != null));
+    }
+
+    public static void ShowNotSupportedMessage(IProductInfo productInfo, string feature)
+    {
+      ServiceManager.Messages.ShowInformation(ServiceManager.MainWindow, CompareSR.FeatureNotSupported, feature, productInfo.GetString(ProductInfoString.ProductName));
     }
   }
 }

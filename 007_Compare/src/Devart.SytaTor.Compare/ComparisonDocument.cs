@@ -38,6 +38,11 @@ namespace Devart.SytaTor.Compare
 
         private ComparisonControl<TComparisonObject> comparisonControl;
 
+        public Guid DocumentFactoryId
+        {
+            get { return provider; }
+        }
+
         public ComparisonDocument(IIocContainer container, string moniker, Guid provider, IDocumentData docData) : base(docData)
         {
             Tracer.WriteInfoLine("ComparisonDocument: Create.");
@@ -137,6 +142,8 @@ namespace Devart.SytaTor.Compare
         {
             get { return ComparisonControl.Synchronization; }
         }
+
+        private bool loading;
 
         public Guid Provider
         {
@@ -292,8 +299,18 @@ namespace Devart.SytaTor.Compare
                 this.modified = modified;
                 base.SetModified(this.modified);
             }
-            if (modified)
+            if (modified && !loading)
                 RaiseUpdatePreview();
+        }
+
+        public void SetLoaded(bool loading)
+        {
+            this.loading = loading;
+        }
+
+        public void NotifySupportContextChanged()
+        {
+            OnPropertyChanged("SupportContext");
         }
         #region IErrorProvider Members
 

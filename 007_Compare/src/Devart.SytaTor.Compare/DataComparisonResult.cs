@@ -14,6 +14,21 @@ namespace Devart.SytaTor.Compare
 
     public int KeyColumnCount { get; set; }
 
+    public int IncludedSourceRecordCount
+    {
+      get { return GetRecords(ComparisonState.Source).Count(r => r.Included); }
+    }
+
+    public int IncludedDifferentRecordCount
+    {
+      get { return GetRecords(ComparisonState.Different).Count(r => r.Included); }
+    }
+
+    public int IncludedTargetRecordCount
+    {
+      get { return GetRecords(ComparisonState.Target).Count(r => r.Included); }
+    }
+
     public IList<bool[]> ColumnsDifferenceFlags
     {
       get { return GetRecords(ComparisonState.Different).Select(r => Enumerable.Range(KeyColumnCount, r.Source.Length - KeyColumnCount).Select(i => DataComparison.ToText(r.Source[i]) != DataComparison.ToText(r.Target[i])).ToArray()).ToList(); }
@@ -42,6 +57,13 @@ namespace Devart.SytaTor.Compare
     public IEnumerable<DataComparisonRecord> GetRecords(ComparisonState state)
     {
       return Records.Where(r => r.State == state);
+    }
+
+    public string CacheDirectory { get; set; }
+
+    public SyncRecordsStorage GetRecordsSelection(ComparisonState state)
+    {
+      return new SyncRecordsStorage(GetRecords(state));
     }
 
     public int SourceRecordCount

@@ -31,6 +31,8 @@ namespace Devart.SytaTor.Compare
       get { return isInStartThread; }
     }
 
+    public bool IsInJobThread { get; private set; }
+
     public virtual bool SupportsDetailedProgress
     {
       get { return false; }
@@ -115,21 +117,7 @@ namespace Devart.SytaTor.Compare
       isInStartThread = true;
       try
       {
-        SynchronizeType synchronizeType = Options.GetValue<SynchronizeType>("SynchronizeType");
-        if (synchronizeType == SynchronizeType.Direct)
-        {
-          if (SytaTorUtils.GetOptionValue(Options, "BackupDatabase", false))
-            new DataSourceExport(new DataSourceExportModel
-            {
-              Connection = TargetProvider.ConnectionSupport, Database = TargetSchema, IncludeData = true, SourceType = StorageTypes.Database,
-              DestinationType = StorageTypes.ScriptsFolder, DestinationPath = Path.Combine(Options.GetValue<string>("BackupPathName"), TargetSchema)
-            }).Start(true);
-          Synchronize(synchronizeType, null);
-          return;
-        }
-        string fileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName");
-        using (StreamWriter writer = new StreamWriter(fileName))
-          Synchronize(synchronizeType, writer);
+        Synchronize(Options.GetValue<SynchronizeType>("SynchronizeType"));
       }
       catch (Exception ex)
       {
@@ -141,6 +129,29 @@ namespace Devart.SytaTor.Compare
       {
         isInStartThread = false;
       }
+    }
+
+    protected virtual void Synchronize(SynchronizeType synchronizeType)
+    {
+      if (synchronizeType == SynchronizeType.Direct)
+      {
+        SynchronizeDirect();
+        return;
+      }
+      string fileName = Options.GetValue<string>(synchronizeType == SynchronizeType.Editor ? "SynchronizationEditorFileName" : "SynchronizationFileName");
+      using (StreamWriter writer = new StreamWriter(fileName))
+        Synchronize(synchronizeType, writer);
+    }
+
+    public void SynchronizeDirect()
+    {
+      if (SytaTorUtils.GetOptionValue(Options, "BackupDatabase", false))
+        new DataSourceExport(new DataSourceExportModel
+        {
+          Connection = TargetProvider.ConnectionSupport, Database = TargetSchema, IncludeData = true, SourceType = StorageTypes.Database,
+          DestinationType = StorageTypes.ScriptsFolder, DestinationPath = Path.Combine(Options.GetValue<string>("BackupPathName"), TargetSchema)
+        }).Start(true);
+      Synchronize(SynchronizeType.Direct, null);
     }
 
     public string GetScript()
@@ -159,6 +170,7 @@ namespace Devart.SytaTor.Compare
       ScriptBuilder builder = new ScriptBuilder(direct ? new Action<string>(Execute) : null) { ScriptWriter = scriptWriter, ExcludeComments = SytaTorUtils.GetOptionValue(Options, "ExcludeComments", false) };
       if (direct)
         connection = TargetProvider.CreateConnection();
+      IsInJobThread = true;
       try
       {
         builder.ProcessComment(string.Format("Synchronization of {0} with {1}", TargetSchema, SourceProvider.SchemaName), true);
@@ -179,6 +191,7 @@ namespace Devart.SytaTor.Compare
       finally
       {
         IsDone = HasCompleted = true;
+        IsInJobThread = false;
         if (connection != null)
           connection.Dispose();
         connection = null;

@@ -2,6 +2,9 @@ namespace Devart.SytaTor.Compare
 {
   public enum GetFullNamePurpose
   {
-    DisplayName
+    Display,
+    DisplayName,
+    CompareObjectsList,
+    NonQuotedForEditor
   }
 }

@@ -39,7 +39,7 @@ namespace Devart.SytaTor.DbObjects
       }
     }
 
-    public string Location { get; set; }
+    public DbObjectLocation Location { get; set; }
 
     public virtual void CopyTo(DbObject target, bool copyChildren)
     {

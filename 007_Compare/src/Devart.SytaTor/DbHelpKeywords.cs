@@ -81,5 +81,10 @@ namespace Devart.SytaTor
     {
       get { return "SchemaSynchronizationSummaryPage"; }
     }
+
+    public static string SchemaComparison
+    {
+      get { return "SchemaComparison"; }
+    }
   }
 }

@@ -60,6 +60,17 @@ namespace Devart.SytaTor.MySql
       provider.Register<SchemaComparisonObject, SchemaComparisonObject>();
       provider.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();
       provider.Register<DbCustomQueryDescriber, DbCustomQueryDescriber>();
+      provider.Register<MySqlCodeFormatter, ICodeFormatter>();
+      provider.Register<MySqlSchemaComparisonControl, ComparisonControl<SchemaComparisonObject>>();
+      provider.Register<SchemaStreamSynchronizationStrategy, SchemaStreamSynchronizationStrategy>();
+      provider.Register<SchemaDirectSynchronizationStrategy, SchemaDirectSynchronizationStrategy>();
+      provider.Register<SchemaScriptFolderSynchronizationStrategy, SchemaScriptFolderSynchronizationStrategy>();
+      provider.Register<SchemaProjectSynchronizationStrategy, SchemaProjectSynchronizationStrategy>();
+      provider.Register<DataFileSynchronizationStrategy, DataFileSynchronizationStrategy>();
+      provider.Register<DataScriptFolderSynchronizationStrategy, DataScriptFolderSynchronizationStrategy>();
+      provider.Register<DataDirectSynchronizationStrategy, DataDirectSynchronizationStrategy>();
+      provider.Register<TypesCompatibility, TypesCompatibility>();
+      provider.Register<MySqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
     }
   }
 }

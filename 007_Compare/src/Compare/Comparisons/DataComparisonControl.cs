@@ -22,7 +22,6 @@ using Devart.Shell.Controls;
 using Devart.Shell.Wizards;
 using Microsoft.Win32;
 using System.Data;
-using Devart.SytaTor.Compare.Report;
 using Devart.SytaTor.DbObjects;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
@@ -31,17 +30,14 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Card.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Devart.Shell.Services;
-using Devart.Shell.Utils;
 using Devart.Shell.Core.Interfaces;
 using Devart.Shell.Core.Interfaces.Services.Command;
-using Devart.Shell.Core.Interfaces.Services.Features;
-using Devart.Shell.Controls.Filter;
 using CheckState = System.Windows.Forms.CheckState;
 using Devart.Shell.Drawing;
+using gVDj;
+using Devart.SytaTor.Utils.Report;
 
 namespace Devart.SytaTor.Compare
 {
@@ -450,13 +446,13 @@ namespace Devart.SytaTor.Compare
       {
         base.SetupGridContent();
 
-        gridContent.Columns.Add("{5A187EF9-D2FB-4B56-863A-C23A24D086AA}", typeof (DataCompareObject));
+        gridContent.Columns.Add("{5A187EF9-D2FB-4B56-863A-C23A24D086AA}", typeof (ComparisonObjectCheckable));
         gridContent.Columns.Add("Object", typeof (DataComparisonObject));
         gridContent.Columns.Add("SourceOwner", typeof (string));
         gridContent.Columns.Add("SourceObject", typeof (string));
-        gridContent.Columns.Add("InSource", typeof (ComparisonDataCell));
-        gridContent.Columns.Add("Different", typeof (ComparisonDataCell));
-        gridContent.Columns.Add("InTarget", typeof (ComparisonDataCell));
+        gridContent.Columns.Add("InSource", typeof (ComparisonStateCheckable));
+        gridContent.Columns.Add("Different", typeof (ComparisonStateCheckable));
+        gridContent.Columns.Add("InTarget", typeof (ComparisonStateCheckable));
         gridContent.Columns.Add("Equal", typeof (string));
         gridContent.Columns.Add("Conflict", typeof (string));
         gridContent.Columns.Add("TargetObject", typeof (string));
@@ -842,7 +838,7 @@ namespace Devart.SytaTor.Compare
         return;
 
       if (o.CompareColumns.Count == 0 &&
-        (o.Validity & ComparisonValidityFlags.ColumnMappingError) != ComparisonValidityFlags.ColumnMappingError)
+        (o.Validity & ValidityType.MappingErrors) != ValidityType.MappingErrors)
         return;
 
       string sourceObjectName = string.Empty;
@@ -854,22 +850,22 @@ namespace Devart.SytaTor.Compare
       {
         DbObject srcObject = (DbObject)o.Source;
         sourceObjectName = srcObject.Name;
-        sorceSchema = srcObject.SchemaName;
+        sorceSchema = srcObject.Owner;
       }
       if (o.Target != null)
       {
         DbObject trgObject = (DbObject)o.Target;
         targetObjectName = trgObject.Name;
-        targetSchema = trgObject.SchemaName;
+        targetSchema = trgObject.Owner;
       }
       gridContent.Rows.Add(
-        new DataCompareObject(o),
+        new ComparisonObjectCheckable(o),
         o,
         sorceSchema,
         sourceObjectName,
-        new ComparisonDataCell(o, ComparisonState.Target),
-        new ComparisonDataCell(o, ComparisonState.Different),
-        new ComparisonDataCell(o, ComparisonState.Source),
+        new ComparisonStateCheckable(o, ComparisonState.Target),
+        new ComparisonStateCheckable(o, ComparisonState.Different),
+        new ComparisonStateCheckable(o, ComparisonState.Source),
         !string.IsNullOrEmpty(o.ValidityDescription) || !string.IsNullOrEmpty(o.ErrorMessage)
           ? CompareSR.NA
           : o.ComparisonResult.EqualRecordCount.ToString("N0", CultureInfo.CurrentCulture),
@@ -1067,12 +1063,12 @@ namespace Devart.SytaTor.Compare
       controller.Document = Document;
       wizard.SetProperty("Caption", CompareSR.DataComparisonWizardChangePropertiesCaption);
       wizard.SetProperty("SelectedObject", selectedObject);
-      WizardResult result = wizard.Execute();
+      bool executed = wizard.Execute();
 
-      if (controller.CompareOperations != CompareOperationType.None && result.State != WizardResultState.Cancel)
+      if (controller.CompareOperations != CompareOperationType.None && executed)
         previousComparison.Dispose();
 
-      if (result.State == WizardResultState.Cancel && gridContent.Rows.Count == 0)
+      if (!executed && gridContent.Rows.Count == 0)
         ShowEmptyControl(true, false);
     }
 
@@ -1550,6 +1546,21 @@ namespace Devart.SytaTor.Compare
     public ITargetSelection TargetSelection
     {
       get { return instanceData.Target as ITargetSelection; }
+    }
+
+    public bool IsEmpty
+    {
+      get { return instanceData.Target.IsEmpty; }
+    }
+
+    public Rectangle ContentRect
+    {
+      get { return instanceData.Target.ContentRect; }
+    }
+
+    public Rectangle ScreenRect
+    {
+      get { return instanceData.Target.ScreenRect; }
     }
     public bool Find(IFindReplaceParameters parameters)
     {
