@@ -76,5 +76,36 @@ namespace Tests.Compare
         Assert.True(comparison.Options.GetValue<bool>("CheckDifferent"));
       });
     }
+
+    [Fact]
+    public void TheMappingPageListsTheMatchedTablesWithTheirKeysForTheComparison()
+    {
+      TestHost.Run(() =>
+      {
+        IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container;
+        TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
+        DataComparisonWizard wizard = (DataComparisonWizard)container.Resolve<IDataComparisonWizard>();
+        wizard.SetProperty("Comparison", container.Resolve<IDataComparison>());
+        wizard.SetProperty("SourceDataConnectionSupport", connection);
+        wizard.SetProperty("SourceSchema", Source);
+        wizard.SetProperty("TargetDataConnectionSupport", connection);
+        wizard.IsModal = false;
+        wizard.Execute();
+        ((DataComparisonConnectionsPage)wizard.CurrentPage).SourceTargetControl.TargetDestination.SetProperty(DestinationProperty.SchemaName, Target);
+        wizard.ShowNextPage(true);
+        wizard.ShowNextPage(true);
+        Assert.Equal("PageComparisonMapping", wizard.CurrentPageId);
+        DataComparisonMappingPage page = (DataComparisonMappingPage)wizard.CurrentPage;
+        DateTime until = DateTime.Now.AddSeconds(30);
+        while (page.DataTable.Rows.Count == 0 && DateTime.Now < until)
+          Application.DoEvents();
+
+        DataComparisonObject items = (DataComparisonObject)page.DataTable.Rows.Cast<System.Data.DataRow>().Single()[DatabaseComparisonMappingPage.ColumnInclude];
+        Assert.Equal("`" + Source + "`.`items`", page.DataTable.Rows[0][DatabaseComparisonMappingPage.ColumnObjectName]);
+        Assert.Same(items, wizard.Controller.DataComparison.Mapper.ComparisonObjects.Single());
+        Assert.Equal(new[] { "id" }, items.KeyColumns);
+        Assert.Contains(items.UniqueKey, items.UniqueKeys.Keys);
+      });
+    }
   }
 }

@@ -42,6 +42,16 @@ namespace Devart.SytaTor.Compare
       get { return (Source ?? Target).Name; }
     }
 
+    public string ResultObjectName
+    {
+      get { return Name; }
+    }
+
+    public bool CanIncludeInComparison
+    {
+      get { return (Validity & ValidityType.TablesWithDifferentStructure) == ValidityType.None; }
+    }
+
     public string TargetName
     {
       get { return Target != null ? Target.Name : Source.Name; }

@@ -56,6 +56,9 @@ namespace Devart.SytaTor.MySql
       provider.Register<SchemaComparisonWizard, ISchemaComparisonWizard>();
       provider.Register<SchemaComparisonWizardController, SchemaComparisonWizardController>();
       provider.Register<SchemaComparisonTableMappingPageController, SchemaComparisonTableMappingPageController>();
+      provider.Register<DataComparisonMappingPageController, DataComparisonMappingPageController>();
+      provider.Register<DataComparisonCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
+      provider.Register<FilterForm, FilterForm>();
       provider.Register<SchemaComparisonCustomColumnMappingForm, SchemaComparisonCustomColumnMappingForm>();
       provider.Register<SchemaComparisonObject, SchemaComparisonObject>();
       provider.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();

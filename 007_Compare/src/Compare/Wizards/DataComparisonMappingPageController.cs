@@ -10,6 +10,7 @@ using DevExpress.XtraGrid.Columns;
 using Devart.Shell;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Utils;
+using Devart.Shell.LanguageService;
 using Devart.Shell.UI;
 using Devart.SytaTor.Wizards;
 using Devart.SytaTor;
@@ -189,8 +190,8 @@ namespace Devart.SytaTor.Compare.Wizards {
 					return false;
 				// ordered by compare object name lists
 
-				objectsOne = objectsOne.OrderBy(f => f.ResultObjectName).ToList();
-				objectsTwo = objectsTwo.OrderBy(i => i.ResultObjectName).ToList();
+				objectsOne = objectsOne.OrderBy(f => ((DataComparisonObject)f).ResultObjectName).ToList();
+				objectsTwo = objectsTwo.OrderBy(i => ((DataComparisonObject)i).ResultObjectName).ToList();
 
 				for (int i = 0; i < objectsOne.Count; i++) {
 					if (!this.ComparisonObjectsEqual(objectsOne[i], objectsTwo[i]))
@@ -228,8 +229,7 @@ namespace Devart.SytaTor.Compare.Wizards {
 				return false;
 
 			for (int i = 0; i < comparisonObjectOne.CompareColumns.Count; i++) {
-				if (comparisonObjectOne.CompareColumns[i].SourceName != comparisonObjectTwo.CompareColumns[i].SourceName ||
-					comparisonObjectOne.CompareColumns[i].TargetName != comparisonObjectTwo.CompareColumns[i].TargetName)
+				if (comparisonObjectOne.CompareColumns[i] != comparisonObjectTwo.CompareColumns[i])
 					return false;
 			}
 
@@ -256,9 +256,6 @@ namespace Devart.SytaTor.Compare.Wizards {
 			} else {
 				dataComparisonObject.CustomColumnMapped = true;
 				dataComparisonObject.SetUniqueKey((string)e.NewValue, true);
-				foreach (KeyValuePair<int, int> pair in dataComparisonObject.KeyColumns) {
-					dataComparisonObject.MappedColumns[pair.Value].IncludeInComparison = true;
-				}
 			}
 		}
 

@@ -219,6 +219,11 @@ namespace Devart.SytaTor.Compare.Wizards
       Cursor = Cursors.Default;
     }
 
+    public void UpdateTableFocus()
+    {
+      gridControl.Focus();
+    }
+
     public void EnableToolBarButton(string name, bool enabled)
     {
       BarItem item;

@@ -1,0 +1,15 @@
+namespace Devart.SytaTor
+{
+  public static partial class CompareSR
+  {
+    public static string NotSupportedCustomQuery
+    {
+      get { return "Custom queries"; }
+    }
+
+    public static string NotSupportedSqlFilter
+    {
+      get { return "The WHERE filter"; }
+    }
+  }
+}
