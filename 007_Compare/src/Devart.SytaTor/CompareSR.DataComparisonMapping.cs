@@ -11,5 +11,15 @@ namespace Devart.SytaTor
     {
       get { return "The WHERE filter"; }
     }
+
+    public static string DataComparisonMappingPage_WhereFilter
+    {
+      get { return "WHERE Filter"; }
+    }
+
+    public static string DataComparisonMappingPage_CustomQuery
+    {
+      get { return "Custom Query"; }
+    }
   }
 }

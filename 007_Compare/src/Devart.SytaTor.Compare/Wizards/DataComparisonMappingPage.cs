@@ -1,6 +1,7 @@
 using System;
 using Devart.Shell;
 using Devart.SytaTor.Wizards;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 
 namespace Devart.SytaTor.Compare.Wizards
@@ -8,6 +9,8 @@ namespace Devart.SytaTor.Compare.Wizards
   public class DataComparisonMappingPage : DatabaseComparisonMappingPage
   {
     private DataComparisonMappingPageController controller;
+    private BarButtonItem biWhereFilter;
+    private BarButtonItem biCustomQuery;
 
     public DataComparisonMappingPage(IWizard wizard) : base(wizard)
     {
@@ -23,6 +26,28 @@ namespace Devart.SytaTor.Compare.Wizards
     public event EventHandler ComparisonKeyChanged;
 
     public event EventHandler ClearWhereFilterClick;
+
+    protected override void InitializeComponent()
+    {
+      base.InitializeComponent();
+      biWhereFilter = AddToolBarButton<BarButtonItem>("biWhereFilter", (s, e) => Raise(WhereFilterClick));
+      biCustomQuery = AddToolBarButton<BarButtonItem>("biCustomQuery", (s, e) => Raise(CustomQueryClick));
+      bar.LinksPersistInfo.Add(new LinkPersistInfo(biWhereFilter));
+      bar.LinksPersistInfo.Add(new LinkPersistInfo(biCustomQuery));
+    }
+
+    protected override void InitializeStrings()
+    {
+      base.InitializeStrings();
+      biWhereFilter.Caption = CompareSR.DataComparisonMappingPage_WhereFilter;
+      biCustomQuery.Caption = CompareSR.DataComparisonMappingPage_CustomQuery;
+    }
+
+    private void Raise(EventHandler handler)
+    {
+      if (handler != null)
+        handler(this, EventArgs.Empty);
+    }
 
     protected override string ObjectsNotFoundLabelText
     {

@@ -26,6 +26,7 @@ namespace Devart.SytaTor.Compare.Wizards
     protected CustomGridControl gridControl;
     protected CheckColumnGridView gridView;
     protected BarManager barManager;
+    protected Bar bar;
     protected BarButtonItem biRefresh;
     protected BarButtonItem biMapTables;
     protected BarButtonItem biUnmapTables;
@@ -86,7 +87,7 @@ namespace Devart.SytaTor.Compare.Wizards
       biFilter = AddToolBarButton<BarCheckItem>("biFilter", (s, e) => UpdateFilter());
       biFilterIncluded = AddToolBarButton<BarCheckItem>("biFilterIncluded", (s, e) => UpdateFilter());
       biFilterExcluded = AddToolBarButton<BarCheckItem>("biFilterExcluded", (s, e) => UpdateFilter());
-      Bar bar = new Bar(barManager, "Mapping") { DockStyle = BarDockStyle.Top };
+      bar = new Bar(barManager, "Mapping") { DockStyle = BarDockStyle.Top };
       foreach (BarItem item in toolBarItems.Values)
         bar.LinksPersistInfo.Add(new LinkPersistInfo(item));
       popupMenu = new PopupMenu(barManager);
@@ -363,7 +364,7 @@ namespace Devart.SytaTor.Compare.Wizards
       Raise(MapColumns);
     }
 
-    private T AddToolBarButton<T>(string name, ItemClickEventHandler click) where T : BarItem, new()
+    protected T AddToolBarButton<T>(string name, ItemClickEventHandler click) where T : BarItem, new()
     {
       T item = new T { Name = name, Manager = barManager };
       item.ItemClick += click;
