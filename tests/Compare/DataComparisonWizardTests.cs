@@ -83,6 +83,7 @@ namespace Tests.Compare
       TestHost.Run(() =>
       {
         IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container;
+        Execute("ALTER TABLE " + Source + ".items ADD UNIQUE KEY title_key (title)", "ALTER TABLE " + Target + ".items ADD UNIQUE KEY title_key (title)");
         TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
         DataComparisonWizard wizard = (DataComparisonWizard)container.Resolve<IDataComparisonWizard>();
         wizard.SetProperty("Comparison", container.Resolve<IDataComparison>());
@@ -104,7 +105,14 @@ namespace Tests.Compare
         Assert.Equal("`" + Source + "`.`items`", page.DataTable.Rows[0][DatabaseComparisonMappingPage.ColumnObjectName]);
         Assert.Same(items, wizard.Controller.DataComparison.Mapper.ComparisonObjects.Single());
         Assert.Equal(new[] { "id" }, items.KeyColumns);
-        Assert.Contains(items.UniqueKey, items.UniqueKeys.Keys);
+        Assert.Equal(new[] { "PRIMARY", "title_key" }, items.UniqueKeys.Keys.OrderBy(k => k));
+
+        DataComparisonKeysComboBoxEdit keys = (DataComparisonKeysComboBoxEdit)page.GridView.Columns[DataComparisonMappingPage.ColumnKey].ColumnEdit.CreateEditor();
+        keys.EditValue = page.DataTable.Rows[0][DataComparisonMappingPage.ColumnKey];
+        keys.EditValue = new KeyColumnSpecimen("title_key", true);
+        Assert.Equal("title_key", items.UniqueKey);
+        Assert.Equal(new[] { "title" }, items.KeyColumns);
+        Assert.Equal(new[] { "id" }, items.CompareColumns);
       });
     }
   }

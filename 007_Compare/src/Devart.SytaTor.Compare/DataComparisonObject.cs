@@ -104,6 +104,21 @@ namespace Devart.SytaTor.Compare
       ValidityDescription = KeyColumns.Count == 0 ? DataComparison.NoKeyDescription : null;
     }
 
+    public IList<ColumnComparisonObject> MappedColumns
+    {
+      get { return columns.Select(c => new ColumnComparisonObject(c, KeyColumns.Contains(c) || CompareColumns.Contains(c))).ToList(); }
+    }
+
+    public int IncludedColumnsCount
+    {
+      get { return CompareColumns.Count; }
+    }
+
+    public IList<string> GetColumnsToCompare(bool all)
+    {
+      return all ? columns.Where(c => !KeyColumns.Contains(c, StringComparer.OrdinalIgnoreCase)).ToList() : CompareColumns;
+    }
+
     public IList<string> ColumnNames
     {
       get { return KeyColumns.Concat(CompareColumns).ToList(); }

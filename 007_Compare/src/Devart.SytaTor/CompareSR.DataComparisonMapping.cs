@@ -21,5 +21,10 @@ namespace Devart.SytaTor
     {
       get { return "Custom Query"; }
     }
+
+    public static string ColumnsInComparisonFormat
+    {
+      get { return "{0} of {1}"; }
+    }
   }
 }

@@ -20,9 +20,9 @@ namespace DevExpress.Utils
 
     public object Object { get; private set; }
 
-    public string Text { get; private set; }
+    public string Text { get; set; }
 
-    public string Title { get; private set; }
+    public string Title { get; set; }
 
     public ToolTipIconType IconType { get; private set; }
 

@@ -9,6 +9,8 @@ namespace DevExpress.XtraEditors
     protected override void OnDropDown(EventArgs e)
     {
       Properties.RaiseQueryPopUp(this, new CancelEventArgs());
+      if (CanShowPopup)
+        DoShowPopup();
       base.OnDropDown(e);
     }
 

@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors
 
     public ComboBoxEdit()
     {
-      properties = RepositoryItem.Create(this, EditorTypeName, CreateProperties);
+      properties = RepositoryItem.Create(this, EditorClassInfo, CreateProperties);
       properties.PropertiesChanged += (s, e) => OnPropertiesChanged();
       FormattingEnabled = true;
       Format += (s, e) => e.Value = properties.GetDisplayText(e.ListItem, e.Value as string ?? (e.ListItem == null ? null : e.ListItem.ToString()));
@@ -29,14 +29,15 @@ namespace DevExpress.XtraEditors
       get { return properties; }
     }
 
-    public object EditValue
+    public virtual object EditValue
     {
-      get { return SelectedItem ?? Text; }
+      get { return SelectedItem ?? (valueObject != null && Text == valueObject.ToString() ? valueObject : Text); }
       set
       {
         SelectedItem = value;
         if (SelectedItem == null)
           Text = value == null ? string.Empty : value.ToString();
+        valueObject = SelectedItem == null && !(value is string) ? value : null;
       }
     }
 

@@ -9,7 +9,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
-using Devart.Shell.Resources;
 using Devart.Shell.UI;
 
 namespace Devart.SytaTor.Compare.Wizards

@@ -1,8 +1,10 @@
 using System;
+using System.Data;
 using Devart.Shell;
 using Devart.SytaTor.Wizards;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
 
 namespace Devart.SytaTor.Compare.Wizards
 {
@@ -11,6 +13,8 @@ namespace Devart.SytaTor.Compare.Wizards
     private DataComparisonMappingPageController controller;
     private BarButtonItem biWhereFilter;
     private BarButtonItem biCustomQuery;
+    private DataComparisonRepositoryItemKeys repositoryItemKeys;
+    public const string ColumnKey = "columnKey";
 
     public DataComparisonMappingPage(IWizard wizard) : base(wizard)
     {
@@ -34,6 +38,30 @@ namespace Devart.SytaTor.Compare.Wizards
       biCustomQuery = AddToolBarButton<BarButtonItem>("biCustomQuery", (s, e) => Raise(CustomQueryClick));
       bar.LinksPersistInfo.Add(new LinkPersistInfo(biWhereFilter));
       bar.LinksPersistInfo.Add(new LinkPersistInfo(biCustomQuery));
+      dataTable.Columns.Add(ColumnKey, typeof(object));
+      repositoryItemKeys = new DataComparisonRepositoryItemKeys();
+      repositoryItemKeys.EditValueChanging += OnKeyChanging;
+    }
+
+    protected override void InitializeGrid()
+    {
+      base.InitializeGrid();
+      gridView.Columns[ColumnKey].ColumnEdit = repositoryItemKeys;
+    }
+
+    protected override void FillNewRow(DataRow newRow, IComparisonObject comparisonObject)
+    {
+      base.FillNewRow(newRow, comparisonObject);
+      newRow[ColumnKey] = comparisonObject;
+    }
+
+    private void OnKeyChanging(object sender, ChangingEventArgs e)
+    {
+      object editor = ((RepositoryItem)sender).OwnerEdit ?? sender;
+      if (ComparisonKeyChanging != null)
+        ComparisonKeyChanging(editor, e);
+      if (!e.Cancel)
+        Raise(ComparisonKeyChanged);
     }
 
     protected override void InitializeStrings()

@@ -1,7 +1,7 @@
 // Stand-in for DevExpress.XtraEditors.Drawing.BaseEditPainter (DevExpress is not served): the painter of an editor; plain.
 namespace DevExpress.XtraEditors.Drawing
 {
-  public class BaseEditPainter : BaseControlPainter
+  public partial class BaseEditPainter : BaseControlPainter
   {
   }
 }

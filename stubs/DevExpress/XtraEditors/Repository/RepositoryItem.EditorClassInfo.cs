@@ -14,7 +14,8 @@ namespace DevExpress.XtraEditors.Repository
 
     internal static T Create<T>(Control owner, EditorClassInfo info, Func<T> createDefault) where T : RepositoryItem
     {
-      T item = info != null && typeof(T).IsAssignableFrom(info.PropertiesType) ? (T)info.CreateRepositoryItem() : createDefault();
+      T item = creating as T ?? (info != null && typeof(T).IsAssignableFrom(info.PropertiesType) ? (T)info.CreateRepositoryItem() : createDefault());
+      creating = null;
       item.OwnerEdit = owner;
       item.OnOwnerEditChanged();
       return item;

@@ -3,6 +3,6 @@ namespace DevExpress.XtraEditors.ViewInfo
 {
   public partial class BaseEditViewInfo
   {
-    public bool Enabled { get; set; }
+    public virtual bool Enabled { get; set; }
   }
 }

@@ -5,7 +5,7 @@ namespace DevExpress.XtraEditors.ViewInfo
 {
   public partial class BaseEditViewInfo
   {
-    public string ErrorIconText { get; set; }
+    public virtual string ErrorIconText { get; set; }
 
     public bool ShowErrorIcon { get; set; }
 

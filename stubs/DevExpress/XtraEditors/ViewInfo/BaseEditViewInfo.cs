@@ -54,7 +54,7 @@ namespace DevExpress.XtraEditors.ViewInfo
       }
     }
 
-    public string DisplayText
+    public virtual string DisplayText
     {
       get { return displayText ?? Convert.ToString(EditValue); }
     }

@@ -3,7 +3,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
-  public class ComboBoxViewInfo : ButtonEditViewInfo
+  public partial class ComboBoxViewInfo : ButtonEditViewInfo
   {
     public ComboBoxViewInfo(RepositoryItem item)
       : base(item)

@@ -1,0 +1,7 @@
+namespace Devart.SytaTor.Compare
+{
+  public enum ColumnConvertationWarningType
+  {
+    None
+  }
+}
