@@ -155,6 +155,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<IOutputService>(output);
       ServiceManager.RegisterService<IStatusBarService>(new StatusBarService());
       ServiceManager.RegisterService<IErrorListService>(new ErrorListService());
+      ServiceManager.RegisterService<Devart.SytaTor.IDataViewService>(new DataViewService());
       ServiceManager.RegisterService<INotificationService>(new NotificationService());
       ServiceManager.RegisterService<IRecentFilesService>(new RecentFilesService(Path.Combine(ConfigFolder, "RecentFiles.xml")));
       ServiceManager.RegisterService<IModuleManager>(moduleManager);

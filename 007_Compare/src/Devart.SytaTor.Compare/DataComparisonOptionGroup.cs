@@ -8,6 +8,10 @@ namespace Devart.SytaTor.Compare
     {
       AddOption("CompareTables", true);
       AddOption("CompareViews", false);
+      AddOption("CheckIdentical", true);
+      AddOption("CheckDifferent", true);
+      AddOption("CheckOnlyInSource", true);
+      AddOption("CheckOnlyInTarget", true);
     }
 
     public bool CompareTables

@@ -1500,7 +1500,7 @@ namespace Devart.SytaTor.Compare
 
     protected override IComparisonProgressViewPresenter CreateProgressViewPresenter(ComparisonOperationType operationType)
     {
-      return new DataComparisonProgressViewPresenter(operationType, (DataComparison)Comparison);
+      return new DataComparisonProgressViewPresenter(ComparisonOperationType.DataComparison, (DataComparison)Comparison);
     }
 
     protected override IComparisonProgressViewPresenter CreateProgressViewPresenter(SynchronizeType synchronizeType)

@@ -125,7 +125,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public GridColumn FocusedColumn
     {
-      get { return focusedColumn; }
+      get { return focusedColumn ?? (VisibleColumns.Count > 0 ? VisibleColumns[0] : null); }
       set { SetFocusedColumn(value); }
     }
 
@@ -460,7 +460,7 @@ namespace DevExpress.XtraGrid.Views.Base
       if (list is IBindingList)
         ((IBindingList)list).ListChanged += OnListChanged;
       properties = ListSourceHelper.GetItemProperties(list);
-      if (columns.Count == 0 && properties != null && properties.Count > 0)
+      if (columns.Count == 0 && properties != null && properties.Count > 0 && !IsLockUpdate)
         PopulateColumns();
       RefreshRows();
     }
