@@ -143,6 +143,8 @@ namespace Devart.SytaTor.Compare
             get { return ComparisonControl.Synchronization; }
         }
 
+        private bool loading;
+
         public Guid Provider
         {
             get { return provider; }
@@ -297,8 +299,18 @@ namespace Devart.SytaTor.Compare
                 this.modified = modified;
                 base.SetModified(this.modified);
             }
-            if (modified)
+            if (modified && !loading)
                 RaiseUpdatePreview();
+        }
+
+        public void SetLoaded(bool loading)
+        {
+            this.loading = loading;
+        }
+
+        public void NotifySupportContextChanged()
+        {
+            OnPropertyChanged("SupportContext");
         }
         #region IErrorProvider Members
 

@@ -21,7 +21,15 @@ namespace Devart.SytaTor.Compare
     All,
     DifferentOnly,
     SelectedForSynchronization,
-    FilteredOnly
+    FilteredOnly,
+    SelectedOnly = SelectedForSynchronization
+  }
+
+  public enum GroupMode
+  {
+    NoGroups,
+    ByGroups,
+    ByGroupsAllowingModifications
   }
 
   public class ComparisonReportOptionGroup
@@ -43,6 +51,8 @@ namespace Devart.SytaTor.Compare
     public bool CanIncludeIdenticalObjects { get; set; }
 
     public string FilePath { get; set; }
+
+    public GroupMode GroupMode { get; set; }
 
     public bool ViewReportAfterGeneration { get; set; }
 

@@ -11,6 +11,11 @@ namespace Devart.SytaTor.Compare
   {
     public const string NoKeyDescription = "The table has no comparison key.";
 
+    public DataComparison()
+    {
+      Options = new DataComparisonOptions(null);
+    }
+
     private Dictionary<string, DataCompareCachedObject> cache;
 
     public IList<string> SourceEnabledDdlTriggers { get; } = new List<string>();

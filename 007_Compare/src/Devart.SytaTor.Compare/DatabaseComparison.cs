@@ -9,11 +9,12 @@ using Devart.SytaTor.Utils.Report;
 
 namespace Devart.SytaTor.Compare
 {
-  public abstract class DatabaseComparison<TObject> : ComparisonOperation, IStorageComparison, IDisposable
+  public abstract partial class DatabaseComparison<TObject> : ComparisonOperation, IStorageComparison, IDisposable
   {
     private volatile bool isRunning;
     private volatile bool cancelRequested;
     private volatile bool skipRequested;
+    private SynchronizationContext context;
 
     protected DatabaseComparison()
     {
@@ -109,6 +110,7 @@ namespace Devart.SytaTor.Compare
     {
       OperationType = operationType;
       isRunning = true;
+      context = synchronous ? null : SynchronizationContext.Current;
       if (synchronous)
         Compare();
       else
@@ -160,16 +162,27 @@ namespace Devart.SytaTor.Compare
         Result = result;
         isRunning = false;
         HasCompleted = !cancelRequested;
-        if (Done != null)
-          Done(this, new AsyncOperationEventArgs(this));
+        Raise(() => Done?.Invoke(this, new AsyncOperationEventArgs(this)));
       }
       catch (Exception ex)
       {
         isRunning = false;
         if (Failed == null)
           throw;
-        Failed(this, new AsyncExceptionEventArgs(this, ex));
+        Raise(() => Failed(this, new AsyncExceptionEventArgs(this, ex)));
       }
+      finally
+      {
+        context = null;
+      }
+    }
+
+    private void Raise(Action raise)
+    {
+      if (context != null)
+        context.Post(state => raise(), null);
+      else
+        raise();
     }
 
     private List<KeyValuePair<DbTable, DbTable>> GetTablePairs(IEnumerable<DbTable> sourceTables, IEnumerable<DbTable> targetTables)
@@ -291,20 +304,6 @@ namespace Devart.SytaTor.Compare
     protected abstract bool IsIncluded(TObject comparisonObject);
 
     protected abstract string GetName(TObject comparisonObject);
-
-    public void CopyTo(DatabaseComparison<TObject> comparison)
-    {
-      comparison.SourceProvider = SourceProvider;
-      comparison.TargetProvider = TargetProvider;
-      comparison.SourceToTargetDirection = SourceToTargetDirection;
-      comparison.Options = Options;
-      comparison.Mapper = Mapper;
-      comparison.TargetDependencies = TargetDependencies;
-      comparison.SourceDependencies = SourceDependencies;
-      comparison.Moniker = Moniker;
-      foreach (string name in ExcludedObjects)
-        comparison.ExcludedObjects.Add(name);
-    }
 
     public IList<string> GetExcludedObjectNames()
     {

@@ -6,6 +6,11 @@ namespace Devart.SytaTor.Compare
 {
   public class SchemaComparisonObject : ISchemaComparisonObject
   {
+    public SchemaComparisonObject()
+    {
+      Children = new List<SchemaComparisonObject>();
+    }
+
     public SchemaComparisonObject(string objectType, DbObject source, DbObject target, ComparisonState state)
     {
       ObjectType = objectType;
@@ -14,9 +19,64 @@ namespace Devart.SytaTor.Compare
       State = state;
       IncludeInScript = state != ComparisonState.Identical;
       Children = new List<SchemaComparisonObject>();
+      ResetOperation();
+    }
+
+    public SchemaComparisonObject Owner { get; set; }
+
+    public bool HasChildren
+    {
+      get { return Children.Count > 0; }
+    }
+
+    public string SourceType
+    {
+      get { return Source != null ? ObjectType : null; }
+    }
+
+    public string TargetType
+    {
+      get { return Target != null ? ObjectType : null; }
+    }
+
+    public bool IsModified
+    {
+      get { return Operation != DefaultOperation; }
     }
 
     public string ObjectType { get; private set; }
+
+    public bool CustomMapped { get; set; }
+
+    public List<IComparisonObject> MappedSubObjects { get; set; }
+
+    public bool CustomMappedSubObjects { get; set; }
+
+    public void Initialize(DbObject source, DbObject target, bool included)
+    {
+      ObjectType = source is DbColumn ? "Column" : "Table";
+      Source = source;
+      Target = target;
+      State = target == null ? ComparisonState.Source : ComparisonState.Unknown;
+      IncludeInScript = included;
+    }
+
+    public string GetSourceObjectFullName(GetFullNamePurpose purpose)
+    {
+      return Source != null ? Source.FullName : null;
+    }
+
+    public string GetTargetObjectFullName(GetFullNamePurpose purpose)
+    {
+      return Target != null ? Target.FullName : null;
+    }
+
+    public string GetObjectFullName(GetFullNamePurpose purpose, IDbObject dbObject, SchemaSynchronizationOptionGroup options, string schemaName)
+    {
+      if (dbObject == null)
+        return null;
+      return options != null && !options.UseSchemaNamePrefix ? dbObject.Name : dbObject.FullName;
+    }
 
     public DbObject Source { get; private set; }
 
@@ -90,7 +150,24 @@ namespace Devart.SytaTor.Compare
 
     public List<SchemaComparisonObject> Children { get; private set; }
 
-    public SyncActions Operation
+    public SyncActions Operation { get; set; }
+
+    public void ResetOperation()
+    {
+      Operation = DefaultOperation;
+    }
+
+    public static SyncActions GetOperations(SchemaComparisonObject comparisonObject)
+    {
+      return comparisonObject == null ? SyncActions.None : SyncActions.None | comparisonObject.DefaultOperation;
+    }
+
+    public string GetObjectFullName(GetFullNamePurpose purpose, IDbObject dbObject)
+    {
+      return Owner != null ? Owner.Name + "." + dbObject.Name : dbObject.FullName;
+    }
+
+    private SyncActions DefaultOperation
     {
       get
       {

@@ -6,6 +6,16 @@ namespace Devart.SytaTor.DbObjects
 
     public string Owner { get; set; }
 
+    public string SchemaName
+    {
+      get { return Owner; }
+    }
+
+    public string GetNameWithSchema()
+    {
+      return string.IsNullOrEmpty(Owner) ? Name : Owner + "." + Name;
+    }
+
     public string FullName
     {
       get { return string.IsNullOrEmpty(Owner) ? Name : Owner + "." + Name; }
@@ -20,10 +30,16 @@ namespace Devart.SytaTor.DbObjects
 
     public virtual string ObjectType
     {
-      get { return GetType().Name.Substring(2); }
+      get
+      {
+        System.Type type = GetType();
+        while (type.Namespace != typeof(DbObject).Namespace)
+          type = type.BaseType;
+        return type.Name.Substring(2);
+      }
     }
 
-    public string Location { get; set; }
+    public DbObjectLocation Location { get; set; }
 
     public virtual void CopyTo(DbObject target, bool copyChildren)
     {

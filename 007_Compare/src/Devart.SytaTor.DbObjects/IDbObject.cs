@@ -6,13 +6,15 @@ namespace Devart.SytaTor.DbObjects
 
     string Owner { get; }
 
+    string SchemaName { get; }
+
     string FullName { get; }
 
     string ObjectType { get; }
 
     IDataConnectionSupport ConnectionSupport { get; }
 
-    string Location { get; }
+    DbObjectLocation Location { get; }
 
     string GetAlterText(IDbObject target, object options);
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Devart.SytaTor
 {
-  [System.Runtime.InteropServices.Guid("C78223C5-C442-4F45-BB4E-F575F9C48D76")]
+  [System.Runtime.InteropServices.Guid("02508E5B-660B-4A91-983E-A79B10A9495C")]
   public interface IDataConnectionService
   {
     IDataConnection FindConnection(IDataConnectionModel connectionModel);
@@ -15,5 +15,9 @@ namespace Devart.SytaTor
     event EventHandler<ConnectionEventArgs> ConnectionRemoved;
 
     IDataConnection GetDefaultConnection(System.Guid provider);
+
+    void AddConnection(IDataConnectionSupport connectionSupport);
+
+    IDataConnection PromptAndAddConnection(System.Guid provider, bool setDefault);
   }
 }
