@@ -41,6 +41,7 @@ namespace Devart.SytaTor.MySql
       provider.Register<SnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
       provider.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
       provider.Register<CompareProviderSpecifics, CompareProviderSpecifics>();
+      provider.Register<SynchronizationFileOpenFactory, ISynchronizationFileOpenFactory>();
       provider.Register<MySqlDatabaseDestinationPresenter, IDatabaseDestinationPresenter>();
       provider.Register<ScriptFolderMetadataProvider, IScriptFolderMetadataProvider>();
       provider.Register<SnapshotMetadataProvider, SnapshotMetadataProvider>();
