@@ -234,7 +234,7 @@ namespace Devart.SytaTor.Wizards.Export
 			while (true)
 			{
 				if ((workingThread.ThreadState == System.Threading.ThreadState.Aborted || workingThread.ThreadState == System.Threading.ThreadState.Stopped) &&
-					(outputThread.ThreadState == System.Threading.ThreadState.Aborted || outputThread.ThreadState == System.Threading.ThreadState.Stopped || outputThread.ThreadState == System.Threading.ThreadState.Unstarted))
+					(outputThread == null || outputThread.ThreadState == System.Threading.ThreadState.Aborted || outputThread.ThreadState == System.Threading.ThreadState.Stopped || outputThread.ThreadState == System.Threading.ThreadState.Unstarted))
 					break;
 
 				Application.DoEvents();
