@@ -65,7 +65,7 @@ namespace Devart.SytaTor
 
     public static T GetOptionValue<T>(IOptionGroup options, string name)
     {
-      return options != null && options.IsOptionSupported(name) ? options.GetValue<T>(name) : default(T);
+      return GetOptionValue(options, name, default(T));
     }
   }
 }
