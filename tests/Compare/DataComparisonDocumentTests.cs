@@ -100,5 +100,20 @@ namespace Tests.Compare
         File.Delete(file);
       });
     }
+
+    [Fact]
+    public void TheDetailsPanelsNavigationButtonsNameTheActiveShortcutSchemesKeys()
+    {
+      TestHost.Run(() =>
+      {
+        ((OptionService)ServiceManager.Options).AddOptionGroup("DataComparisonCommon", new DataComparisonCommonOptionGroup());
+        ((OptionService)ServiceManager.Options).AddOptionGroup("DataEditor", new Devart.SytaTor.DataEditor.DataEditorOptionGroup());
+        ((Devart.Shell.Integration.Interfaces.ICommandsIntegration)ServiceManager.Commands).Add("NavigateNextDifference", "DocumentCompare", "Comparison", "Next Difference", "Next Difference", -1);
+        Func<string> toolTip = () => ((Devart.Shell.Controls.TransparentButton)((DataComparisonControl)CreateDocument(null).ComparisonControl).DataDetailsToolbar.Controls.Find("btNextDifference", true).Single()).ToolTip;
+        Assert.Equal("Next Difference (F8)", toolTip());
+        ServiceManager.Options.SetValue("Shell", "ActiveShortcutScheme", "Default");
+        Assert.Equal("Next Difference (Alt+Right)", toolTip());
+      }, folder => { });
+    }
   }
 }

@@ -163,6 +163,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<IVisualStyleService>(new VisualStyleService());
       ServiceManager.RegisterService<IImageRepository>(new ImageRepository());
       ServiceManager.RegisterService<IAnalyticsService>(new AnalyticsServiceAdapter(false));
+      ServiceManager.RegisterService<IShortcutManager>(new ShortcutManager());
     }
 
     public string ConfigFolder
@@ -260,6 +261,8 @@ namespace Devart.Shell.Studio
           documents.AddFilter(filter.GetValue());
       foreach (var export in GetExportDefinitions(exports, typeof(IToolWindowControl)))
         windows.RegisterToolWindow(new Guid(GetMetadata(export.Value, "Id")), () => new StudioToolWindow(windows, (IToolWindowControl)CreateExport(export)));
+      foreach (var export in GetExportDefinitions(exports, typeof(IShortcutSchemeComponent)))
+        ((ShortcutManager)ServiceManager.Shortcuts).AddScheme(GetMetadata(export.Value, "Id"), (IShortcutSchemeComponent)CreateExport(export));
     }
 
     private void AttachModule(string dependency, IModuleBase module)

@@ -52,7 +52,7 @@ namespace Devart.SytaTor
 
     public static string GetShortcut(string context, Devart.Shell.ICommand command)
     {
-      return string.Empty;
+      return ServiceManager.Shortcuts.GetShortcut(context, command);
     }
 
     public static IDataConnection GetCurrentConnection(bool openConnection)
