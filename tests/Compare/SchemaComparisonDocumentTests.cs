@@ -39,7 +39,7 @@ namespace Tests.Compare
       Execute("DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target);
     }
 
-    private static ComparisonDocument<SchemaComparisonObject> CreateDocument(string moniker)
+    internal static ComparisonDocument<SchemaComparisonObject> CreateDocument(string moniker)
     {
       ((IFeaturesContainer)ServiceManager.Features).AddFeature("SchemaComparerUI");
       if (ServiceManager.Options.GetOptionGroup("SchemaCompareDocument") == null)
@@ -47,7 +47,7 @@ namespace Tests.Compare
       return (ComparisonDocument<SchemaComparisonObject>)new CompareDocumentFactory(Devart.SytaTor.Constants.MySqlProviderId).CreateDocument(moniker, new DocumentData());
     }
 
-    private static void WaitFor(Func<bool> condition)
+    internal static void WaitFor(Func<bool> condition)
     {
       DateTime end = DateTime.Now.AddSeconds(30);
       while (!condition() && DateTime.Now < end)
@@ -55,7 +55,7 @@ namespace Tests.Compare
       Assert.True(condition());
     }
 
-    private static GridView MainView(Control control)
+    internal static GridView MainView(Control control)
     {
       return (GridView)control.Controls.Cast<Control>().Select(c => c as GridControl != null ? ((GridControl)c).MainView : MainView(c)).FirstOrDefault(v => v != null);
     }

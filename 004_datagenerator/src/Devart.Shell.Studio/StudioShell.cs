@@ -146,6 +146,7 @@ namespace Devart.Shell.Studio
       ServiceManager.RegisterService<IDocumentService>(documents);
       ServiceManager.RegisterService<Devart.SytaTor.IDataConnectionService>(new DataConnectionService());
       ServiceManager.RegisterService<ITextEditorService, TextEditorService>();
+      ServiceManager.RegisterService<ITextCompareService>(new TextCompareService());
       ServiceManager.RegisterService<Devart.Shell.LanguageService.ILanguageService>(new Devart.SytaTor.SqlComplete.SqlLanguageService());
       ServiceManager.RegisterService<IOptionService>(options);
       ServiceManager.RegisterService<IEventsService>(new EventsService());

@@ -7,6 +7,10 @@ namespace Devart.SytaTor.Compare
     public SchemaComparisonOptionGroup()
     {
       AddOption("QuoteObjectNames", true);
+      AddOption("IgnoreCase", false);
+      AddOption("UseDelimiter", false);
+      AddOption("SortColumnsAndConstraints", false);
+      AddOption("IsTarget", false);
     }
 
     public bool QuoteObjectNames
