@@ -95,5 +95,61 @@ namespace Tests.Compare
         File.Delete(file);
       });
     }
+
+    private static Control HostedControl(IWindow window)
+    {
+      return ((StudioToolWindow)window).HostedControl;
+    }
+
+    private static ComparisonDocument<SchemaComparisonObject> CreateComparedDocument(string targetSchema)
+    {
+      ((IFeaturesContainer)ServiceManager.Features).AddFeature("SchemaComparer");
+      ComparisonDocument<SchemaComparisonObject> document = CreateDocument("sytator_i17t.scomp");
+      SchemaComparison comparison = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container.Resolve<SchemaComparison>();
+      TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
+      comparison.SourceProvider = new DatabaseMetadataProvider(connection, Source);
+      comparison.TargetProvider = new DatabaseMetadataProvider(connection, targetSchema);
+      document.Comparison = comparison;
+      ((Control)document.CreateViewControl(document.Views.Find("Compare"))).CreateControl();
+      ServiceManager.Windows.CreateDocumentWindow(document);
+      return document;
+    }
+
+    [Fact]
+    public void AComparisonWithoutATargetDatabaseShowsItsWarningInTheErrorList()
+    {
+      TestHost.Run(() =>
+      {
+        ComparisonDocument<SchemaComparisonObject> document = CreateComparedDocument(string.Empty);
+        document.StartComparison(true);
+        ListView list = HostedControl(ServiceManager.ErrorList.Window).Controls.OfType<ListView>().Single();
+        WaitFor(() => list.Items.Count == 1);
+        Assert.True(ServiceManager.ErrorList.Window.Visible);
+        Assert.Equal(CompareSR.Comparison_EmptyDatabseName, list.Items[0].SubItems[1].Text);
+        Assert.Equal(document.Moniker, list.Items[0].SubItems[2].Text);
+      });
+    }
+
+    [Fact]
+    public void TheScriptPreviewCommandShowsTheSynchronizationScriptOfTheSelectedObjects()
+    {
+      TestHost.Run(() =>
+      {
+        ComparisonDocument<SchemaComparisonObject> document = CreateComparedDocument(Target);
+        document.StartComparison(true);
+        GridView view = MainView(document.ComparisonControl);
+        WaitFor(() => document.Synchronization != null && view.DataRowCount > 0);
+        view.ClearSelection();
+        view.SelectRow(Enumerable.Range(0, view.DataRowCount).Single(i => ((SchemaComparisonObject)view.GetRowCellValue(i, "Object")).Name == "orders"));
+        Assert.Equal(CommandStatus.Success, document.ComparisonControl.InvokeCommand(new StudioCommand("ScriptPreview", "DocumentCompare", null, null, null, 0, CommandBehaviour.Default), null));
+        Control preview = HostedControl(ServiceManager.Windows.FindToolWindow(ToolWindows.ScriptPreview));
+        string script = preview.Controls.OfType<TextBox>().Single().Text;
+        Assert.True(ServiceManager.Windows.FindToolWindow(ToolWindows.ScriptPreview).Visible);
+        Assert.Contains("CREATE TABLE", script);
+        Assert.Contains("orders", script);
+        Assert.DoesNotContain("old_log", script);
+        Assert.Equal(CompareSR.SchemaComparisonPreviewWindow, preview.Text);
+      });
+    }
   }
 }

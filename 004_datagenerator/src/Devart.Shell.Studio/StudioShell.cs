@@ -155,7 +155,9 @@ namespace Devart.Shell.Studio
       output.Window = new StudioToolWindow(windows, new OutputToolWindowControl(output));
       ServiceManager.RegisterService<IOutputService>(output);
       ServiceManager.RegisterService<IStatusBarService>(new StatusBarService());
-      ServiceManager.RegisterService<IErrorListService>(new ErrorListService());
+      ErrorListService errorList = new ErrorListService();
+      errorList.Window = new StudioToolWindow(windows, new ErrorListToolWindowControl(errorList));
+      ServiceManager.RegisterService<IErrorListService>(errorList);
       ServiceManager.RegisterService<Devart.SytaTor.IDataViewService>(new DataViewService());
       ServiceManager.RegisterService<INotificationService>(new NotificationService());
       ServiceManager.RegisterService<IRecentFilesService>(new RecentFilesService(Path.Combine(ConfigFolder, "RecentFiles.xml")));

@@ -29,6 +29,7 @@ namespace Devart.SytaTor.Compare
       AddOption("ExternalScriptAfter", string.Empty);
       AddOption("IncludeStatementUSEBefore", false);
       AddOption("IncludeStatementUSEAfter", false);
+      AddOption("GenerateScriptHeader", true);
     }
 
     public SynchronizeType SynchronizeType

@@ -12,7 +12,9 @@ namespace Devart.Shell
 
 		public static readonly Guid StartPage				= new Guid(StartPageId);
 
-		public static readonly Guid ScriptPreview			= new Guid("5B6A2C4E-0D3F-4C1B-9E7A-3F2D1C0B9A84");
+		public const string ScriptPreviewId					= "5B6A2C4E-0D3F-4C1B-9E7A-3F2D1C0B9A84";
+
+		public static readonly Guid ScriptPreview			= new Guid(ScriptPreviewId);
 	}
 
 	internal class AddInConstants
