@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -39,7 +40,7 @@ namespace Tests.Compare
       Execute("DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target);
     }
 
-    internal static ComparisonDocument<SchemaComparisonObject> CreateDocument(string moniker)
+    private static ComparisonDocument<SchemaComparisonObject> CreateDocument(string moniker)
     {
       ((IFeaturesContainer)ServiceManager.Features).AddFeature("SchemaComparerUI");
       if (ServiceManager.Options.GetOptionGroup("SchemaCompareDocument") == null)
@@ -47,7 +48,7 @@ namespace Tests.Compare
       return (ComparisonDocument<SchemaComparisonObject>)new CompareDocumentFactory(Devart.SytaTor.Constants.MySqlProviderId).CreateDocument(moniker, new DocumentData());
     }
 
-    internal static void WaitFor(Func<bool> condition)
+    private static void WaitFor(Func<bool> condition)
     {
       DateTime end = DateTime.Now.AddSeconds(30);
       while (!condition() && DateTime.Now < end)
@@ -55,7 +56,7 @@ namespace Tests.Compare
       Assert.True(condition());
     }
 
-    internal static GridView MainView(Control control)
+    private static GridView MainView(Control control)
     {
       return (GridView)control.Controls.Cast<Control>().Select(c => c as GridControl != null ? ((GridControl)c).MainView : MainView(c)).FirstOrDefault(v => v != null);
     }
@@ -149,6 +150,38 @@ namespace Tests.Compare
         Assert.Contains("orders", script);
         Assert.DoesNotContain("old_log", script);
         Assert.Equal(CompareSR.SchemaComparisonPreviewWindow, preview.Text);
+      });
+    }
+
+    private static T Find<T>(Control control) where T : Control
+    {
+      return control as T ?? control.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(c => c != null);
+    }
+
+    private static bool Marked(RichTextBox pane, string text)
+    {
+      int line = Array.FindIndex(pane.Lines, l => l.Contains(text));
+      pane.Select(pane.Lines.Take(line).Sum(l => l.Length + 1), pane.Lines[line].Length);
+      return pane.SelectionColor == Color.Red;
+    }
+
+    [Fact]
+    public void SelectingADifferingTableShowsItsSourceAndTargetDdlWithTheDifferingLineMarked()
+    {
+      TestHost.Run(() =>
+      {
+        ComparisonDocument<SchemaComparisonObject> document = CreateComparedDocument(Target);
+        document.StartComparison(true);
+        GridView view = MainView(document.ComparisonControl);
+        WaitFor(() => document.Synchronization != null && view.DataRowCount > 0);
+        view.FocusedRowHandle = Enumerable.Range(0, view.DataRowCount).Single(i => ((SchemaComparisonObject)view.GetRowCellValue(i, "Object")).Name == "customers");
+        SplitContainer split = Find<SplitContainer>(Find<TextCompareControl>(document.ComparisonControl));
+        RichTextBox[] panes = { Find<RichTextBox>(split.Panel1), Find<RichTextBox>(split.Panel2) };
+        WaitFor(() => panes[0].Text.Contains("varchar(50)") && panes[1].Text.Contains("varchar(20)"));
+        Assert.True(Marked(panes[0], "varchar(50)"));
+        Assert.True(Marked(panes[1], "varchar(20)"));
+        Assert.False(Marked(panes[0], "`id`"));
+        Assert.False(Marked(panes[1], "`id`"));
       });
     }
   }
