@@ -34,7 +34,7 @@ namespace Devart.SytaTor.Compare
                 return;
             }
 
-            bool isIdeTypeStudio = ServiceManager.Shell.IdeType == IdeType.Standard;
+            bool isIdeTypeStudio = ServiceManager.Shell.IdeType == IdeType.VisualStudio;
             string commandGroup = uiConsts.CommandGroup;
 
             if (dataCompareSupported)
