@@ -115,5 +115,36 @@ namespace Tests.Compare
         Assert.Equal("Next Difference (Alt+Right)", toolTip());
       }, folder => { });
     }
+
+    [Fact]
+    public void ATablePairWithoutAKeyIsListedInTheErrorListWhichSelectsItsRow()
+    {
+      Execute("CREATE TABLE " + Source + ".notes (text VARCHAR(10))", "CREATE TABLE " + Target + ".notes (text VARCHAR(10))");
+      TestHost.Run(() =>
+      {
+        ((OptionService)ServiceManager.Options).AddOptionGroup("DataComparisonCommon", new DataComparisonCommonOptionGroup());
+        ((OptionService)ServiceManager.Options).AddOptionGroup("DataEditor", new Devart.SytaTor.DataEditor.DataEditorOptionGroup());
+        ((IFeaturesContainer)ServiceManager.Features).AddFeature("DataComparerUI");
+        ((DocumentService)ServiceManager.Documents).RegisterFactory("dcomp", new CompareDocumentFactory(Devart.SytaTor.Constants.MySqlProviderId));
+        ComparisonDocument<DataComparisonObject> document = (ComparisonDocument<DataComparisonObject>)ServiceManager.Documents.CreateDocument(Path.Combine(Path.GetTempPath(), "sytator_i17c.dcomp"), new DocumentData());
+        DataComparison comparison = Container.Resolve<DataComparison>();
+        TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
+        comparison.SourceProvider = new DatabaseMetadataProvider(connection, Source);
+        comparison.TargetProvider = new DatabaseMetadataProvider(connection, Target);
+        comparison.Options = new DataComparisonOptions(Container);
+        document.ComparisonControl.Comparison = comparison;
+        Assert.NotEqual(IntPtr.Zero, document.ComparisonControl.Handle);
+        document.StartComparison(true);
+        ColumnView view = MainView(document.ComparisonControl);
+        ListView list = ((StudioToolWindow)ServiceManager.ErrorList.Window).HostedControl.Controls.OfType<ListView>().Single();
+        WaitFor(() => !comparison.IsRunning && view.RowCount > 0);
+        ((StudioToolWindow)ServiceManager.ErrorList.Window).Show();
+        WaitFor(() => list.Items.Count > 0);
+        ListViewItem item = list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "notes: " + DataComparison.NoKeyDescription);
+        item.Selected = true;
+        typeof(ListView).GetMethod("OnItemActivate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+        Assert.Equal("notes", ((DataComparisonObject)view.GetRowCellValue(view.FocusedRowHandle, "Object")).Name);
+      });
+    }
   }
 }

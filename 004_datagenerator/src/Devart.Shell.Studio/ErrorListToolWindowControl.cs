@@ -19,6 +19,7 @@ namespace Devart.Shell.Studio
       listView.Columns.Add("File", 200);
       listView.Columns.Add("Line", 50);
       listView.Columns.Add("Column", 50);
+      listView.ItemActivate += OnItemActivate;
       Controls.Add(listView);
       errorList.ErrorsChanged += OnErrorsChanged;
     }
@@ -52,9 +53,15 @@ namespace Devart.Shell.Studio
       {
         bool located = !error.Span.IsEmpty;
         listView.Items.Add(new ListViewItem(new[] { error.Category.ToString(), error.Description, error.Location,
-          located ? (error.Span.Top + 1).ToString() : string.Empty, located ? (error.Span.Left + 1).ToString() : string.Empty }));
+          located ? (error.Span.Top + 1).ToString() : string.Empty, located ? (error.Span.Left + 1).ToString() : string.Empty }) { Tag = error });
       }
       listView.EndUpdate();
+    }
+
+    private void OnItemActivate(object sender, EventArgs e)
+    {
+      foreach (ListViewItem item in listView.SelectedItems)
+        (ServiceManager.Documents.FindDocument(((IError)item.Tag).Moniker) as IErrorProvider)?.NavigateToError((IError)item.Tag);
     }
 
     protected override void Dispose(bool disposing)

@@ -82,6 +82,7 @@ namespace Devart.SytaTor.Compare
       if (result.KeyColumns.Count == 0)
       {
         result.ValidityDescription = NoKeyDescription;
+        result.ComparisonResult = new DataComparisonResult();
         return result;
       }
 
