@@ -144,6 +144,7 @@ namespace Tests.Compare
         item.Selected = true;
         typeof(ListView).GetMethod("OnItemActivate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
         Assert.Equal("notes", ((DataComparisonObject)view.GetRowCellValue(view.FocusedRowHandle, "Object")).Name);
+        document.ComparisonControl.Dispose();
       });
     }
   }

@@ -156,8 +156,8 @@ namespace Devart.SytaTor.Compare
           result.SuccessfulObjectsCount++;
           if (ReportBuilder != null)
             ReportBuilder.AddLine(GetName(comparisonObject));
-          if (Progress != null)
-            Progress(this, new ProgressEventArgs(index + 1, pairs.Count));
+          ProgressEventArgs progress = new ProgressEventArgs(index + 1, pairs.Count);
+          Raise(() => Progress?.Invoke(this, progress));
         }
         Result = result;
         isRunning = false;
@@ -339,14 +339,12 @@ namespace Devart.SytaTor.Compare
 
     private void OnOperationProgress(ComparisonProgressEventArgs args)
     {
-      if (OperationProgress != null)
-        OperationProgress(this, args);
+      Raise(() => OperationProgress?.Invoke(this, args));
     }
 
     protected void OnOutput(string message)
     {
-      if (Output != null)
-        Output(this, new OutputMessageEventArgs(message));
+      Raise(() => Output?.Invoke(this, new OutputMessageEventArgs(message)));
     }
 
     public override void Cancel()
