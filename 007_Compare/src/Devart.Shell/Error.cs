@@ -6,12 +6,17 @@ namespace Devart.Shell
   public class Error : IError
   {
     public Error(IErrorProvider errorProvider, ErrorCategory category, string description, string moniker, TextSpan span)
+      : this(errorProvider, category, description, moniker, span.ToRect())
+    {
+    }
+
+    protected Error(IErrorProvider errorProvider, ErrorCategory category, string description, string moniker, Rectangle span)
     {
       ErrorProvider = errorProvider;
       Category = category;
       Description = description;
       Moniker = moniker;
-      Span = span.ToRect();
+      Span = span;
     }
 
     public IErrorProvider ErrorProvider { get; set; }
