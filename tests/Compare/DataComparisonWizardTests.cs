@@ -35,6 +35,18 @@ namespace Tests.Compare
       Execute("DROP DATABASE IF EXISTS " + Source, "DROP DATABASE IF EXISTS " + Target);
     }
 
+    private static DataComparisonWizard ExecuteWizard(IIocContainer container, TestConnectionSupport connection)
+    {
+      DataComparisonWizard wizard = (DataComparisonWizard)container.Resolve<IDataComparisonWizard>();
+      wizard.SetProperty("Comparison", container.Resolve<IDataComparison>());
+      wizard.SetProperty("SourceDataConnectionSupport", connection);
+      wizard.SetProperty("SourceSchema", Source);
+      wizard.SetProperty("TargetDataConnectionSupport", connection);
+      wizard.IsModal = false;
+      wizard.Execute();
+      return wizard;
+    }
+
     [Fact]
     public void TheConnectionsPageRefusesAMissingTargetAndTheOptionsReachTheComparisonTheWizardStarts()
     {
@@ -42,13 +54,7 @@ namespace Tests.Compare
       {
         IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container;
         TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
-        DataComparisonWizard wizard = (DataComparisonWizard)container.Resolve<IDataComparisonWizard>();
-        wizard.SetProperty("Comparison", container.Resolve<IDataComparison>());
-        wizard.SetProperty("SourceDataConnectionSupport", connection);
-        wizard.SetProperty("SourceSchema", Source);
-        wizard.SetProperty("TargetDataConnectionSupport", connection);
-        wizard.IsModal = false;
-        wizard.Execute();
+        DataComparisonWizard wizard = ExecuteWizard(container, connection);
         Assert.Equal("PageDataComparisonConnections", wizard.CurrentPageId);
 
         StudioCommandsTests.WhenShown(f => f.GetType().FullName.Contains("MessageBox"), box => box.Close());
@@ -85,13 +91,7 @@ namespace Tests.Compare
         IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container;
         Execute("ALTER TABLE " + Source + ".items ADD UNIQUE KEY title_key (title)", "ALTER TABLE " + Target + ".items ADD UNIQUE KEY title_key (title)");
         TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
-        DataComparisonWizard wizard = (DataComparisonWizard)container.Resolve<IDataComparisonWizard>();
-        wizard.SetProperty("Comparison", container.Resolve<IDataComparison>());
-        wizard.SetProperty("SourceDataConnectionSupport", connection);
-        wizard.SetProperty("SourceSchema", Source);
-        wizard.SetProperty("TargetDataConnectionSupport", connection);
-        wizard.IsModal = false;
-        wizard.Execute();
+        DataComparisonWizard wizard = ExecuteWizard(container, connection);
         ((DataComparisonConnectionsPage)wizard.CurrentPage).SourceTargetControl.TargetDestination.SetProperty(DestinationProperty.SchemaName, Target);
         wizard.ShowNextPage(true);
         wizard.ShowNextPage(true);
