@@ -128,5 +128,23 @@ namespace Tests.DataGeneration
       Assert.Equal(10, Run("/generatedata"));
       Assert.Equal(10, Run("/generatedata", "/projectfile:" + file));
     }
+
+    [Fact]
+    public void GenerateDataOnAFileThatIsNotAProjectReportsItAndReturns30()
+    {
+      File.WriteAllText(file, "not a project");
+      TextWriter console = Console.Error;
+      StringWriter errors = new StringWriter();
+      Console.SetError(errors);
+      try
+      {
+        Assert.Equal(30, Run("/generatedata", "/projectfile:" + file));
+      }
+      finally
+      {
+        Console.SetError(console);
+      }
+      Assert.Contains("The project file " + file + " cannot be opened", errors.ToString());
+    }
   }
 }

@@ -23,6 +23,7 @@ namespace Devart.SytaTor.DataGeneration.ConsoleMode
     private readonly Guid providerId;
     private IOutput output;
     private string projectFile;
+    private Exception projectFileError;
     private string connectionString;
     private string database;
     private int rowsCount;
@@ -53,8 +54,16 @@ namespace Devart.SytaTor.DataGeneration.ConsoleMode
         throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ErrorsRes.CmdLineInvalidSwitch, ProjectFileOption));
       if (!File.Exists(projectFile))
         throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ErrorsRes.FileNotExists, projectFile));
-      if (!DocumentFactory.IsProviderFile(projectFile, providerId))
-        throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ConsoleSR.ProjectFileCannotBeOpened, projectFile, ConsoleSR.ProjectOfAnotherProvider));
+      projectFileError = null;
+      try
+      {
+        if (!DocumentFactory.IsProviderFile(projectFile, providerId))
+          throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ConsoleSR.ProjectFileCannotBeOpened, projectFile, ConsoleSR.ProjectOfAnotherProvider));
+      }
+      catch (Exception e) when (!(e is CommandLineUsageException))
+      {
+        projectFileError = e;
+      }
       connectionString = GetValue(commandLine, ConnectionOption);
       database = GetValue(commandLine, DatabaseOption);
       rowsCount = DefaultRowsCount;
@@ -70,6 +79,8 @@ namespace Devart.SytaTor.DataGeneration.ConsoleMode
       DgDocument document;
       try
       {
+        if (projectFileError != null)
+          throw projectFileError;
         document = new DgDocument(container, projectFile, providerId, null);
       }
       catch (Exception e)
