@@ -227,6 +227,34 @@ namespace Tests.DataGeneration
     }
 
     [Fact]
+    public void APopulatedProjectOpenedFromItsFileDrawsTheChildKeysFromTheParentRows()
+    {
+      string file = Path.Combine(Path.GetTempPath(), "sytator_i26_" + Guid.NewGuid().ToString("N") + ".dgen");
+      try
+      {
+        RunInShell(() =>
+        {
+          NewProject("customers", "orders");
+          Tests.Studio.StudioCommandsTests.AnswerFileDialog(file);
+          ServiceManager.Commands.InvokeCommand("Save", "Standard");
+          ServiceManager.Commands.InvokeCommand("CloseAllDocuments", "Standard");
+          Tests.Studio.StudioCommandsTests.AnswerFileDialog(file);
+          ServiceManager.Commands.InvokeCommand("Open", "Standard");
+          Populate(5, false, null);
+        });
+      }
+      finally
+      {
+        File.Delete(file);
+      }
+
+      HashSet<int> ids = new HashSet<int>(Query("SELECT id FROM " + Database + ".customers").Select(c => Convert.ToInt32(c[0])));
+      Assert.Equal(5, ids.Count);
+      Assert.All(Query("SELECT customer_id FROM " + Database + ".orders"), o => Assert.Contains(Convert.ToInt32(o[0]), ids));
+      Assert.Equal(5, Count("orders"));
+    }
+
+    [Fact]
     public void ThePopulationWizardWritesTheScriptWithTheSyncOptionsAppliedAndLeavesTheTablesAlone()
     {
       RunInShell(() =>

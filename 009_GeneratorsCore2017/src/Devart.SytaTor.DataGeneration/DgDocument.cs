@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Devart.Shell;
 using Devart.SytaTor.DataGeneration.Interfaces;
 using Devart.SytaTor.DataGeneration.Serialization;
 using Devart.SytaTor.DataGeneration.Views;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.DataGeneration
 {
@@ -84,6 +86,19 @@ namespace Devart.SytaTor.DataGeneration
         }
       }
       Tables.Add(table);
+    }
+
+    // Gives each table its live database object (population reads its foreign keys there); returns the first table the database doesn't hold.
+    public DgTable ReadDbObjects()
+    {
+      IList<DbTable> tables = Container.Resolve<IDbObjectCache>().GetManager(Settings.ConnectionSupport).GetTables(Settings.DatabaseName);
+      foreach (DgTable table in Tables)
+      {
+        table.DbObject = tables.FirstOrDefault(t => string.Equals(t.Name, table.Name, StringComparison.OrdinalIgnoreCase));
+        if (table.DbObject == null)
+          return table;
+      }
+      return null;
     }
 
     public object GetService(Type serviceType)

@@ -98,24 +98,20 @@ namespace Devart.SytaTor.DataGeneration.ConsoleMode
         throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, ErrorsRes.CmdLineInvalidSwitch, DatabaseOption));
       document.Settings.ConnectionSupport = new DataConnectionSupport(providerId, document.ConnectionString);
 
-      IList<DbTable> tables;
+      DgTable missing;
       try
       {
-        tables = container.Resolve<IDbObjectCache>().GetManager(document.Settings.ConnectionSupport).GetTables(document.Settings.DatabaseName);
+        missing = document.ReadDbObjects();
       }
       catch (DbException e)
       {
         output.WriteError(e.Message);
         return CommandLineExitCodes.ServerConnectionFail;
       }
-      foreach (DgTable table in document.Tables)
+      if (missing != null)
       {
-        table.DbObject = tables.FirstOrDefault(t => string.Equals(t.Name, table.Name, StringComparison.OrdinalIgnoreCase));
-        if (table.DbObject == null)
-        {
-          output.WriteError(string.Format(CultureInfo.CurrentCulture, ConsoleSR.TableNotFound, table.Name, document.Settings.DatabaseName));
-          return CommandLineExitCodes.NoObject;
-        }
+        output.WriteError(string.Format(CultureInfo.CurrentCulture, ConsoleSR.TableNotFound, missing.Name, document.Settings.DatabaseName));
+        return CommandLineExitCodes.NoObject;
       }
 
       DgDataSynchronizationOptions options = container.Resolve<DgDataSynchronizationOptions>();

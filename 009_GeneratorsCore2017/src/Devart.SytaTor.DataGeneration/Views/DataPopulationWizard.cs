@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using Devart.Shell;
@@ -105,6 +106,9 @@ namespace Devart.SytaTor.DataGeneration.Views
     {
       DgSettings settings = Document.Settings;
       settings.ConnectionSupport = presenter.DataConnectionSupport;
+      DgTable missing = Document.ReadDbObjects();
+      if (missing != null)
+        throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, ConsoleMode.ConsoleSR.TableNotFound, missing.Name, settings.DatabaseName));
       Options.SynchronizeType = executeRadio.Checked ? SynchronizeType.Direct : SynchronizeType.File;
       DataPopulationEngine engine = new DataPopulationEngine(container) { DeleteDataBeforePopulation = deleteDataCheck.Checked };
       using (StreamWriter writer = executeRadio.Checked ? null : new StreamWriter(scriptFileEdit.Text.Trim()))
