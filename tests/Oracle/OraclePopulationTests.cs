@@ -229,6 +229,27 @@ namespace Tests.Oracle
       Assert.Equal(20, Query("SELECT id FROM " + Schema + ".orders").Count);
     }
 
+    [Fact]
+    public void WithOnlyAnOracleConnectionSavedAndNoDocumentNewDataGenerationOpensTheOracleWizardOnThatConnection()
+    {
+      StudioConnection connection = new StudioConnection { Name = "oracle", Provider = Devart.SytaTor.Constants.OracleProviderId, ConnectionString = TestOracle.ConnectionString };
+      object shown = null, selected = null;
+      TestHost.Run(() =>
+      {
+        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+        DataConnectionUtils.Connections.Add(connection);
+        WhenShown<PropertiesWizard>(wizard =>
+        {
+          shown = wizard;
+          selected = Find<ComboBox>(wizard, "connectionList").SelectedItem;
+        });
+        ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
+      }, configFolder => { });
+
+      Assert.Equal("OraclePropertiesWizard", shown.GetType().Name);
+      Assert.Same(connection, selected);
+    }
+
     private static int Run(params string[] args)
     {
       try

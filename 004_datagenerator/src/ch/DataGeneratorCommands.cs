@@ -56,12 +56,16 @@ namespace ch
     private static void NewDataGeneration(ICommand command, ref CommandStatus status, object data)
     {
       status = CommandStatus.Ok;
-      Guid provider = ActiveDgDocument != null ? ActiveDgDocument.Provider : DataConnectionUtils.GetCurrentConnection()?.Provider ?? Devart.SytaTor.Constants.MySqlProviderId;
+      IDataConnection connection = ActiveDgDocument != null ? null : DataConnectionUtils.GetCurrentConnection();
+      if (ActiveDgDocument == null && connection == null && !ChooseConnection(out connection))
+        return;
+      Guid provider = ActiveDgDocument != null ? ActiveDgDocument.Provider : connection?.Provider ?? Devart.SytaTor.Constants.MySqlProviderId;
       if (provider != Devart.SytaTor.Constants.OracleProviderId)
         provider = Devart.SytaTor.Constants.MySqlProviderId;
       IIocContainer container = ServiceManager.GetContainer(provider);
       using (PropertiesWizard wizard = provider == Devart.SytaTor.Constants.MySqlProviderId ? container.Resolve<Devart.SytaTor.DataGeneration.MySql.Views.PropertiesWizard>() : container.Resolve<PropertiesWizard>())
       {
+        wizard.ViewModel.DataConnection = connection;
         if (wizard.ShowDialog(ServiceManager.Windows.DialogOwner) != DialogResult.OK)
           return;
         string moniker = Enumerable.Range(1, int.MaxValue).Select(i => string.Format(CultureInfo.InvariantCulture, "DataGeneration{0}.dgen", i))
@@ -78,6 +82,17 @@ namespace ch
           document.AddTable(table);
         ServiceManager.Windows.CreateDocumentWindow(document);
       }
+    }
+
+    // With no project or SQL document active, a new project starts on a saved connection, whose provider picks the wizard;
+    // the user chooses it when the saved connections are of more than one provider.
+    private static bool ChooseConnection(out IDataConnection connection)
+    {
+      IDataConnection[] connections = DataConnectionUtils.Connections.ToArray();
+      int index = connections.Select(c => c.Provider).Distinct().Count() < 2 ? 0
+        : ServiceManager.Messages.ShowMessage(null, "Choose the connection of the new data generation project.", null, connections.Select(c => c.Name).Concat(new[] { "Cancel" }).ToArray(), 0, connections.Length, MessageIcon.Question);
+      connection = connections.ElementAtOrDefault(index);
+      return index < Math.Max(connections.Length, 1);
     }
 
     private static DgDocument ActiveDgDocument

@@ -35,6 +35,7 @@ namespace Devart.SytaTor.DataGeneration.Views
       ComboBox connectionList = new ComboBox { Name = "connectionList", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
       connectionList.Items.AddRange(DataConnectionUtils.GetConnections(providerId).Cast<object>().ToArray());
       connectionList.SelectedIndexChanged += (s, e) => connectionStringEdit.Text = ((IDataConnection)connectionList.SelectedItem).ConnectionSupport.ConnectionString;
+      Load += (s, e) => connectionList.SelectedItem = ViewModel.DataConnection ?? connectionList.SelectedItem;
       databaseList = new ListBox { Name = "databaseList", Dock = DockStyle.Fill };
       tableList = new CheckedListBox { Name = "tableList", Dock = DockStyle.Fill, CheckOnClick = true };
       tableList.ItemCheck += (s, e) => UpdateButtons(tableList.CheckedItems.Count + (e.NewValue == CheckState.Checked ? 1 : 0) - (e.CurrentValue == CheckState.Checked ? 1 : 0));

@@ -58,7 +58,12 @@ namespace Devart.SytaTor.DataGeneration.Views
     {
       this.pages = pages;
       content.Controls.AddRange(pages);
+    }
+
+    protected override void OnLoad(EventArgs e)
+    {
       ShowPage(0);
+      base.OnLoad(e);
     }
 
     protected void ShowPage(int index)
