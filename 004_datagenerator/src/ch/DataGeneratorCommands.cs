@@ -56,10 +56,11 @@ namespace ch
     private static void NewDataGeneration(ICommand command, ref CommandStatus status, object data)
     {
       status = CommandStatus.Ok;
-      IDataConnection connection = ActiveDgDocument != null ? null : DataConnectionUtils.GetCurrentConnection();
-      if (ActiveDgDocument == null && connection == null && !ChooseConnection(out connection))
+      DgDocument active = ActiveDgDocument;
+      IDataConnection connection = active != null ? null : DataConnectionUtils.GetCurrentConnection();
+      if (active == null && connection == null && !ChooseConnection(out connection))
         return;
-      Guid provider = ActiveDgDocument != null ? ActiveDgDocument.Provider : connection?.Provider ?? Devart.SytaTor.Constants.MySqlProviderId;
+      Guid provider = active != null ? active.Provider : connection?.Provider ?? Devart.SytaTor.Constants.MySqlProviderId;
       if (provider != Devart.SytaTor.Constants.OracleProviderId)
         provider = Devart.SytaTor.Constants.MySqlProviderId;
       IIocContainer container = ServiceManager.GetContainer(provider);
@@ -92,7 +93,7 @@ namespace ch
       int index = connections.Select(c => c.Provider).Distinct().Count() < 2 ? 0
         : ServiceManager.Messages.ShowMessage(null, "Choose the connection of the new data generation project.", null, connections.Select(c => c.Name).Concat(new[] { "Cancel" }).ToArray(), 0, connections.Length, MessageIcon.Question);
       connection = connections.ElementAtOrDefault(index);
-      return index < Math.Max(connections.Length, 1);
+      return connection != null || connections.Length == 0;
     }
 
     private static DgDocument ActiveDgDocument

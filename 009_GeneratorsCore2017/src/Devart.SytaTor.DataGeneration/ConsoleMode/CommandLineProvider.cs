@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using Devart.Shell;
 using Devart.Shell.Core.CommandLine;
-using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.DataGeneration.ConsoleMode
 {
