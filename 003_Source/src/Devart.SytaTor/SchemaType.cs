@@ -5,11 +5,11 @@ namespace Devart.SytaTor
     None,
     Current,
     Original,
-    Default = None,
     All,
     ALL = All,
     SYSTEM,
     User = SYSTEM,
-    Header
+    Header,
+    Default = None
   }
 }
