@@ -124,7 +124,7 @@ namespace Devart.Shell.Studio
       firstIdle = true;
       Splash?.Close();
       OnFirstIdle();
-      if ((bool)options.GetValue("Shell", "CheckUpdatesOnStartup"))
+      if (ServiceManager.Options.GetOptionGroup("Shell") != null && (bool)options.GetValue("Shell", "CheckUpdatesOnStartup"))
         StudioCommands.CheckUpdates(true);
     }
 
