@@ -814,7 +814,7 @@ namespace Product
                 case ProductInfoString.CompanyName:
                     return "Devart";
                 case ProductInfoString.SiteUrl:
-                    return "www.devart.example" + GetCultureFolder(true);
+                    return SiteDomain + GetCultureFolder(true);
                 case ProductInfoString.ProductName:
                 case ProductInfoString.Name:
                 case ProductInfoString.ProductFullName:
