@@ -25,9 +25,9 @@ namespace ModernConfig
 
                 if (reader.Name == "Settings")
                 {
-                    using (reader.ReadSubtree())
+                    using (XmlReader subtree = reader.ReadSubtree())
                     {
-                        ReadSettings(reader, info);
+                        ReadSettings(subtree, info);
                     }
                     break;
                 }
