@@ -423,7 +423,7 @@ namespace Devart.SytaTor.Compare
                         case DevExpress.XtraGrid.Localization.GridStringId.MenuColumnColumnCustomization:
                             break;
                         case DevExpress.XtraGrid.Localization.GridStringId.GroupPanelMenuShowSearchPanel:
-                            menu.Items[i].Enabled = CanShowSearPanel(e.HitInfo.Column);
+                            menu.Items[i].Enabled = e.HitInfo.Column == null || CanShowSearPanel(e.HitInfo.Column);
                             break;
                         case DevExpress.XtraGrid.Localization.GridStringId.MenuColumnBestFit:
                             menu.Items[i].BeginGroup = (DevExpress.XtraGrid.Localization.GridStringId)(menu.Items[i].Tag) == DevExpress.XtraGrid.Localization.GridStringId.GroupPanelMenuShowSearchPanel;
