@@ -355,7 +355,7 @@ namespace Devart.SytaTor.Controls
         public bool Equals(IDestination target)
         {
             return
-                snapshotPath == ((IBindablePropertyProvider<DestinationProperty>)target).GetProperty(DestinationProperty.ConnectionReadOnly);
+                string.Equals(snapshotPath, ((IBindablePropertyProvider<DestinationProperty>)target).GetProperty(DestinationProperty.ConnectionReadOnly) as string);
         }
 
         public void CopyFrom(IDestination source)
