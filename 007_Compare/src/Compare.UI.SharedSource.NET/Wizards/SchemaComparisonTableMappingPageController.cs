@@ -93,7 +93,7 @@ namespace Devart.SytaTor.Compare.Wizards
       Tracer.WriteInfoLine("MappingPage: Edit Custom queries & objects mapping.");
 
       CustomQueriesMappingForm form = CreateObjectMappingForm();
-      form.Initialize(Comparison, CustomMappingHandler, Page.SourceToTarget, mode != ShowObjectMappingFormMode.ShowAll ? Page.SelectedComparisonObject : null, ShowObjectMappingFormMode.ShowAll, null);
+      form.Initialize(Comparison, CustomMappingHandler, Page.SourceToTarget, mode != ShowObjectMappingFormMode.ShowAll ? Page.SelectedComparisonObject : null, mode, null);
       form.ShowDialog(Page);
       form.Dispose();
       UpdateToolbar();
