@@ -168,6 +168,8 @@ namespace Devart.SytaTor.Compare.Wizards
         protected virtual void UpdateMetadataProvider(IDestination destination, IMetadataProvider provider)
         {
             DatabaseMetadataProvider databaseProvider = provider as DatabaseMetadataProvider;
+            if (databaseProvider == null)
+                return;
             destination.SetProperty(DestinationProperty.ConnectionSupport, databaseProvider.ConnectionSupport);
             destination.SetProperty(DestinationProperty.SchemaName, databaseProvider.SchemaName);
         }
