@@ -58,7 +58,8 @@ namespace Devart.SytaTor.Compare {
       set {
         if (!ReferenceEquals(model.Connection, value)) {
           model.Connection = value;
-          Database = value.Database;
+          if (value != null)
+            Database = value.Database;
           OnPropertyChanged("Connection");
           OnPropertyChanged("DataConnection");
           ValidateViewModelAsync();
@@ -644,14 +645,20 @@ namespace Devart.SytaTor.Compare {
     private bool DeleteFolderContents(string folderPath) {
       DirectoryInfo folder = new DirectoryInfo(folderPath);
       foreach (FileInfo file in folder.GetFiles()) {
-        file.Delete();
+        try {
+          file.Delete();
+        }
+        catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
+          ServiceManager.Messages.ShowError(null, string.Format(SR.DirectoryOrFileNotDelete, file.FullName));
+          return false;
+        }
       }
 
       foreach (DirectoryInfo dir in folder.GetDirectories()) {
         try {
           dir.Delete(true);
         }
-        catch (IOException) {
+        catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
           ServiceManager.Messages.ShowError(null, string.Format(SR.DirectoryOrFileNotDelete, dir.FullName));
           return false;
         }
