@@ -1066,7 +1066,7 @@ namespace Devart.SytaTor.Compare
       bool executed = wizard.Execute();
 
       if (controller.CompareOperations != CompareOperationType.None && executed)
-        previousComparison.Dispose();
+        previousComparison?.Dispose();
 
       if (!executed && gridContent.Rows.Count == 0)
         ShowEmptyControl(true, false);
