@@ -430,6 +430,7 @@ namespace Devart.SytaTor.Compare
                             ? CompareSR.CustomQuery_BothValidated : CompareSR.CustomQuery_Validated);
             }
             SetProgressButtonsState(true);
+            UpdateButtons();
             cts = null;
         }
 
