@@ -123,6 +123,7 @@ namespace Devart.SytaTor.Controls
             {
                 ((IBindablePropertyProvider<DestinationProperty>)cbSnapshot).SetProperty(DestinationProperty.RepositoryInfo, ((IBindablePropertyProvider<DestinationProperty>)cbRepository).GetProperty(DestinationProperty.RepositoryInfo));
                 ((IBindablePropertyProvider<DestinationProperty>)cbRevision).SetProperty(DestinationProperty.RepositoryInfo, ((IBindablePropertyProvider<DestinationProperty>)cbRepository).GetProperty(DestinationProperty.RepositoryInfo));
+                RaisePropertyChanged(e.PropertyId);
             }
         }
 
@@ -135,7 +136,10 @@ namespace Devart.SytaTor.Controls
         private void OnRevision_PropertyChanged(object sender, PropertyChangedEventArgs<DestinationProperty> e)
         {
             if (e.PropertyId == DestinationProperty.RevisionId)
+            {
                 ((IBindablePropertyProvider<DestinationProperty>)cbSnapshot).SetProperty(DestinationProperty.RevisionId, ((IBindablePropertyProvider<DestinationProperty>)cbRevision).GetProperty(DestinationProperty.RevisionId));
+                RaisePropertyChanged(e.PropertyId);
+            }
         }
 
         #endregion Event handlers
