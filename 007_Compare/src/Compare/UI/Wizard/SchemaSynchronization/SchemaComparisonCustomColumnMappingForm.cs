@@ -226,7 +226,7 @@ namespace Devart.SytaTor.Compare.Wizards
 				    string reason;
                     if (excludedByOptionsColumnsTemp != null && excludedByOptionsColumnsTemp.TryGetValue(source, out reason))
                     {
-                        excludedByOptionsColumnsTemp.Add(source, reason);
+                        excludedByOptionsColumnsTemp[source] = reason;
                     }
 				}
 
