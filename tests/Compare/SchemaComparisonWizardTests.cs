@@ -109,6 +109,14 @@ namespace Tests.Compare
           {
             objects.Initialize(comparison, (source, target, keepOpen, replaced) => mapped = source.Name + ":" + target.Name, true, null, ShowObjectMappingFormMode.ShowAll);
             objects.Show();
+            CustomQueryMappingControl.QueryEdit query = All(objects).OfType<CustomQueryMappingControl.QueryEdit>().First();
+            ToolStripItem validate = All(query).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == CompareRes.CustomQueriesMappingForm_btValidate_Text);
+            bool validated = false, told = false;
+            query.Validate += (s, e) => validated = true;
+            StudioCommandsTests.WhenShown(f => f.GetType().FullName.Contains("MessageBox"), box => { told = true; box.Close(); });
+            validate.PerformClick();
+            Assert.True(validated);
+            Assert.True(told);
             CustomQueryMappingControl.DataObjectsView[] views = All(objects).OfType<CustomQueryMappingControl.DataObjectsView>().ToArray();
             foreach (CustomQueryMappingControl.DataObjectsView view in views)
               view.SelectedObject = view.Items.Cast<IDbTable>().Single(t => t.Name == "orders" || t.Name == "old_orders");

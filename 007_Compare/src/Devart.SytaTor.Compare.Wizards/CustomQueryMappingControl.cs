@@ -138,8 +138,10 @@ namespace Devart.SytaTor.Compare.Wizards
       {
         Controls.Add(queryText);
         Controls.Add(nameEdit);
-        barManager.Form = this;
         BarButtonItem validate = new BarButtonItem { Caption = CompareRes.CustomQueriesMappingForm_btValidate_Text, Manager = barManager };
+        Bar bar = new Bar(barManager) { DockStyle = BarDockStyle.Top };
+        bar.LinksPersistInfo.Add(new LinkPersistInfo(validate));
+        barManager.Form = this;
         validate.ItemClick += (s, e) => Validate?.Invoke(barManager, e);
         queryText.TextChanged += (s, e) => QueryChanged?.Invoke(this, e);
         nameEdit.TextChanged += (s, e) => QueryChanged?.Invoke(this, e);
