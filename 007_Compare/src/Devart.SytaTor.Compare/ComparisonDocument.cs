@@ -475,6 +475,9 @@ namespace Devart.SytaTor.Compare
             {
                 IList<IDataConnection> list = new List<IDataConnection>();
 
+                if (Comparison == null)
+                    return list;
+
                 DatabaseMetadataProvider sourceProvider = Comparison.SourceProvider as DatabaseMetadataProvider;
                 if (sourceProvider != null)
                     list.Add(sourceProvider.ConnectionSupport.DataConnection);
