@@ -10,12 +10,14 @@ namespace Devart.SytaTor.Compare
     private T source;
     private T target;
     private bool included;
+    private bool includeInScript;
 
     public void Initialize(T source, T target, bool included)
     {
       this.source = source;
       this.target = target;
       this.included = included;
+      this.includeInScript = included;
     }
 
     string IComparisonObject.TargetName
@@ -51,8 +53,8 @@ namespace Devart.SytaTor.Compare
 
     bool IComparisonObject.IncludeInScript
     {
-      get { return included; }
-      set { included = value; }
+      get { return includeInScript; }
+      set { includeInScript = value; }
     }
 
     public event EventHandler CanIncludeInScriptChanged;
