@@ -132,6 +132,11 @@ namespace Tests.Compare
         SchemaSynchronization schemaSynchronization = Container.Resolve<SchemaSynchronization>();
         schemaSynchronization.Initialize(schema);
         Assert.DoesNotContain("legacy", schemaSynchronization.GetScript());
+        schema.Result.ComparisonObjects.Single(o => o.Name == "orders").ExcludedByFilter = true;
+        StringWriter preview = new StringWriter();
+        schemaSynchronization.WriteUpdateScript(preview, null, null);
+        Assert.DoesNotContain("orders", preview.ToString());
+        Assert.Contains("customers", preview.ToString());
       });
     }
 

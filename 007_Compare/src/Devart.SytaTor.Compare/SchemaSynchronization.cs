@@ -34,7 +34,7 @@ namespace Devart.SytaTor.Compare
     public void WriteUpdateScript(TextWriter writer, IList<IComparisonObject> objects, IOptionGroup options)
     {
       ScriptBuilder builder = new ScriptBuilder(null) { ScriptWriter = writer };
-      foreach (string statement in GetStatements(objects != null ? objects.OfType<SchemaComparisonObject>() : ComparisonObjects.Where(o => o.IncludeInScript || o.IncludedAsDependency)))
+      foreach (string statement in GetStatements(objects != null ? objects.OfType<SchemaComparisonObject>() : GetSyncActions()))
         builder.ProcessCustomStatement(statement, null);
     }
 
