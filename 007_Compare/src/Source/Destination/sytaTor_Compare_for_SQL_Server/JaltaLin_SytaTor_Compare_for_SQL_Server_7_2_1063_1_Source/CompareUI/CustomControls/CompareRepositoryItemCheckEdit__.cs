@@ -19,7 +19,7 @@ namespace Devart.SytaTor.Compare.UI.CustomControls
 					DrawError(CompareRepositoryItemCheckEdit.ErrorImage, info);
 				}
 			}
-			else if (!comparisonInfoObject.ComparisonObject.CanIncludeInScript)
+			else if (comparisonInfoObject.ComparisonObject != null && !comparisonInfoObject.ComparisonObject.CanIncludeInScript)
 			{
 				if (!string.IsNullOrEmpty(comparisonInfoObject.ComparisonObject.ErrorMessage))
 				{
