@@ -189,7 +189,7 @@ namespace Devart.SytaTor.Compare.Wizards
 						mapData.UnmappedSourceSchemas.Remove(key);
 					}
 				}
-				else
+				else if (value != CompareSR.OwnerNotSelected)
 				{
 					SchemaMappingObject map = new SchemaMappingObject(key, value);
 					map.State = SchemaMappingObjectState.Changed;
@@ -358,7 +358,7 @@ namespace Devart.SytaTor.Compare.Wizards
 							else
 							{
 								row[columnTarget] = CompareSR.OwnerNotSelected;
-								_descMapChanges[schemaState] = CompareSR.OwnerNotSelected;
+								_descMapChanges[(string)row[columnSource]] = CompareSR.OwnerNotSelected;
 							}
 						}
 					}
