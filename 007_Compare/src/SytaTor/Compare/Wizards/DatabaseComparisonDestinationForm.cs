@@ -35,7 +35,7 @@ namespace Devart.SytaTor.Compare.Wizards
       var supportedTypes = this.SupportedTypes;
       if (ServiceManager.IsServiceRegistered<IProjectService>() && IsProjectsSupported)
         supportedTypes |= StorageTypes.Project;
-      this.InitializeDestinationChooseControl();
+      this.InitializeDestinationChooseControl(supportedTypes);
       this.InitializeComponent();
       this.InitializeTexts();
       if (StorageTypeItem.Count(supportedTypes) > 1)
@@ -135,7 +135,7 @@ namespace Devart.SytaTor.Compare.Wizards
       }
     }
 
-    protected void InitializeDestinationChooseControl()
+    protected void InitializeDestinationChooseControl(StorageTypes supportedTypes)
     {
       this.SuspendLayout();
       this.sourceTargetControl = this.CreateDestinationChooseControl();
@@ -145,7 +145,7 @@ namespace Devart.SytaTor.Compare.Wizards
       this.sourceTargetControl.TabIndex = 0;
       this.sourceTargetControl.Name = "destinationChooseControl";
       this.ResumeLayout(false);
-      this.sourceTargetControl.SupportedTypes = this.SupportedTypes;
+      this.sourceTargetControl.SupportedTypes = supportedTypes;
       this.sourceTargetControl.StorageType = StorageTypes.Database;
     }
 
