@@ -491,6 +491,7 @@ namespace Devart.Data.SqlServer.SqlTypes
 			string isNull = reader.GetAttribute("nil", XmlSchema.InstanceNamespace);
 			if (isNull != null && XmlConvert.ToBoolean(isNull))
 			{
+				reader.Skip();
 				currentValue = null;
 				return;
 			}
