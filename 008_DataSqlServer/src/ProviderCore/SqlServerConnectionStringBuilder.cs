@@ -449,7 +449,7 @@ namespace ProviderCore {
 		/// </summary>
 		public void SetApplicationName(string value)
 		{
-			SetValue("Application Name", value);
+			applicationName = value; SetValue("Application Name", value);
 		} 
 		
 		/// <summary>
