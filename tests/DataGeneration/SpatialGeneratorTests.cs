@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DataGeneration.Support;
+using Devart.SytaTor.DataGeneration;
 using Devart.SytaTor.DataGeneration.MySql.Generators;
 using Devart.SytaTor.DataGeneration.MySql.Options;
 using Devart.SytaTor.DataGeneration.MySql.Views;
@@ -94,6 +95,16 @@ namespace Tests.DataGeneration
       byte[] wkb = GeometryCodec.ParseWktGeometry(wkt, ref index).ToBinary();
 
       Assert.Equal(wkt, new GeometryPreviewConverter().PrepareValue(typeName, wkb));
+    }
+
+    [Fact]
+    public void GeometryCollectionTextIsWrittenWithEveryMember()
+    {
+      const string wkt = "GEOMETRYCOLLECTION(POINT(1 1),LINESTRING(0 0,1 1,2 2))";
+      object value;
+      Assert.True(new DatabaseValueConverter().ConvertToProdiderType(new DgColumnType { Name = "GEOMETRYCOLLECTION" }, wkt, out value));
+
+      Assert.Equal(wkt, new GeometryPreviewConverter().PrepareValue("GEOMETRYCOLLECTION", ((byte[])value).Skip(4).ToArray()));
     }
 
     [Fact]

@@ -27,8 +27,20 @@ namespace DataGeneration.Support
         if (geometry == null)
           return false;
         wkb = geometry.ToBinary();
+        int count = 1;
+        while (collection && index + 1 < text.Length && text[index + 1] == ',')
+        {
+          index += 2;
+          while (index < text.Length && char.IsWhiteSpace(text[index]))
+            index++;
+          geometry = GeometryCodec.ParseWktGeometry(text, ref index);
+          if (geometry == null)
+            return false;
+          wkb = wkb.Concat(geometry.ToBinary()).ToArray();
+          count++;
+        }
         if (collection)
-          wkb = new byte[] { 1 }.Concat(BitConverter.GetBytes((int)GeometryType.GeometryCollection)).Concat(BitConverter.GetBytes(1)).Concat(wkb).ToArray();
+          wkb = new byte[] { 1 }.Concat(BitConverter.GetBytes((int)GeometryType.GeometryCollection)).Concat(BitConverter.GetBytes(count)).Concat(wkb).ToArray();
       }
 
       t = new byte[4].Concat(wkb).ToArray();
