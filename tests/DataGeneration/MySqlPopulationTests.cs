@@ -125,5 +125,31 @@ namespace Tests.DataGeneration
       Assert.All(orders, o => Assert.Contains(Convert.ToInt32(o[0]), ids));
       Assert.True(orders.Select(o => o[0]).Distinct().Count() > 1);
     }
+
+    [Fact]
+    public void ScriptThatDeletesDataFirstReferencesOnlyTheParentRowsItInserts()
+    {
+      Execute("CREATE TABLE " + Database + ".regions (code INT NOT NULL PRIMARY KEY) ENGINE=InnoDB",
+        "CREATE TABLE " + Database + ".shops (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, region_code INT NOT NULL, " +
+        "CONSTRAINT fk_shops_regions FOREIGN KEY (region_code) REFERENCES regions (code)) ENGINE=InnoDB",
+        "INSERT INTO " + Database + ".regions (code) VALUES " + string.Join(", ", Enumerable.Range(100000, 200).Select(i => "(" + i + ")")));
+      string script = null;
+      TestHost.Run(() =>
+      {
+        IIocContainer container = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId);
+        TestConnectionSupport connection = new TestConnectionSupport(connectionString);
+        List<DgTable> tables = container.Resolve<IDbObjectCache>().GetManager(connection).GetTables(Database).Where(t => t.Name == "regions" || t.Name == "shops")
+          .Select(t => container.Resolve<IDgHelper>().CreateTable(t)).ToList();
+        DgDataSynchronizationOptions options = container.Resolve<DgDataSynchronizationOptions>();
+        options.SynchronizeType = SynchronizeType.File;
+        DataPopulationEngine engine = new DataPopulationEngine(container) { DeleteDataBeforePopulation = true, ScriptWriter = new StringWriter() };
+        engine.Populate(tables, 10, new DgSettings { ConnectionSupport = connection, DatabaseName = Database }, options);
+        script = engine.ScriptWriter.ToString();
+      });
+
+      Execute(script);
+      Assert.Equal(10, Query("SELECT code FROM " + Database + ".regions").Count);
+      Assert.Empty(Query("SELECT region_code FROM " + Database + ".shops WHERE region_code NOT IN (SELECT code FROM " + Database + ".regions)"));
+    }
   }
 }

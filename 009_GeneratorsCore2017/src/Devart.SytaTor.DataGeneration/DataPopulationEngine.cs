@@ -100,7 +100,7 @@ namespace Devart.SytaTor.DataGeneration
       List<object> parentValues = TableValuesGenerator.ReadColumnValues(settings.ConnectionSupport, key.ReferencedDatabaseName ?? settings.DatabaseName, key.ReferencedTableName, key.ReferencedColumns[0]);
       List<object> generated;
       if (!direct && generatedValues.TryGetValue(key.ReferencedTableName + "." + key.ReferencedColumns[0], out generated))
-        parentValues = parentValues.Concat(generated.Where(v => v != null && !(v is DBNull))).Distinct().ToList();
+        parentValues = (DeleteDataBeforePopulation ? Enumerable.Empty<object>() : parentValues).Concat(generated.Where(v => v != null && !(v is DBNull))).Distinct().ToList();
       if (parentValues.Count == 0)
         throw new InvalidOperationException(string.Format("The table {0} referenced by {1}.{2} has no rows.", key.ReferencedTableName, table.Name, column.Name));
       return () =>
