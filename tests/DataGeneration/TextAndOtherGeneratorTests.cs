@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -237,6 +238,22 @@ namespace Tests.DataGeneration
         }
 
         Assert.Equal(new object[] { 0, "a", 0 }, constants);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+          DgColumn timestamp = Column("TIMESTAMP");
+          GeneratorInfo info = registrator.GetGeneratorInfo(timestamp, "MySqlConstantGenerator");
+          var options = (MySqlConstantGeneratorOptions)registrator.CreateOptions(info, timestamp, new DgSettings());
+          var viewModel = new ConstantControlFactory(options);
+          Assert.IsType<TextEdit>(viewModel.GetUserDefinedConstantControl());
+          viewModel.UserDefinedConstant = "01.02.2016 10:30:00";
+          Assert.Equal(new DateTime(2016, 2, 1, 10, 30, 0), options.UserDefinedConstant);
+        }
+        finally
+        {
+          CultureInfo.CurrentCulture = culture;
+        }
         Assert.Throws<InvalidOperationException>(() => Generate(new ConstantGenerator(new ConstantGeneratorOptions { Unique = true, UserDefinedConstant = 1 }), 2));
       }
       finally

@@ -26,7 +26,16 @@ namespace Devart.SytaTor.DataGeneration.Views
         if (constant is TimeSpan && value is DateTime)
           value = ((DateTime)value).TimeOfDay;
         else if (constant is IConvertible && value is IConvertible && !(constant is string && value is string))
-          value = Convert.ChangeType(value, constant.GetType(), CultureInfo.InvariantCulture);
+        {
+          try
+          {
+            value = Convert.ChangeType(value, constant.GetType(), CultureInfo.CurrentCulture);
+          }
+          catch (FormatException)
+          {
+            return;
+          }
+        }
         ((ConstantGeneratorOptions)options).UserDefinedConstant = value;
         OnPropertyChanged("UserDefinedConstant");
       }
