@@ -51,10 +51,28 @@ namespace Devart.SytaTor.DataGeneration.Views
         WeightedListItem old = row.Tag as WeightedListItem;
         object sample = old != null ? old.Value : viewModel.GetNewWeightedListValue(viewModel.Options.ColumnType);
         WeightedListRangeItem range = sample as WeightedListRangeItem;
-        int weight = row.Cells[2].Value != null ? int.Parse(row.Cells[2].Value.ToString(), CultureInfo.InvariantCulture) : 1;
-        object value = range != null
-          ? new WeightedListRangeItem(ToValue(row.Cells[0].Value, range.From), ToValue(row.Cells[1].Value, range.To))
-          : ToValue(row.Cells[0].Value, sample);
+        int weight = 1;
+        if (row.Cells[2].Value != null && !int.TryParse(row.Cells[2].Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out weight))
+          return;
+        object value;
+        try
+        {
+          value = range != null
+            ? new WeightedListRangeItem(ToValue(row.Cells[0].Value, range.From), ToValue(row.Cells[1].Value, range.To))
+            : ToValue(row.Cells[0].Value, sample);
+        }
+        catch (FormatException)
+        {
+          return;
+        }
+        catch (InvalidCastException)
+        {
+          return;
+        }
+        catch (OverflowException)
+        {
+          return;
+        }
         values.Add(new WeightedListItem(value, weight));
       }
       viewModel.Values = values;
