@@ -156,6 +156,16 @@ namespace Tests.Compare
     }
 
     [Fact]
+    public void TheDdlFormatterBreaksTheLinesOfEachStatementOfAScript()
+    {
+      TestHost.Run(() =>
+      {
+        string text = Container.Resolve<ICodeFormatter>().FormatText("CREATE TABLE a (id INT,name VARCHAR(5));CREATE TABLE b (id INT,code CHAR(3));", null, new CodeFormatterSettings(Container));
+        Assert.Equal("CREATE TABLE a (\n  id INT,\n  name VARCHAR(5)\n);\nCREATE TABLE b (\n  id INT,\n  code CHAR(3)\n);", text);
+      });
+    }
+
+    [Fact]
     public void ADatabaseExportedToAScriptsFolderIsRebuiltFromItsScripts()
     {
       TestHost.Run(() =>

@@ -28,7 +28,6 @@ namespace Devart.SytaTor.MySql
         if (c == ')' && depth == 1)
         {
           result.Append('\n');
-          depth--;
           space = false;
         }
         else if (space && c != ',' && c != ')')
