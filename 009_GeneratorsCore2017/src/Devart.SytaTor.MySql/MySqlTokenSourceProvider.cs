@@ -9,10 +9,10 @@ namespace Devart.SytaTor.MySql
   {
     public ISqlTokenSource GetTokens(string text, bool skipComments)
     {
-      return new MySqlTokenSource(Scan(text ?? string.Empty));
+      return new MySqlTokenSource(Scan(text ?? string.Empty, skipComments));
     }
 
-    private static List<ICodeToken> Scan(string text)
+    private static List<ICodeToken> Scan(string text, bool skipComments)
     {
       List<ICodeToken> tokens = new List<ICodeToken>();
       int position = 0;
@@ -23,6 +23,24 @@ namespace Devart.SytaTor.MySql
         if (char.IsWhiteSpace(c))
         {
           position++;
+          continue;
+        }
+        bool lineComment = c == '#' || (c == '-' && position + 1 < text.Length && text[position + 1] == '-' && (position + 2 >= text.Length || char.IsWhiteSpace(text[position + 2]) || char.IsControl(text[position + 2])));
+        bool blockComment = c == '/' && position + 1 < text.Length && text[position + 1] == '*';
+        if (lineComment || blockComment)
+        {
+          if (lineComment)
+          {
+            while (position < text.Length && text[position] != '\n' && text[position] != '\r')
+              position++;
+          }
+          else
+          {
+            int end = text.IndexOf("*/", position + 2, StringComparison.Ordinal);
+            position = end < 0 ? text.Length : end + 2;
+          }
+          if (!skipComments)
+            tokens.Add(new MySqlToken(0, text.Substring(start, position - start)));
           continue;
         }
         if (c == '`' || c == '"' || c == '\'')
