@@ -39,6 +39,7 @@ namespace Devart.SytaTor.DataGeneration.Generators.MySql {
         /// <param name="context">Generation context.</param>
         /// <returns>Random date time generated value.</returns>
         protected override object GenerateNextRandom(IDgContext context) {
+            _numberOfTries = 0;
             while (true) {
                 object nextDateTime = NextDate(context);
                 if (nextDateTime is DBNull) {
