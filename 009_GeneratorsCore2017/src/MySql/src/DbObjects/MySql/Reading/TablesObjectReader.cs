@@ -77,7 +77,7 @@ ORDER BY t.TABLE_NAME;", EscapeLiteral(filter));
 			}
 
 			return string.Format(
-				"SHOW TABLE STATUS FROM {0}", filter);
+				"SHOW TABLE STATUS FROM `{0}`", filter == null ? null : filter.Replace("`", "``"));
 		}
 
 		private static string EscapeLiteral(string value)
@@ -106,7 +106,8 @@ ORDER BY t.TABLE_NAME;", EscapeLiteral(filter));
             name.Parts.Add("Database", this.databaseModel.Name);
             name.Parts.Add("Table", model.Name);
 			model.Engine = dataReader.GetString(dataReader.GetOrdinal("engine"));
-			model.AutoIncrement = dataReader.GetDecimal(dataReader.GetOrdinal("auto_increment"));
+			if (!dataReader.IsDBNull(dataReader.GetOrdinal("auto_increment")))
+				model.AutoIncrement = dataReader.GetDecimal(dataReader.GetOrdinal("auto_increment"));
 			model.AverageRowLength = dataReader.GetDecimal(dataReader.GetOrdinal("avg_row_length"));
 			model.Collation = dataReader.GetString(dataReader.GetOrdinal("collation"));
 			model.RowFormat = (RowFormatType)Enum.Parse(typeof(RowFormatType), dataReader.GetString(dataReader.GetOrdinal("row_format")), true);
@@ -229,7 +230,7 @@ ORDER BY t.TABLE_NAME;", EscapeLiteral(filter));
 						break;
 					case IetfQuotesToken:
 						if (ParseCreateOptionsGetNext(tokenSource, out token))
-							tbl.IsIetfQuotes = Boolean.Parse(token.Text);
+							tbl.IsIetfQuotes = token.Text == "1" || string.Equals(token.Text, "YES", StringComparison.OrdinalIgnoreCase) || string.Equals(token.Text, "ON", StringComparison.OrdinalIgnoreCase) || string.Equals(token.Text, "TRUE", StringComparison.OrdinalIgnoreCase);
 						break;
 				}
 			}
