@@ -52,7 +52,8 @@ namespace ColumnMetadata
             string columnType = reader.GetString(reader.GetOrdinal("column_type"));
             ParseColumnTypeDefinition(colmodel, columnType);
             colmodel.Nullable = reader.GetString(reader.GetOrdinal("is_nullable")) == "YES";
-            colmodel.DefaultValue = reader.GetString(reader.GetOrdinal("column_default"));
+            int defaultOrdinal = reader.GetOrdinal("column_default");
+            colmodel.DefaultValue = reader.IsDBNull(defaultOrdinal) ? null : reader.GetString(defaultOrdinal);
             SetIdentityProperties(colmodel, reader);
             colmodel.Description = reader.GetString(reader.GetOrdinal("column_comment"));
 
