@@ -29,7 +29,7 @@ namespace DataGeneration.Support
 			{
 				return string.Format("SELECT\r\n  t.TABLE_NAME as name,\r\n  t.ENGINE,\r\n  t.AUTO_INCREMENT,\r\n  t.AVG_ROW_LENGTH,\r\n  t.TABLE_COLLATION as collation,\r\n  t.ROW_FORMAT,\r\n  t.CREATE_TIME,\r\n  t.UPDATE_TIME,\r\n  t.TABLE_COMMENT as comment,\r\n  t.CREATE_OPTIONS,\r\n  ccsa.character_set_name\r\nFROM information_schema.TABLES t,\r\n     information_schema.COLLATION_CHARACTER_SET_APPLICABILITY ccsa\r\nWHERE ccsa.collation_name = t.table_collation AND t.table_schema = '{0}' AND t.create_options IS NOT NULL\r\nORDER BY t.TABLE_NAME;", (object)EscapeStringLiteral(schema));
 			}
-			return string.Format("SHOW TABLE STATUS FROM {0}", (object)schema);
+			return string.Format("SHOW TABLE STATUS FROM `{0}`", (object)schema.Replace("`", "``"));
 		}
 
 		public override void BeforeFetch()
