@@ -225,7 +225,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Views
         private void InitializeUdirList()
         {
             if (getUdirDirNamesWorker != null && !getUdirDirNamesWorker.IsDone)
-                throw new InvalidOperationException("The refresh operation is already in a progress.");
+                return;
             cbLobDir.Enabled = btNewLobDir.Enabled = false;
             getUdirDirNamesWorker = new OracleDirectoriesLoader(Presenter.DataConnectionSupport);
             getUdirDirNamesWorker.Done += OnGetUdirDirectoriesNamesWorkerDone;
