@@ -43,6 +43,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
 								values.Add(new WeightedListItem("0.[0-4]+", 25));
 								values.Add(new WeightedListItem("0.[5-7]+", 15));
 								values.Add(new WeightedListItem("0.[8-9]+", 10));
+								break;
 							}
 							else if (dbColumnType.Precision.Value > scale && scale > 0)
 							{
