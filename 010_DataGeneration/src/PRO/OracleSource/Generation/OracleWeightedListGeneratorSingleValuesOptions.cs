@@ -67,7 +67,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
 								value2 = 0.2M;
 								value3 = 0.3M;
 							}
-							else if (dbColumnType.Precision.Value > scale && scale > 0)
+							else if (dbColumnType.Precision.Value > scale)
 							{
 								if (dbColumnType.Precision.Value - scale == 1)
 								{
