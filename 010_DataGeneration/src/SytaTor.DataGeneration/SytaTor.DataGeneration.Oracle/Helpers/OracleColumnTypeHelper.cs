@@ -74,7 +74,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 					{
 						int precision = c.Precision ?? 2;
 						int scale = c.Scale ?? 3;
-						int days = GetMaxByDigits(precision, precision);
+						int days = GetMaxByDigits(precision, 7);
 						int milliseconds = GetMaxByDigits(scale, 3);
 						var min = new TimeSpan(-days, -23, -59, -59, -milliseconds);
 						var max = new TimeSpan(days, 23, 59, 59, milliseconds);
@@ -166,7 +166,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle
 					{
 						int precision = c.Precision ?? 2;
 						int scale = c.Scale ?? 3;
-						var max = new TimeSpan(GetMaxByDigits(precision, precision), 23, 59, 59, GetMaxByDigits(scale, 3));
+						var max = new TimeSpan(GetMaxByDigits(precision, 7), 23, 59, 59, GetMaxByDigits(scale, 3));
 						return MathHelper.GetPrecisionAfterFloatPoint(max);
 					}
 
