@@ -40,7 +40,7 @@ namespace yrJN
                 while ((num3 -= 3) > 3);
                 stringBuilder.Insert(0, "#", num3);
             }
-            else if (num3 == 0)
+            else if (num3 <= 0)
                 stringBuilder.Append('0');
             else
                 stringBuilder.Append('#', num3);
