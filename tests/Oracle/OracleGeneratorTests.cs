@@ -228,6 +228,9 @@ namespace Tests.Oracle
       interval.MinDay = 5;
       interval.MaxDay = 2;
       Assert.Equal("The minimum value must be less than or equal to the maximum value.", Assert.Single(interval.Validate()).ToString());
+      interval.MinValue = new TimeSpan(-1, -2, -3, -4, -50);
+      Assert.Equal(new TimeSpan(-1, -2, -3, -4, -50), interval.MinValue);
+      Assert.Empty(interval.Validate());
     }
   }
 }

@@ -154,7 +154,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
 				var ts = (TimeSpan) value;
 				MinDay = ts.Days;
 				MinTime = ts;
-				MinFraction = ts.Milliseconds;
+				MinFraction = Math.Abs(ts.Milliseconds);
 			} }
 
 		public object MaxValue {
@@ -171,7 +171,7 @@ namespace Devart.SytaTor.DataGeneration.Oracle.Options
 				var ts = (TimeSpan) value;
 				MaxDay = ts.Days;
 				MaxTime = ts;
-				MaxFraction = ts.Milliseconds;
+				MaxFraction = Math.Abs(ts.Milliseconds);
 			}
 		}
 
