@@ -100,6 +100,10 @@ namespace Devart.SytaTor.Integration.QueryResultsGrid
             long col = 0;
             foreach (var item in new ArrayList(selectionManager.Get<ICollection>("SelectedBlocks")))
             {
+                if (item == null)
+                {
+                    continue;
+                }
                 var blockOfCells = new BlockOfCells(item);
                 for (int columnIndex = blockOfCells.X; columnIndex <= blockOfCells.Right; columnIndex++)
                 {
@@ -194,6 +198,8 @@ namespace Devart.SytaTor.Integration.QueryResultsGrid
 
         private void AddCells(Dictionary<long, GridCell> uniqueCells, BlockOfCells block, CancellationToken token)
         {
+            var grid = this.grid;
+            token.ThrowIfCancellationRequested();
             for (var columnIndex = block.X; columnIndex <= block.Right; columnIndex++)
             {
                 if (grid.Columns.Columns[columnIndex].ColumnType != ColVariationColumnType)
