@@ -212,6 +212,8 @@ namespace Devart.SytaTor.Integration
             {
                 ProcessNodes(hier);
             }
+            // cleaning of deleted extensions
+            extensions.RemoveAll(p => p.Deleted);
         }
 
         private void ProcessNodes(IExplorerHierarchy hierarchy)
@@ -220,17 +222,9 @@ namespace Devart.SytaTor.Integration
                 return;
 
             object notifyHandler = ReflectionUtils.Get<object>(treeView.GetType().Assembly.GetType("Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.NotifyHandler"), "ItemChangedHandler");
-            bool needClean = false;
             foreach (var extension in extensions)
             {
-                if (extension.Deleted)
-                    needClean = true;
                 SetNodeImage(notifyHandler, (TreeNode)hierarchy.Root, extension);
-            }
-            if (needClean)
-            {
-                // cleaning of deleted extensions
-                extensions.RemoveAll(p => p.Deleted);
             }
         }
 
@@ -273,6 +267,10 @@ namespace Devart.SytaTor.Integration
                 if (extensionInfo.OriginalImage < 0)
                 {
                     extensionInfo.OriginalImage = node.ImageIndex;
+                }
+                if (!extensionInfo.Deleted && !imageMap.ContainsKey(extensionInfo.NodeExtension.Image))
+                {
+                    PatchImages();
                 }
                 node.SelectedImageIndex = node.ImageIndex = extensionInfo.Deleted ?
                     extensionInfo.OriginalImage :
@@ -743,10 +741,12 @@ namespace Devart.SytaTor.Integration
             serverInfo = Shell.ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IServerInformation>(this);
             try
             {
-                Data.IDbConnectionExtension connection = CreateConnection(null);
-                connection.ConnectionString = ConnectionString;
-                connection.Open();
-                serverInfo.Refresh(connection);
+                using (Data.IDbConnectionExtension connection = CreateConnection(null))
+                {
+                    connection.ConnectionString = ConnectionString;
+                    connection.Open();
+                    serverInfo.Refresh(connection);
+                }
             }
             catch
             {
