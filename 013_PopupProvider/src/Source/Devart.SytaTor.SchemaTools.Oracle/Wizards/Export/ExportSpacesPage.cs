@@ -69,7 +69,7 @@ namespace Devart.SytaTor.Wizards.Export
 
         private bool IsRefreshing()
         {
-            return this.hierarchy.IsRefreshing;
+            return (this.hierarchy != null) && this.hierarchy.IsRefreshing;
         }
 
         protected override void LoadStateInternal(bool reload)
