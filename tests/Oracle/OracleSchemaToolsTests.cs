@@ -42,8 +42,9 @@ namespace Tests.Oracle
       Assert.False(export.WritePasswordForConnectCommand);
       Assert.Equal(new[] { "WritePasswordForConnectCommand" }, refresh);
       Assert.False(controller.IsEnabled(null, export, "WritePasswordForConnectCommand"));
+      export.GeneateScriptType = GeneateScriptType.OnlyData;
       controller.SetValue(null, export, "IncludeDrop", true, refresh);
-      Assert.Equal(GeneateScriptType.OnlyData, export.GeneateScriptType);
+      Assert.Equal(GeneateScriptType.OnlySchema, export.GeneateScriptType);
 
       foreach (IOptionGroup group in new IOptionGroup[] { new OracleGenerateScriptAsOptionGroup(), new OracleProjectOptionGroup() })
       {

@@ -92,11 +92,7 @@ namespace Devart.SytaTor.Oracle
 			switch (name)
 			{
 				case "IncludeDrop":
-					if ((bool)value)
-					{
-						oracleSchemaExportOptionGroup.GeneateScriptType = GeneateScriptType.OnlyData;
-					}
-					else
+					if ((bool)value && oracleSchemaExportOptionGroup.GeneateScriptType == GeneateScriptType.OnlyData)
 					{
 						oracleSchemaExportOptionGroup.GeneateScriptType = GeneateScriptType.OnlySchema;
 					}
