@@ -475,7 +475,10 @@ namespace Devart.SytaTor.Oracle
       FTimer.Stop();
       ListenAlert = false;
       if (oraAlerter.Connection != null)
+      {
         ConnectionSupport.UnlockIDbConnection(oraAlerter.Connection, true);
+        oraAlerter.Connection = null;
+      }
     }
 
     private void TryGetAlertImpl(bool onlySingle)
