@@ -49,7 +49,7 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 				group.SetValue("IncludePrintComments", value);
 			});
 			optionsMapping.Add("ScriptUseDatabase",				(value, group) => group.SetValue("IncludeUseDatabase", value));
-			optionsMapping.Add("ScriptCreateDatabase",			(value, group) => group.SetValue("ScriptCreateDatabase", value));
+			optionsMapping.Add("ScriptCreateDatabase",			(value, group) => group.SetValue("ScriptCreateDatabase", this.optionGroup == "SqlServerGenerateScriptAs" && (bool)value));
 			optionsMapping.Add("CheckObjectExistence",			(value, group) => group.SetValue("CheckObjectExistence", value));
 			optionsMapping.Add("ScriptCheckConstraints",		(value, group) => group.SetValue("IgnoreCheckConstraints", !(bool)value));
 			optionsMapping.Add("ScriptChangeTracking",			(value, group) => group.SetValue("IgnoreChangeTracking", !(bool)value));
