@@ -235,6 +235,44 @@ namespace Tests.SqlServer
     }
 
     [Fact]
+    public void CancellingThePasswordOfAZippedScriptLeavesItWithoutAPassword()
+    {
+      string zip = Zip("shop.zip", "secret", "shop.sql", "select 1;");
+      string password = null;
+      TestHost.Run(() =>
+      {
+        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+        ((IFeaturesContainer)ServiceManager.Features).AddFeature("ZipSupport");
+        EventHandler cancelPassword = null;
+        cancelPassword = (s, e) =>
+        {
+          Form editor = Application.OpenForms.OfType<Devart.Shell.Controls.CustomValueEditor>().FirstOrDefault();
+          if (editor == null || !editor.Visible)
+            return;
+          Application.Idle -= cancelPassword;
+          ((DevExpress.XtraEditors.SimpleButton)editor.Controls.Find("btCancel", true).Single()).PerformClick();
+        };
+        EventHandler drive = null;
+        drive = (s, e) =>
+        {
+          SqlExecuteScriptWizard wizard = Application.OpenForms.OfType<SqlExecuteScriptWizard>().FirstOrDefault();
+          if (wizard == null || !wizard.Visible)
+            return;
+          Application.Idle -= drive;
+          Application.Idle += cancelPassword;
+          DButtonEdit file = (DButtonEdit)wizard.CurrentPage.Controls.Find("edFileName", true).Single();
+          file.EditValue = zip;
+          password = wizard.Password;
+          wizard.Close();
+        };
+        Application.Idle += drive;
+        ServiceManager.Commands.InvokeCommand("ExecuteScript", "ScriptExecution");
+      });
+
+      Assert.Equal(string.Empty, password);
+    }
+
+    [Fact]
     public void ScriptCommandLineEndsWithItsExitCodesForABadConnectionStringAndAnUnreachableServer()
     {
       IocContainer root = new IocContainer();

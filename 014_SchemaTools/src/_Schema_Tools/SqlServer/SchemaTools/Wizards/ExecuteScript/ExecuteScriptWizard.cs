@@ -148,7 +148,10 @@ namespace App.SqlServer.Export
             passwordEditor.UsePasswordChar = true;
             passwordEditor.ShowDialog();
             if (passwordEditor.DialogResult != DialogResult.OK)
-              break;
+            {
+              encoding = Encoding.Default;
+              return;
+            }
 
             var password1 = (string)passwordEditor.Result;
 
