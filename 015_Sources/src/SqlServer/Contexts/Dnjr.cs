@@ -16,8 +16,6 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Contexts {
         }
 
         public override bool DeclarationFilterPredicate(IDeclaration declaration, ISyntaxContext syntaxContext, Point position) {
-            this.tableValuedFunctionFound = false;
-
             if (this.IsTableValuedFunction(declaration)) {
                 this.tableValuedFunctionFound = true;
                 return false;
