@@ -151,7 +151,7 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer.ContextDetection
                     break;
 
                 case CodeContexts.NewUserLogin: 
-                    context = new CodeContext(code, DeclarationType.LinkedServer);
+                    context = new CodeContext(code, DeclarationType.Login);
                     break;
 
                 case CodeContexts.ObjectOwner: 
