@@ -92,7 +92,7 @@ namespace Devart.Shell.Common
       if (File.Exists(path))
       {
         ++this.ItemCount;
-        return this.GetDocTarget(path) == null ? (ITextSearchProvider) new FileItem(path, 0) : (ITextSearchProvider) null;
+        return this.GetDocTarget(path) ?? (ITextSearchProvider) new FileItem(path, 0);
       }
       if (Directory.Exists(path))
       {
