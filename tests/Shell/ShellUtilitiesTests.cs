@@ -21,6 +21,14 @@ namespace Tests.Shell
     }
 
     [Fact]
+    public void LineBreakTokenMatchesLfOnlyText()
+    {
+      string pattern = PatternBuilder.MakeRegexPattern("end;\\nbegin", out _);
+
+      Assert.Matches(pattern, "end;\nbegin");
+    }
+
+    [Fact]
     public void NameGeneratorAvoidsExistingNames()
     {
       List<string> existing = new List<string> { "Table 1", "table 2", "Orders", "Orders - Copy" };

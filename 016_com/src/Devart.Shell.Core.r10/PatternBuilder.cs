@@ -187,7 +187,7 @@ namespace Devart.Shell.Common
 			predefinedExpressions.Add(BeginningOfWord, "\\b");
 			predefinedExpressions.Add(EndOfLine, @"(?:\r\n|\n|$)");
 			predefinedExpressions.Add(EndOfWord, "\\b");
-			predefinedExpressions.Add(LineBreak, "\\r\\n");
+			predefinedExpressions.Add(LineBreak, @"(?:\r\n|\r|\n)");
 			predefinedExpressions.Add(Identifier, "[a-zA-Z_$][a-zA-Z0-9_$]*");
 			predefinedExpressions.Add(QuotedString, "(?:\"[^\"]*\"|'[^']*')");
 			predefinedExpressions.Add(SpaceOrTab, "(?:\\x20|\\t)");
