@@ -390,7 +390,7 @@ namespace Devart.Shell.Core.Collections
 
 		private TRes ProcessWrite<TRes>(Func<TRes> func)
 		{
-			var isLocktoo = _updateCount == 0;
+			var isLocktoo = !_lockSlim.IsWriteLockHeld;
 			if (isLocktoo)
 			{
 				while (!_lockSlim.TryEnterWriteLock(0)) ;
@@ -482,7 +482,9 @@ namespace Devart.Shell.Core.Collections
 				() =>
 				{
 					_lines.RemoveAt(index);
-					InvalidateOffsets(index - 1);
+					if (index == 0 && _lines.Count > 0)
+						_lines[0] = new LineInfo(_lines[0].Line);
+					InvalidateOffsets(Math.Max(index - 1, 0));
 					OnLineRemove(index);
 					return true;
 				});
