@@ -73,7 +73,7 @@ namespace Devart.Shell.Core.Data
 
       var retVal = new List<T>();
       // We used depth-first search algorithm. 
-      _this.Traverse(val => { retVal.Add(val); return true; });
+      _this.Traverse(val => { if ( !ReferenceEquals(val, _this) ) retVal.Add(val); return true; });
       return retVal;
     }
 
