@@ -164,10 +164,6 @@ namespace Devart.Shell.Core.Dispatch
         Method = null;
         if ( Args != null )
         {
-          for ( int i = 0; i < Args.Length; ++i )
-          {
-            Args[ i ] = null;
-          }
           Args = null;
         }
         dispatcher.ReleaseInfo(Declarer);
