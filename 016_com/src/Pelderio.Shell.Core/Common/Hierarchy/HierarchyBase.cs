@@ -117,6 +117,7 @@ namespace Devart.Shell.Common.Hierarchy {
     ArrayList invokeOperations;
     HierarchyOperations.LoadChildrenOperation childrenLoader;
     HierarchyOperations.RefreshOperation refresher;
+    IAsyncUIOperation refreshOperation;
     EventHandler<AsyncOperationEventArgs> refreshStatusChanged;
     EventHandler<AsyncExceptionEventArgs> asyncError;
 
@@ -525,12 +526,12 @@ namespace Devart.Shell.Common.Hierarchy {
             refresher.WaitUntilDone();
 
           Application.DoEvents();
-          isAsynchronous = false;
 
           if (hierarchyHasErrors) {
             hierarchyHasErrors = false;
             throw new OperationCanceledException();
           }
+          isAsynchronous = false;
         }
         synchronizationNestedCount++;
       }
@@ -938,6 +939,7 @@ namespace Devart.Shell.Common.Hierarchy {
         if (invokeOperations == null)
           invokeOperations = new ArrayList();
 
+        refreshOperation = operation;
         refreshNode(node, force);
       }
       finally {
@@ -948,6 +950,7 @@ namespace Devart.Shell.Common.Hierarchy {
     }
 
     void refreshNode(INode node, bool force) {
+      IAsyncUIOperation refresher = refreshOperation;
       if (node != null) {
         if (node.IsAlwaysLeaf) {
           return;
@@ -1082,7 +1085,7 @@ namespace Devart.Shell.Common.Hierarchy {
           }
         }
         if (action == RemoveNodeAction.Delete)
-          removeObjectFromHierarchy(siteNode);
+          removeObjectFromHierarchy(node);
       }
       else {
         switch (action) {
