@@ -11,16 +11,20 @@ namespace Devart.Common
 
 		public static IntPtr SetWndProc(IntPtr hWnd, WndProc wndProc)
 		{
-			return SetWindowLongPtr(hWnd, GWL_WNDPROC, Marshal.GetFunctionPointerForDelegate(wndProc));
+			IntPtr value = Marshal.GetFunctionPointerForDelegate(wndProc);
+			return IntPtr.Size == 8 ? SetWindowLongPtr(hWnd, GWL_WNDPROC, value) : SetWindowLong32(hWnd, GWL_WNDPROC, value);
 		}
 
 		public static IntPtr SetWndProc(IntPtr hWnd, IntPtr wndProc)
 		{
-			return SetWindowLongPtr(hWnd, GWL_WNDPROC, wndProc);
+			return IntPtr.Size == 8 ? SetWindowLongPtr(hWnd, GWL_WNDPROC, wndProc) : SetWindowLong32(hWnd, GWL_WNDPROC, wndProc);
 		}
 
 		[DllImport("user32.dll", EntryPoint = "SetWindowLongPtr")]
 		private static extern IntPtr SetWindowLongPtr(IntPtr hWnd, int index, IntPtr value);
+
+		[DllImport("user32.dll", EntryPoint = "SetWindowLong")]
+		private static extern IntPtr SetWindowLong32(IntPtr hWnd, int index, IntPtr value);
 
 		[DllImport("user32.dll")]
 		public static extern int CallWindowProc(IntPtr prevWndProc, IntPtr hWnd, int message, IntPtr wParam, IntPtr lParam);
