@@ -26,6 +26,11 @@ namespace Devart.Shell.Controls
 
 		public void Dispose()
 		{
+			if (this.timer != null)
+			{
+				this.timer.Dispose();
+				this.timer = null;
+			}
 			if (this.Owner != null)
 			{
 				this.Owner.Disposed -= new EventHandler(this.OnOwnerDisposed);
