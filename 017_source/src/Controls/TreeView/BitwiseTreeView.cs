@@ -377,7 +377,7 @@ namespace QeIB
 
 			public Size CalcTextSize(string text, Font font, StringFormat format)
 			{
-				return this.Cache.CalcTextSize(text, this.Font, format, -1).ToSize();
+				return this.Cache.CalcTextSize(text, font ?? this.Font, format, -1).ToSize();
 			}
 
 			public void DrawCheckbox(ref Rectangle bounds)
