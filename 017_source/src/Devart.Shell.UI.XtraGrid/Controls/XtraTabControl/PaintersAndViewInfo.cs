@@ -86,7 +86,7 @@ namespace Devart.Shell.UI.XtraTab.Painting
         {
             var paddingTopBorder = paintStyle == DXtraTabControlPaintStyle.NoBorders ? new DevExpress.Skins.SkinPaddingEdges(0) : new DevExpress.Skins.SkinPaddingEdges(0, edges.Top, 0, 0);
 
-            var bounds2 = new System.Drawing.Rectangle(bounds.X + 10, bounds.Y, 20, 10);
+            var bounds2 = bounds;
             base.DrawImageStretchTile(ee, paddingTopBorder, image, bounds2, clipRect, skinimageStretch);
         }
     }
