@@ -61,6 +61,8 @@ namespace Devart.Shell.UI.Decoration
     {
         private readonly List<TooltipText> items = new List<TooltipText>();
 
+        private static readonly XmlSerializer cachedSerializer = new XmlSerializer(typeof(TooltipModel), new[] { typeof(TooltipText), typeof(TooltipTitle) });
+
         /// <summary>
         /// Model items.
         /// </summary>
@@ -83,7 +85,7 @@ namespace Devart.Shell.UI.Decoration
         /// </summary>
         public override string ToString()
         {
-            var serializer = new XmlSerializer(typeof(TooltipModel), new[] { typeof(TooltipText), typeof(TooltipTitle) });
+            var serializer = cachedSerializer;
             var stringBuilder = new StringBuilder(300);
             var sw = new StringWriter(stringBuilder);
 
