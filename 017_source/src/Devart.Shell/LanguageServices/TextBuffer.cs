@@ -108,7 +108,7 @@ namespace Devart.Shell.Internal
         /// <inheritdoc />
         public int GetLength()
         {
-            return TextData.Length;
+            return String.Length;
         }
 
         /// <inheritdoc />
