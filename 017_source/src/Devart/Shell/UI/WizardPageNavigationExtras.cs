@@ -57,6 +57,7 @@ namespace Devart.Shell.UI
                         e.Graphics.FillRectangle(b, e.Bounds);
                     }
                     foreColor = this.ForeColorSelection;
+                    selected = true;
                 }
             }
             
@@ -168,7 +169,7 @@ namespace Devart.Shell.UI
             {
                 Graphics g = this.CreateGraphics();
                 SizeF ItemSize = g.MeasureString(this.Items[index].ToString(), this.Font);
-                Rectangle ItemRect = new Rectangle(0, index * this.ItemHeight, this.Width, this.ItemHeight);
+                Rectangle ItemRect = new Rectangle(0, (index - this.TopIndex) * this.ItemHeight, this.Width, this.ItemHeight);
 
                 g.Dispose();
                 if (!ItemRect.Contains(X, Y))
