@@ -39,6 +39,12 @@ namespace Devart.Shell.Common {
     }
 
     static int Compare(LockLevel a, LockLevel b) {
+      if (ReferenceEquals(a, b))
+        return 0;
+      if (ReferenceEquals(a, null))
+        return -1;
+      if (ReferenceEquals(b, null))
+        return 1;
       int count1 = a.Values.Count;
       int count2 = b.Values.Count;
       int result = count1 - count2;
