@@ -14,6 +14,7 @@ namespace Devart.Shell.Controls
 		///   other than by a size change of the control.
 		/// </summary>
 		protected override void OnSplitterPositionChanged() {
+			base.OnSplitterPositionChanged();
 			if (this.isAdjusting) 
 				return;
 
