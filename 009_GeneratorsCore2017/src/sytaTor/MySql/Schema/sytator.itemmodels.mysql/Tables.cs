@@ -210,7 +210,10 @@ namespace DataGeneration.Support
 					case 570:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken18))
-								modelOptions.IsIetfQuotes = bool.Parse(((ICodeToken)valueToken18).Text);
+							{
+								string ietfQuotes = ((ICodeToken)valueToken18).Text;
+								modelOptions.IsIetfQuotes = ietfQuotes == "1" || string.Equals(ietfQuotes, "YES", StringComparison.OrdinalIgnoreCase) || string.Equals(ietfQuotes, "ON", StringComparison.OrdinalIgnoreCase) || string.Equals(ietfQuotes, "TRUE", StringComparison.OrdinalIgnoreCase);
+							}
 							break;
 						}
 				}
