@@ -29,7 +29,7 @@ namespace Devart.SytaTor.Compare.UI.CustomControls
 				{
 					return base.CheckState;
 				}
-				if (!comparisonInfoObject.ComparisonObject.CanIncludeInScript)
+				if (comparisonInfoObject.ComparisonObject != null && !comparisonInfoObject.ComparisonObject.CanIncludeInScript)
 				{
 					return CheckState.Unchecked;
 				}
