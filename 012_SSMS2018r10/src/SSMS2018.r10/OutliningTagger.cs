@@ -55,7 +55,7 @@ namespace Devart.SytaTor.SqlComplete.Integration.Text.Tagging
 
             if (ServiceManager.Shell.IdeType == IdeType.VisualStudio)
             {
-                if (ServiceManager.Shell.InitParameters.IdePlatformVersion.Major == 2018 ||
+                if (ServiceManager.Shell.InitParameters.IdePlatformVersion.Major == 18 ||
                     ServiceManager.Shell.InitParameters.IdePlatformVersion.Major == 19 ||
                     ServiceManager.Shell.InitParameters.IdePlatformVersion.Major == 20)
                 {
