@@ -9,9 +9,8 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Contexts {
     using Devart.SytaTor.SqlComplete.Core.Features.Common;
     using Devart.SytaTor.SqlComplete.Core.Features.ListMembers;
     using Devart.Shell.Common;
-    using GnkG;
 
-    internal class SqlFunctionCallContext : JnGf {
+    internal class SqlFunctionCallContext : FunctionCallContext {
         public SqlFunctionCallContext(CodeContexts codeContexts)
             : base(codeContexts) {
             this.ChangeTypes();

@@ -1,9 +1,9 @@
 namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Contexts {
     using Devart.SytaTor.DeclarationRepository;
     using Devart.SytaTor.SqlComplete;
-    using GnkG;
+    using Devart.SytaTor.SqlComplete.Core.Contexts;
 
-    internal class SqlInsertSelectContext : lnGq {
+    internal class SqlInsertSelectContext : InsertSelectContext {
         public SqlInsertSelectContext(CodeContexts codeContexts)
             : base(codeContexts) {
             this.AddType(DeclarationType.BuiltInTableFunction);

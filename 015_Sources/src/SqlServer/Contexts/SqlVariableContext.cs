@@ -4,9 +4,8 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Contexts {
     using Devart.SytaTor.SqlComplete;
     using Devart.SytaTor.SqlComplete.Core.Contexts;
     using Devart.Shell.Common;
-    using GnkG;
 
-    internal class SqlVariableContext : dnGt {
+    internal class SqlVariableContext : VariableContext {
         private bool tableValuedFunctionFound;
 
         public SqlVariableContext(CodeContexts codeContexts)

@@ -1,12 +1,11 @@
-namespace GnkG
+namespace Devart.SytaTor.SqlComplete.Core.Contexts
 {
   using Devart.SytaTor.SqlComplete;
   using Devart.SytaTor.DeclarationRepository;
-  using Devart.SytaTor.SqlComplete.Core.Contexts;
 
-  public class lnGq : CodeContext
+  public class InsertSelectContext : CodeContext
   {
-    public lnGq(CodeContexts id)
+    public InsertSelectContext(CodeContexts id)
       : base(id, DeclarationType.Column | DeclarationType.Alias | DeclarationType.CteTable | DeclarationType.Table | DeclarationType.View | DeclarationType.Variable | DeclarationType.Parameter | DeclarationType.Function | DeclarationType.BuiltInFunction | DeclarationType.Database, DeclarationType.Alias | DeclarationType.CteTable | DeclarationType.Table | DeclarationType.View | DeclarationType.Schema | DeclarationType.Database, DeclarationType.Alias | DeclarationType.CteTable | DeclarationType.Table | DeclarationType.View)
     {
     }

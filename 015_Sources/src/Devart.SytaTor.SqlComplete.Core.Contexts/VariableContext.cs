@@ -1,12 +1,11 @@
-namespace GnkG
+namespace Devart.SytaTor.SqlComplete.Core.Contexts
 {
   using Devart.SytaTor.SqlComplete;
   using Devart.SytaTor.DeclarationRepository;
-  using Devart.SytaTor.SqlComplete.Core.Contexts;
 
-  public class dnGt : CodeContext
+  public class VariableContext : CodeContext
   {
-    public dnGt(CodeContexts id)
+    public VariableContext(CodeContexts id)
       : base(id, DeclarationType.Column | DeclarationType.Alias | DeclarationType.Table | DeclarationType.View | DeclarationType.Function | DeclarationType.BuiltInFunction | DeclarationType.Database, DeclarationType.Alias | DeclarationType.Table | DeclarationType.View | DeclarationType.Schema | DeclarationType.Database, DeclarationType.Alias | DeclarationType.Table | DeclarationType.View)
     {
     }

@@ -1,12 +1,11 @@
-namespace GnkG
+namespace Devart.SytaTor.SqlComplete.Core.Contexts
 {
   using Devart.SytaTor.DeclarationRepository;
   using Devart.SytaTor.SqlComplete;
-  using Devart.SytaTor.SqlComplete.Core.Contexts;
 
-  public class JnGf : CodeContext
+  public class FunctionCallContext : CodeContext
   {
-    public JnGf(CodeContexts id)
+    public FunctionCallContext(CodeContexts id)
       : base(id, DeclarationType.Function | DeclarationType.BuiltInFunction | DeclarationType.Variable | DeclarationType.Parameter
           | DeclarationType.Column | DeclarationType.Alias, DeclarationType.Alias | DeclarationType.Table | DeclarationType.View)
     {
@@ -20,7 +19,7 @@ namespace GnkG
 
     public override object Clone()
     {
-      JnGf context = new JnGf(Id);
+      FunctionCallContext context = new FunctionCallContext(Id);
       CopyTo(context);
       return context;
     }
