@@ -39,7 +39,7 @@ namespace App.SqlServer.Export
       Guard.ArgumentNotNull(wizard, "wizard");
 
       m_wizard = wizard;
-      m_cbDatabasePresenter = new ihpD(false);
+      m_cbDatabasePresenter = new DatabaseComboBoxPresenter(false);
       GetDatabasePresenter().ConnectionSupport = GetConnectionSupport();
     }
 

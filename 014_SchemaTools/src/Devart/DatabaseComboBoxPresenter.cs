@@ -8,11 +8,11 @@ using Devart.SytaTor.UI.Interfaces;
 
 namespace Devart
 {
-  internal class ihpD : IDatabaseComboBoxPresenter
+  internal class DatabaseComboBoxPresenter : IDatabaseComboBoxPresenter
   {
     private readonly bool includeSystemDatabases;
 
-    public ihpD(bool includeSystemDatabases)
+    public DatabaseComboBoxPresenter(bool includeSystemDatabases)
     {
       this.includeSystemDatabases = includeSystemDatabases;
     }
