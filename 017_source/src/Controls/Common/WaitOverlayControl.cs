@@ -6,7 +6,7 @@ namespace Devart.Shell.Controls
 	{
 		public static WaitOverlayControlHandle Show(Control owner, int delay = 0)
 		{
-			WaitOverlayControlHandle handle = new WaitOverlayControlHandle(owner, new WYmy(), delay);
+			WaitOverlayControlHandle handle = new WaitOverlayControlHandle(owner, new WaitOverlayOptions(), delay);
 			handle.Start();
 			return handle;
 		}

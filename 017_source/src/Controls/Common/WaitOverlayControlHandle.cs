@@ -12,9 +12,9 @@ namespace Devart.Shell.Controls
 
 		private Control owner;
 
-		private WYmy options;
+		private WaitOverlayOptions options;
 
-		internal WaitOverlayControlHandle(Control owner, WYmy options, int delay)
+		internal WaitOverlayControlHandle(Control owner, WaitOverlayOptions options, int delay)
 		{
 			this.Owner = owner;
 			this.Options = options;
@@ -50,7 +50,7 @@ namespace Devart.Shell.Controls
 			}
 		}
 
-		private WYmy Options
+		private WaitOverlayOptions Options
 		{
 			get
 			{
@@ -120,9 +120,9 @@ namespace Devart.Shell.Controls
 
 			private Control owner;
 
-			private WYmy options;
+			private WaitOverlayOptions options;
 			
-			public OverlayHost(Control owner, WYmy options)
+			public OverlayHost(Control owner, WaitOverlayOptions options)
 			{
 				this.Owner = owner;
 				this.Options = options;
@@ -166,7 +166,7 @@ namespace Devart.Shell.Controls
 				}
 			}
 
-			private WYmy Options
+			private WaitOverlayOptions Options
 			{
 				get
 				{

@@ -2,11 +2,11 @@ using System.Drawing;
 
 namespace Devart.Shell.Controls
 {
-	internal class WYmy
+	internal class WaitOverlayOptions
 	{
 		private Color backColor;
 
-		public WYmy()
+		public WaitOverlayOptions()
 		{
 			IVisualStyleService visualStyle = ServiceManager.TryGetService<IVisualStyleService>();
 			this.BackColor = visualStyle != null ? visualStyle.GetColor(SkinColors.Window) : SystemColors.Window;
