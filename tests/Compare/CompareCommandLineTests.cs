@@ -25,7 +25,7 @@ namespace Tests.Compare
       TestHost.Run(() =>
       {
         TestConnectionSupport connection = new TestConnectionSupport(Connection);
-        string argFile = Path.Combine(Path.GetTempPath(), "sytator_i17_args.txt");
+        string argFile = Path.Combine(Path.GetTempPath(), "sytator_cmdline_args.txt");
         CompareCommandLineParameters parameters = new CompareCommandLineParameters
         {
           ComparisonType = ComparisonType.Schema,
@@ -47,8 +47,8 @@ namespace Tests.Compare
         parameters.ComparisonType = ComparisonType.Data;
         model.AttributesToEnabledStatus["argfile"] = true;
         model.AttributesToEnabledStatus["execute"] = false;
-        model.Save(Path.Combine(Path.GetTempPath(), "sytator_i17_compare.bat"));
-        Assert.Equal("/argfile:\"" + argFile + "\"", File.ReadAllText(Path.Combine(Path.GetTempPath(), "sytator_i17_compare.bat")));
+        model.Save(Path.Combine(Path.GetTempPath(), "sytator_cmdline_compare.bat"));
+        Assert.Equal("/argfile:\"" + argFile + "\"", File.ReadAllText(Path.Combine(Path.GetTempPath(), "sytator_cmdline_compare.bat")));
         Assert.StartsWith("/datacompare " + source + " /report:\"diff.html\"", File.ReadAllText(argFile));
         ScriptsFolderCommandLineParameters folder = new ScriptsFolderCommandLineParameters { Connection = connection, DatabaseName = "src", Path = "scripts", IncludeData = true };
         ScriptsFolderCmdEditorBuilder builder = Container.Resolve<ScriptsFolderCmdEditorBuilder>(Container, folder);

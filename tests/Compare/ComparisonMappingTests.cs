@@ -17,8 +17,8 @@ namespace Tests.Compare
 {
   public class ComparisonMappingTests : IDisposable
   {
-    private const string Source = "sytator_i17w_source";
-    private const string Target = "sytator_i17w_target";
+    private const string Source = "sytator_mapping_source";
+    private const string Target = "sytator_mapping_target";
 
     public ComparisonMappingTests()
     {

@@ -18,8 +18,8 @@ namespace Tests.Compare
 {
   public class DataComparisonDocumentTests : IDisposable
   {
-    private const string Source = "sytator_i17c_source";
-    private const string Target = "sytator_i17c_target";
+    private const string Source = "sytator_datadoc_source";
+    private const string Target = "sytator_datadoc_target";
 
     public DataComparisonDocumentTests()
     {
@@ -71,7 +71,7 @@ namespace Tests.Compare
       {
         ((OptionService)ServiceManager.Options).AddOptionGroup("DataComparisonCommon", new DataComparisonCommonOptionGroup());
         ((OptionService)ServiceManager.Options).AddOptionGroup("DataEditor", new Devart.SytaTor.DataEditor.DataEditorOptionGroup());
-        string file = Path.Combine(Path.GetTempPath(), "sytator_i17c.dcomp");
+        string file = Path.Combine(Path.GetTempPath(), "sytator_datadoc.dcomp");
         ComparisonDocument<DataComparisonObject> document = CreateDocument(file);
         DataComparison comparison = Container.Resolve<DataComparison>();
         TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
@@ -126,7 +126,7 @@ namespace Tests.Compare
         ((OptionService)ServiceManager.Options).AddOptionGroup("DataEditor", new Devart.SytaTor.DataEditor.DataEditorOptionGroup());
         ((IFeaturesContainer)ServiceManager.Features).AddFeature("DataComparerUI");
         ((DocumentService)ServiceManager.Documents).RegisterFactory("dcomp", new CompareDocumentFactory(Devart.SytaTor.Constants.MySqlProviderId));
-        ComparisonDocument<DataComparisonObject> document = (ComparisonDocument<DataComparisonObject>)ServiceManager.Documents.CreateDocument(Path.Combine(Path.GetTempPath(), "sytator_i17c.dcomp"), new DocumentData());
+        ComparisonDocument<DataComparisonObject> document = (ComparisonDocument<DataComparisonObject>)ServiceManager.Documents.CreateDocument(Path.Combine(Path.GetTempPath(), "sytator_datadoc.dcomp"), new DocumentData());
         DataComparison comparison = Container.Resolve<DataComparison>();
         TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
         comparison.SourceProvider = new DatabaseMetadataProvider(connection, Source);

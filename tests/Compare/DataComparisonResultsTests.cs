@@ -15,8 +15,8 @@ namespace Tests.Compare
 {
   public class DataComparisonResultsTests : IDisposable
   {
-    private const string Source = "sytator_i17r_source";
-    private const string Target = "sytator_i17r_target";
+    private const string Source = "sytator_datares_source";
+    private const string Target = "sytator_datares_target";
 
     public DataComparisonResultsTests()
     {

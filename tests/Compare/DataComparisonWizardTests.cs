@@ -16,8 +16,8 @@ namespace Tests.Compare
 {
   public class DataComparisonWizardTests : IDisposable
   {
-    private const string Source = "sytator_i17d_source";
-    private const string Target = "sytator_i17d_target";
+    private const string Source = "sytator_datawiz_source";
+    private const string Target = "sytator_datawiz_target";
 
     public DataComparisonWizardTests()
     {

@@ -13,7 +13,7 @@ namespace Tests.Compare
 {
   public class DataSourceExportFormTests
   {
-    private const string Database = "sytator_i17t_export";
+    private const string Database = "sytator_dsexport_export";
 
     [Fact]
     public void TheExportFormWritesADatabaseWithItsDataToAScriptsFolder()

@@ -16,8 +16,8 @@ namespace Tests.Compare
 {
   public class DatabaseComparisonTests : IDisposable
   {
-    private const string Source = "sytator_i17_source";
-    private const string Target = "sytator_i17_target";
+    private const string Source = "sytator_cmp_source";
+    private const string Target = "sytator_cmp_target";
 
     public DatabaseComparisonTests()
     {
@@ -170,7 +170,7 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        string folder = Path.Combine(Path.GetTempPath(), "sytator_i17_scripts");
+        string folder = Path.Combine(Path.GetTempPath(), "sytator_cmp_scripts");
         if (Directory.Exists(folder))
           Directory.Delete(folder, true);
         DataSourceExport export = Container.Resolve<DataSourceExport>(new DataSourceExportModel
@@ -233,7 +233,7 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        string file = Path.Combine(Path.GetTempPath(), "sytator_i17.scomp");
+        string file = Path.Combine(Path.GetTempPath(), "sytator_cmp.scomp");
         SchemaComparison schema = Compare<SchemaComparison>();
         schema.Mapper.MapComparisonObject("orders", "legacy");
         schema.Compare();

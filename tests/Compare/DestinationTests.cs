@@ -16,8 +16,8 @@ namespace Tests.Compare
 {
   public class DestinationTests : IDisposable
   {
-    private const string Source = "sytator_i17e_source";
-    private const string Target = "sytator_i17e_target";
+    private const string Source = "sytator_dest_source";
+    private const string Target = "sytator_dest_target";
 
     public DestinationTests()
     {
@@ -76,7 +76,7 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        string path = Path.Combine(Path.GetTempPath(), "sytator_i17e.snap");
+        string path = Path.Combine(Path.GetTempPath(), "sytator_dest.snap");
         Export(StorageTypes.Snapshot, path);
         using (DestinationChooseControl chooser = new DestinationChooseControl(Container) { SupportedTypes = StorageTypes.Database | StorageTypes.Snapshot | StorageTypes.ScriptsFolder })
         {
@@ -105,7 +105,7 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        string folder = Path.Combine(Path.GetTempPath(), "sytator_i17e_scripts");
+        string folder = Path.Combine(Path.GetTempPath(), "sytator_dest_scripts");
         if (Directory.Exists(folder))
           Directory.Delete(folder, true);
         Export(StorageTypes.ScriptsFolder, folder);
@@ -120,7 +120,7 @@ namespace Tests.Compare
           Assert.False(destination.IsValid);
           destination.SetProperty(DestinationProperty.Folder, folder);
           Assert.True(destination.IsValid);
-          Assert.Equal("sytator_i17e_scripts", destination.GetProperty(DestinationProperty.SchemaName));
+          Assert.Equal("sytator_dest_scripts", destination.GetProperty(DestinationProperty.SchemaName));
         }
         Directory.Delete(folder, true);
       });

@@ -19,8 +19,8 @@ namespace Tests.Compare
 {
   public class SchemaComparisonDocumentTests : IDisposable
   {
-    private const string Source = "sytator_i17k_source";
-    private const string Target = "sytator_i17k_target";
+    private const string Source = "sytator_schemadoc_source";
+    private const string Target = "sytator_schemadoc_target";
 
     public SchemaComparisonDocumentTests()
     {
@@ -66,7 +66,7 @@ namespace Tests.Compare
     {
       TestHost.Run(() =>
       {
-        string file = Path.Combine(Path.GetTempPath(), "sytator_i17k.scomp");
+        string file = Path.Combine(Path.GetTempPath(), "sytator_schemadoc.scomp");
         ComparisonDocument<SchemaComparisonObject> document = CreateDocument(file);
         SchemaComparison comparison = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container.Resolve<SchemaComparison>();
         TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
@@ -105,7 +105,7 @@ namespace Tests.Compare
     private static ComparisonDocument<SchemaComparisonObject> CreateComparedDocument(string targetSchema)
     {
       ((IFeaturesContainer)ServiceManager.Features).AddFeature("SchemaComparer");
-      ComparisonDocument<SchemaComparisonObject> document = CreateDocument("sytator_i17t.scomp");
+      ComparisonDocument<SchemaComparisonObject> document = CreateDocument("sytator_schemadoc_new.scomp");
       SchemaComparison comparison = ServiceManager.GetContainer(Devart.SytaTor.Constants.MySqlProviderId).Resolve<IComparisonService>().Container.Resolve<SchemaComparison>();
       TestConnectionSupport connection = new TestConnectionSupport(TestMySql.ConnectionString);
       comparison.SourceProvider = new DatabaseMetadataProvider(connection, Source);

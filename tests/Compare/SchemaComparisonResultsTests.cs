@@ -17,8 +17,8 @@ namespace Tests.Compare
 {
   public class SchemaComparisonResultsTests : IDisposable
   {
-    private const string Source = "sytator_i17s_source";
-    private const string Target = "sytator_i17s_target";
+    private const string Source = "sytator_schemares_source";
+    private const string Target = "sytator_schemares_target";
 
     public SchemaComparisonResultsTests()
     {

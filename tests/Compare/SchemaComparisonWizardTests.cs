@@ -19,8 +19,8 @@ namespace Tests.Compare
 {
   public class SchemaComparisonWizardTests : IDisposable
   {
-    private const string Source = "sytator_i17z_source";
-    private const string Target = "sytator_i17z_target";
+    private const string Source = "sytator_schemawiz_source";
+    private const string Target = "sytator_schemawiz_target";
 
     public SchemaComparisonWizardTests()
     {

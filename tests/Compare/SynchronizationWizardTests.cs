@@ -19,9 +19,9 @@ namespace Tests.Compare
 {
   public class SynchronizationWizardTests : IDisposable
   {
-    private const string Source = "sytator_i17y_source";
-    private const string Target = "sytator_i17y_target";
-    private readonly string folder = Path.Combine(Path.GetTempPath(), "sytator_i17y_" + Guid.NewGuid().ToString("N"));
+    private const string Source = "sytator_syncwiz_source";
+    private const string Target = "sytator_syncwiz_target";
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "sytator_syncwiz_" + Guid.NewGuid().ToString("N"));
 
     public SynchronizationWizardTests()
     {

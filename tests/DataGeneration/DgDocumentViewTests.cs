@@ -26,9 +26,9 @@ namespace Tests.DataGeneration
       "<Column Name=\"made\"><DataType Name=\"datetime\" Length=\"0\" /><Generator>MySqlDateTimeGenerator</Generator></Column>" +
       "</Table></Tables></DocSerializeModel>";
 
-    private readonly string file = Path.Combine(Path.GetTempPath(), "sytator_i21_" + Guid.NewGuid().ToString("N") + ".dgen");
+    private readonly string file = Path.Combine(Path.GetTempPath(), "sytator_dgen_view_" + Guid.NewGuid().ToString("N") + ".dgen");
 
-    private const string Database = "sytator_i21_view";
+    private const string Database = "sytator_dgen_view";
 
     public DgDocumentViewTests()
     {

@@ -173,7 +173,7 @@ namespace Tests.DataGeneration
     [Fact]
     public void AWizardProjectIsSavedWithFileSaveAndOpensAgainWithFileOpenAndFromTheRecentFiles()
     {
-      string file = Path.Combine(Path.GetTempPath(), "sytator_i13_" + Guid.NewGuid().ToString("N") + ".dgen");
+      string file = Path.Combine(Path.GetTempPath(), "sytator_wizard_" + Guid.NewGuid().ToString("N") + ".dgen");
       string[] recent = null, reopened = new string[2];
       try
       {
@@ -229,7 +229,7 @@ namespace Tests.DataGeneration
     [Fact]
     public void APopulatedProjectOpenedFromItsFileDrawsTheChildKeysFromTheParentRows()
     {
-      string file = Path.Combine(Path.GetTempPath(), "sytator_i26_" + Guid.NewGuid().ToString("N") + ".dgen");
+      string file = Path.Combine(Path.GetTempPath(), "sytator_opened_" + Guid.NewGuid().ToString("N") + ".dgen");
       try
       {
         RunInShell(() =>

@@ -41,7 +41,7 @@ namespace Tests.Oracle
     [Fact]
     public void AnOldProjectOfTheOracleProviderOpensThroughTheOracleFactoryWithTheOracleOptionTypes()
     {
-      string file = Path.Combine(Path.GetTempPath(), "sytator_i15_old_" + System.Guid.NewGuid().ToString("N") + ".dgen");
+      string file = Path.Combine(Path.GetTempPath(), "sytator_oracle_old_" + System.Guid.NewGuid().ToString("N") + ".dgen");
       new XDocument(new XElement("DocSerializeModel", new XAttribute("Version", "5"), new XAttribute(XNamespace.Xmlns + "xsi", Xsi),
         new XElement("Settings", new XElement("Provider", Devart.SytaTor.Constants.OracleProviderId)),
         new XElement("Tables", new XElement("Table", new XAttribute("Name", "docs"), new XAttribute("FullName", "\"s\".\"docs\""),

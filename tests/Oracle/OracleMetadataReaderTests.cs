@@ -14,7 +14,7 @@ namespace Tests.Oracle
 {
   public class OracleMetadataReaderTests : IDisposable
   {
-    private const string Schema = "sytator_i15_meta";
+    private const string Schema = "sytator_oracle_meta";
 
     private class TestConnectionSupport : IDataConnectionSupport, IDataConnectionModel
     {

@@ -23,7 +23,7 @@ namespace Tests.Oracle
 {
   public class OraclePopulationTests : IDisposable
   {
-    private const string Schema = "sytator_i15_pop";
+    private const string Schema = "sytator_oracle_pop";
 
     private const string Directory = "SYTATOR_I15_LOBS";
 
@@ -205,7 +205,7 @@ namespace Tests.Oracle
           WhenShown<Devart.SytaTor.DataGeneration.Oracle.NewOracleDirectoryForm>(dialog =>
           {
             Find<TextEdit>(dialog, "edAlias").Text = Directory.ToLowerInvariant();
-            Find<TextEdit>(dialog, "ebPath").Text = "/tmp/sytator_i15_lobs";
+            Find<TextEdit>(dialog, "ebPath").Text = "/tmp/sytator_oracle_lobs";
             Find<SimpleButton>(dialog, "btOK").PerformClick();
           });
           newLobDir.PerformClick();

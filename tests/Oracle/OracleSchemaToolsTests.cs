@@ -206,7 +206,7 @@ namespace Tests.Oracle
     [Fact]
     public void SchemaImportRunsTheScriptIntoTheGivenSchemaWithoutItsSchemaSwitch()
     {
-      const string Schema = "sytator_i20_hr";
+      const string Schema = "sytator_tools_hr";
       string script = Path.GetTempFileName();
       File.WriteAllText(script, "-- HR\r\nALTER SESSION SET CURRENT_SCHEMA = \"HR\";\r\nCREATE TABLE dept (id NUMERIC(4) PRIMARY KEY,\r\n  name VARCHAR(30));\r\nINSERT INTO dept VALUES (10, 'ACCOUNTING');\r\n");
       TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "CREATE SCHEMA " + Schema, "DROP SCHEMA IF EXISTS " + Schema + "2 CASCADE", "CREATE SCHEMA " + Schema + "2");
@@ -260,7 +260,7 @@ namespace Tests.Oracle
     [Fact]
     public void SchemaExportWritesTheTablesDdlAndDataThatSchemaImportRunsIntoAnotherSchema()
     {
-      const string Schema = "sytator_i20_exp";
+      const string Schema = "sytator_tools_exp";
       string ddl = Path.GetTempFileName();
       string data = Path.GetTempFileName();
       TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "CREATE SCHEMA " + Schema, "DROP SCHEMA IF EXISTS " + Schema + "2 CASCADE", "CREATE SCHEMA " + Schema + "2",
@@ -312,7 +312,7 @@ namespace Tests.Oracle
     [Fact]
     public void SchemaExportWizardWritesTheTablesTickedOnItsObjectsPageWithItsOptionsOnFinish()
     {
-      const string Schema = "sytator_i20_wiz";
+      const string Schema = "sytator_tools_wiz";
       string ddl = Path.GetTempFileName();
       TestOracle.Execute("DROP SCHEMA IF EXISTS " + Schema + " CASCADE", "CREATE SCHEMA " + Schema,
         "CREATE TABLE " + Schema + ".\"EMP\" (\"ID\" NUMERIC(4) NOT NULL)", "CREATE TABLE " + Schema + ".\"DEPT\" (\"ID\" NUMERIC(2) NOT NULL)");

@@ -17,7 +17,7 @@ namespace Tests.Oracle
 {
   public class OracleValueTests : IDisposable
   {
-    private const string Schema = "sytator_i15_values";
+    private const string Schema = "sytator_oracle_values";
 
     private readonly OracleDatabaseValueConverter converter;
     private bool schemaCreated;

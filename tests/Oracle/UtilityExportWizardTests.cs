@@ -15,7 +15,7 @@ namespace Tests.Oracle
   {
     private static string CreateOracleHome(string utility)
     {
-      string folder = Path.Combine(Path.GetTempPath(), "sytator_i20_" + Guid.NewGuid().ToString("N"));
+      string folder = Path.Combine(Path.GetTempPath(), "sytator_utility_" + Guid.NewGuid().ToString("N"));
       Directory.CreateDirectory(Path.Combine(folder, "bin"));
       File.WriteAllText(Path.Combine(folder, "bin", utility), string.Empty);
       File.Copy(typeof(Devart.Data.Oracle.OracleConnection).Assembly.Location, Path.Combine(folder, "bin", "oci.dll"));

@@ -27,8 +27,8 @@ namespace Tests.SqlServer
   public class ExecuteScriptTests : IDisposable
   {
     private const string Unreachable = "/connection:Data Source=127.0.0.1,1;Connect Timeout=2";
-    private const string Database = "sytator_i16_restore";
-    private readonly string folder = Path.Combine(Path.GetTempPath(), "sytator_i16_" + Guid.NewGuid().ToString("N"));
+    private const string Database = "sytator_exec_restore";
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "sytator_exec_" + Guid.NewGuid().ToString("N"));
 
     public ExecuteScriptTests()
     {

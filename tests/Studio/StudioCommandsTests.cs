@@ -68,7 +68,7 @@ namespace Tests.Studio
 
     private static string TempFile(string extension)
     {
-      return Path.Combine(Path.GetTempPath(), "sytator_i13_" + Guid.NewGuid().ToString("N") + extension);
+      return Path.Combine(Path.GetTempPath(), "sytator_studio_" + Guid.NewGuid().ToString("N") + extension);
     }
 
     [Fact]
@@ -141,7 +141,7 @@ namespace Tests.Studio
     [Fact]
     public void FeedbackHandsTheProductsFeedbackLinkToTheSystem()
     {
-      string folder = Path.Combine(Path.GetTempPath(), "sytator_i13_" + Guid.NewGuid().ToString("N"));
+      string folder = Path.Combine(Path.GetTempPath(), "sytator_studio_" + Guid.NewGuid().ToString("N"));
       string opened = Path.Combine(folder, "opened.txt");
       string link = new bs.ProductInfoProvider().GetString(ProductInfoString.FeedbackLink);
       string program = Path.Combine(folder, (link + "?utm_content=Feedback").Replace("://", ":/"));

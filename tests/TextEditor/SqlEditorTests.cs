@@ -28,7 +28,7 @@ namespace Tests.TextEditor
     [Fact]
     public void NewSqlOpensAWindowWhoseEditorTakesTypedTextAndSaveWritesASqlFileThatOpensAgain()
     {
-      string file = Path.Combine(Path.GetTempPath(), "sytator_i14_" + Guid.NewGuid().ToString("N") + ".sql");
+      string file = Path.Combine(Path.GetTempPath(), "sytator_editor_" + Guid.NewGuid().ToString("N") + ".sql");
       bool shown = false;
       string typed = null, opened = null, afterUndo = null;
       try
