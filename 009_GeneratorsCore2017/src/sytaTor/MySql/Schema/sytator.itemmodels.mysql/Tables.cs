@@ -7,6 +7,7 @@ using Devart.SytaTor.DbObjectModels.MySql;
 using Devart.SytaTor.Repository;
 using Devart.SytaTor;
 using Devart.SytaTor.Common.MySql;
+using Devart.SytaTor.MySql;
 using Devart.SytaTor.LanguageService;
 using Devart.SytaTor.LanguageService.Lexer;
 using Devart.Shell;
@@ -82,80 +83,80 @@ namespace DataGeneration.Support
 
 				switch (((ICodeToken)token).Type)
 				{
-					case 13:
+					case (int)SqlToken.IDENTIFIER:
 						{
 							modelOptions.IsPartitioned = string.Equals(((ICodeToken)token).Text, "partitioned", StringComparison.OrdinalIgnoreCase);
 							break;
 						}
-					case 892:
+					case (int)SqlToken.MIN_ROWS:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken0))
 								modelOptions.MinRows = Convert.ToUInt32(((ICodeToken)valueToken0).Text, CultureInfo.InvariantCulture);
 							break;
 						}
-					case 855:
+					case (int)SqlToken.MAX_ROWS:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken1))
 								modelOptions.MaxRows = Convert.ToUInt32(((ICodeToken)valueToken1).Text, CultureInfo.InvariantCulture);
 							break;
 						}
-					case 143:
+					case (int)SqlToken.AVG_ROW_LENGTH:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken2))
 								modelOptions.AverageRowLength = Convert.ToInt32(((ICodeToken)valueToken2).Text, CultureInfo.InvariantCulture);
 							break;
 						}
-					case 1217:
+					case (int)SqlToken.ROW_FORMAT:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken3))
 								modelOptions.RowFormat = (RowFormatType)Enum.Parse(typeof(RowFormatType), ((ICodeToken)valueToken3).Text.ToUpperInvariant(), true);
 							break;
 						}
-					case 1049:
+					case (int)SqlToken.PACK_KEYS:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken4))
 								modelOptions.IsPackKeys = new bool?(((ICodeToken)valueToken4).Text == "1");
 							break;
 						}
-					case 223:
-					case 1460:
+					case (int)SqlToken.CHECKSUM:
+					case (int)SqlToken.TABLE_CHECKSUM:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken5))
 								modelOptions.IsChecksum = (((ICodeToken)valueToken5).Text == "1");
 							break;
 						}
-					case 359:
+					case (int)SqlToken.DELAY_KEY_WRITE:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken6))
 								modelOptions.IsDelayKeyWrite = (((ICodeToken)valueToken6).Text == "1");
 							break;
 						}
-					case 1052:
+					case (int)SqlToken.PAGE_CHECKSUM:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken7))
 								modelOptions.IsPageChecksum = (((ICodeToken)valueToken7).Text == "1");
 							break;
 						}
-					case 1512:
+					case (int)SqlToken.TRANSACTIONAL:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken8))
 								modelOptions.IsTransactional = (((ICodeToken)valueToken8).Text == "1");
 							break;
 						}
-					case 264:
+					case (int)SqlToken.COMPRESSION:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken9))
 								modelOptions.PageCompression = ((ICodeToken)valueToken9).Text;
 							break;
 						}
-					case 405:
-					case 406:
+					case (int)SqlToken.ENCRYPTED:
+					case (int)SqlToken.ENCRYPTION:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken10))
 								modelOptions.Encrypted = MySqlCommonUtils.ParseBool(((ICodeToken)valueToken10).Text, (ISchemaObjectNameConverter)null);
 							break;
 						}
-					case 1418:
+					case (int)SqlToken.STATS_PERSISTENT:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken11))
 							{
@@ -166,7 +167,7 @@ namespace DataGeneration.Support
 
 							break;
 						}
-					case 1417:
+					case (int)SqlToken.STATS_AUTO_RECALC:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken12))
 							{
@@ -177,37 +178,37 @@ namespace DataGeneration.Support
 
 							break;
 						}
-					case 1419:
+					case (int)SqlToken.STATS_SAMPLE_PAGES:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken13))
 								modelOptions.NumberIndexPagesToSample = new int?(Convert.ToInt32(((ICodeToken)valueToken13).Text, CultureInfo.InvariantCulture));
 							break;
 						}
-					case 1465:
+					case (int)SqlToken.TABLE_TYPE:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken14))
 								modelOptions.TableType = ((ICodeToken)valueToken14).Text;
 							break;
 						}
-					case 1468:
+					case (int)SqlToken.TABNAME:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken15))
 								modelOptions.JdbcTableName = ((ICodeToken)valueToken15).Text;
 							break;
 						}
-					case 465:
+					case (int)SqlToken.FILE_NAME:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken16))
 								modelOptions.JsonFileName = ((ICodeToken)valueToken16).Text;
 							break;
 						}
-					case 182:
+					case (int)SqlToken.BLOCK_SIZE:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken17))
 								modelOptions.BlockSize = new int?(Convert.ToInt32(((ICodeToken)valueToken17).Text, CultureInfo.InvariantCulture));
 							break;
 						}
-					case 570:
+					case (int)SqlToken.IETF_QUOTES:
 						{
 							if (this.TryReadOptionValue(tks, out IToken valueToken18))
 							{
