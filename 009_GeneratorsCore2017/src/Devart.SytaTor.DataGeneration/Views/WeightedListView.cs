@@ -61,15 +61,7 @@ namespace Devart.SytaTor.DataGeneration.Views
             ? new WeightedListRangeItem(ToValue(row.Cells[0].Value, range.From), ToValue(row.Cells[1].Value, range.To))
             : ToValue(row.Cells[0].Value, sample);
         }
-        catch (FormatException)
-        {
-          return;
-        }
-        catch (InvalidCastException)
-        {
-          return;
-        }
-        catch (OverflowException)
+        catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
         {
           return;
         }
