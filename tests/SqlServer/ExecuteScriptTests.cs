@@ -185,28 +185,14 @@ namespace Tests.SqlServer
         MainForm form = StudioShell.Current.MainForm;
         databaseMenu = ((ToolStripMenuItem)form.MainMenu.Items.Cast<ToolStripItem>().First(i => i.Text == "&Database")).DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
         toolbar = form.Controls.OfType<ToolStrip>().First(t => t.Name == "ToolbarStandard").Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
-        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
-        ((IFeaturesContainer)ServiceManager.Features).AddFeature("ZipSupport");
-        EventHandler fillPassword = null;
-        fillPassword = (s, e) =>
+        DriveExecuteScriptWizard(editor =>
         {
-          Form editor = Application.OpenForms.OfType<Devart.Shell.Controls.CustomValueEditor>().FirstOrDefault();
-          if (editor == null || !editor.Visible)
-            return;
-          Application.Idle -= fillPassword;
           editor.Controls.Find("edStringValue", true).Single().Text = "secret";
           ((DevExpress.XtraEditors.SimpleButton)editor.Controls.Find("btOk", true).Single()).PerformClick();
-        };
-        EventHandler drive = null;
-        drive = (s, e) =>
+        }, wizard =>
         {
-          SqlExecuteScriptWizard wizard = Application.OpenForms.OfType<SqlExecuteScriptWizard>().FirstOrDefault();
-          if (wizard == null || !wizard.Visible)
-            return;
-          Application.Idle -= drive;
           WizardPage page = wizard.CurrentPage;
           finishBefore = wizard.Controls.Find("finishButton", true).Single().Enabled;
-          Application.Idle += fillPassword;
           DButtonEdit file = (DButtonEdit)page.Controls.Find("edFileName", true).Single();
           file.EditValue = zip;
           file.DataBindings["EditValue"].WriteValue();
@@ -218,10 +204,7 @@ namespace Tests.SqlServer
           connection.DataBindings["Text"].WriteValue();
           finished = wizard.Finish();
           error = wizard.Controls.Find("errorLabel", true).Single().Text;
-          wizard.Close();
-        };
-        Application.Idle += drive;
-        ServiceManager.Commands.InvokeCommand("ExecuteScript", "ScriptExecution");
+        });
       });
 
       Assert.Contains("E&xecute Script...", databaseMenu);
@@ -239,37 +222,43 @@ namespace Tests.SqlServer
     {
       string zip = Zip("shop.zip", "secret", "shop.sql", "select 1;");
       string password = null;
-      TestHost.Run(() =>
-      {
-        ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
-        ((IFeaturesContainer)ServiceManager.Features).AddFeature("ZipSupport");
-        EventHandler cancelPassword = null;
-        cancelPassword = (s, e) =>
+      TestHost.Run(() => DriveExecuteScriptWizard(
+        editor => ((DevExpress.XtraEditors.SimpleButton)editor.Controls.Find("btCancel", true).Single()).PerformClick(),
+        wizard =>
         {
-          Form editor = Application.OpenForms.OfType<Devart.Shell.Controls.CustomValueEditor>().FirstOrDefault();
-          if (editor == null || !editor.Visible)
-            return;
-          Application.Idle -= cancelPassword;
-          ((DevExpress.XtraEditors.SimpleButton)editor.Controls.Find("btCancel", true).Single()).PerformClick();
-        };
-        EventHandler drive = null;
-        drive = (s, e) =>
-        {
-          SqlExecuteScriptWizard wizard = Application.OpenForms.OfType<SqlExecuteScriptWizard>().FirstOrDefault();
-          if (wizard == null || !wizard.Visible)
-            return;
-          Application.Idle -= drive;
-          Application.Idle += cancelPassword;
-          DButtonEdit file = (DButtonEdit)wizard.CurrentPage.Controls.Find("edFileName", true).Single();
-          file.EditValue = zip;
+          ((DButtonEdit)wizard.CurrentPage.Controls.Find("edFileName", true).Single()).EditValue = zip;
           password = wizard.Password;
-          wizard.Close();
-        };
-        Application.Idle += drive;
-        ServiceManager.Commands.InvokeCommand("ExecuteScript", "ScriptExecution");
-      });
+        }));
 
       Assert.Equal(string.Empty, password);
+    }
+
+    private static void DriveExecuteScriptWizard(Action<Form> answerPassword, Action<SqlExecuteScriptWizard> drive)
+    {
+      ServiceManager.Events.GetEvent<LicenseInfoEvent>().Publish(new LicenseInfoEventArgs("u", "e", null, false, true, null, null, false, null));
+      ((IFeaturesContainer)ServiceManager.Features).AddFeature("ZipSupport");
+      EventHandler password = null;
+      password = (s, e) =>
+      {
+        Form editor = Application.OpenForms.OfType<Devart.Shell.Controls.CustomValueEditor>().FirstOrDefault();
+        if (editor == null || !editor.Visible)
+          return;
+        Application.Idle -= password;
+        answerPassword(editor);
+      };
+      EventHandler open = null;
+      open = (s, e) =>
+      {
+        SqlExecuteScriptWizard wizard = Application.OpenForms.OfType<SqlExecuteScriptWizard>().FirstOrDefault();
+        if (wizard == null || !wizard.Visible)
+          return;
+        Application.Idle -= open;
+        Application.Idle += password;
+        drive(wizard);
+        wizard.Close();
+      };
+      Application.Idle += open;
+      ServiceManager.Commands.InvokeCommand("ExecuteScript", "ScriptExecution");
     }
 
     [Fact]
