@@ -1,6 +1,8 @@
 using System.Drawing;
 using System.IO;
 using System.Text;
+using Castle.DynamicProxy;
+using Devart.Shell;
 using Devart.Shell.Core.Collections;
 using Xunit;
 
@@ -28,6 +30,20 @@ namespace Tests.Shell
       Assert.Equal("one\r\ntwo\rthree", File.ReadAllText(target));
       File.Delete(source);
       File.Delete(target);
+    }
+
+    [Fact]
+    public void AMemoryMappedCopyOfAnotherListKeepsItsBreaksAndClones()
+    {
+      StringListEx lines = new StringListEx { Text = "one\rtwo\nthree" };
+      IStringListEx other = new ProxyGenerator().CreateInterfaceProxyWithTarget<IStringListEx>(lines);
+
+      MemoryMappedStringList copy = new MemoryMappedStringList(other);
+      StringListEx clone = (StringListEx)copy.Clone();
+
+      Assert.Equal("one\rtwo\nthree", copy.Text);
+      Assert.IsType<MemoryMappedStringList>(clone);
+      Assert.Equal("one\rtwo\nthree", clone.Text);
     }
   }
 }

@@ -14,6 +14,10 @@ namespace Devart.Shell.Core.Collections
 
 		private readonly Encoding _encoding = Encoding.Unicode;
 
+		public MemoryMappedStringList()
+		{
+		}
+
 		public MemoryMappedStringList(IStringListEx source) : base(source)
 		{
 			_count = source.Count;

@@ -264,7 +264,7 @@ namespace Devart.Shell.Core.Collections
 		{
 			if (_breaks == null)
 				_breaks = new Dictionary<int, string>();
-			_breaks.Add(pos, br);
+			_breaks[pos] = br;
 		}
 
 		private bool ExecuteClear()
