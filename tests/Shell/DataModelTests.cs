@@ -45,5 +45,18 @@ namespace Tests.Shell
         ServiceManager.SyncInvoke = null;
       }
     }
+
+    [Fact]
+    public void AThreadSafeTreeNodeHandsOutItsChildrenAsASnapshot()
+    {
+      TreeModelObject root = new TreeModelObject(true);
+      root.Add(new TreeModelObject(true));
+      root.Add(new TreeModelObject(true));
+
+      foreach (TreeModelObject child in root)
+        child.Parent = null;
+
+      Assert.Equal(0, root.Count);
+    }
   }
 }

@@ -23,7 +23,7 @@ namespace Devart.Shell.Core.Data
       get { return parent; }
       set
       {
-        if ( threadSafe )
+        if ( !threadSafe )
         {
           SetParent(value);
         }
@@ -61,7 +61,7 @@ namespace Devart.Shell.Core.Data
     {
       if ( depth == Depth.Single )
       {
-        if ( threadSafe )
+        if ( !threadSafe )
         {
           return children.ToList();
         }
@@ -79,7 +79,7 @@ namespace Devart.Shell.Core.Data
 
     public IEnumerator<T> GetEnumerator()
     {
-      if ( threadSafe )
+      if ( !threadSafe )
       {
         return children.GetEnumerator();
       }
@@ -112,7 +112,7 @@ namespace Devart.Shell.Core.Data
 
     public void CopyTo( T[] array, int arrayIndex )
     {
-      if ( threadSafe )
+      if ( !threadSafe )
       {
         children.CopyTo(array, arrayIndex);
         return;
@@ -150,7 +150,7 @@ namespace Devart.Shell.Core.Data
 
     private void AddChild( T child )
     {
-      if ( threadSafe )
+      if ( !threadSafe )
       {
         AddCore(child);
         return;
@@ -169,7 +169,7 @@ namespace Devart.Shell.Core.Data
 
     private void RemoveChild( T child )
     {
-      if ( threadSafe )
+      if ( !threadSafe )
       {
         RemoveCore(child);
         return;
