@@ -136,8 +136,10 @@ namespace Tests.Integration
       public void Parse() => Parsed?.Invoke(this, EventArgs.Empty);
     }
 
-    private class Editor : ICodeEditor
+    private class Editor : Dev10AddInEditor, ICodeEditor
     {
+      public ITextBuffer Buffer;
+      public override T GetTextBuffer<T>() => Buffer as T;
       public IEditorSource EditorSource { get; set; }
       public ICodeSource Source { get; set; }
       public void SetProperty(string propertyName, object value) { }
@@ -164,7 +166,10 @@ namespace Tests.Integration
         var tagger = new RegionTagger(text.Buffer);
         var changes = new List<SnapshotSpan>();
         tagger.TagsChanged += (s, e) => changes.Add(e.Span);
-        ServiceManager.Windows.CreateDocumentWindow(new AddInDocument("query.sql", new Editor { EditorSource = source }, Guid.Empty, Guid.Empty));
+        var other = new Source { RootNode = new Node(0, 0, 1, null, new Node(7, 0, 1, "--region Other")) };
+        ServiceManager.Windows.CreateDocumentWindow(new AddInDocument("other.sql", new Editor { EditorSource = other }, Guid.Empty, Guid.Empty));
+        ServiceManager.Windows.CreateDocumentWindow(new AddInDocument("query.sql", new Editor { EditorSource = source, Buffer = text.Buffer }, Guid.Empty, Guid.Empty));
+        other.Parse();
         source.Parse();
 
         Assert.Equal(new Span(0, sql.Length), changes.Single().Span);

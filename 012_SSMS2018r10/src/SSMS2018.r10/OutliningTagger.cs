@@ -262,7 +262,7 @@ namespace Devart.SytaTor.SqlComplete.Integration.Text.Tagging
         {
             if (_editor == null)
             {
-                if ((window as IDocumentWindow)?.Document is AddInDocument doc)
+                if ((window as IDocumentWindow)?.Document is AddInDocument doc && (doc.ActiveTextEditor as Dev10AddInEditor)?.GetTextBuffer<ITextBuffer>() == Buffer)
                 {
                     _editor = (ICodeEditor)doc.ActiveTextEditor;
                     _editor.EditorSource.Parsed += EditorSource_Parsed;

@@ -253,7 +253,7 @@ namespace Devart.SytaTor.SqlComplete.Integration.Text.Tagging
 			{
 				AddInDocument document = (activeWindow as IDocumentWindow)?.Document as AddInDocument;
 
-				if (document != null)
+				if (document != null && (document.ActiveTextEditor as Dev10AddInEditor)?.GetTextBuffer<ITextBuffer>() == Buffer)
 				{
 					editor = (ICodeEditor)document.ActiveTextEditor;
 					editor.EditorSource.Parsed += Source_Parsed;
