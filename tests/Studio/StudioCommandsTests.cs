@@ -231,7 +231,7 @@ namespace Tests.Studio
       string application = "SytaTorTest" + Guid.NewGuid().ToString("N");
       string name = "shop " + Guid.NewGuid().ToString("N");
       string[] offered = null, afterRestart = null, afterDelete = null;
-      string taken = null, configFolder = null;
+      string taken = null, configFolder = null, saved = null, restored = null;
       try
       {
         TestHost.Run(() =>
@@ -240,7 +240,7 @@ namespace Tests.Studio
           WhenShown(f => f is ConnectionDialog, dialog =>
           {
             dialog.Controls.Find("nameEdit", true).Single().Text = name;
-            dialog.Controls.Find("connectionStringEdit", true).Single().Text = "Host=localhost;Database=shop";
+            dialog.Controls.Find("connectionStringEdit", true).Single().Text = "Host=localhost;Database=shop;Password=s3cret";
             ((Button)dialog.Controls.Find("okButton", true).Single()).PerformClick();
           });
           ServiceManager.Commands.InvokeCommand("NewConnectionNew", "SytaTor");
@@ -254,6 +254,7 @@ namespace Tests.Studio
           });
           ServiceManager.Commands.InvokeCommand("DataGenerator", "DataGenerator");
           configFolder = StudioShell.Current.ConfigFolder;
+          saved = File.ReadAllText(Path.Combine(configFolder, "Connections.xml"));
         }, applicationName: application);
         TestHost.Run(() =>
         {
@@ -262,6 +263,7 @@ namespace Tests.Studio
           {
             ListBox connections = (ListBox)manager.Controls.Find("connectionList", true).Single();
             afterRestart = connections.Items.Cast<object>().Select(c => c.ToString()).ToArray();
+            restored = ((StudioConnection)connections.Items[0]).ConnectionString;
             connections.SelectedIndex = 0;
             ((Button)manager.Controls.Find("deleteButton", true).Single()).PerformClick();
             afterDelete = connections.Items.Cast<object>().Select(c => c.ToString()).ToArray();
@@ -277,7 +279,9 @@ namespace Tests.Studio
       }
 
       Assert.Equal(new[] { name }, offered);
-      Assert.Equal("Host=localhost;Database=shop", taken);
+      Assert.Equal("Host=localhost;Database=shop;Password=s3cret", taken);
+      Assert.DoesNotContain("s3cret", saved);
+      Assert.Equal("s3cret", new System.Data.Common.DbConnectionStringBuilder { ConnectionString = restored }["Password"]);
       Assert.Equal(new[] { name }, afterRestart);
       Assert.Empty(afterDelete);
     }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using System.Xml.Linq;
 using Devart.SytaTor;
 
@@ -53,14 +55,26 @@ namespace Devart.Shell.Studio
         {
           Name = (string)e.Attribute("Name"),
           Provider = new Guid((string)e.Attribute("Provider")),
-          ConnectionString = (string)e.Attribute("ConnectionString")
+          ConnectionString = e.Attribute("Password") == null ? (string)e.Attribute("ConnectionString") : new System.Data.Common.DbConnectionStringBuilder
+          {
+            ConnectionString = (string)e.Attribute("ConnectionString"),
+            ["Password"] = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String((string)e.Attribute("Password")), null, DataProtectionScope.CurrentUser))
+          }.ConnectionString
         }));
     }
 
     public static void Save(string fileName)
     {
       new XDocument(new XElement("Connections", DataConnectionUtils.Connections.OfType<StudioConnection>().Select(c => new XElement("Connection",
-        new XAttribute("Name", c.Name), new XAttribute("Provider", c.Provider), new XAttribute("ConnectionString", c.ConnectionString))))).Save(fileName);
+        new XAttribute("Name", c.Name), new XAttribute("Provider", c.Provider), new XAttribute("ConnectionString", WithoutPassword(c.ConnectionString)),
+        c.SecurityInfo.ContainsKey("Password") ? new XAttribute("Password", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(c.SecurityInfo["Password"]), null, DataProtectionScope.CurrentUser))) : null)))).Save(fileName);
+    }
+
+    // The password is saved apart from the connection string, encrypted for the current user.
+    private static string WithoutPassword(string connectionString)
+    {
+      System.Data.Common.DbConnectionStringBuilder builder = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = connectionString };
+      return builder.Remove("Password") ? builder.ConnectionString : connectionString;
     }
   }
 }
