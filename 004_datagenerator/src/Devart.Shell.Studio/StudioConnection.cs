@@ -67,7 +67,7 @@ namespace Devart.Shell.Studio
     {
       new XDocument(new XElement("Connections", DataConnectionUtils.Connections.OfType<StudioConnection>().Select(c => new XElement("Connection",
         new XAttribute("Name", c.Name), new XAttribute("Provider", c.Provider), new XAttribute("ConnectionString", WithoutPassword(c.ConnectionString)),
-        c.SecurityInfo.ContainsKey("Password") ? new XAttribute("Password", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(c.SecurityInfo["Password"]), null, DataProtectionScope.CurrentUser))) : null)))).Save(fileName);
+        c.SecurityInfo.TryGetValue("Password", out string password) ? new XAttribute("Password", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser))) : null)))).Save(fileName);
     }
 
     // The password is saved apart from the connection string, encrypted for the current user.
